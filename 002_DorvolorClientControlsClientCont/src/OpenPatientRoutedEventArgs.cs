@@ -1,0 +1,23 @@
+using Dorvolor.DataTypes.Enumerations;
+using System.Windows;
+
+namespace Dorvolor.Client.Controls.ClientControls
+{
+    public class OpenPatientRoutedEventArgs : RoutedEventArgs
+    {
+        public OpenPatientRoutedEventArgs()
+        {
+            // Details is the default tab, so a raiser that sets only PatientId or PrimaryCode
+            // opens the folder on Details.
+            this.InitialTab = PatientFolderSubPageType.Details;
+        }
+
+        public int PatientId { get; set; }
+
+        public string PrimaryCode { get; set; }
+
+        public PatientFolderSubPageType InitialTab { get; set; }
+
+        public object State { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Dorvolor.DataTypes
+{
+    /// <summary>
+    /// Empty base type with no members.
+    /// </summary>
+    public class DataDetail
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Dorvolor.DataTypes
+{
+    /// <summary>
+    /// An empty internal class with no members.
+    /// </summary>
+    class Findings
+    {
+    }
+}

@@ -1,0 +1,136 @@
+using System;
+using System.Runtime.Serialization;
+
+namespace Dorvolor.DataTypes.ReportSettings
+{
+	/// <summary>
+	/// Settings for the 3379 card. Third-sheet layouts carry a -3379 suffix.
+	/// </summary>
+	[Serializable]
+	[DataContract]
+	public class ApptCard3379Settings
+	: ApptCardFullSheetSettings
+	{
+		public ApptCard3379Settings()
+		{
+			//base constructor takes care of all initializations.
+		}
+
+
+		//The report file name depends on the parameter
+		//settings.  See UpdateSubtitle.  This may include
+		//changes in the base class.
+		override public void SetReportFileName(string reportName)
+		{
+			// A report already set to the 3208 layout is kept unchanged.
+			if (ReportFileName == "AppointmentCard-3208.rdlx")
+			{
+				//don't need to change anything
+			}
+			else
+			{
+				switch (ApptCardReportType)
+				{
+					case Enumerations.AppointmentCardType.OneThirdSheet:
+						// The three-section test must come first, or a card with all three
+						// sections would match a pair layout.
+						if (_showExcuse && _showReceipt && _showAppointment)
+						{
+							ReportFileName = "AppointmentCardThirdHeight-3379.rdlx";
+							break;
+						}
+						else if (_showAppointment && _showReceipt)
+						{
+							ReportFileName = "AppointmentCardThirdHeightAR-3379.rdlx";
+							break;
+						}
+						else if (_showReceipt && _showExcuse)
+						{
+							ReportFileName = "AppointmentCardThirdHeightRE-3379.rdlx";
+							break;
+						}
+						else if (_showAppointment && _showExcuse)
+						{
+							ReportFileName = "AppointmentCardThirdHeightAE-3379.rdlx";
+							break;
+						}
+						else if (_showAppointment)
+						{
+							ReportFileName = "AppointmentCardThirdHeightA-3379.rdlx";
+							break;
+						}
+						else if (_showReceipt)
+						{
+							ReportFileName = "AppointmentCardThirdHeightR-3379.rdlx";
+							break;
+						}
+						else if (_showExcuse)
+						{
+							ReportFileName = "AppointmentCardThirdHeightE-3379.rdlx";
+							break;
+						}
+						// When no section is selected, the current file name is kept.
+						break;
+					case Enumerations.AppointmentCardType.OneThirdSheetPortrait:
+						if (_showExcuse && _showReceipt && _showAppointment)
+						{
+							ReportFileName =
+							"AppointmentCardThirdHeight-Portrait.rdlx";
+							break;
+						}
+						else if (_showAppointment && _showReceipt)
+						{
+							ReportFileName =
+							"AppointmentCardThirdHeightAR-Portrait.rdlx";
+							break;
+						}
+						else if (_showReceipt && _showExcuse)
+						{
+							ReportFileName =
+							"AppointmentCardThirdHeightRE-Portrait.rdlx";
+							break;
+						}
+						else if (_showAppointment && _showExcuse)
+						{
+							ReportFileName =
+							"AppointmentCardThirdHeightAE-Portrait.rdlx";
+							break;
+						}
+						else if (_showAppointment)
+						{
+							ReportFileName =
+							"AppointmentCardThirdHeightA-Portrait.rdlx";
+							break;
+						}
+						else if (_showReceipt)
+						{
+							ReportFileName =
+							"AppointmentCardThirdHeightR-Portrait.rdlx";
+							break;
+						}
+						else if (_showExcuse)
+						{
+							ReportFileName =
+							"AppointmentCardThirdHeightE-Portrait.rdlx";
+							break;
+						}
+						break;
+					case Enumerations.AppointmentCardType.FullSheet:
+						ReportFileName = "AppointmentCardFullSheet.rdlx";
+						break;
+					case Enumerations.AppointmentCardType.BusinessCard_2X3:
+						ReportFileName = "AppointmentCardBusinessCard.rdlx";
+						break;
+					case Enumerations.AppointmentCardType.VIPSlip_3x5:
+						ReportFileName = "VIPSlip.rdlx";
+						break;
+					// The 4.25 card, the 5x3 VIP slip and a null type throw.
+					default:
+						throw new NotImplementedException(
+						"This report type has not been implemented: "
+						+ ApptCardReportType.ToString());
+				}
+			}
+		}
+	}
+}

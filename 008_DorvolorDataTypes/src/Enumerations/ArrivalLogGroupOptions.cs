@@ -1,0 +1,12 @@
+namespace Dorvolor.DataTypes.Enumerations
+{
+    /// <summary>
+    /// Order fixes the numbers; None = 0.
+    /// </summary>
+    public enum ArrivalLogGroupOptions
+    {
+        None,
+        Procedure,
+        Assistant
+    }
+}

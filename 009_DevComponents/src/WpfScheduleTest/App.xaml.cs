@@ -1,0 +1,7 @@
+namespace WpfScheduleTest {
+    /// <summary>
+    /// Interaction logic for App.xaml
+    /// </summary>
+    public partial class App : System.Windows.Application {
+    }
+}

@@ -1,0 +1,4 @@
+namespace OurDataAccess
+{
+    public enum ProgramType { Dorvolor, ViewPoint }
+}

@@ -13,7 +13,6 @@ using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Media.Animation;
 using System.Windows.Documents;
-using DevComponents.WpfSchedule.Adorners;
 using DevComponents.WpfSchedule.Model;
 using DevComponents.WpfEditors;
 using DevComponents.WpfSchedule.Extensions;
@@ -901,7 +900,7 @@ namespace DevComponents.WpfSchedule
 
         private static readonly DependencyPropertyKey IsMultiScrollableCalendarPropertyKey =
             DependencyProperty.RegisterReadOnly("IsMultiScrollableCalendar", typeof(bool), typeof(CalendarView),
-                                                new UIPropertyMetadata(null));
+                                                new UIPropertyMetadata(false));
 
         /// <summary>
         /// Identifies IsMultiScrollableCalendar dependency property.
@@ -4147,7 +4146,7 @@ namespace DevComponents.WpfSchedule
                 // freshly prepared container.
                 if (this.ItemsSource != null)
                 {
-                    var generator = base.ItemContainerGenerator;
+                    IItemContainerGenerator generator = base.ItemContainerGenerator;
                     generator.RemoveAll();
                     using (generator.StartAt(new GeneratorPosition(-1, 0), GeneratorDirection.Forward))
                     {

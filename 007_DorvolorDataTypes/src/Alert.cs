@@ -3,8 +3,6 @@ using System.ComponentModel;
 using System.Data;
 using System.Runtime.Serialization;
 using Dorvolor.DataTypes.Attributes;
-using Dorvolor.DataModel.T2Dorvolor;
-using Dorvolor.DataTypes.T2Dorvolor;
 
 namespace Dorvolor.DataTypes
 {

@@ -1,9 +1,7 @@
 using System.ComponentModel;
 using System.Data;
 using System.Runtime.Serialization;
-using Dorvolor.DataModel.T2Dorvolor;
 using Dorvolor.DataTypes.Attributes;
-using Dorvolor.DataTypes.T2Dorvolor;
 
 namespace Dorvolor.DataTypes
 {

@@ -9,7 +9,6 @@ namespace Dorvolor.DataTypes
     using Dorvolor.DataTypes.Interfaces;
     using Dorvolor.DataTypes.Helpers;
     using Dorvolor.DataTypes.Converters;
-    using Dorvolor.DataTypes.Extensions;
 
     /// <summary>
     /// v_Assistant

@@ -2,11 +2,8 @@ namespace Dorvolor.DataTypes
 {
     using System.Runtime.Serialization;
     using Dorvolor.DataTypes.Enumerations;
-    using Dorvolor.DataTypes.Collections;
     using Dorvolor.DataTypes.ExtensionMethods;
     using Helpers;
-    using Logging;
-    using Exceptions;
     
     #region DataClasses
 

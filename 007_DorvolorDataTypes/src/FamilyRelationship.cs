@@ -1,7 +1,6 @@
 using System.Data;
 using System.Xml.Serialization;
 using System.Runtime.Serialization;
-using Dorvolor.DataTypes.Shared;
 using Dorvolor.DataTypes.Attributes;
 
 namespace Dorvolor.DataTypes

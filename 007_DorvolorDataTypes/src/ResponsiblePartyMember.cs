@@ -27,7 +27,7 @@ namespace Dorvolor.DataTypes
         public int PatientId { get; set; }
 
         [DataMember]
-        public List<ContactDetail> ContactDetails { get; set; }
+        public List<DataClasses.ContactDetail> ContactDetails { get; set; }
 
         /// <summary>
         /// RPid

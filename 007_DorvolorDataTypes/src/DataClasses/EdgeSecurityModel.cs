@@ -549,7 +549,7 @@ namespace Dorvolor.DataTypes.DataClasses
         /// and never read back.
         /// </summary>
         [Description("Practice Administration")]
-        [EdgeSecurityInfo(Classification = EdgeSecurityType.PracticeAdmin, PropertyOrdinal = 50, IsSecurityGroup = true, Summary = "Controls access to all office, employee, and security features within Edge")]
+        [EdgeSecurityInfo(Classification = EdgeSecurityType.PracticeAdministration, PropertyOrdinal = 50, IsSecurityGroup = true, Summary = "Controls access to all office, employee, and security features within Edge")]
         [DataMember()]
         public EdgeSecurityMode PracticeAdministrationGroup
         {
@@ -569,7 +569,7 @@ namespace Dorvolor.DataTypes.DataClasses
         /// </summary>
         private EdgeSecurityMode _practiceAdministrationGroup = EdgeSecurityMode.Custom;
 
-        [EdgeSecurityInfo(Classification = EdgeSecurityType.PracticeAdmin, PropertyOrdinal = 54, Summary = "Access to security editor.")]
+        [EdgeSecurityInfo(Classification = EdgeSecurityType.PracticeAdministration, PropertyOrdinal = 54, Summary = "Access to security editor.")]
         [DataMember()]
         [Description("Security Editor")]
         public EdgeSecurityMode ModifySecurity
@@ -586,7 +586,7 @@ namespace Dorvolor.DataTypes.DataClasses
 
         [Description("Operator Editor")]
         [DataMember()]
-        [EdgeSecurityInfo(Classification = EdgeSecurityType.PracticeAdmin, PropertyOrdinal = 52, Summary = "Allows creation of new operators and the ability to edit any existing operator.  Full access is required.")]
+        [EdgeSecurityInfo(Classification = EdgeSecurityType.PracticeAdministration, PropertyOrdinal = 52, Summary = "Allows creation of new operators and the ability to edit any existing operator.  Full access is required.")]
         public EdgeSecurityMode ModifyEmployee
         {
             get { return IsSerializing ? _modifyEmployee : CheckAgainstGroupSetting("ModifyEmployee", _modifyEmployee); }
@@ -595,7 +595,7 @@ namespace Dorvolor.DataTypes.DataClasses
         private EdgeSecurityMode _modifyEmployee;
 
         [DataMember()]
-        [EdgeSecurityInfo(Classification = EdgeSecurityType.PracticeAdmin, PropertyOrdinal = 55, Summary = "Access to HR Manager.")]
+        [EdgeSecurityInfo(Classification = EdgeSecurityType.PracticeAdministration, PropertyOrdinal = 55, Summary = "Access to HR Manager.")]
         [Description("HR Manager")]
         public EdgeSecurityMode HrManager
         {
@@ -606,7 +606,7 @@ namespace Dorvolor.DataTypes.DataClasses
 
         [DataMember()]
         [Description("HR Manager Compensation")]
-        [EdgeSecurityInfo(Classification = EdgeSecurityType.PracticeAdmin, PropertyOrdinal = 56, Summary = "Access to HR Manager compensation.")]
+        [EdgeSecurityInfo(Classification = EdgeSecurityType.PracticeAdministration, PropertyOrdinal = 56, Summary = "Access to HR Manager compensation.")]
         public EdgeSecurityMode HrManagerCompensation
         {
             get { return IsSerializing ? _hrManagerCompensation : CheckAgainstGroupSetting("HrManagerCompensation", _hrManagerCompensation); }
@@ -616,7 +616,7 @@ namespace Dorvolor.DataTypes.DataClasses
 
         [DataMember()]
         [Description("HR Manager Calendar")]
-        [EdgeSecurityInfo(Classification = EdgeSecurityType.PracticeAdmin, PropertyOrdinal = 57, Summary = "Access to HR Manager office calendar.")]
+        [EdgeSecurityInfo(Classification = EdgeSecurityType.PracticeAdministration, PropertyOrdinal = 57, Summary = "Access to HR Manager office calendar.")]
         public EdgeSecurityMode HrManagerCalendar
         {
             get { return IsSerializing ? _hrManagerCalendar : CheckAgainstGroupSetting("HrManagerCalendar", _hrManagerCalendar); }
@@ -626,7 +626,7 @@ namespace Dorvolor.DataTypes.DataClasses
       
         [DataMember()]
         [Description("Office Editors")]
-        [EdgeSecurityInfo(Classification = EdgeSecurityType.PracticeAdmin, PropertyOrdinal = 51, Summary = "Access to office, orthodontist, and assistant editors.")]
+        [EdgeSecurityInfo(Classification = EdgeSecurityType.PracticeAdministration, PropertyOrdinal = 51, Summary = "Access to office, orthodontist, and assistant editors.")]
         public EdgeSecurityMode OfficeEditors
         {
             get { return IsSerializing ? _officeEditors : CheckAgainstGroupSetting("OfficeEditors", _officeEditors); }
@@ -636,7 +636,7 @@ namespace Dorvolor.DataTypes.DataClasses
 
         [DataMember()]
         [Description("Role Editor")]
-        [EdgeSecurityInfo(Classification = EdgeSecurityType.PracticeAdmin, PropertyOrdinal = 53, Summary = "Access to role editor.")]
+        [EdgeSecurityInfo(Classification = EdgeSecurityType.PracticeAdministration, PropertyOrdinal = 53, Summary = "Access to role editor.")]
         public EdgeSecurityMode RoleEditor
         {
             get { return IsSerializing ? _roleEditor : CheckAgainstGroupSetting("RoleEditor", _roleEditor); }
@@ -649,7 +649,7 @@ namespace Dorvolor.DataTypes.DataClasses
         /// group comes from Classification alone, and ordinals only need to be unique.
         /// </summary>
         [DataMember()]
-        [EdgeSecurityInfo(PropertyOrdinal = 113, Classification = EdgeSecurityType.PracticeAdmin, Summary = "Assign user options to other users.")]
+        [EdgeSecurityInfo(PropertyOrdinal = 113, Classification = EdgeSecurityType.PracticeAdministration, Summary = "Assign user options to other users.")]
         [Description("User Options Assignment")]
         public EdgeSecurityMode UserOptionsAssignment
         {
@@ -660,7 +660,7 @@ namespace Dorvolor.DataTypes.DataClasses
 
         [DataMember()]
         [Description("User Options Editor")]
-        [EdgeSecurityInfo(PropertyOrdinal = 119, Classification = EdgeSecurityType.PracticeAdmin, Summary = "Allow access to change User Options")]
+        [EdgeSecurityInfo(PropertyOrdinal = 119, Classification = EdgeSecurityType.PracticeAdministration, Summary = "Allow access to change User Options")]
         public EdgeSecurityMode UserOptionsEditor
         {
             get { return IsSerializing ? _userOptionsEditor : CheckAgainstGroupSetting("UserOptionsEditor", _userOptionsEditor); }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data.Objects;
 using System.Runtime.Serialization;
 
-using Dorvolor.DataModel;
 
 namespace Dorvolor.DataTypes.DataClasses
 {

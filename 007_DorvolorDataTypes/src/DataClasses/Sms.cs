@@ -2,7 +2,6 @@ using System;
 using System.Data.SqlClient;
 using System.Windows;
 using System.Windows.Controls;
-using Dorvolor.Libraries.Framework;
 
 namespace Dorvolor.DataTypes.DataClasses
 {

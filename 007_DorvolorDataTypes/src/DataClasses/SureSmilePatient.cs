@@ -2,7 +2,6 @@ using System;
 using System.Runtime.Serialization;
 using System.Linq.Expressions;
 using Dorvolor.DataTypes.Enumerations;
-using Dorvolor.DataTypes.InterfaceDatatypes;
 using System.Xml.Serialization;
 
 namespace Dorvolor.DataTypes.DataClasses

@@ -85,7 +85,7 @@ namespace Dorvolor.DataTypes.ExtensionMethods
         /// Returns null if the file is missing or cannot be read; errors are routed rather than
         /// thrown.
         /// </summary>
-        public static byte[] ReadFromFile(string fileName)
+        public static byte[] ReadFromFile(this string fileName)
         {
             byte[] bytes = null;
             var retry = 0;
@@ -135,7 +135,7 @@ namespace Dorvolor.DataTypes.ExtensionMethods
         /// The caller owns and must dispose the returned stream. It is never null: on failure an
         /// empty MemoryStream comes back instead.
         /// </summary>
-        public static System.IO.Stream ReadFromFileToStream(string fileName)
+        public static System.IO.Stream ReadFromFileToStream(this string fileName)
         {
             System.IO.Stream stream = null;
             var retry = 0;

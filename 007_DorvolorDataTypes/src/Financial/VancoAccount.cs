@@ -40,7 +40,7 @@ namespace Dorvolor.DataTypes.Financial
         /// Not a DataMember, so it is never serialized. The form draws it as a button that fires
         /// ValidateVancoCredentials_Click.
         /// </summary>
-        [GenericDataInput(LabelText = "Validate Credentials", Order = 6, InputControlType = GenericDataInputControlType.ClickButton,
+        [GenericDataInput(LabelText = "Validate Credentials", Order = 6, InputControlType = GenericDataInputControlType.Button,
             ClickEvent = "ValidateVancoCredentials_Click")]
         public bool AreCredentialsValid { get; set; }
 
@@ -61,7 +61,7 @@ namespace Dorvolor.DataTypes.Financial
             get { return IsValid(); }
         }
 
-        [GenericDataInput(LabelText = "Password", Order = 4, InputControlType = GenericDataInputControlType.PasswordTextBox)]
+        [GenericDataInput(LabelText = "Password", Order = 4, InputControlType = GenericDataInputControlType.PasswordBox)]
         [DataMember]
         public string Password
         {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Dorvolor.DataTypes.DataClasses;
 using Dorvolor.DataTypes.ExtensionMethods;
-using Dorvolor.Framework.DataTypes;
 
 namespace Dorvolor.DataTypes.Financial
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.Serialization;
 using Dorvolor.DataTypes.Enumerations;
-using Dorvolor.Framework.DataTypes;
 
 namespace Dorvolor.DataTypes.Financial
 {

@@ -71,7 +71,7 @@ namespace Dorvolor.DataTypes.Helpers
         /// <summary>
         /// Members without a FieldMapping fall back to the member name.
         /// </summary>
-        public static String ToFieldMapping(Enum value)
+        public static String ToFieldMapping(this Enum value)
         {
             FieldInfo fi = value.GetType().GetField(value.ToString());
             var attributes = (FieldMapping[])fi.GetCustomAttributes(
@@ -117,7 +117,7 @@ namespace Dorvolor.DataTypes.Helpers
         /// <summary>
         /// A missing default, a null default and a non-bool default all read as false.
         /// </summary>
-        public static bool ToDefaultBooleanValue(Enum e)
+        public static bool ToDefaultBooleanValue(this Enum e)
         {
             object value = ToDefaultValue(e);
             if (value == null || !(value is bool))

@@ -17,7 +17,7 @@ namespace Dorvolor.DataTypes.Helpers
             // A swiped reward card on a patient search replaces every other condition: its
             // description is matched along with an inactive flag of 0, which is an Int32 and so is
             // compared with "=" rather than LIKE.
-            if (searchType == ReportTableType.Patients && !String.IsNullOrWhiteSpace(searchString) && searchString.IsRewardCardTrackData())
+            if (searchType == ReportTableType.Patient && !String.IsNullOrWhiteSpace(searchString) && searchString.IsRewardCardTrackData())
             {
                 queryItems.Add(new FastFindQueryItem("prcDescr", searchString.ParseRewardCardTrackData(), "AND"));
                 queryItems.Add(new FastFindQueryItem("prcInactive", 0));
@@ -27,25 +27,25 @@ namespace Dorvolor.DataTypes.Helpers
             // The split-name path needs a delimiter, no "@" and no digit, so that emails and phone
             // numbers fall through to the per-field search below. Only the first delimiter splits
             // the text, and everything after it goes to the second field.
-            if ((searchType == ReportTableType.Patients || searchType == ReportTableType.ResponsibleParties || searchType == ReportTableType.Professionals || searchType == ReportTableType.OtherProfessionals ||
-                searchType == ReportTableType.Balances || searchType == ReportTableType.ContractPlans || searchType == ReportTableType.Referrals || searchType == ReportTableType.ScheduledProcedures) &&
+            if ((searchType == ReportTableType.Patient || searchType == ReportTableType.ResponsibleParty || searchType == ReportTableType.Professional || searchType == ReportTableType.Operator ||
+                searchType == ReportTableType.PatientResParty || searchType == ReportTableType.Contract || searchType == ReportTableType.PatientProfessional || searchType == ReportTableType.PatientResPartyProfessional) &&
                 searchString.Contains(searchDelimiter) && !searchString.Contains("@") && !searchString.HasNumber())
             {
                 var delimiterIndex = searchString.IndexOf(searchDelimiter);
-                if (searchType == ReportTableType.ResponsibleParties)
+                if (searchType == ReportTableType.ResponsibleParty)
                 {
-                    queryItems.Add(new FastFindQueryItem(FastFindParameter.ResponsiblePartyFirstName.ToFieldMapping(), searchString.Substring(0, delimiterIndex) + "%", "AND"));
-                    queryItems.Add(new FastFindQueryItem(FastFindParameter.ResponsiblePartyLastName.ToFieldMapping(), searchString.Substring(delimiterIndex + 1) + "%"));
+                    queryItems.Add(new FastFindQueryItem(FastFindParameter.ResPartyFirstName.ToFieldMapping(), searchString.Substring(0, delimiterIndex) + "%", "AND"));
+                    queryItems.Add(new FastFindQueryItem(FastFindParameter.ResPartyLastName.ToFieldMapping(), searchString.Substring(delimiterIndex + 1) + "%"));
                 }
-                else if (searchType == ReportTableType.Professionals)
+                else if (searchType == ReportTableType.Professional)
                 {
-                    queryItems.Add(new FastFindQueryItem(FastFindParameter.PfFirstName.ToFieldMapping(), searchString.Substring(0, delimiterIndex) + "%", "AND"));
-                    queryItems.Add(new FastFindQueryItem(FastFindParameter.PfLastName.ToFieldMapping(), searchString.Substring(delimiterIndex + 1) + "%"));
+                    queryItems.Add(new FastFindQueryItem(FastFindParameter.ProfessionalFirstName.ToFieldMapping(), searchString.Substring(0, delimiterIndex) + "%", "AND"));
+                    queryItems.Add(new FastFindQueryItem(FastFindParameter.ProfessionalLastName.ToFieldMapping(), searchString.Substring(delimiterIndex + 1) + "%"));
                 }
-                else if (searchType == ReportTableType.OtherProfessionals)
+                else if (searchType == ReportTableType.Operator)
                 {
-                    queryItems.Add(new FastFindQueryItem(FastFindParameter.OpFirstName.ToFieldMapping(), searchString.Substring(0, delimiterIndex) + "%", "AND"));
-                    queryItems.Add(new FastFindQueryItem(FastFindParameter.OpLastName.ToFieldMapping(), searchString.Substring(delimiterIndex + 1) + "%"));
+                    queryItems.Add(new FastFindQueryItem(FastFindParameter.OperatorFirstName.ToFieldMapping(), searchString.Substring(0, delimiterIndex) + "%", "AND"));
+                    queryItems.Add(new FastFindQueryItem(FastFindParameter.OperatorLastName.ToFieldMapping(), searchString.Substring(delimiterIndex + 1) + "%"));
                 }
                 else
                 {
@@ -53,10 +53,10 @@ namespace Dorvolor.DataTypes.Helpers
                     // name. The four items form two pairs: (last AND first) OR (last AND
                     // nickname). That pairing holds only if the SQL keeps each item's operator in
                     // order.
-                    queryItems.Add(new FastFindQueryItem(FastFindParameter.LastName.ToFieldMapping(), searchString.Substring(0, delimiterIndex) + "%", "AND"));
-                    queryItems.Add(new FastFindQueryItem(FastFindParameter.FirstName.ToFieldMapping(), searchString.Substring(delimiterIndex + 1) + "%", "OR"));
-                    queryItems.Add(new FastFindQueryItem(FastFindParameter.LastName.ToFieldMapping(), searchString.Substring(0, delimiterIndex) + "%", "AND"));
-                    queryItems.Add(new FastFindQueryItem(FastFindParameter.Nickname.ToFieldMapping(), searchString.Substring(delimiterIndex + 1) + "%"));
+                    queryItems.Add(new FastFindQueryItem(FastFindParameter.PatientLastName.ToFieldMapping(), searchString.Substring(0, delimiterIndex) + "%", "AND"));
+                    queryItems.Add(new FastFindQueryItem(FastFindParameter.PatientFirstName.ToFieldMapping(), searchString.Substring(delimiterIndex + 1) + "%", "OR"));
+                    queryItems.Add(new FastFindQueryItem(FastFindParameter.PatientLastName.ToFieldMapping(), searchString.Substring(0, delimiterIndex) + "%", "AND"));
+                    queryItems.Add(new FastFindQueryItem(FastFindParameter.PatientNickName.ToFieldMapping(), searchString.Substring(delimiterIndex + 1) + "%"));
                 }
 
                 // The fields the caller selected, but which the split path did not use, are added
@@ -73,20 +73,20 @@ namespace Dorvolor.DataTypes.Helpers
                 return queryItems;
             }
 
-            if (searchType == ReportTableType.Patients || searchType == ReportTableType.Balances || searchType == ReportTableType.ContractPlans
-                || searchType == ReportTableType.Referrals || searchType == ReportTableType.ScheduledProcedures)
+            if (searchType == ReportTableType.Patient || searchType == ReportTableType.PatientResParty || searchType == ReportTableType.Contract
+                || searchType == ReportTableType.PatientProfessional || searchType == ReportTableType.PatientResPartyProfessional)
             {
-                var hasFirstNameField = searchParameters.Contains(FastFindParameter.ResponsiblePartyFirstName);
-                var hasLastNameField = searchParameters.Contains(FastFindParameter.ResponsiblePartyLastName);
+                var hasFirstNameField = searchParameters.Contains(FastFindParameter.ResPartyFirstName);
+                var hasLastNameField = searchParameters.Contains(FastFindParameter.ResPartyLastName);
 
                 // When both responsible-party name fields are selected they become one full-name
                 // field. This changes the caller's list itself, so the caller sees the swap after
                 // the call.
                 if (hasFirstNameField && hasLastNameField)
                 {
-                    searchParameters.Remove(FastFindParameter.ResponsiblePartyFirstName);
-                    searchParameters.Remove(FastFindParameter.ResponsiblePartyLastName);
-                    searchParameters.Add(FastFindParameter.ResponsiblePartyFullName);
+                    searchParameters.Remove(FastFindParameter.ResPartyFirstName);
+                    searchParameters.Remove(FastFindParameter.ResPartyLastName);
+                    searchParameters.Add(FastFindParameter.ResPartyFullName);
                 }
             }
 
@@ -95,7 +95,7 @@ namespace Dorvolor.DataTypes.Helpers
                 var fieldName = parameter.ToFieldMapping();
 
                 string searchTerm;
-                if ((parameter == FastFindParameter.PhoneNumber || parameter == FastFindParameter.ResponsiblePartyPhoneNumber || parameter == FastFindParameter.ProfessionalPhoneNumber))
+                if ((parameter == FastFindParameter.PatientPhoneNumber || parameter == FastFindParameter.ResPartyPhoneNumber || parameter == FastFindParameter.ProfessionalPhoneNumber))
                 {
                     // A phone value is searched only when it has at least seven digits and no
                     // letters. Spaces, parentheses and dashes are removed to match the same
@@ -110,9 +110,9 @@ namespace Dorvolor.DataTypes.Helpers
                         searchTerm = null;
                     }
                 }
-                else if ((parameter == FastFindParameter.Email ||
-                    parameter == FastFindParameter.ResponsiblePartyEmail ||
-                    parameter == FastFindParameter.ProfessionalEmail))
+                else if ((parameter == FastFindParameter.PatientEmailAddress ||
+                    parameter == FastFindParameter.ResPartyEmailAddress ||
+                    parameter == FastFindParameter.ProfessionalEmailAddress))
                 {
                     // Email fields are searched only for text containing "@" and a letter.
                     // Otherwise the value is null and the field adds no condition.
@@ -125,13 +125,13 @@ namespace Dorvolor.DataTypes.Helpers
                         searchTerm = null;
                     }
                 }
-                else if (parameter == FastFindParameter.SocialSecurity)
+                else if (parameter == FastFindParameter.PatientSsn)
                 {
                     // Dashes are removed here to match the REPLACE(paSocialSecurity, '-', '') used
                     // in the SQL, so both dashed and plain input find the same rows.
                     searchTerm = "%" + searchString.Replace("-", "") + "%";
                 }
-                else if (parameter == FastFindParameter.CodePrimary)
+                else if (parameter == FastFindParameter.PatientPrimaryCodeExact)
                 {
                     // The primary code is matched exactly, with no wildcards, although it still
                     // goes through LIKE in the SQL.
@@ -216,7 +216,7 @@ namespace Dorvolor.DataTypes.Helpers
                         // On patient and referral searches, a responsible-party field is reached
                         // through Patient2ResParty so that the patients are returned. Other search
                         // types match rpid directly.
-                        if (searchType == ReportTableType.Patients || searchType == ReportTableType.Referrals)
+                        if (searchType == ReportTableType.Patient || searchType == ReportTableType.PatientProfessional)
                         {
                             sql += @"paid IN (SELECT prcPAid FROM Patient2ResParty LEFT OUTER JOIN 
                                    ContactDetail ON prcRPid IS NOT NULL AND cdRPid IS NOT NULL AND prcRPid = cdRPid
@@ -233,7 +233,7 @@ namespace Dorvolor.DataTypes.Helpers
                         }
                     }
                     else if ((searchItem.FieldName == "rpFirstName" || searchItem.FieldName == "rpLastName") &&
-                        (searchType == ReportTableType.Patients || searchType == ReportTableType.Referrals))
+                        (searchType == ReportTableType.Patient || searchType == ReportTableType.PatientProfessional))
                     {
                         sql += @"paid IN (SELECT prcPAid FROM Patient2ResParty LEFT OUTER JOIN 
                                    ResParty ON prcRPid IS NOT NULL AND prcRPid = rpid
@@ -242,7 +242,7 @@ namespace Dorvolor.DataTypes.Helpers
                         paramCount++;
                     }
                     else if (searchItem.FieldName == "rpFullName" &&
-                        (searchType == ReportTableType.Patients || searchType == ReportTableType.Referrals))
+                        (searchType == ReportTableType.Patient || searchType == ReportTableType.PatientProfessional))
                     {
                         sql += @"paid IN (SELECT prcPAid FROM Patient2ResParty LEFT OUTER JOIN 
                                    ResParty ON prcRPid IS NOT NULL AND prcRPid = rpid
@@ -252,7 +252,7 @@ namespace Dorvolor.DataTypes.Helpers
                     }
                     else if (searchItem.FieldName == "rpEmail")
                     {
-                        if (searchType == ReportTableType.Patients || searchType == ReportTableType.Referrals)
+                        if (searchType == ReportTableType.Patient || searchType == ReportTableType.PatientProfessional)
                         {
                             sql += @"paid IN (SELECT prcPAid FROM Patient2ResParty LEFT OUTER JOIN 
                                    ContactDetail ON prcRPid IS NOT NULL AND cdRPid IS NOT NULL AND prcRPid = cdRPid
@@ -330,7 +330,7 @@ namespace Dorvolor.DataTypes.Helpers
 
             // The filters below are added with AND no matter which branch ran above. This works
             // only if the base SQL already contains a WHERE clause.
-            if (selectionType == ReportTableType.OnlineForms)
+            if (selectionType == ReportTableType.OnlineForm)
             {
                 command.CommandText += " AND OnlineForms.onInactive = 0";
             }
@@ -340,22 +340,22 @@ namespace Dorvolor.DataTypes.Helpers
                 // straight into the SQL text instead of passed as parameters.
                 command.CommandText += " AND pfid = " + professionalFilterId;
             }
-            if (selectionType == ReportTableType.Professionals)
+            if (selectionType == ReportTableType.Professional)
             {
                 command.CommandText += " AND pfInactive = 0";
             }
-            if (selectionType == ReportTableType.PatientAppointments)
+            if (selectionType == ReportTableType.Appointment)
             {
                 command.CommandText += " AND apStatus = 0";
             }
-            if (selectionType == ReportTableType.ContractPlans)
+            if (selectionType == ReportTableType.Contract)
             {
                 // A contract is kept when it is not temporary, or when its patient has no
                 // non-temporary contract at all, so that temporary contracts still show for such
                 // patients.
                 command.CommandText += " AND (coIsTemporary = 0 OR (SELECT COUNT(b.coid) FROM Contract b WHERE b.coPAid = Contract.coPAid AND coIsTemporary = 0) = 0 )";
             }
-            if (selectionType == ReportTableType.Carriers)
+            if (selectionType == ReportTableType.Referral)
             {
                 command.CommandText += " AND rhInactive = 0";
             }
@@ -382,12 +382,12 @@ namespace Dorvolor.DataTypes.Helpers
         public static List<FastFindParameter> GetPatientSearchFields()
         {
             FastFindParameter[] fields = {
-                FastFindParameter.FirstName, FastFindParameter.LastName, FastFindParameter.Nickname, FastFindParameter.FullName,
-                FastFindParameter.Address, FastFindParameter.City, FastFindParameter.SocialSecurity,
-                FastFindParameter.PhoneNumber, FastFindParameter.Email,
-                FastFindParameter.ChartNumber, FastFindParameter.AccountNumber, FastFindParameter.OldPatientCode, FastFindParameter.Notes,
-                FastFindParameter.ResponsiblePartyLastName, FastFindParameter.ResponsiblePartyFirstName,
-                FastFindParameter.ResponsiblePartyPhoneNumber, FastFindParameter.ResponsiblePartyEmail };
+                FastFindParameter.PatientFirstName, FastFindParameter.PatientLastName, FastFindParameter.PatientNickName, FastFindParameter.PatientFullName,
+                FastFindParameter.PatientAddress, FastFindParameter.PatientCity, FastFindParameter.PatientSsn,
+                FastFindParameter.PatientPhoneNumber, FastFindParameter.PatientEmailAddress,
+                FastFindParameter.PatientPrimaryCode, FastFindParameter.AccountNumber, FastFindParameter.OldPatientCode, FastFindParameter.Notes,
+                FastFindParameter.ResPartyLastName, FastFindParameter.ResPartyFirstName,
+                FastFindParameter.ResPartyPhoneNumber, FastFindParameter.ResPartyEmailAddress };
 
             return fields.ToList();
         }
@@ -401,86 +401,86 @@ namespace Dorvolor.DataTypes.Helpers
             List<FastFindParameter> outputFields;
             switch (selectionType)
             {
-                case ReportTableType.Patients:
+                case ReportTableType.Patient:
                     if (isSmallView)
                     {
                         outputFields = new List<FastFindParameter>() {
-                            FastFindParameter.PatientImage, FastFindParameter.FullName, FastFindParameter.Code, FastFindParameter.Nickname };
+                            FastFindParameter.PatientImage, FastFindParameter.PatientFullName, FastFindParameter.PatientPrimaryCode, FastFindParameter.PatientNickName };
                     }
                     else
                     {
                         outputFields = new List<FastFindParameter>() {
-                            FastFindParameter.PatientImage, FastFindParameter.FullName, FastFindParameter.Code, FastFindParameter.Nickname,
+                            FastFindParameter.PatientImage, FastFindParameter.PatientFullName, FastFindParameter.PatientPrimaryCode, FastFindParameter.PatientNickName,
                             FastFindParameter.Age, FastFindParameter.PreferredContact, FastFindParameter.PrimaryCarrier };
                     }
                     break;
-                case ReportTableType.Families:
-                    if (searchType == ReportTableType.Families)
+                case ReportTableType.Family:
+                    if (searchType == ReportTableType.Family)
                     {
                         outputFields = new List<FastFindParameter>() {
-                            FastFindParameter.FaName, FastFindParameter.FaDescription };
+                            FastFindParameter.FamilyName, FastFindParameter.FaDescription };
                     }
                     else
                     {
                         outputFields = new List<FastFindParameter>() {
-                            FastFindParameter.FaName, FastFindParameter.FaDescription, FastFindParameter.Code, FastFindParameter.FullName };
+                            FastFindParameter.FamilyName, FastFindParameter.FaDescription, FastFindParameter.PatientPrimaryCode, FastFindParameter.PatientFullName };
                     }
                     break;
-                case ReportTableType.ResponsibleParties:
+                case ReportTableType.ResponsibleParty:
                     outputFields = new List<FastFindParameter>() {
-                            FastFindParameter.ResponsiblePartyFullName, FastFindParameter.PatientName };
+                            FastFindParameter.ResPartyFullName, FastFindParameter.PatientFullName };
                     break;
-                case ReportTableType.ContractPlans:
+                case ReportTableType.Contract:
                     outputFields = new List<FastFindParameter>() {
-                            FastFindParameter.PatientImage, FastFindParameter.FullName, FastFindParameter.Code, FastFindParameter.ResponsiblePartyFullName,
-                            FastFindParameter.CoName, FastFindParameter.InName, FastFindParameter.CoStartDate };
+                            FastFindParameter.PatientImage, FastFindParameter.PatientFullName, FastFindParameter.PatientPrimaryCode, FastFindParameter.ResPartyFullName,
+                            FastFindParameter.CoName, FastFindParameter.InsuranceName, FastFindParameter.CoStartDate };
                     break;
-                case ReportTableType.Insurances:
+                case ReportTableType.Insurance:
                     outputFields = new List<FastFindParameter>() {
-                            FastFindParameter.InName, FastFindParameter.InAddress, FastFindParameter.InCity, FastFindParameter.InState, FastFindParameter.InPhoneNumber };
+                            FastFindParameter.InsuranceName, FastFindParameter.InsuranceAddress1, FastFindParameter.InsuranceCity, FastFindParameter.InsuranceState, FastFindParameter.InPhoneNumber };
                     break;
-                case ReportTableType.OtherProfessionals:
+                case ReportTableType.Operator:
                     outputFields = new List<FastFindParameter>() {
-                            FastFindParameter.OpFullName, FastFindParameter.OpFirstName, FastFindParameter.OpLastName };
+                            FastFindParameter.OperatorName, FastFindParameter.OperatorFirstName, FastFindParameter.OperatorLastName };
                     break;
-                case ReportTableType.PatientAppointments:
+                case ReportTableType.Appointment:
                     outputFields = new List<FastFindParameter>() {
-                            FastFindParameter.PatientImage, FastFindParameter.FullName, FastFindParameter.Code, FastFindParameter.ApptDateTimeFormatted, FastFindParameter.ApptStatus };
+                            FastFindParameter.PatientImage, FastFindParameter.PatientFullName, FastFindParameter.PatientPrimaryCode, FastFindParameter.AppointmentDateTime, FastFindParameter.AppointmentStatus };
                     break;
-                case ReportTableType.Carriers:
+                case ReportTableType.Referral:
                     outputFields = new List<FastFindParameter>() {
-                            FastFindParameter.RhFullName };
+                            FastFindParameter.ReferralOtherName };
                     break;
-                case ReportTableType.Balances:
+                case ReportTableType.PatientResParty:
                     outputFields = new List<FastFindParameter>() {
-                            FastFindParameter.PatientImage, FastFindParameter.FullName, FastFindParameter.Code, FastFindParameter.ResponsiblePartyFullName };
+                            FastFindParameter.PatientImage, FastFindParameter.PatientFullName, FastFindParameter.PatientPrimaryCode, FastFindParameter.ResPartyFullName };
                     break;
-                case ReportTableType.Professionals:
+                case ReportTableType.Professional:
                     outputFields = new List<FastFindParameter>() {
-                            FastFindParameter.ProfessionalImage, FastFindParameter.PfFullName, FastFindParameter.PfSpecialty, FastFindParameter.PfPracticeName, FastFindParameter.PfNPI };
+                            FastFindParameter.ProfessionalImage, FastFindParameter.ProfessionalFullName, FastFindParameter.ProfessionalType, FastFindParameter.ProfessionalPracticeName, FastFindParameter.PfNPI };
                     break;
-                case ReportTableType.ScheduledProcedures:
+                case ReportTableType.PatientResPartyProfessional:
                     outputFields = new List<FastFindParameter>() {
-                            FastFindParameter.PatientImage, FastFindParameter.FullName, FastFindParameter.Code, FastFindParameter.ResponsiblePartyFullName,
-                            FastFindParameter.PfFullName, FastFindParameter.PfSpecialty, FastFindParameter.PfPracticeName };
+                            FastFindParameter.PatientImage, FastFindParameter.PatientFullName, FastFindParameter.PatientPrimaryCode, FastFindParameter.ResPartyFullName,
+                            FastFindParameter.ProfessionalFullName, FastFindParameter.ProfessionalType, FastFindParameter.ProfessionalPracticeName };
                     break;
-                case ReportTableType.Referrals:
+                case ReportTableType.PatientProfessional:
                     outputFields = new List<FastFindParameter>() {
-                            FastFindParameter.PatientImage, FastFindParameter.FullName, FastFindParameter.Code,
-                            FastFindParameter.PfFullName, FastFindParameter.PfSpecialty, FastFindParameter.PfPracticeName };
+                            FastFindParameter.PatientImage, FastFindParameter.PatientFullName, FastFindParameter.PatientPrimaryCode,
+                            FastFindParameter.ProfessionalFullName, FastFindParameter.ProfessionalType, FastFindParameter.ProfessionalPracticeName };
                     break;
-                case ReportTableType.Employers:
+                case ReportTableType.Employer:
                     outputFields = new List<FastFindParameter>() {
-                            FastFindParameter.EmName, FastFindParameter.EmAddress, FastFindParameter.EmCity, FastFindParameter.EmPhoneNumber };
+                            FastFindParameter.EmployerName, FastFindParameter.EmployerAddress, FastFindParameter.EmployerCity, FastFindParameter.EmPhoneNumber };
                     break;
-                case ReportTableType.Offices:
+                case ReportTableType.OfficeContact:
                     outputFields = new List<FastFindParameter>() {
-                            FastFindParameter.OfcFullName, FastFindParameter.OfcCode, FastFindParameter.OfcCity };
+                            FastFindParameter.OfficeContactFullName, FastFindParameter.OfcCode, FastFindParameter.OfcCity };
                     break;
-                case ReportTableType.OnlineForms:
+                case ReportTableType.OnlineForm:
                     outputFields = new List<FastFindParameter>() { 
-                        FastFindParameter.PatientImage, FastFindParameter.FullName, FastFindParameter.Code, FastFindParameter.Nickname,
-                        FastFindParameter.OnFormName, FastFindParameter.OnFormEntryDate };
+                        FastFindParameter.PatientImage, FastFindParameter.PatientFullName, FastFindParameter.PatientPrimaryCode, FastFindParameter.PatientNickName,
+                        FastFindParameter.OnlineFormName, FastFindParameter.OnlineFormEntryDate };
                     break;
 
                 default:
@@ -549,11 +549,11 @@ namespace Dorvolor.DataTypes.Helpers
         {
             switch (selectionType)
             {
-                case ReportTableType.Patients:
+                case ReportTableType.Patient:
                     return row["paFullName"].ToString();
-                case ReportTableType.ResponsibleParties:
+                case ReportTableType.ResponsibleParty:
                     return row["rpFullName"].ToString();
-                case ReportTableType.Balances:
+                case ReportTableType.PatientResParty:
                     if (row["rpFullName"].ToString() == row["paFullName"].ToString())
                     {
                         return row["paFullName"].ToString();
@@ -562,7 +562,7 @@ namespace Dorvolor.DataTypes.Helpers
                     {
                         return row["rpFullName"].ToString() + " for " + row["paFullName"].ToString();
                     }
-                case ReportTableType.ContractPlans:
+                case ReportTableType.Contract:
                     if (row["rpFullName"].ToString() == row["paFullName"].ToString())
                     {
                         return row["paFullName"].ToString();
@@ -571,21 +571,21 @@ namespace Dorvolor.DataTypes.Helpers
                     {
                         return row["rpFullName"].ToString() + " for " + row["paFullName"].ToString();
                     }
-                case ReportTableType.Families:
+                case ReportTableType.Family:
                     return row["faName"].ToString();
-                case ReportTableType.Professionals:
+                case ReportTableType.Professional:
                     return row["pfFullName"].ToString();
-                case ReportTableType.Carriers:
+                case ReportTableType.Referral:
                     return row["rhFullName"].ToString();
-                case ReportTableType.Insurances:
+                case ReportTableType.Insurance:
                     return row["inName"].ToString();
-                case ReportTableType.PatientAppointments:
+                case ReportTableType.Appointment:
                     return row["paFullName"].ToString() + " - " + row["prCode"].ToString() + " - " + row["apDateTimeFormatted"];
-                case ReportTableType.OnlineForms:
+                case ReportTableType.OnlineForm:
                     return row["paFullName"].ToString() + " - " + row["onFormName"].ToString() + " - " + row["onFormEntryDate"];
-                case ReportTableType.OtherProfessionals:
+                case ReportTableType.Operator:
                     return row["opName"].ToString();
-                case ReportTableType.ScheduledProcedures:
+                case ReportTableType.PatientResPartyProfessional:
                     if (row["rpFullName"].ToString() == row["paFullName"].ToString())
                     {
                         return row["pfFullName"].ToString() + " for " + row["paFullName"].ToString();
@@ -594,11 +594,11 @@ namespace Dorvolor.DataTypes.Helpers
                     {
                         return row["pfFullName"].ToString() + " - " + row["rpFullName"].ToString() + " for " + row["paFullName"].ToString();
                     }
-                case ReportTableType.Referrals:
+                case ReportTableType.PatientProfessional:
                     return row["pfFullName"].ToString() + " for " + row["paFullName"].ToString();
-                case ReportTableType.Employers:
+                case ReportTableType.Employer:
                     return row["emName"].ToString();
-                case ReportTableType.Offices:
+                case ReportTableType.OfficeContact:
                     return row["ofcFullName"].ToString();
                 default:
                     throw new Exception("FastFindSelectionType not implemented");

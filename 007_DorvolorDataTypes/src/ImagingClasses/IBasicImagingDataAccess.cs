@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Dorvolor.DataTypes.Helpers;
-using Shared.Enumerations;
 
 namespace Dorvolor.DataTypes.ImagingClasses
 {

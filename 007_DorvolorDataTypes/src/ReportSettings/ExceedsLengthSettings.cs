@@ -1,6 +1,5 @@
 using System;
 using Dorvolor.DataTypes.DataModel;
-using Dorvolor.DataTypes.DataObjects;
 using System.Runtime.Serialization;
 using System.Data.Entity;
 using System.Data.Objects;

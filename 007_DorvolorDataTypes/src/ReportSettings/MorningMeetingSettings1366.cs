@@ -3,8 +3,6 @@ using System.Data.Entity;
 using System.Data.Objects;
 using System.Runtime.Serialization;
 using Dorvolor.DataTypes.DataModel;
-using Dorvolor.DataTypes.DataObjects;
-using Dorvolor.DataTypes.Primitives;
 
 namespace Dorvolor.DataTypes.ReportSettings
 {

@@ -4,8 +4,6 @@ using System.Runtime.Serialization;
 using System.Timers;
 using Dorvolor.DataTypes.Enumerations;
 using Dorvolor.DataTypes.Interfaces;
-using Dorvolor.DataTypes.Manual;
-using Dorvolor.UI.Options;
 
 namespace Dorvolor.DataTypes.ReportSettings {
     #region -- Recent Plans Reports --

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Dorvolor.DataTypes.DataModel;
-using Dorvolor.DataTypes.DataObjects;
 using System.Runtime.Serialization;
 using System.Data.Objects;
 using System.Data.Entity;

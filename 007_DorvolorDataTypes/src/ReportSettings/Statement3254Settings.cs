@@ -1,5 +1,4 @@
 using Dorvolor.DataTypes.DataModel;
-using Dorvolor.DataTypes.DataObjects;
 using System.Data.Objects;
 
 namespace Dorvolor.DataTypes.ReportSettings

@@ -2,7 +2,6 @@ using System;
 using Dorvolor.DataTypes.DataModel;
 using System.Data.Entity;
 using System.Data.Objects;
-using Dorvolor.DataTypes.DataObjects;
 using System.Runtime.Serialization;
 
 namespace Dorvolor.DataTypes.ReportSettings

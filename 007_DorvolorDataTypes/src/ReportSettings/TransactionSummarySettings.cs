@@ -2,7 +2,6 @@ using System;
 using System.Data.Objects;
 using System.Data.Entity;
 using Dorvolor.DataTypes.DataModel;
-using Dorvolor.DataTypes.DataObjects;
 using System.Runtime.Serialization;
 
 namespace Dorvolor.DataTypes.ReportSettings

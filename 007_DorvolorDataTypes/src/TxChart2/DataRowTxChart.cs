@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
-using Norrorix.DataObjects.Widgets;
 using System.ComponentModel;
 using Dorvolor.DataTypes.DataClasses;
-using Norrorix.DataObjects.Common;
 
 namespace Dorvolor.DataTypes.TxChart2
 {

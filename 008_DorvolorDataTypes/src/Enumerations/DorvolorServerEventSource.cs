@@ -13,6 +13,7 @@ namespace Dorvolor.DataTypes.Enumerations
         Publisher = 6,
         EdgeServerManager = 7,
         WebPortalWeb = 8,
-        Integration = 9
+        Integration = 9,
+        Imaging = 10
     }
 }

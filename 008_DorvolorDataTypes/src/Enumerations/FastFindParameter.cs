@@ -130,6 +130,34 @@ namespace Dorvolor.DataTypes.Enumerations
         /// </summary>
         [FieldMapping("paAddr2")]
         PatientAddress2 = 37,
+        [Abbreviation("Account")]
+        [Description("Patient Account Number")]
+        [FieldMapping("paAccountNumber")]
+        AccountNumber = 69,
+        [Abbreviation("Old ID")]
+        [Description("Old Patient Code")]
+        [FieldMapping("paOldPatientCode")]
+        OldPatientCode = 70,
+        [Abbreviation("Notes")]
+        [Description("Patient Notes")]
+        [FieldMapping("paNotes")]
+        [ColumnWidth(200)]
+        Notes = 71,
+        [Abbreviation("Age")]
+        [Description("Patient Age")]
+        [FieldMapping("paAgeYears")]
+        [ColumnWidth(50)]
+        Age = 72,
+        [Abbreviation("Contact")]
+        [Description("Preferred Contact")]
+        [FieldMapping("paPreferredContact")]
+        [ColumnWidth(150)]
+        PreferredContact = 73,
+        [Abbreviation("Carrier")]
+        [Description("Primary Insurance Carrier")]
+        [FieldMapping("paPrimaryCarrier")]
+        [ColumnWidth(150)]
+        PrimaryCarrier = 74,
         #endregion
         #region Family
         [Abbreviation("Family")]
@@ -146,6 +174,11 @@ namespace Dorvolor.DataTypes.Enumerations
         [ColumnWidth(250)]
         [FieldMapping("faAddress")]
         FamilyAddress = 48,
+        [Abbreviation("Description")]
+        [Description("Family Description")]
+        [FieldMapping("faDescr")]
+        [ColumnWidth(200)]
+        FaDescription = 76,
         #endregion
         #region ResParty
         [Abbreviation("Res Party Last")]
@@ -246,6 +279,11 @@ namespace Dorvolor.DataTypes.Enumerations
         [FieldMapping("pfAddr1")]
         [ColumnWidth(150)]
         ProfessionalAddress = 60,
+        [Abbreviation("NPI")]
+        [Description("Professional NPI")]
+        [FieldMapping("pfNPI")]
+        [ColumnWidth(100)]
+        PfNPI = 75,
         [Abbreviation("Image")]
         [Description("Professional Image")]
         [FieldMapping("ImageBytes")]
@@ -285,6 +323,11 @@ namespace Dorvolor.DataTypes.Enumerations
         [FieldMapping("inState")]
         [ColumnWidth(50)]
         InsuranceState = 52,
+        [Abbreviation("Phone")]
+        [Description("Insurance Phone")]
+        [FieldMapping("inPhone")]
+        [ColumnWidth(110)]
+        InPhoneNumber = 77,
         #endregion
         #region Employer
         [Abbreviation("Name")]
@@ -307,6 +350,11 @@ namespace Dorvolor.DataTypes.Enumerations
         [FieldMapping("emState")]
         [ColumnWidth(50)]
         EmployerState = 55,
+        [Abbreviation("Phone")]
+        [Description("Employer Phone")]
+        [FieldMapping("emPhone")]
+        [ColumnWidth(110)]
+        EmPhoneNumber = 78,
         #endregion
         #region Appointment
         [Abbreviation("Appt Status")]
@@ -382,6 +430,15 @@ namespace Dorvolor.DataTypes.Enumerations
         [FieldMapping("ofcEmail")]
         [ColumnWidth(100)]
         OfficeContactEmail = 68,
+        [Abbreviation("Code")]
+        [Description("Office Contact Code")]
+        [FieldMapping("ofcCode")]
+        [ColumnWidth(75)]
+        OfcCode = 81,
+        [Abbreviation("City")]
+        [Description("Office Contact City")]
+        [FieldMapping("ofcCity")]
+        OfcCity = 82,
         #endregion
         #region Online Form
         [Abbreviation("Form Name")]
@@ -397,14 +454,24 @@ namespace Dorvolor.DataTypes.Enumerations
         #endregion
         #region Contract
         /// <summary>
-        /// The highest value in use is 63, so a new member needs a value not already taken; gaps in
+        /// The highest value in use is 82, so a new member needs a value not already taken; gaps in
         /// the order do not mean free numbers.
         /// </summary>
         [Abbreviation("Balance")]
         [Description("Contract Balance")]
         [FieldMapping("coBalance")]
         [ColumnWidth(100)]
-        ContractBalance = 57
+        ContractBalance = 57,
+        [Abbreviation("Contract")]
+        [Description("Contract Name")]
+        [FieldMapping("coName")]
+        [ColumnWidth(150)]
+        CoName = 79,
+        [Abbreviation("Start Date")]
+        [Description("Contract Start Date")]
+        [FieldMapping("coStartDate")]
+        [ColumnWidth(100)]
+        CoStartDate = 80
         #endregion
     }
 }

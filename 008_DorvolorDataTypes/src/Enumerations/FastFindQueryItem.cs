@@ -18,6 +18,8 @@ namespace Dorvolor.DataTypes.Enumerations
 
         public FastFindQueryItem() { }
 
+        public FastFindQueryItem(string fieldName, object searchObject) : this(fieldName, searchObject, null) { }
+
         public FastFindQueryItem(string fieldName, object searchObject, string itemOperator)
         {
             FieldName = fieldName;

@@ -4,7 +4,6 @@ namespace Dorvolor.DataTypes.DataModel
     using System.Collections.Specialized;
     using System.Runtime.Serialization;
     using System.ComponentModel;
-    using Dorvolor.DataTypes.Utils;
     
     /// <summary>
     /// IsReference keeps one instance per object in the serialized graph. A category and its

@@ -4,7 +4,6 @@ namespace Dorvolor.DataTypes.DataModel
     using System.Collections.Generic;
     using System.Runtime.Serialization;
     using System.ComponentModel;
-    using Dorvolor.DataTypes.Utils;
     
     /// <summary>
     /// IsReference keeps each related object a single instance, so the cycles between a detail and

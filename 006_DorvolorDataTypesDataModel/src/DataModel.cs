@@ -9,7 +9,7 @@ namespace Dorvolor.DataTypes.DataModel
     [global::System.Runtime.Serialization.DataContractAttribute(IsReference = true)]
     [global::System.Runtime.Serialization.KnownTypeAttribute(typeof(global::Dorvolor.DataTypes.DataModel.OnlineForm))]
     [global::System.Runtime.Serialization.KnownTypeAttribute(typeof(global::Dorvolor.DataTypes.DataModel.OnlineFormsQuestion))]
-    public class OnlineFormsName : IObjectWithChangeTracker, global::System.ComponentModel.INotifyPropertyChanged
+    public partial class OnlineFormsName : IObjectWithChangeTracker, global::System.ComponentModel.INotifyPropertyChanged
     {
         #region Primitive Properties
     
@@ -340,16 +340,6 @@ namespace Dorvolor.DataTypes.DataModel
             // Tracking is turned on only once every member has been restored. Setting those
             // members therefore neither throws on the key nor marks the object Modified.
             ChangeTracker.ChangeTrackingEnabled = true;
-        }
-    
-        /// <summary>
-        /// Clearing goes through the collection fixup handlers. Each removed item loses its
-        /// back-reference to this object, and the removal is logged while tracking is on.
-        /// </summary>
-        protected virtual void ClearNavigationProperties()
-        {
-            OnlineForms.Clear();    // This is a no-op if the collection is already empty
-            OnlineFormsQuestions.Clear();    // This is a no-op if the collection is already empty
         }
     
         private void FixupOnlineForms(object sender, global::System.Collections.Specialized.NotifyCollectionChangedEventArgs e)

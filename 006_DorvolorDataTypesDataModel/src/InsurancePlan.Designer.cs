@@ -6,7 +6,6 @@ using NotifyCollectionChangedEventArgs = System.Collections.Specialized.NotifyCo
 using DataContractAttribute = System.Runtime.Serialization.DataContractAttribute;
 using DataMemberAttribute = System.Runtime.Serialization.DataMemberAttribute;
 using EdmEntityTypeAttribute = System.Data.Objects.DataClasses.EdmEntityTypeAttribute;
-using RelationshipNavigationPropertyAttribute = System.Data.Objects.DataClasses.RelationshipNavigationPropertyAttribute;
 
 namespace Dorvolor.DataTypes.DataModel {
 

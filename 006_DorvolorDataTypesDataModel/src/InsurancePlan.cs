@@ -1,5 +1,3 @@
-using Dorvolor.DataTypes.Primitives;
-
 namespace Dorvolor.DataTypes.DataModel
 {
     public partial class InsurancePlan

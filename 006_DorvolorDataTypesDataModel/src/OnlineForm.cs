@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Linq;
 using System.Runtime.Serialization;
 
-using Dorvolor.DataTypes.DataTypesCore;
 
 namespace Dorvolor.DataTypes.DataModel 
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data.Objects.DataClasses;
-using Dorvolor.DataTypes.DataInterfaces;
 using System.Runtime.Serialization;
 
 namespace Dorvolor.DataTypes.DataModel

@@ -7,7 +7,6 @@ namespace Dorvolor.DataTypes.DataModel
     using Dorvolor.DataTypes.Enumerations;
     using Dorvolor.DataTypes.Financial;
     using Dorvolor.DataTypes.FinancialInterfaces;
-    using Dorvolor.DataTypes.Helper;
 
     // Transaction
     public

@@ -8,7 +8,6 @@ using System.Xml.Serialization;
 using Dorvolor.DataTypes.Enumerations;
 using Dorvolor.DataTypes.GridInterfaces;
 using Dorvolor.DataTypes.Helpers;
-using Dorvolor.DataTypes.ModelInterface;
 
 namespace Dorvolor.DataTypes.Entities
 {

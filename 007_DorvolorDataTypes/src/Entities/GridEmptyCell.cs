@@ -6,7 +6,6 @@ using System.Runtime.Serialization;
 using System.Windows.Media;
 using System.Xml.Serialization;
 using Dorvolor.DataTypes.Enumerations;
-using Dorvolor.DataTypes.EqualityComparesAndToStrings;
 using Dorvolor.DataTypes.GridInterfaces;
 using Dorvolor.DataTypes.Helpers;
 using System.Collections.Generic;

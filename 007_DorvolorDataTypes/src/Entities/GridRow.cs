@@ -9,10 +9,8 @@ using System.Linq;
 using System.Runtime.Serialization;
 using System.Xml.Serialization;
 using Dorvolor.DataTypes.Enumerations;
-using Dorvolor.DataTypes.EqualityComparesAndToStrings;
 using Dorvolor.DataTypes.GridInterfaces;
 using Dorvolor.DataTypes.Helpers;
-using Dorvolor.DataTypes.Properties;
 
 namespace Dorvolor.DataTypes.Entities
 {

@@ -6,7 +6,6 @@ using System.Linq;
 using System.Reflection;
 using System.Runtime.Serialization;
 using System.Xml.Serialization;
-using Dorvolor.DataTypes.Code_Base;
 using Dorvolor.DataTypes.Helpers;
 
 namespace Dorvolor.DataTypes.Entities

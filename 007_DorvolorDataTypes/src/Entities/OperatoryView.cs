@@ -4,7 +4,6 @@ using System.Data;
 using System.Data.Objects.DataClasses;
 using System.Runtime.Serialization;
 using System.Xml.Serialization;
-using Dorvolor.DataTypes.Code_Base;
 using Dorvolor.DataTypes.Helpers;
 
 namespace Dorvolor.DataTypes.Entities

@@ -3,7 +3,6 @@ namespace Dorvolor.DataTypes.Entities
     using System;
     using System.Collections.Generic;
     using System.Runtime.Serialization;
-    using Dorvolor.DataTypes.Entities.Interfaces;
     using Dorvolor.DataTypes.Helpers;
     using System.Data;
     using System.Printing;

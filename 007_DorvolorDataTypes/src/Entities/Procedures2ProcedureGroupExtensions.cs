@@ -2,7 +2,6 @@ namespace Dorvolor.DataTypes.Entities
 {
     using System.Collections.Generic;
     using System.Data;
-    using Dorvolor.DataTypes.Collections;
     using Dorvolor.DataTypes.ExtensionMethods;
     using System.Runtime.Serialization;
     using Helpers;

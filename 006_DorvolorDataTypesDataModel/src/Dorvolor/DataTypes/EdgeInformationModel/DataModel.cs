@@ -1,5 +1,6 @@
 using System;
 using System.Runtime.Serialization;
+using Dorvolor.DataTypes.DataModel;
 
 namespace Dorvolor.DataTypes.EdgeInformationModel
 {

@@ -1,6 +1,7 @@
 using System.Data.Objects;
 using System.Data.EntityClient;
 using System.Xml.Serialization;
+using Dorvolor.DataTypes.DataModel;
 
 namespace Dorvolor.DataTypes.EdgeInformationModel
 {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.ComponentModel;
 using System.Linq;
+using Dorvolor.DataTypes.DataModel;
 
 namespace Dorvolor.DataTypes.PatientRemindersModel
 {

@@ -3,6 +3,7 @@
 using System;
 using System.ComponentModel;
 using System.Runtime.Serialization;
+using Dorvolor.DataTypes.DataModel;
 
 namespace Dorvolor.DataTypes.PatientRemindersModel
 {

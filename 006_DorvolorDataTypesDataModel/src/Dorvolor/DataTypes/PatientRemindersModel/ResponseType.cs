@@ -1,3 +1,5 @@
+using Dorvolor.DataTypes.DataModel;
+
 namespace Dorvolor.DataTypes.PatientRemindersModel
 {
     using System;

@@ -22,6 +22,7 @@ namespace Dorvolor.DataTypes
         ResponsibleParties = 1024,
         Referrers = 2048,
         OnlineForms = 4096,
-        InsuranceCompanies = 8192
+        InsuranceCompanies = 8192,
+        None = 0
     }
 }

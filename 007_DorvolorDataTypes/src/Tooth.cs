@@ -273,7 +273,7 @@ namespace Dorvolor.DataTypes
 
                     // A negative difference is negated to name the flag that was removed.
                     if(newFlag < 0)
-                        this.ChangeDescription = "Removed " + ((ToothCondition)-newFlag).ToString().AddSpaces() + " " + this.NumberFull;
+                        this.ChangeDescription = "Removed " + ((ToothCondition)(-newFlag)).ToString().AddSpaces() + " " + this.NumberFull;
                     else
                         this.ChangeDescription = ((ToothCondition)newFlag).ToString().AddSpaces() + " " + this.NumberFull;
 

@@ -425,7 +425,7 @@ namespace Dorvolor.DataTypes
         {
             // Assigning ChartType before Teeth exists skips this check, and it is not repeated
             // when Teeth is set later.
-            if (this.ChartType == ToothChartType.None 
+            if (this.ChartType == ToothChartType.Both 
                 || Teeth == null) return;
 
             // Elastics must be non-null whenever Teeth is set. Each invalid tooth loses its

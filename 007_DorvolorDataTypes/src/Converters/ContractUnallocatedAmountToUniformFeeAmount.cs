@@ -29,11 +29,11 @@ namespace Dorvolor.DataTypes.Converters
             // that case the whole amount is returned, e.g. 500 with no future period fees gives
             // 500, and with 4 gives 125.
             int count = 1;
-            if (type == TreatmentFeeType.Initial && account.FutureInitialFees.Count > 0)
+            if (type == TreatmentFeeType.InitialFee && account.FutureInitialFees.Count > 0)
             {
                 count = account.FutureInitialFees.Count;
             }
-            else if (type == TreatmentFeeType.Period && account.FuturePeriodFees.Count > 0)
+            else if (type == TreatmentFeeType.PeriodFee && account.FuturePeriodFees.Count > 0)
             {
                 count = account.FuturePeriodFees.Count;
             }
@@ -41,7 +41,7 @@ namespace Dorvolor.DataTypes.Converters
             {
                 count = account.FutureTreatmentFeeAdjustments.Count;
             }
-            else if (type == TreatmentFeeType.Retention && account.FutureRetentionFees.Count > 0)
+            else if (type == TreatmentFeeType.RetentionFee && account.FutureRetentionFees.Count > 0)
             {
                 count = account.FutureRetentionFees.Count;
             }

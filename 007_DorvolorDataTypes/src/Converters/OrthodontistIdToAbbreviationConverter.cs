@@ -5,6 +5,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Data;
 using Dorvolor.DataTypes;
+using Dorvolor.DataTypes.DataModel;
 
 namespace Dorvolor.DataTypes.Converters
 {

@@ -85,7 +85,7 @@ namespace Dorvolor.DataTypes.DataClasses
                 if (_contractCharges == null || _contractCharges.Count == 0)
                     return new List<ContractChargeHelper>();
 
-                _periodFees = ContractCharges.FindAll(tran => tran.FeeType == TreatmentFeeType.PeriodicFee);
+                _periodFees = ContractCharges.FindAll(tran => tran.FeeType == TreatmentFeeType.PeriodFee);
                 return _periodFees;
             }            
         }
@@ -109,7 +109,7 @@ namespace Dorvolor.DataTypes.DataClasses
                 if (_contractCharges == null || _contractCharges.Count == 0)
                     return new List<ContractChargeHelper>();
 
-                _retentionFees = ContractCharges.FindAll(tran => tran.FeeType == TreatmentFeeType.Retention);
+                _retentionFees = ContractCharges.FindAll(tran => tran.FeeType == TreatmentFeeType.RetentionFee);
                 return _retentionFees;
             }   
         }

@@ -60,7 +60,7 @@ namespace Dorvolor.DataTypes.DataClasses
             {
                 if (ContractCharges == null)
                     return 0;
-                return ContractCharges.Where(charge => charge.ContractFeeType == TreatmentFeeType.TreatmentPayment).Select(charge => charge.Amount.Amount).Sum();
+                return ContractCharges.Where(charge => charge.ContractFeeType == TreatmentFeeType.Adjustment).Select(charge => charge.Amount.Amount).Sum();
             }
             
         }
@@ -76,8 +76,8 @@ namespace Dorvolor.DataTypes.DataClasses
         }
 
         /// <summary>
-        /// Sums every charge whose type is not TreatmentPayment. For example, fees of 100 and 50
-        /// plus a payment of 30 give 150.
+        /// Sums every charge whose type is not Adjustment. For example, fees of 100 and 50 plus an
+        /// adjustment of 30 give 150.
         /// </summary>
         public Money AllocatedAmount
         {
@@ -87,7 +87,7 @@ namespace Dorvolor.DataTypes.DataClasses
                 // empty list also gives 0 from Sum and Count.
                 if (ContractCharges == null)
                     return 0;
-                return ContractCharges.Where(charge => charge.ContractFeeType != TreatmentFeeType.TreatmentPayment).Select(charge => charge.Amount.Amount).Sum();
+                return ContractCharges.Where(charge => charge.ContractFeeType != TreatmentFeeType.Adjustment).Select(charge => charge.Amount.Amount).Sum();
             }
         }
 
@@ -97,7 +97,7 @@ namespace Dorvolor.DataTypes.DataClasses
             {
                 if (ContractCharges == null)
                     return 0;
-                return ContractCharges.Where(charge => charge.ContractFeeType == TreatmentFeeType.OriginalFee).Select(charge => charge.Amount.Amount).Sum();
+                return ContractCharges.Where(charge => charge.ContractFeeType == TreatmentFeeType.InitialFee).Select(charge => charge.Amount.Amount).Sum();
             }
             
         }
@@ -110,7 +110,7 @@ namespace Dorvolor.DataTypes.DataClasses
                     return 0;
                 // Counts entries, not money, so two original fee lines give 2 whatever their
                 // amounts.
-                return ContractCharges.Where(charge => charge.ContractFeeType == TreatmentFeeType.OriginalFee).Count();
+                return ContractCharges.Where(charge => charge.ContractFeeType == TreatmentFeeType.InitialFee).Count();
             }
 
         }
@@ -121,7 +121,7 @@ namespace Dorvolor.DataTypes.DataClasses
             {
                 if (ContractCharges == null)
                     return 0;
-                return ContractCharges.Where(charge => charge.ContractFeeType == TreatmentFeeType.InstalmentFee).Select(charge => charge.Amount.Amount).Sum();
+                return ContractCharges.Where(charge => charge.ContractFeeType == TreatmentFeeType.PeriodFee).Select(charge => charge.Amount.Amount).Sum();
             }
 
         }
@@ -133,7 +133,7 @@ namespace Dorvolor.DataTypes.DataClasses
                 if (ContractCharges == null)
                     return 0;
                 // Counts instalment fee lines; a zero-amount line still adds one.
-                return ContractCharges.Where(charge => charge.ContractFeeType == TreatmentFeeType.InstalmentFee).Count();
+                return ContractCharges.Where(charge => charge.ContractFeeType == TreatmentFeeType.PeriodFee).Count();
             }
         }
 

@@ -165,7 +165,7 @@ namespace Dorvolor.DataTypes.DataClasses
             EdgeSecurityMode groupMode = (EdgeSecurityMode)securityGroupProperty.Value.GetValue(this, null);
 
             // A group that is not set to custom overrides the settings of its members.
-            if (groupMode != EdgeSecurityMode.Custom)
+            if (groupMode != EdgeSecurityMode.Undefined)
             {
                 // Example: with SchedulingGroup at its default ReadOnly, Scheduler,
                 // AllowScheduleOverbooking and every other scheduling member read ReadOnly,
@@ -567,7 +567,7 @@ namespace Dorvolor.DataTypes.DataClasses
         /// Custom by default, so on a fresh model each practice administration member reads its own
         /// field default, for example ReadOnly for HrManager and FullAccess for UserOptionsEditor.
         /// </summary>
-        private EdgeSecurityMode _practiceAdministrationGroup = EdgeSecurityMode.Custom;
+        private EdgeSecurityMode _practiceAdministrationGroup = EdgeSecurityMode.Undefined;
 
         [EdgeSecurityInfo(Classification = EdgeSecurityType.PracticeAdministration, PropertyOrdinal = 54, Summary = "Access to security editor.")]
         [DataMember()]
@@ -686,7 +686,7 @@ namespace Dorvolor.DataTypes.DataClasses
                 FireChildSecuritySettingsChanged("ImagingGroup");
             }
         }
-        private EdgeSecurityMode _imagingGroup = EdgeSecurityMode.Custom;
+        private EdgeSecurityMode _imagingGroup = EdgeSecurityMode.Undefined;
 
         [Description("Imaging Editors")]
         [DataMember()]
@@ -1138,7 +1138,7 @@ namespace Dorvolor.DataTypes.DataClasses
         /// Custom by default, so insurance members use their own field defaults, for example
         /// FullAccess for PaperInsuranceSubmission.
         /// </summary>
-        private EdgeSecurityMode _insuranceGroup = EdgeSecurityMode.Custom;
+        private EdgeSecurityMode _insuranceGroup = EdgeSecurityMode.Undefined;
 
         [Description("Patient Insurance Details")]
         [EdgeSecurityInfo(Classification = EdgeSecurityType.Insurance, PropertyOrdinal = 103, Summary = "Full access is required to create, edit, or delete an insurance detail.")]
@@ -1244,7 +1244,7 @@ namespace Dorvolor.DataTypes.DataClasses
         /// Custom by default, so the FullAccess defaults of TimeClockSignInOut and
         /// PersonalTimeSheet apply as they stand.
         /// </summary>
-        private EdgeSecurityMode _timeClockGroup = EdgeSecurityMode.Custom;
+        private EdgeSecurityMode _timeClockGroup = EdgeSecurityMode.Undefined;
 
         [EdgeSecurityInfo(Classification = EdgeSecurityType.TimeClock, PropertyOrdinal = 111, Summary = "Access to sign in and out")]
         [Description("Time Clock Sign In/Out")]
@@ -1316,7 +1316,7 @@ namespace Dorvolor.DataTypes.DataClasses
         /// Custom by default, so each treatment member reads its own field, the enum's zero value
         /// for most of them.
         /// </summary>
-        private EdgeSecurityMode _treatmentGroup = EdgeSecurityMode.Custom;
+        private EdgeSecurityMode _treatmentGroup = EdgeSecurityMode.Undefined;
 
         [EdgeSecurityInfo(Classification = EdgeSecurityType.Treatment, PropertyOrdinal = 64, Summary = "Access to Tx. Hub editors.")]
         [Description("Treatment Hub Editors")]
@@ -1410,7 +1410,7 @@ namespace Dorvolor.DataTypes.DataClasses
         /// Custom by default, so TransferOffice and TransferOrthodontist keep their FullAccess
         /// defaults and Alerts keeps ReadOnly.
         /// </summary>
-        private EdgeSecurityMode _patientRecordGroup = EdgeSecurityMode.Custom; 
+        private EdgeSecurityMode _patientRecordGroup = EdgeSecurityMode.Undefined; 
 
         [Description("Patient Record")]
         [EdgeSecurityInfo(Classification = EdgeSecurityType.PatientRecord, PropertyOrdinal = 71, Summary = "Open Patient record.")]
@@ -1841,7 +1841,7 @@ namespace Dorvolor.DataTypes.DataClasses
         /// Custom by default, so ManageRewardCards keeps its FullAccess default and the other
         /// reward members keep ReadOnly.
         /// </summary>
-        private EdgeSecurityMode _patientRewardsGroup = EdgeSecurityMode.Custom;
+        private EdgeSecurityMode _patientRewardsGroup = EdgeSecurityMode.Undefined;
 
         [DataMember()]
         [Description("Manage Prizes")]

@@ -27,7 +27,7 @@ namespace Dorvolor.DataTypes.DataClasses {
 			// "3" and the items text in parentheses. The title is computed on every read and
 			// raises no notification of its own.
 			get {
-				if(this.ProcedureGroupType == ProcedureGroupType.Normal) {
+				if(this.ProcedureGroupType == ProcedureGroupType.Single) {
 					return string.Empty;
 				}
 				return string.Format("{0} ({1}: {2} {3})",

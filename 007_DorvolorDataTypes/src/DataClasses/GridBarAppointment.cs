@@ -157,13 +157,13 @@ namespace Dorvolor.DataTypes.DataClasses
                     GridBarType = GridBarValue.SoonerIfPossible;
                     break;
                 case 3:
-                    GridBarType = GridBarValue.Pending;
+                    GridBarType = GridBarValue.NeedsAppointment;
                     break;
                 case 4:
-                    GridBarType = GridBarValue.UnKeptAppointment;
+                    GridBarType = GridBarValue.OldAppointment;
                     break;
                 default:
-                    GridBarType = GridBarValue.Regular;
+                    GridBarType = GridBarValue.Custom;
                     break;
             }
             

@@ -72,7 +72,7 @@ namespace Dorvolor.DataTypes.DataClasses
 			get
 			{
 				if (_transactions == null) return new List<LedgerTransaction>();
-				return _transactions.FindAll(tran => tran.Type == TransactionType.ContractCharge || tran.Type == TransactionType.ContractPaymentAdjustment);
+				return _transactions.FindAll(tran => tran.Type == TransactionType.ContractCharge || tran.Type == TransactionType.ContractAdjustment);
 			}
 		}
 		[DataMember]
@@ -119,7 +119,7 @@ namespace Dorvolor.DataTypes.DataClasses
 			get
 			{
 				if (Transactions == null) return new List<LedgerTransaction>();
-				var charges =  Transactions.FindAll(tran => tran.Type == TransactionType.ContractCharge || tran.Type == TransactionType.ContractPaymentAdjustment);
+				var charges =  Transactions.FindAll(tran => tran.Type == TransactionType.ContractCharge || tran.Type == TransactionType.ContractAdjustment);
 				return charges;
 			}
 		}
@@ -227,7 +227,7 @@ namespace Dorvolor.DataTypes.DataClasses
 			{
 				if (Transactions == null || Transactions.Count == 0) return null;
 
-				var fee = Transactions.Where(tran => tran.ContractFeeType != null && tran.ContractFeeType.Value != TreatmentFeeType.Adjustment && tran.ContractFeeType.Value != TreatmentFeeType.Offset)
+				var fee = Transactions.Where(tran => tran.ContractFeeType != null && tran.ContractFeeType.Value != TreatmentFeeType.Adjustment && tran.ContractFeeType.Value != TreatmentFeeType.AdjustmentOffset)
 					.OrderBy(tran => tran.Date.Date)
 					.FirstOrDefault();
 
@@ -258,7 +258,7 @@ namespace Dorvolor.DataTypes.DataClasses
 			{
 				if (FutureContractFees == null) return new List<LedgerTransaction>();
 
-				var fees = FutureContractFees.FindAll(tran => tran.ContractFeeType == TreatmentFeeType.Initial);
+				var fees = FutureContractFees.FindAll(tran => tran.ContractFeeType == TreatmentFeeType.InitialFee);
 				return fees ?? new List<LedgerTransaction>();
 			}
 		}
@@ -268,7 +268,7 @@ namespace Dorvolor.DataTypes.DataClasses
 			{
 				if (FutureContractFees == null) return new List<LedgerTransaction>();
 
-				var fees = FutureContractFees.FindAll(tran => tran.ContractFeeType == TreatmentFeeType.Period);
+				var fees = FutureContractFees.FindAll(tran => tran.ContractFeeType == TreatmentFeeType.PeriodFee);
 				return fees ?? new List<LedgerTransaction>();
 			}
 		}
@@ -278,7 +278,7 @@ namespace Dorvolor.DataTypes.DataClasses
 			{
 				if (FutureContractFees == null) return new List<LedgerTransaction>();
 
-				var fees = FutureContractFees.FindAll(tran => tran.ContractFeeType == TreatmentFeeType.Retention);
+				var fees = FutureContractFees.FindAll(tran => tran.ContractFeeType == TreatmentFeeType.RetentionFee);
 				return fees ?? new List<LedgerTransaction>();
 			}
 		}
@@ -307,7 +307,7 @@ namespace Dorvolor.DataTypes.DataClasses
 			{
 				if (Transactions == null) return new List<LedgerTransaction>();
 
-				var fees = Transactions.FindAll(tran => tran.ContractFeeType == TreatmentFeeType.Initial);
+				var fees = Transactions.FindAll(tran => tran.ContractFeeType == TreatmentFeeType.InitialFee);
 				return fees ?? new List<LedgerTransaction>();
 			}
 		}
@@ -352,7 +352,7 @@ namespace Dorvolor.DataTypes.DataClasses
 			{
 				if (Transactions == null || Transactions.Count == 0) return null;
 
-				var fee = Transactions.Where(tran => tran.ContractFeeType != null && tran.ContractFeeType.Value != TreatmentFeeType.Adjustment && tran.ContractFeeType.Value != TreatmentFeeType.Offset)
+				var fee = Transactions.Where(tran => tran.ContractFeeType != null && tran.ContractFeeType.Value != TreatmentFeeType.Adjustment && tran.ContractFeeType.Value != TreatmentFeeType.AdjustmentOffset)
 					.OrderByDescending(tran => tran.Date.Date)
 					.FirstOrDefault();
 
@@ -468,7 +468,7 @@ namespace Dorvolor.DataTypes.DataClasses
 			{
 				if (Transactions == null) return new List<LedgerTransaction>();
 
-				var fees = Transactions.FindAll(tran => tran.ContractFeeType == TreatmentFeeType.Period);
+				var fees = Transactions.FindAll(tran => tran.ContractFeeType == TreatmentFeeType.PeriodFee);
 				return fees ?? new List<LedgerTransaction>();
 			}
 		}
@@ -524,7 +524,7 @@ namespace Dorvolor.DataTypes.DataClasses
 			{
 				if (Transactions == null) return new List<LedgerTransaction>();
 
-				var fees = Transactions.FindAll(tran => tran.ContractFeeType == TreatmentFeeType.Retention);
+				var fees = Transactions.FindAll(tran => tran.ContractFeeType == TreatmentFeeType.RetentionFee);
 				return fees ?? new List<LedgerTransaction>();
 			}
 		}
@@ -680,7 +680,7 @@ namespace Dorvolor.DataTypes.DataClasses
 
 			var offsetFee = Transactions.FirstOrDefault(tran =>
 				tran.ContractFeeType != null
-					&& tran.ContractFeeType.Value == TreatmentFeeType.Offset
+					&& tran.ContractFeeType.Value == TreatmentFeeType.AdjustmentOffset
 					&& tran.Amount.Amount == adjustmentTransaction.Amount.Amount * -1
 					&& (
 					    tran.Description == adjustmentTransaction.Description

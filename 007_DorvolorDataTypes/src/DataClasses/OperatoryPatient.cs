@@ -103,7 +103,7 @@ namespace Dorvolor.DataTypes.DataClasses
             get
             {
                 switch (OperatorySectionType) {
-                    case OperatorySectionType.Arrived:
+                    case OperatorySectionType.Waiting:
                         return 1;
                     case OperatorySectionType.Late:
                         return 2;
@@ -113,7 +113,7 @@ namespace Dorvolor.DataTypes.DataClasses
                         return 5;
                     case OperatorySectionType.Departed_Scheduled:
                         return 6;
-                    case OperatorySectionType.Scheduled:
+                    case OperatorySectionType.Arriving:
                         return 0;
                     default:
                         return 6;
@@ -128,9 +128,9 @@ namespace Dorvolor.DataTypes.DataClasses
             get
             {
                 if (!HasPatientArrived)
-                    return Enumerations.OperatorySectionType.Scheduled;
+                    return Enumerations.OperatorySectionType.Arriving;
                 if (HasPatientArrived && !HasPatientBeenSeated)
-                    return Enumerations.OperatorySectionType.Arrived;
+                    return Enumerations.OperatorySectionType.Waiting;
                 if (HasPatientBeenSeated && HasPatientBeenSeated && !HasPatientBeenCheckedOut)
                     return Enumerations.OperatorySectionType.Seated;
                 if (HasPatientBeenSeated && HasPatientBeenSeated && HasPatientBeenCheckedOut && !HasPatientBeenExited)
@@ -389,33 +389,33 @@ namespace Dorvolor.DataTypes.DataClasses
         {
             get
             {
-                if (IsDrHere) { return DoctorStatus.HERE; }
+                if (IsDrHere) { return DoctorStatus.Here; }
                 if (IsDrNeeded)
                 {
-                    if (this.DrNeededPriority > 0) { return DoctorStatus.NEEDED_STAT; }
-                    return DoctorStatus.NEEDED;
+                    if (this.DrNeededPriority > 0) { return DoctorStatus.NeededHighPriority; }
+                    return DoctorStatus.Needed;
                 }
                 if (HasPatientBeenSeated)
                 {
-                    if (WasDrHere) { return DoctorStatus.DONE; }
-                    return DoctorStatus.NOT_NEEDED;
+                    if (WasDrHere) { return DoctorStatus.WasHere; }
+                    return DoctorStatus.None;
                 }
-                return DoctorStatus.NONE;
+                return DoctorStatus.Unknown;
             }
-            // No branch touches the timestamps. After assigning DONE, NOT_NEEDED or NONE, the
+            // No branch touches the timestamps. After assigning WasHere, None or Unknown, the
             // getter derives the status again from seating and DrHereTimestamp.
             set
             {
                 // Assigning the current status does nothing and raises no event.
                 if (value != DoctorStatus)
                 {   
-                    if (value == DoctorStatus.HERE)
+                    if (value == DoctorStatus.Here)
                     {
                         IsDrHere = true;
                         IsDrNeeded = false;
                         IsDrOnWay = false;
                     }
-                    else if (value == DoctorStatus.NEEDED)
+                    else if (value == DoctorStatus.Needed)
                     {
                         IsDrHere = false;
                         IsDrNeeded = true;
@@ -425,7 +425,7 @@ namespace Dorvolor.DataTypes.DataClasses
                         DrQueueNumber = 0;
                         DrNeededPriority = 0;
                     }
-                    else if (value == DoctorStatus.NEEDED_STAT)
+                    else if (value == DoctorStatus.NeededHighPriority)
                     {
                         IsDrHere = false;
                         IsDrNeeded = true;

@@ -47,9 +47,9 @@ namespace Dorvolor.DataTypes.DataClasses
                     switch (CsId)
                     {
                         case 1:
-                            return AppointmentReminderStatus.Confirmed;
+                            return AppointmentReminderStatus.ConfirmedAppt;
                         case 2:
-                            return AppointmentReminderStatus.Cancelled;
+                            return AppointmentReminderStatus.CancelAppt;
                         case 3:
                             return AppointmentReminderStatus.PhoneCall;
                         case 4:

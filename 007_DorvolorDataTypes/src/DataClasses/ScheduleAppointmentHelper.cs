@@ -14,7 +14,7 @@ namespace Dorvolor.DataTypes.DataClasses
         /// </summary>
         public ScheduleAppointmentHelper()
         {
-            Status = AppointmentStatusValue.Added;
+            Status = AppointmentStatusValue.Made;
         }
 
         /// <summary>

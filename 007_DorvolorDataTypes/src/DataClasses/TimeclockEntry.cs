@@ -74,13 +74,13 @@ namespace Dorvolor.DataTypes.DataClasses
 		public bool IsClockedIn
 		{
 			// Any Action other than In reads as not clocked in. Setting false always stores Out.
-			get { return Action == TimeclockAction.In ? true : false; }
+			get { return Action == TimeclockAction.ClockIn ? true : false; }
 			set
 			{
 				if ( value )
-					Action = Enumerations.TimeclockAction.In;
+					Action = Enumerations.TimeclockAction.ClockIn;
 				else
-					Action = Enumerations.TimeclockAction.Out;
+					Action = Enumerations.TimeclockAction.ClockOut;
 			}
 		}
 

@@ -66,7 +66,7 @@ namespace Dorvolor.DataTypes.DataClasses
             get
             {
                 if (_vacationAccruals == null || _vacationAccruals.Count == 0)
-                    return VacationAccrualTimeFrame.Yearly;
+                    return VacationAccrualTimeFrame.Annual;
 
                 return _vacationAccruals[_vacationAccruals.Count - 1].VacationAccrualTimeFrame;
 

@@ -218,6 +218,42 @@ namespace Dorvolor.DataTypes.ImagingClasses
             targetBitmap.Unlock();
         }
 
+        /// <summary>
+        /// Paints every pixel of rect with color, given as the pixel's value (-1 is opaque white in
+        /// a 32-bit format). With lockBitmap false the caller holds the bitmap's lock.
+        /// </summary>
+        private static void FillColor(WriteableBitmap targetBitmap, Int32Rect rect, int color, bool lockBitmap)
+        {
+            if (rect.Width <= 0 || rect.Height <= 0)
+            {
+                return;
+            }
+            if (lockBitmap)
+            {
+                targetBitmap.Lock();
+            }
+
+            int bytesPerPixel = targetBitmap.Format.BitsPerPixel / 8;
+            int stride = targetBitmap.PixelWidth * bytesPerPixel;
+            byte[] colorBytes = BitConverter.GetBytes(color);
+            byte[] row = new byte[rect.Width * bytesPerPixel];
+            for (int i = 0; i < row.Length; i++)
+            {
+                row[i] = colorBytes[i % bytesPerPixel % colorBytes.Length];
+            }
+            for (int y = rect.Y; y < rect.Y + rect.Height; y++)
+            {
+                long rowStart = (long)targetBitmap.BackBuffer + (y * stride) + (rect.X * bytesPerPixel);
+                System.Runtime.InteropServices.Marshal.Copy(row, 0, new IntPtr(rowStart), row.Length);
+            }
+            targetBitmap.AddDirtyRect(rect);
+
+            if (lockBitmap)
+            {
+                targetBitmap.Unlock();
+            }
+        }
+
         #region Image IO methods
 
         public static void SaveImageAsJpegFile(

@@ -30,7 +30,7 @@ namespace Dorvolor.DataTypes.ReportSettings
 			{
 				switch (ApptCardReportType)
 				{
-					case Enumerations.AppointmentCardType.OneThirdSheet:
+					case Enumerations.AppointmentCardType.ThirdHeight:
 						// The three-section test must come first, or a card with all three
 						// sections would match a pair layout.
 						if (_showExcuse && _showReceipt && _showAppointment)
@@ -70,7 +70,7 @@ namespace Dorvolor.DataTypes.ReportSettings
 						}
 						// When no section is selected, the current file name is kept.
 						break;
-					case Enumerations.AppointmentCardType.OneThirdSheetPortrait:
+					case Enumerations.AppointmentCardType.Portrait:
 						if (_showExcuse && _showReceipt && _showAppointment)
 						{
 							ReportFileName =
@@ -117,10 +117,10 @@ namespace Dorvolor.DataTypes.ReportSettings
 					case Enumerations.AppointmentCardType.FullSheet:
 						ReportFileName = "AppointmentCardFullSheet.rdlx";
 						break;
-					case Enumerations.AppointmentCardType.BusinessCard_2X3:
+					case Enumerations.AppointmentCardType.BusinessCard:
 						ReportFileName = "AppointmentCardBusinessCard.rdlx";
 						break;
-					case Enumerations.AppointmentCardType.VIPSlip_3x5:
+					case Enumerations.AppointmentCardType.VipSlip:
 						ReportFileName = "VIPSlip.rdlx";
 						break;
 					// The 4.25 card and 5x3 VIP slip are not mapped and throw here, as does a null

@@ -26,7 +26,7 @@ namespace Dorvolor.DataTypes.ReportSettings
 			{
 				switch (ApptCardReportType)
 				{
-					case Enumerations.AppointmentCardType.OneThirdSheet:
+					case Enumerations.AppointmentCardType.ThirdHeight:
 						// The three-section test must come first. If the pairs were tested first,
 						// a card with all three sections would match a pair layout instead.
 						if (_showExcuse && _showReceipt && _showAppointment)
@@ -67,7 +67,7 @@ namespace Dorvolor.DataTypes.ReportSettings
 						// When no section is selected, none of the branches match and the current
 						// ReportFileName is kept.
 						break;
-					case Enumerations.AppointmentCardType.OneThirdSheetPortrait:
+					case Enumerations.AppointmentCardType.Portrait:
 						if (_showExcuse && _showReceipt && _showAppointment)
 						{
 							ReportFileName =
@@ -116,18 +116,18 @@ namespace Dorvolor.DataTypes.ReportSettings
 					case Enumerations.AppointmentCardType.FullSheet:
 						ReportFileName = "AppointmentCardFullSheet.rdlx";
 						break;
-					case Enumerations.AppointmentCardType.BusinessCard_2X3:
+					case Enumerations.AppointmentCardType.BusinessCard:
 						ReportFileName = "AppointmentCardBusinessCard.rdlx";
 						break;
-					case Enumerations.AppointmentCardType.VIPSlip_3x5:
+					case Enumerations.AppointmentCardType.VipSlip:
 						ReportFileName = "VIPSlip.rdlx";
 						break;
-					case Enumerations.AppointmentCardType.VIPSlip_5x3:
+					case Enumerations.AppointmentCardType.VipSlipPortrait:
 						ReportFileName = "VIPSlip-Portrait.rdlx";
 						break;
 					// Only this class maps the 4.25 card and the 5x3 VIP slip. The other card
 					// settings throw for those types.
-					case Enumerations.AppointmentCardType.AppointmentCard4X25:
+					case Enumerations.AppointmentCardType.FourTwoFive:
 						ReportFileName = "AppointmentCard4.25.rdlx";
 						break;
 					// Any card type without a layout here throws. A null ApptCardReportType also

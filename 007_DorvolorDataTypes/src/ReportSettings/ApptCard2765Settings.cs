@@ -64,7 +64,7 @@ namespace Dorvolor.DataTypes.ReportSettings
 		{
 			get
 			{
-				return Enumerations.AppointmentCardType.BusinessCard_2X3;
+				return Enumerations.AppointmentCardType.BusinessCard;
 			}
 		}
 

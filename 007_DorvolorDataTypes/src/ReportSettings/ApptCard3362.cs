@@ -16,14 +16,14 @@ namespace Dorvolor.DataTypes.ReportSettings
 			SetReportFileName(null);
 			// This sets the backing field directly, so no change notification is raised during
 			// construction.
-			base._apptCardReportType = Enumerations.AppointmentCardType.OneThirdSheet;
+			base._apptCardReportType = Enumerations.AppointmentCardType.ThirdHeight;
 		}
 
 		public override Enumerations.AppointmentCardType? ApptCardReportType
 		{
 			get
 			{
-				return Enumerations.AppointmentCardType.OneThirdSheet;
+				return Enumerations.AppointmentCardType.ThirdHeight;
 			}
 			// Any assigned value is ignored and the type is forced back to one-third sheet.
 			set
@@ -31,7 +31,7 @@ namespace Dorvolor.DataTypes.ReportSettings
 				//Appointment Card - 3362 only use One third sheet option 
 				//for Card type.
 				base._apptCardReportType =
-				Enumerations.AppointmentCardType.OneThirdSheet;
+				Enumerations.AppointmentCardType.ThirdHeight;
 			}
 		}
 

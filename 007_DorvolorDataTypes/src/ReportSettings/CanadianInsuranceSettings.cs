@@ -215,32 +215,32 @@ namespace Dorvolor.DataTypes.ReportSettings
 		{
 			switch (FormTypeCanada)
 			{
-				case CanadianInsFormType.CanadianInsClaim:
+				case CanadianInsFormType.StatementOfActualServices:
 					ReportFileName = "CanadianInsurance.rdlx";
 					break;
 				// A diagnosis-only form prints on the same layout as a full claim.
-				case CanadianInsFormType.OnlyDiag:
+				case CanadianInsFormType.PreTreatmentStatement:
 					ReportFileName = "CanadianInsurance.rdlx";
 					break;
-				case CanadianInsFormType.PartialTrtPln:
+				case CanadianInsFormType.PartialForm:
 					ReportFileName = "CanadianInsurance-Partial.rdlx";
 					break;
-				case CanadianInsFormType.SchedCdtClaim:
+				case CanadianInsFormType.ScheduledForms:
 					ReportFileName = "CanadianInsurance-Scheduled.rdlx";
 					break;
-				case CanadianInsFormType.MiscChg:
+				case CanadianInsFormType.MiscCharges:
 					ReportFileName = "CanadianInsurance-MiscCharge.rdlx";
 					break;
 				case CanadianInsFormType.InitialClaimSingleLine:
 					ReportFileName = "CanadianInsurance-InitialClaimSingleLine.rdlx";
 					break;
-				case CanadianInsFormType.ScheduledSingleLine:
+				case CanadianInsFormType.ScheduledFormSingleLine:
 					ReportFileName = "CanadianInsurance-ScheduledSingleLine.rdlx";
 					break;
 				case CanadianInsFormType.PreAuthorization:
 					ReportFileName = "CanadianInsurance-PreAuthorization.rdlx";
 					break;
-				case CanadianInsFormType.SheduledAllTreatments:
+				case CanadianInsFormType.AllScheduled:
 					ReportFileName = "CanadianInsurance-AllScheduled.rdlx";
 					break;
 				// Any form type added to the enum without a layout throws here, including during

@@ -25,32 +25,32 @@ namespace Dorvolor.DataTypes.ReportSettings
 		{
 			switch (FormTypeCanada)
 			{
-				case CanadianInsFormType.CanadianInsClaim:
+				case CanadianInsFormType.StatementOfActualServices:
 					ReportFileName = "CanadianInsurance-3077.rdlx";
 					break;
 				// A diagnosis-only form shares the claim layout.
-				case CanadianInsFormType.OnlyDiag:
+				case CanadianInsFormType.PreTreatmentStatement:
 					ReportFileName = "CanadianInsurance-3077.rdlx";
 					break;
-				case CanadianInsFormType.PartialTrtPln:
+				case CanadianInsFormType.PartialForm:
 					ReportFileName = "CanadianInsurance-Partial-3077.rdlx";
 					break;
-				case CanadianInsFormType.SchedCdtClaim:
+				case CanadianInsFormType.ScheduledForms:
 					ReportFileName = "CanadianInsurance-Scheduled-3077.rdlx";
 					break;
-				case CanadianInsFormType.MiscChg:
+				case CanadianInsFormType.MiscCharges:
 					ReportFileName = "CanadianInsurance-MiscCharge-3077.rdlx";
 					break;
 				case CanadianInsFormType.InitialClaimSingleLine:
 					ReportFileName = "CanadianInsurance-InitialClaimSingleLine-3077.rdlx";
 					break;
-				case CanadianInsFormType.ScheduledSingleLine:
+				case CanadianInsFormType.ScheduledFormSingleLine:
 					ReportFileName = "CanadianInsurance-ScheduledSingleLine-3077.rdlx";
 					break;
 				case CanadianInsFormType.PreAuthorization:
 					ReportFileName = "CanadianInsurance-PreAuthorization-3077.rdlx";
 					break;
-				case CanadianInsFormType.SheduledAllTreatments:
+				case CanadianInsFormType.AllScheduled:
 					ReportFileName = "CanadianInsurance-AllScheduled-3077.rdlx";
 					break;
 				default:

@@ -84,7 +84,7 @@ namespace Dorvolor.DataTypes.ReportSettings
                     NotifyPropertyChanged("IsGroupByTreatment");
                     // Grouping picks a different layout file, so the file name is refreshed after
                     // each change.
-                    SetReportFileName();
+                    SetReportFileName(null);
                 }
             }
         }

@@ -36,7 +36,7 @@ namespace Dorvolor.DataTypes.ReportSettings
                     // The notice uses a lower-case name that differs from the property name.
                     NotifyPropertyChanged("insuranceReportType");
 
-                    SetReportFileName();
+                    SetReportFileName(null);
                 }
             }
         }

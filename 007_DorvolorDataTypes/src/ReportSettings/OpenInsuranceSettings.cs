@@ -18,7 +18,7 @@ namespace Dorvolor.DataTypes.ReportSettings
         public OpenInsuranceSettings()
         {
             // New settings start with the detail by patient layout.
-            SetReportFileName(OpenInsuranceReportType.DetailByPatient);
+            SetReportFileName(OpenInsuranceReportType.Detail);
         }
 
         [Obsolete("Replaced by DetailType")]
@@ -34,7 +34,7 @@ namespace Dorvolor.DataTypes.ReportSettings
                 {
                     _insReportType = value;
                     NotifyPropertyChanged("InsReportType");
-                    SetReportFileName();
+                    SetReportFileName(null);
                 }
             }
         }
@@ -51,13 +51,13 @@ namespace Dorvolor.DataTypes.ReportSettings
         {
             switch (value)
             {
-                case OpenInsuranceReportType.DetailByPatient:
+                case OpenInsuranceReportType.Detail:
 
                     this.ReportFileName = "InsuranceDetail.rdlx";
 
                     break;
 
-                case OpenInsuranceReportType.DetailByCompany:
+                case OpenInsuranceReportType.ByCompany:
 
                     this.ReportFileName = "InsuranceDetail-ByCompany.rdlx";
                     

@@ -404,7 +404,7 @@ public class ProcedureAnalysisSettings : DoctorOfficeSettings
 		case ProcedureAnalysisReportType.Single:
 			ReportFileName = "ProcedureAnalysis.rdlx";
 			break;
-		case ProcedureAnalysisReportType.DualDate:
+		case ProcedureAnalysisReportType.Dual:
 			ReportFileName = "ProcedureAnalysis-DualDates.rdlx";
 			break;
 		}

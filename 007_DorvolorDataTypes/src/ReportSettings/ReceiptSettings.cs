@@ -36,7 +36,7 @@ namespace Dorvolor.DataTypes.ReportSettings
         {
             _showPracticeHeader = true;
             _usePatientOfficeAddress = false;
-            _formType = ReceiptType.OneThirdSheet;
+            _formType = ReceiptType.ThirdHeightLandscape;
             _hideReceiptTitle = false;
         }
 
@@ -211,16 +211,16 @@ namespace Dorvolor.DataTypes.ReportSettings
                 case ReceiptType.BusinessCard:
                     ReportFileName = "Receipt-BusinessCard.rdlx";
                     break;
-                case ReceiptType.OneThirdSheet:
+                case ReceiptType.ThirdHeightLandscape:
                     ReportFileName = "Receipt-ThirdHeight.rdlx";
                     break;
-                case ReceiptType.OneThirdSheetPortrait:
+                case ReceiptType.ThirdHeightPortrait:
                     ReportFileName = "Receipt-ThirdHeight-Portrait.rdlx";
                     break;
-                case ReceiptType.OneHalfSheet:
+                case ReceiptType.FullSheet:
                     ReportFileName = "Receipt-FullSheet.rdlx";
                     break;
-                case ReceiptType.OneHalfSheetPortrait:
+                case ReceiptType.Portrait:
                     ReportFileName = "Receipt-Portrait.rdlx"; 
                     break;
 

@@ -85,10 +85,10 @@ namespace Dorvolor.DataTypes.ReportSettings
         {
             _startDate = DateTime.Now;
             _endDate = DateTime.Now;
-            _referralReportType2 = ReferralReportTypeEnum.All;
+            _referralReportType2 = ReferralReportTypeEnum.Detail;
             _referralType = new List<int> { 1, 2, 3 };
             _isGroupByPractice = false;
-            _dateFilter = ReferralDateFilterType.ReferralDate;
+            _dateFilter = ReferralDateFilterType.EntryDate;
         }
         #endregion
 
@@ -556,17 +556,17 @@ namespace Dorvolor.DataTypes.ReportSettings
         {
             switch (ReferralReportType2)
             {
-                case ReferralReportTypeEnum.DualDate:
+                case ReferralReportTypeEnum.Dual:
                     if (_isGroupByPractice)
                         ReportFileName = "Referrals-Summary-DualDates-ByPractice.rdlx";
                     else ReportFileName = "Referrals-Summary-DualDates.rdlx";
                     break;
-                case ReferralReportTypeEnum.Summary:
+                case ReferralReportTypeEnum.Single:
                     if (_isGroupByPractice)
                         ReportFileName = "Referrals-Summary-ByPractice.rdlx";
                     else ReportFileName = "Referrals-Summary.rdlx";
                     break;
-                case ReferralReportTypeEnum.All:
+                case ReferralReportTypeEnum.Detail:
                     if (_isGroupByPractice)
                         ReportFileName = "Referrals-ByPractice.rdlx";
                     else ReportFileName = "Referrals.rdlx";

@@ -92,7 +92,7 @@ namespace Dorvolor.DataTypes.ReportSettings
             _customFeeFloat = 0;
             _alternateCodeDescr = string.Empty;
             _insuranceCodeDescr = string.Empty;
-            _miscChargeType = Enum.ADA2006MiscChargeType.ChargesOnly;
+            _miscChargeType = Enum.ADA2006MiscChargeType.AllCharges;
         }
 
         #endregion
@@ -470,7 +470,7 @@ namespace Dorvolor.DataTypes.ReportSettings
                     _miscChargeType = value;
                     // ChargesOnly clears ExcludeOtherInsurance, and every other charge type sets
                     // it. That property raises its own change notice.
-                    if (_miscChargeType == Enum.ADA2006MiscChargeType.ChargesOnly)
+                    if (_miscChargeType == Enum.ADA2006MiscChargeType.AllCharges)
                         ExcludeOtherInsurance = false;
                     else
                         ExcludeOtherInsurance = true;
@@ -506,28 +506,28 @@ namespace Dorvolor.DataTypes.ReportSettings
         {
             switch (FormType)
             {
-                case Enum.ADA2006FormType.InitialClaim:
+                case Enum.ADA2006FormType.StatementOfActualServices:
                     ReportFileName = "ADA2006.rdlx";
                     break;
-                case Enum.ADA2006FormType.PreTreatment:
+                case Enum.ADA2006FormType.PreTreatmentStatement:
                     ReportFileName = "ADA2006-PreTreatment.rdlx";
                     break;
-                case Enum.ADA2006FormType.Partial:
+                case Enum.ADA2006FormType.PartialForm:
                     ReportFileName = "ADA2006-Partial.rdlx";
                     break;
-                case Enum.ADA2006FormType.Scheduled:
+                case Enum.ADA2006FormType.ScheduledForms:
                     ReportFileName = "ADA2006-Scheduled.rdlx";
                     break;
-                case Enum.ADA2006FormType.MiscCharge:
+                case Enum.ADA2006FormType.MiscCharges:
                     ReportFileName = "ADA2006-MiscCharge.rdlx";
                     break;
-                case Enum.ADA2006FormType.InitialClaimOneTooth:
+                case Enum.ADA2006FormType.InitialClaimSingleLine:
                     ReportFileName = "ADA2006-InitialClaimSingleLine.rdlx";
                     break;
-                case Enum.ADA2006FormType.ScheduledOneTooth:
+                case Enum.ADA2006FormType.ScheduledFormSingleLine:
                     ReportFileName = "ADA2006-ScheduledSingleLine.rdlx";
                     break;
-                case Enum.ADA2006FormType.CustomFeeOneTooth:
+                case Enum.ADA2006FormType.CustomFeeSingleLine:
                     ReportFileName = "ADA2006-CustomFeeSingleLine.rdlx";
                     break;
                 case Enum.ADA2006FormType.AllScheduled:
@@ -959,7 +959,7 @@ namespace Dorvolor.DataTypes.ReportSettings
                     // Reading this property therefore changes state and can raise a change notice.
                     IsAddressEnumSet = true;
                     if (_usePatientOfficeAddress)
-                        return Dorvolor.DataTypes.Enumerations.AppointmentCardAddress.PatientsOffice;
+                        return Dorvolor.DataTypes.Enumerations.AppointmentCardAddress.Patient;
                     else
                         return Dorvolor.DataTypes.Enumerations.AppointmentCardAddress.Practice;
                 }
@@ -1034,7 +1034,7 @@ namespace Dorvolor.DataTypes.ReportSettings
                         // On a VIP slip, receipt and excuse exclude each other, so turning the
                         // receipt on turns the excuse off. That setter checks for equality, which
                         // stops the two setters from calling each other forever.
-                        if (ApptCardReportType == Enum.AppointmentCardType.VIPSlip)
+                        if (ApptCardReportType == Enum.AppointmentCardType.VipSlip)
                             ShowExcuse = false;
 
                     }
@@ -1069,7 +1069,7 @@ namespace Dorvolor.DataTypes.ReportSettings
                     {
                         // This mirrors ShowReceipt: on a VIP slip, turning the excuse on turns the
                         // receipt off.
-                        if (ApptCardReportType == Enum.AppointmentCardType.VIPSlip)
+                        if (ApptCardReportType == Enum.AppointmentCardType.VipSlip)
                             ShowReceipt = false;
                     }
                     SetReportFileName(null);
@@ -1158,7 +1158,7 @@ namespace Dorvolor.DataTypes.ReportSettings
                 _apptCardReportType = value;
                 // A VIP slip cannot show both the excuse and the receipt. If both are on, the
                 // excuse is the one turned off.
-                if (_apptCardReportType == Enum.AppointmentCardType.VIPSlip && _showExcuse && _showReceipt)
+                if (_apptCardReportType == Enum.AppointmentCardType.VipSlip && _showExcuse && _showReceipt)
                 {
                     ShowExcuse = false;
                 }
@@ -1280,7 +1280,7 @@ namespace Dorvolor.DataTypes.ReportSettings
                 if (value != _reminderType)
                 {
                     _reminderType = value;
-                    if (_reminderType == Enum.AppointmentCardReminderType.ApptToAppt)
+                    if (_reminderType == Enum.AppointmentCardReminderType.AppointmentReminder)
                         UseProcedureReminder = false;
                     else
                         UseProcedureReminder = true;
@@ -1304,7 +1304,7 @@ namespace Dorvolor.DataTypes.ReportSettings
             {
                 switch (this.ApptCardReportType)
                 {
-                    case Enum.AppointmentCardType.SelraLiaForm:
+                    case Enum.AppointmentCardType.ThirdHeight:
                         #region Checking For Which Two Report Name Bits There Are
                         // The three-part combination must be tested first, because each two-part
                         // test below it would also match when all three are on. For example,
@@ -1326,7 +1326,7 @@ namespace Dorvolor.DataTypes.ReportSettings
                             ReportFileName = "AppointmentCardThirdHeightE.rdlx";
                         #endregion
                         break;
-                    case Enum.AppointmentCardType.SelraLiaFormPortrait:
+                    case Enum.AppointmentCardType.Portrait:
                         #region Same As Above, Just With Portrait
                         // Same order and same combinations as the landscape branch above. The only
                         // difference is the "-Portrait" suffix on each file name.
@@ -1352,13 +1352,13 @@ namespace Dorvolor.DataTypes.ReportSettings
                     case Enum.AppointmentCardType.BusinessCard:
                         ReportFileName = "AppointmentCardBusinessCard.rdlx";
                         break;
-                    case Enum.AppointmentCardType.VIPSlip:
+                    case Enum.AppointmentCardType.VipSlip:
                         ReportFileName = "VIPSlip.rdlx";
                         break;
-                    case Enum.AppointmentCardType.VIPSlipPortrait:
+                    case Enum.AppointmentCardType.VipSlipPortrait:
                         ReportFileName = "VIPSlip-Portrait.rdlx";
                         break;
-                    case Enum.AppointmentCardType.AppointmenCard4_25Inch:
+                    case Enum.AppointmentCardType.FourTwoFive:
                         ReportFileName = "AppointmentCard4.25.rdlx";
                         break;
 

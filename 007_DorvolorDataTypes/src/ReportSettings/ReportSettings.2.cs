@@ -35,28 +35,28 @@ namespace Dorvolor.DataTypes.ReportSettings {
         /// </summary>
         public override void SetReportFileName(string reportFileName) {
             switch (this.FormType) {
-                case ADA2006FormType.Initial:
+                case ADA2006FormType.StatementOfActualServices:
                     this.ReportFileName = "ADA2012.rdlx";
                     break;
-                case ADA2006FormType.PreTreatment:
+                case ADA2006FormType.PreTreatmentStatement:
                     this.ReportFileName = "ADA2012-PreTreatment.rdlx";
                     break;
-                case ADA2006FormType.Partial:
+                case ADA2006FormType.PartialForm:
                     this.ReportFileName = "ADA2012-Partial.rdlx";
                     break;
-                case ADA2006FormType.Scheduled:
+                case ADA2006FormType.ScheduledForms:
                     this.ReportFileName = "ADA2012-Scheduled.rdlx";
                     break;
-                case ADA2006FormType.MiscCharge:
+                case ADA2006FormType.MiscCharges:
                     this.ReportFileName = "ADA2012-MiscCharge.rdlx";
                     break;
-                case ADA2006FormType.InitialSingleLine:
+                case ADA2006FormType.InitialClaimSingleLine:
                     this.ReportFileName = "ADA2012-InitialClaimSingleLine.rdlx";
                     break;
-                case ADA2006FormType.ScheduledSingleLine:
+                case ADA2006FormType.ScheduledFormSingleLine:
                     this.ReportFileName = "ADA2012-ScheduledSingleLine.rdlx";
                     break;
-                case ADA2006FormType.FeeScheduleMiscSingleLine:
+                case ADA2006FormType.CustomFeeSingleLine:
                     this.ReportFileName = "ADA2012-CustomFeeSingleLine.rdlx";
                     break;
                 case ADA2006FormType.AllScheduled:
@@ -83,25 +83,25 @@ namespace Dorvolor.DataTypes.ReportSettings {
         {
             switch (this.FormTypeCanada)
             {
-                case CanadianInsFormType.Insurance:
+                case CanadianInsFormType.StatementOfActualServices:
                     this.ReportFileName = "CanadianInsurance.rdlx";
                     break;
-                case CanadianInsFormType.RevisedInsurance:
+                case CanadianInsFormType.PreTreatmentStatement:
                     this.ReportFileName = "CanadianInsurance.rdlx";
                     break;
-                case CanadianInsFormType.Partial:
+                case CanadianInsFormType.PartialForm:
                     this.ReportFileName = "CanadianInsurance-Partial.rdlx";
                     break;
-                case CanadianInsFormType.Scheduled:
+                case CanadianInsFormType.ScheduledForms:
                     this.ReportFileName = "CanadianInsurance-Scheduled.rdlx";
                     break;
-                case CanadianInsFormType.MiscCharge:
+                case CanadianInsFormType.MiscCharges:
                     this.ReportFileName = "CanadianInsurance-MiscCharge.rdlx";
                     break;
-                case CanadianInsFormType.InitialSingleLine:
+                case CanadianInsFormType.InitialClaimSingleLine:
                     this.ReportFileName = "CanadianInsurance-InitialClaimSingleLine.rdlx";
                     break;
-                case CanadianInsFormType.ScheduledSingleLine:
+                case CanadianInsFormType.ScheduledFormSingleLine:
                     this.ReportFileName = "CanadianInsurance-ScheduledSingleLine.rdlx";
                     break;
                 case CanadianInsFormType.PreAuthorization:
@@ -442,13 +442,13 @@ namespace Dorvolor.DataTypes.ReportSettings {
         {
             switch (this.ADSType)
             {
-                case ADSReportType.Regular:
+                case ADSReportType.Standard:
                     this.ReportFileName = "AppointmentDaySheet.rdlx";
                     break;
                 case ADSReportType.Financial:
                     this.ReportFileName = "AppointmentDaySheet-Financial.rdlx";
                     break;
-                case ADSReportType.Health:
+                case ADSReportType.Addendum:
                     this.ReportFileName = "AppointmentDaySheet-Addendum.rdlx";
                     break;
             }
@@ -505,13 +505,13 @@ namespace Dorvolor.DataTypes.ReportSettings {
         {
             switch (this.ADSType)
             {
-                case ADSReportType.Regular:
+                case ADSReportType.Standard:
                     this.ReportFileName = "AppointmentDaySheet3253.rdlx";
                     break;
                 case ADSReportType.Financial:
                     this.ReportFileName = "AppointmentDaySheet-Financial3253.rdlx";
                     break;
-                case ADSReportType.Health:
+                case ADSReportType.Addendum:
                     this.ReportFileName = "AppointmentDaySheet-Addendum.rdlx";
                     break;
             }

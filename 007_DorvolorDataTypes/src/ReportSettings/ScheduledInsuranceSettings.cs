@@ -18,7 +18,7 @@ namespace Dorvolor.DataTypes.ReportSettings
         public ScheduledInsuranceSettings()
         {
             // New settings start with the by-patient layout.
-            this.SetReportFileName(ScheduledInsuranceReportType.ByPatient);
+            this.SetReportFileName(ScheduledInsuranceReportType.Detail);
         }
 
         [DataMember]
@@ -34,7 +34,7 @@ namespace Dorvolor.DataTypes.ReportSettings
         {
             switch (value)
             {
-                case ScheduledInsuranceReportType.ByPatient:
+                case ScheduledInsuranceReportType.Detail:
 
                     this.ReportFileName = "ScheduledInsurance.rdlx";
 

@@ -768,7 +768,7 @@ namespace Dorvolor.DataTypes.ReportSettings
             _sortByOrder = "Desc";
             _displayFutureCharges = false;
             _groupAdjustments = false;
-            _transactionFilter = Dorvolor.DataTypes.Enumerations.LedgerFilterMode.CompleteLedger;
+            _transactionFilter = Dorvolor.DataTypes.Enumerations.LedgerFilterMode.None;
         }
 
         public bool CombineContracts

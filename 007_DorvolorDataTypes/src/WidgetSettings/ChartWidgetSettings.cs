@@ -51,8 +51,8 @@ namespace Dorvolor.DataTypes.WidgetSettings
         {
             _chartId = 1;
             _chartName = "Net Charges vs. Total Receipts";
-            _chartType = ChartType.BarChart;
-            _timeFrame = TimeFrame.Day;
+            _chartType = ChartType.Bar;
+            _timeFrame = TimeFrame.Daily;
             _officeId = 0;
             _previousYearsIncluded = 0;
         }
@@ -108,7 +108,7 @@ namespace Dorvolor.DataTypes.WidgetSettings
                     // Week and Month frames force PreviousYearsIncluded back to 0. The assignment
                     // goes through the property, so that reset raises its own notification before
                     // the TimeFrame notification.
-                    if (_timeFrame == TimeFrame.Week || _timeFrame == TimeFrame.Month)
+                    if (_timeFrame == TimeFrame.Weekly || _timeFrame == TimeFrame.Monthly)
                     {
                         PreviousYearsIncluded = 0;
                     }

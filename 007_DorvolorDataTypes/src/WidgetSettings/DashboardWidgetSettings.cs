@@ -42,7 +42,7 @@ namespace Dorvolor.DataTypes.WidgetSettings
         public DashboardWidgetSettings(string widgetId)
             : base(widgetId)
         {
-            _timeFrame = TimeFrame.Day;
+            _timeFrame = TimeFrame.Daily;
 			_goals = new List<DashboardGoal>();
         }
 

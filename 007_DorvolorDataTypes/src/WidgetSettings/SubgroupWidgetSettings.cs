@@ -74,7 +74,7 @@ namespace Dorvolor.DataTypes.WidgetSettings
                               };
                 _linkField = "paFullName";
                 // Clicking the patient name in these lists opens the patient folder.
-                _linkAction = SubgroupLinkAction.PatientFolder;
+                _linkAction = SubgroupLinkAction.OpenPatient;
             }
             else if (defaultType == DefaultSubgroupWidgetType.CallListCompletedAxsRequests || defaultType == DefaultSubgroupWidgetType.CallListUpcomingAxsRequests)
             {
@@ -88,7 +88,7 @@ namespace Dorvolor.DataTypes.WidgetSettings
                               };
                 _linkField = "paFullName";
                 // For these lists the linked name opens the record of treatment instead.
-                _linkAction = SubgroupLinkAction.RecordOfTreatment;
+                _linkAction = SubgroupLinkAction.OpenTxHub;
             }
             else if (defaultType == DefaultSubgroupWidgetType.CallListClaimTypes)
             {

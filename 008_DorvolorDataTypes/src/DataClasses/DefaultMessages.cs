@@ -7,7 +7,7 @@ namespace Dorvolor.DataTypes.DataClasses
   public static class DefaultMessages
   {
     public const string ARPhoneXml =
-      "<Response><Say>Hello, this is @practicename calling to remind @phoneticname of an appointment on @apptdatelong at @appttime.</Say></Response>";
+      "<Response><Say>Hello, this is @practicename calling to remind @phoneticname of an appointment on @apptdatelong at @appttime.</Say><Say machine=\"true\">Hello, this is @practicename with a reminder for @phoneticname of an appointment on @apptdatelong at @appttime. Please call @officephone with any questions.</Say></Response>";
 
     public const string ARSmsXml =
       "<Response><Sms>Reminder: @firstname has an appointment at @practicename on @apptdateshort at @appttime.</Sms></Response>";

@@ -44,20 +44,41 @@ namespace Dorvolor.DataTypes.DataClasses
     /// </summary>
     public virtual string Message
     {
-      get
-      {
-        var element = GetMessageElement(TwiML);
-        return element == null ? null : element.InnerText;
-      }
-      set
-      {
-        var element = GetMessageElement(TwiML);
-        if (element == null || element.InnerText == value)
-          return;
+      get { return GetElementText(MessageXpath); }
+      set { SetElementText(MessageXpath, value); }
+    }
 
-        element.InnerText = value;
-        TwiML = element.OwnerDocument.OuterXml;
-      }
+    /// <summary>
+    /// The text of the element at xpath, or null when there is no TwiML or no such element.
+    /// </summary>
+    protected string GetElementText(string xpath)
+    {
+      var element = GetElement(LoadTwiML(), xpath);
+      return element == null ? null : element.InnerText;
+    }
+
+    /// <summary>
+    /// Writes the text of the element at xpath back into TwiML; nothing happens when there is no
+    /// such element.
+    /// </summary>
+    protected void SetElementText(string xpath, string value)
+    {
+      var element = GetElement(LoadTwiML(), xpath);
+      if (element == null || element.InnerText == value)
+        return;
+
+      element.InnerText = value;
+      TwiML = element.OwnerDocument.OuterXml;
+    }
+
+    protected XmlDocument LoadTwiML()
+    {
+      if (string.IsNullOrEmpty(TwiML))
+        return null;
+
+      var document = new XmlDocument();
+      document.LoadXml(TwiML);
+      return document;
     }
 
     protected void OnPropertyChanged(string propertyName)
@@ -66,14 +87,9 @@ namespace Dorvolor.DataTypes.DataClasses
       if (handler != null) handler(this, new PropertyChangedEventArgs(propertyName));
     }
 
-    private XmlElement GetMessageElement(string twiML)
+    private static XmlElement GetElement(XmlDocument document, string xpath)
     {
-      if (string.IsNullOrEmpty(twiML))
-        return null;
-
-      var document = new XmlDocument();
-      document.LoadXml(twiML);
-      return document.SelectSingleNode(MessageXpath) as XmlElement;
+      return document == null ? null : document.SelectSingleNode(xpath) as XmlElement;
     }
 
     /// <summary>

@@ -14,6 +14,8 @@ namespace Dorvolor.DataTypes.Enumerations
         [Description("Procedure Reminder")]
         ProcedureReminder,
         [Description("Selected Reminder")]
-        SelectedReminder
+        SelectedReminder,
+        [Description("Appointment and Procedure Reminder")]
+        Both
     }
 }

@@ -17,6 +17,14 @@ namespace Dorvolor.DataTypes.Enumerations {
         CancelAppt =           9,
         LeaveMessage =        10,
         None =                11,
-        All =                 12
+        All =                 12,
+        VoiceSent =           13,
+        TextSent =            14,
+        EmailSent =           15,
+        PhoneCall =           16,
+        BookGP =              17,
+        Executed =            18,
+        BookMammo =           19,
+        BookNote =            20
     }
 }

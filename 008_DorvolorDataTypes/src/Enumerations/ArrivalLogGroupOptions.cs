@@ -7,6 +7,7 @@ namespace Dorvolor.DataTypes.Enumerations
     {
         None,
         Procedure,
-        Assistant
+        Assistant,
+        Date = 3
     }
 }

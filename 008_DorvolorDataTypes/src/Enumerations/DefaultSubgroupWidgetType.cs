@@ -21,6 +21,21 @@ namespace Dorvolor.DataTypes.Enumerations {
         [Description("Recalls This Month")] RecallsThisMonth = 146,
         [Description("Recalls Next Month")] RecallsNextMonth = 147,
         [Description("Recalls Through This Month")] RecallsThroughThisMonth = 213,
-        [Description("Recalls Through Next Month")] RecallsThroughNextMonth = 214
+        [Description("Recalls Through Next Month")] RecallsThroughNextMonth = 214,
+        [Description("Call List - Broken Appointments")] CallListBrokenAppointments = 301,
+        [Description("Call List - Contract Delinquency Information Only")] CallListContractDelinquencyInformationOnly = 302,
+        [Description("Call List - Completed AXS Requests")] CallListCompletedAxsRequests = 303,
+        [Description("Call List - Upcoming AXS Requests")] CallListUpcomingAxsRequests = 304,
+        [Description("Call List - Claim Types")] CallListClaimTypes = 305,
+        [Description("Call List - Patient Callback Information")] CallListPatientCallbackInformation = 306,
+        [Description("Call List - Patient Birthdays")] CallListPatientBirthdays = 307,
+        [Description("Call List - Insurance Verification Report")] CallListInsuranceVerificationReport = 308,
+        [Description("Call List - Past Insurance Verification Report")] CallListPastInsuranceVerificationReport = 309,
+        [Description("Call List - Upcoming Patient Appointments")] CallListUpcomingPatientAppointments = 310,
+        [Description("Call List - Homecare Text")] CallListHomecare_Text = 311,
+        [Description("Call List - Lost Patients")] CallListLostPatients = 312,
+        [Description("Call List - Future Patients")] CallListFuturePatients = 313,
+        [Description("Call List - Lapsed Patients")] CallListLapsedPatients = 314,
+        [Description("Call List - Recall")] CallListRecall = 315
     }
 }

@@ -9,6 +9,7 @@ namespace Dorvolor.DataTypes.Enumerations {
         [Description("Pre-Authorization")] PreAuthorization,
         [Description("Statement of Actual Services")] StatementOfActualServices,
         [Description("Scheduled Form")] ScheduledForm,
-        [Description("Misc. Charge")] MiscCharge
+        [Description("Misc. Charge")] MiscCharge,
+        [Description("Recurring Debit")] RecurringDebit
     }
 }

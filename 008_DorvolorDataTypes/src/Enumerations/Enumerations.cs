@@ -125,7 +125,10 @@ namespace Dorvolor.DataTypes.Enumerations
         /// All is the OR of every section bit, 1 + 2 + 4 + 8 + 16 = 31. A section added later is
         /// left out of All unless its bit is ORed in here too.
         /// </summary>
-        All = Waiting | Seated | CheckOut | DrNeeded | Arriving
+        All = Waiting | Seated | CheckOut | DrNeeded | Arriving,
+        Late = 32,
+        Departed_Not_Late = 64,
+        Departed_Scheduled = 128
     };
 
     /// <summary>
@@ -854,7 +857,8 @@ namespace Dorvolor.DataTypes.Enumerations
         OpenTxHub,
         OpenFinance,
         OpenResParty,
-        OpenProfessional
+        OpenProfessional,
+        None
     }
 
     [Serializable]
@@ -942,7 +946,11 @@ namespace Dorvolor.DataTypes.Enumerations
         [Description("Money Order")]
         MoneyOrder,
         [Description("Transfer")]
-        Transfer
+        Transfer,
+        [Description("Vanco Credit Card")]
+        VancoCreditCard = 8,
+        [Description("Vanco EFT")]
+        VancoEft = 9
     }
 
     [Serializable]
@@ -957,7 +965,9 @@ namespace Dorvolor.DataTypes.Enumerations
         [Description("Retention Fee")]
         RetentionFee,
         [Description("Treatment Adjustment Offset")]
-        AdjustmentOffset
+        AdjustmentOffset,
+        [Description("Patient Responsibility")]
+        PatientResponsibility
     }
 
     /// <summary>
@@ -1058,7 +1068,8 @@ namespace Dorvolor.DataTypes.Enumerations
         [EnumMember]
         ResponsibleParty = 3,
         [EnumMember]
-        Professional = 4
+        Professional = 4,
+        TemporaryPassword = 5
     }
 
     /// <summary>

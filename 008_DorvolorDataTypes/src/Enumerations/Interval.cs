@@ -44,6 +44,8 @@ namespace Dorvolor.DataTypes.Enumerations
         /// <summary>
         /// Interval series is Annually.
         /// </summary>
-        Annually = 8
+        Annually = 8,
+        [StaticData(ExcludeFromStaticData = true)]
+        None = 0
     }
 }

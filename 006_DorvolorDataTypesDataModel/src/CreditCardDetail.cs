@@ -555,7 +555,7 @@ namespace Dorvolor.DataTypes.DataModel
         {
             // Objects built in code start as a Sale. DataContractSerializer does not run
             // constructors, so a deserialized object takes ccdCCTid from the stream instead.
-            CreditCardTransactionType = CreditCardTransactionType.Sale;
+            CreditCardTransactionType = CreditCardTransactionType.Purchase;
         }
 
         #region Getter/Setters

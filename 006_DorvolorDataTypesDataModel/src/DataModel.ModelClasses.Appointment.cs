@@ -1409,13 +1409,13 @@ namespace Dorvolor.DataTypes.DataModel {
 		/// Exited always allows editing. Scheduled allows it only once the arrival time is already
 		/// set. Every other status forbids it.
 		/// </summary>
-		public bool CanEditArrivalTime { get { return Status == AppointmentStatusValue.Exited ? true : Status == AppointmentStatusValue.Scheduled ? ArrivalTime != null : false; } }
+		public bool CanEditArrivalTime { get { return Status == AppointmentStatusValue.Kept ? true : Status == AppointmentStatusValue.Made ? ArrivalTime != null : false; } }
 
-		public bool CanEditCheckOutTime { get { return Status == AppointmentStatusValue.Exited ? true : Status == AppointmentStatusValue.Scheduled ? CheckOutTime != null : false; } }
+		public bool CanEditCheckOutTime { get { return Status == AppointmentStatusValue.Kept ? true : Status == AppointmentStatusValue.Made ? CheckOutTime != null : false; } }
 
-		public bool CanEditExitedTime { get { return Status == AppointmentStatusValue.Exited ? true : Status == AppointmentStatusValue.Scheduled ? ExitedTime != null : false; } }
+		public bool CanEditExitedTime { get { return Status == AppointmentStatusValue.Kept ? true : Status == AppointmentStatusValue.Made ? ExitedTime != null : false; } }
 
-		public bool CanEditSeatedTime { get { return Status == AppointmentStatusValue.Exited ? true : Status == AppointmentStatusValue.Scheduled ? SeatedTime != null : false; } }
+		public bool CanEditSeatedTime { get { return Status == AppointmentStatusValue.Kept ? true : Status == AppointmentStatusValue.Made ? SeatedTime != null : false; } }
 		/// <summary>
 		/// A checkout time wins over an exit time when both are recorded, so time in chair runs to
 		/// checkout whenever it exists.

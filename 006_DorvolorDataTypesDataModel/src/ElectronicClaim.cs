@@ -1055,7 +1055,7 @@ namespace Dorvolor.DataTypes.DataModel
                     }
                     // Diagnosis codes go only on Initial and Monthly claims, and the type label
                     // appears only when at least one code is set.
-                    if (ClaimType == ElectronicClaimType.Initial || ClaimType == ElectronicClaimType.Monthly)
+                    if (ClaimType == ElectronicClaimType.StatementOfActualServices || ClaimType == ElectronicClaimType.ScheduledForm)
                     {
                         if (InsuranceDetail.DiagnosticCode1 != null || InsuranceDetail.DiagnosticCode2 != null || InsuranceDetail.DiagnosticCode3 != null || InsuranceDetail.DiagnosticCode4 != null)
                         {
@@ -1278,7 +1278,7 @@ namespace Dorvolor.DataTypes.DataModel
             get {
                 if (this.ieFormType != null)
                     return (ElectronicClaimType)this.ieFormType;
-                return ElectronicClaimType.Monthly;
+                return ElectronicClaimType.ScheduledForm;
                 
             }
             set { this.ieFormType = (int)value; }

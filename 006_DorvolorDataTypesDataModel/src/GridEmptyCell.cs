@@ -692,7 +692,7 @@ namespace Dorvolor.DataTypes.DataModel
         /// <summary>
         /// New cells start in edit mode.
         /// </summary>
-        GridCellMode _gridCellMode = GridCellMode.InEditMode;
+        GridCellMode _gridCellMode = GridCellMode.Edit;
 
         private bool _isNotDragDropTarget;
 

@@ -727,7 +727,7 @@ namespace Dorvolor.DataTypes.DataModel
                 if (this.IsProcessing) { return "Processing..."; }
                 if (this.AutoReceiptDetailState == AutoReceiptState.Declined) { return "Previously Declined."; }
                 if (this.AutoReceiptDetailState == AutoReceiptState.Completed) { return "Completed."; }
-                if (this.AutoReceiptDetailState == AutoReceiptState.Ready) { return "Ready."; }
+                if (this.AutoReceiptDetailState == AutoReceiptState.Active) { return "Ready."; }
                 // Any state other than Declined, Completed or Ready shows nothing.
                 return string.Empty;
             }

@@ -607,7 +607,7 @@ namespace Dorvolor.DataTypes.DataModel
                 {
                     return (Dorvolor.DataTypes.Enumerations.TranzactionAdjustmentType)this.TypeId;
                 }
-                return Dorvolor.DataTypes.Enumerations.TranzactionAdjustmentType.MiscCharge;
+                return Dorvolor.DataTypes.Enumerations.TranzactionAdjustmentType.MiscellaneousCharge;
             }
         }
 
@@ -633,7 +633,7 @@ namespace Dorvolor.DataTypes.DataModel
         {
             get
             {
-                return AdjustmentType == Enumerations.TranzactionAdjustmentType.MiscCharge;
+                return AdjustmentType == Enumerations.TranzactionAdjustmentType.MiscellaneousCharge;
             }
         }
         #endregion

@@ -1238,11 +1238,11 @@ namespace Dorvolor.DataTypes.DataModel
             get
             {
                 if (MiscChargeId.HasValue)
-                    return (AdjustmentId.HasValue) ? TransactionType.AdjustmentCharge : TransactionType.MiscCharge;
+                    return (AdjustmentId.HasValue) ? TransactionType.MiscellaneousChargeAdjustment : TransactionType.MiscellaneousCharge;
                 if (TreatmentFeeTypeId.HasValue)
-                    return (AdjustmentId.HasValue) ? TransactionType.AdjustmentTreatment : TransactionType.Treatment;
+                    return (AdjustmentId.HasValue) ? TransactionType.ContractAdjustment : TransactionType.ContractCharge;
 
-                return (AdjustmentId.HasValue) ? TransactionType.AdjustmentPayment : TransactionType.Payment;
+                return (AdjustmentId.HasValue) ? TransactionType.ReceiptAdjustment : TransactionType.Receipt;
             }
         }
 

@@ -499,7 +499,7 @@ namespace Dorvolor.DataTypes.Entities
         /// New cells start read-only. The mode is not mapped to a column, so a cell loaded from the
         /// store gets ReadOnly again.
         /// </summary>
-        private GridCellMode _cellMode = GridCellMode.ReadOnly;
+        private GridCellMode _cellMode = GridCellMode.Normal;
         [DataMember]
         public GridCellMode CellMode
         {

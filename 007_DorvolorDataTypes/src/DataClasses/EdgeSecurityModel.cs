@@ -165,7 +165,7 @@ namespace Dorvolor.DataTypes.DataClasses
             EdgeSecurityMode groupMode = (EdgeSecurityMode)securityGroupProperty.Value.GetValue(this, null);
 
             // A group that is not set to custom overrides the settings of its members.
-            if (groupMode != EdgeSecurityMode.Custom)
+            if (groupMode != EdgeSecurityMode.Undefined)
             {
                 // Example: with SchedulingGroup at its default ReadOnly, Scheduler,
                 // AllowScheduleOverbooking and every other scheduling member read ReadOnly,
@@ -549,7 +549,7 @@ namespace Dorvolor.DataTypes.DataClasses
         /// and never read back.
         /// </summary>
         [Description("Practice Administration")]
-        [EdgeSecurityInfo(Classification = EdgeSecurityType.PracticeAdmin, PropertyOrdinal = 50, IsSecurityGroup = true, Summary = "Controls access to all office, employee, and security features within Edge")]
+        [EdgeSecurityInfo(Classification = EdgeSecurityType.PracticeAdministration, PropertyOrdinal = 50, IsSecurityGroup = true, Summary = "Controls access to all office, employee, and security features within Edge")]
         [DataMember()]
         public EdgeSecurityMode PracticeAdministrationGroup
         {
@@ -567,9 +567,9 @@ namespace Dorvolor.DataTypes.DataClasses
         /// Custom by default, so on a fresh model each practice administration member reads its own
         /// field default, for example ReadOnly for HrManager and FullAccess for UserOptionsEditor.
         /// </summary>
-        private EdgeSecurityMode _practiceAdministrationGroup = EdgeSecurityMode.Custom;
+        private EdgeSecurityMode _practiceAdministrationGroup = EdgeSecurityMode.Undefined;
 
-        [EdgeSecurityInfo(Classification = EdgeSecurityType.PracticeAdmin, PropertyOrdinal = 54, Summary = "Access to security editor.")]
+        [EdgeSecurityInfo(Classification = EdgeSecurityType.PracticeAdministration, PropertyOrdinal = 54, Summary = "Access to security editor.")]
         [DataMember()]
         [Description("Security Editor")]
         public EdgeSecurityMode ModifySecurity
@@ -586,7 +586,7 @@ namespace Dorvolor.DataTypes.DataClasses
 
         [Description("Operator Editor")]
         [DataMember()]
-        [EdgeSecurityInfo(Classification = EdgeSecurityType.PracticeAdmin, PropertyOrdinal = 52, Summary = "Allows creation of new operators and the ability to edit any existing operator.  Full access is required.")]
+        [EdgeSecurityInfo(Classification = EdgeSecurityType.PracticeAdministration, PropertyOrdinal = 52, Summary = "Allows creation of new operators and the ability to edit any existing operator.  Full access is required.")]
         public EdgeSecurityMode ModifyEmployee
         {
             get { return IsSerializing ? _modifyEmployee : CheckAgainstGroupSetting("ModifyEmployee", _modifyEmployee); }
@@ -595,7 +595,7 @@ namespace Dorvolor.DataTypes.DataClasses
         private EdgeSecurityMode _modifyEmployee;
 
         [DataMember()]
-        [EdgeSecurityInfo(Classification = EdgeSecurityType.PracticeAdmin, PropertyOrdinal = 55, Summary = "Access to HR Manager.")]
+        [EdgeSecurityInfo(Classification = EdgeSecurityType.PracticeAdministration, PropertyOrdinal = 55, Summary = "Access to HR Manager.")]
         [Description("HR Manager")]
         public EdgeSecurityMode HrManager
         {
@@ -606,7 +606,7 @@ namespace Dorvolor.DataTypes.DataClasses
 
         [DataMember()]
         [Description("HR Manager Compensation")]
-        [EdgeSecurityInfo(Classification = EdgeSecurityType.PracticeAdmin, PropertyOrdinal = 56, Summary = "Access to HR Manager compensation.")]
+        [EdgeSecurityInfo(Classification = EdgeSecurityType.PracticeAdministration, PropertyOrdinal = 56, Summary = "Access to HR Manager compensation.")]
         public EdgeSecurityMode HrManagerCompensation
         {
             get { return IsSerializing ? _hrManagerCompensation : CheckAgainstGroupSetting("HrManagerCompensation", _hrManagerCompensation); }
@@ -616,7 +616,7 @@ namespace Dorvolor.DataTypes.DataClasses
 
         [DataMember()]
         [Description("HR Manager Calendar")]
-        [EdgeSecurityInfo(Classification = EdgeSecurityType.PracticeAdmin, PropertyOrdinal = 57, Summary = "Access to HR Manager office calendar.")]
+        [EdgeSecurityInfo(Classification = EdgeSecurityType.PracticeAdministration, PropertyOrdinal = 57, Summary = "Access to HR Manager office calendar.")]
         public EdgeSecurityMode HrManagerCalendar
         {
             get { return IsSerializing ? _hrManagerCalendar : CheckAgainstGroupSetting("HrManagerCalendar", _hrManagerCalendar); }
@@ -626,7 +626,7 @@ namespace Dorvolor.DataTypes.DataClasses
       
         [DataMember()]
         [Description("Office Editors")]
-        [EdgeSecurityInfo(Classification = EdgeSecurityType.PracticeAdmin, PropertyOrdinal = 51, Summary = "Access to office, orthodontist, and assistant editors.")]
+        [EdgeSecurityInfo(Classification = EdgeSecurityType.PracticeAdministration, PropertyOrdinal = 51, Summary = "Access to office, orthodontist, and assistant editors.")]
         public EdgeSecurityMode OfficeEditors
         {
             get { return IsSerializing ? _officeEditors : CheckAgainstGroupSetting("OfficeEditors", _officeEditors); }
@@ -636,7 +636,7 @@ namespace Dorvolor.DataTypes.DataClasses
 
         [DataMember()]
         [Description("Role Editor")]
-        [EdgeSecurityInfo(Classification = EdgeSecurityType.PracticeAdmin, PropertyOrdinal = 53, Summary = "Access to role editor.")]
+        [EdgeSecurityInfo(Classification = EdgeSecurityType.PracticeAdministration, PropertyOrdinal = 53, Summary = "Access to role editor.")]
         public EdgeSecurityMode RoleEditor
         {
             get { return IsSerializing ? _roleEditor : CheckAgainstGroupSetting("RoleEditor", _roleEditor); }
@@ -649,7 +649,7 @@ namespace Dorvolor.DataTypes.DataClasses
         /// group comes from Classification alone, and ordinals only need to be unique.
         /// </summary>
         [DataMember()]
-        [EdgeSecurityInfo(PropertyOrdinal = 113, Classification = EdgeSecurityType.PracticeAdmin, Summary = "Assign user options to other users.")]
+        [EdgeSecurityInfo(PropertyOrdinal = 113, Classification = EdgeSecurityType.PracticeAdministration, Summary = "Assign user options to other users.")]
         [Description("User Options Assignment")]
         public EdgeSecurityMode UserOptionsAssignment
         {
@@ -660,7 +660,7 @@ namespace Dorvolor.DataTypes.DataClasses
 
         [DataMember()]
         [Description("User Options Editor")]
-        [EdgeSecurityInfo(PropertyOrdinal = 119, Classification = EdgeSecurityType.PracticeAdmin, Summary = "Allow access to change User Options")]
+        [EdgeSecurityInfo(PropertyOrdinal = 119, Classification = EdgeSecurityType.PracticeAdministration, Summary = "Allow access to change User Options")]
         public EdgeSecurityMode UserOptionsEditor
         {
             get { return IsSerializing ? _userOptionsEditor : CheckAgainstGroupSetting("UserOptionsEditor", _userOptionsEditor); }
@@ -686,7 +686,7 @@ namespace Dorvolor.DataTypes.DataClasses
                 FireChildSecuritySettingsChanged("ImagingGroup");
             }
         }
-        private EdgeSecurityMode _imagingGroup = EdgeSecurityMode.Custom;
+        private EdgeSecurityMode _imagingGroup = EdgeSecurityMode.Undefined;
 
         [Description("Imaging Editors")]
         [DataMember()]
@@ -1138,7 +1138,7 @@ namespace Dorvolor.DataTypes.DataClasses
         /// Custom by default, so insurance members use their own field defaults, for example
         /// FullAccess for PaperInsuranceSubmission.
         /// </summary>
-        private EdgeSecurityMode _insuranceGroup = EdgeSecurityMode.Custom;
+        private EdgeSecurityMode _insuranceGroup = EdgeSecurityMode.Undefined;
 
         [Description("Patient Insurance Details")]
         [EdgeSecurityInfo(Classification = EdgeSecurityType.Insurance, PropertyOrdinal = 103, Summary = "Full access is required to create, edit, or delete an insurance detail.")]
@@ -1244,7 +1244,7 @@ namespace Dorvolor.DataTypes.DataClasses
         /// Custom by default, so the FullAccess defaults of TimeClockSignInOut and
         /// PersonalTimeSheet apply as they stand.
         /// </summary>
-        private EdgeSecurityMode _timeClockGroup = EdgeSecurityMode.Custom;
+        private EdgeSecurityMode _timeClockGroup = EdgeSecurityMode.Undefined;
 
         [EdgeSecurityInfo(Classification = EdgeSecurityType.TimeClock, PropertyOrdinal = 111, Summary = "Access to sign in and out")]
         [Description("Time Clock Sign In/Out")]
@@ -1316,7 +1316,7 @@ namespace Dorvolor.DataTypes.DataClasses
         /// Custom by default, so each treatment member reads its own field, the enum's zero value
         /// for most of them.
         /// </summary>
-        private EdgeSecurityMode _treatmentGroup = EdgeSecurityMode.Custom;
+        private EdgeSecurityMode _treatmentGroup = EdgeSecurityMode.Undefined;
 
         [EdgeSecurityInfo(Classification = EdgeSecurityType.Treatment, PropertyOrdinal = 64, Summary = "Access to Tx. Hub editors.")]
         [Description("Treatment Hub Editors")]
@@ -1410,7 +1410,7 @@ namespace Dorvolor.DataTypes.DataClasses
         /// Custom by default, so TransferOffice and TransferOrthodontist keep their FullAccess
         /// defaults and Alerts keeps ReadOnly.
         /// </summary>
-        private EdgeSecurityMode _patientRecordGroup = EdgeSecurityMode.Custom; 
+        private EdgeSecurityMode _patientRecordGroup = EdgeSecurityMode.Undefined; 
 
         [Description("Patient Record")]
         [EdgeSecurityInfo(Classification = EdgeSecurityType.PatientRecord, PropertyOrdinal = 71, Summary = "Open Patient record.")]
@@ -1841,7 +1841,7 @@ namespace Dorvolor.DataTypes.DataClasses
         /// Custom by default, so ManageRewardCards keeps its FullAccess default and the other
         /// reward members keep ReadOnly.
         /// </summary>
-        private EdgeSecurityMode _patientRewardsGroup = EdgeSecurityMode.Custom;
+        private EdgeSecurityMode _patientRewardsGroup = EdgeSecurityMode.Undefined;
 
         [DataMember()]
         [Description("Manage Prizes")]

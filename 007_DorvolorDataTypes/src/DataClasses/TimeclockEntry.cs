@@ -73,7 +73,7 @@ namespace Dorvolor.DataTypes.DataClasses
 
 		public bool IsClockedIn
 		{
-			// Any Action other than In reads as not clocked in. Setting false always stores Out.
+			// Any Action other than ClockIn reads as not clocked in. Setting false always stores ClockOut.
 			get { return Action == TimeclockAction.ClockIn ? true : false; }
 			set
 			{

@@ -1,0 +1,41 @@
+using System.Collections.Generic;
+using Dorvolor.DataTypes.Enumerations;
+using Dorvolor.DataTypes.ReportSettings;
+using Xunit;
+
+namespace Dorvolor.DataTypes.Tests
+{
+    public class ReportSettingsTests
+    {
+        [Fact]
+        public void CloneCopiesSettingsAndDeepCopiesSubgroupResponses()
+        {
+            var settings = new ReceiptSettings { FormType = ReceiptType.FullSheet, TransactionId = 12 };
+            settings.SubgroupResponses = new Dictionary<int, string> { { 288, "today" } };
+
+            var clone = (ReceiptSettings)settings.Clone();
+            settings.SubgroupResponses[288] = "changed";
+
+            Assert.Equal("Receipt-FullSheet.rdlx", clone.ReportFileName);
+            Assert.Equal(12, clone.TransactionId);
+            Assert.Equal("today", clone.SubgroupResponses[288]);
+            Assert.NotSame(settings.SubgroupResponses, clone.SubgroupResponses);
+        }
+
+        [Fact]
+        public void FileNameFollowsTheChosenLayout()
+        {
+            var receipt = new ReceiptSettings();
+            Assert.Equal(ReceiptType.ThirdHeightLandscape, receipt.FormType);
+            Assert.Equal("Receipt-ThirdHeight.rdlx", receipt.ReportFileName);
+            receipt.FormType = ReceiptType.Portrait;
+            Assert.Equal("Receipt-Portrait.rdlx", receipt.ReportFileName);
+
+            var insurance = new OpenInsuranceSettings { DetailType = OpenInsuranceReportType.ByCompany };
+            Assert.Equal("InsuranceDetail-ByCompany.rdlx", insurance.ReportFileName);
+
+            var addresses = new InsuranceSettings { InsuranceReportType = "Detail" };
+            Assert.Equal("InsuranceAddress-Detailed.rdlx", addresses.ReportFileName);
+        }
+    }
+}

@@ -20,6 +20,18 @@ namespace Dorvolor.DataTypes.Tests
         }
 
         [Fact]
+        public void LZ4RoundTripsThroughTheNativeLibrary()
+        {
+            var text = string.Join(" ", System.Linq.Enumerable.Repeat("appointment reminder", 50));
+
+            var packed = Compression.Compress(System.Text.Encoding.UTF8.GetBytes(text), CompressionType.LZ4);
+
+            Assert.True(packed.Length < text.Length / 4);
+            Assert.Equal(new byte[] { (byte)'O', (byte)'2' }, new[] { packed[4], packed[5] });
+            Assert.Equal(text, System.Text.Encoding.UTF8.GetString(Compression.Decompress(packed)));
+        }
+
+        [Fact]
         public void SizePrefixBeyondTheGZipRatioIsRejected()
         {
             var packed = Compression.Compress(new byte[] { 1, 2, 3, 4, 5, 6, 7, 8 }, CompressionType.GZip);

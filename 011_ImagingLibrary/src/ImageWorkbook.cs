@@ -512,7 +512,7 @@ namespace ImagingLibrary
             }
         }
 
-        ImageFormat _imageFormat = ImageFormat.Unknown;
+        ImageFormat _imageFormat = ImageFormat.None;
         [DataMember]
         public ImageFormat ImageFormat
         {
@@ -913,8 +913,8 @@ namespace ImagingLibrary
 
         /// <summary>
         /// Makes a copy sized for the target format. The extension follows the format:
-        /// TreatmentPlanningPicture gives "jps", SmallImage gives "jpe", anything else gives "jpg".
-        /// For example, "scan.png" becomes "scan.jpe" for SmallImage.
+        /// Original gives "jps", Small gives "jpe", anything else gives "jpg".
+        /// For example, "scan.png" becomes "scan.jpe" for Small.
         /// </summary>
         public ImageWorkbook CreateWorkbookForFormat(ImageFormat imageFormat)
         {
@@ -924,11 +924,11 @@ namespace ImagingLibrary
             // it. Formats other than small and large keep their pixel size.
             iw.ResizeImage();
             string newFormat = "jpg";
-            if (imageFormat == ImageFormat.TreatmentPlanningPicture)
+            if (imageFormat == ImageFormat.Original)
             {
                 newFormat = "jps";
             }
-            else if (imageFormat == ImageFormat.SmallImage)
+            else if (imageFormat == ImageFormat.Small)
             {
                 newFormat = "jpe";
             }
@@ -949,12 +949,12 @@ namespace ImagingLibrary
             }
             int width = 0;
             int height = 0;
-            if (ImageFormat == ImageFormat.SmallImage)
+            if (ImageFormat == ImageFormat.Small)
             {
                 width = ImageType.SmallWidth;
                 height = ImageType.SmallHeight;
             }
-            else if (ImageFormat == ImageFormat.LargeImage)
+            else if (ImageFormat == ImageFormat.Large)
             {
                 if (ImageType.LargeWidth == 0)
                 {
@@ -1275,12 +1275,12 @@ namespace ImagingLibrary
                 {
                     // With no image and a format other than small or large, the result is a
                     // zero-size rect at the origin.
-                    if (ImageFormat == ImageFormat.SmallImage)
+                    if (ImageFormat == ImageFormat.Small)
                     {
                         width = ImageType.SmallWidth;
                         height = ImageType.SmallHeight;
                     }
-                    else if (ImageFormat == ImageFormat.LargeImage)
+                    else if (ImageFormat == ImageFormat.Large)
                     {
                         width = ImageType.LargeWidth;
                         height = ImageType.LargeHeight;
@@ -1344,12 +1344,12 @@ namespace ImagingLibrary
             {
                 if (WorkingImage == null)
                 {
-                    if (ImageFormat == ImageFormat.SmallImage)
+                    if (ImageFormat == ImageFormat.Small)
                     {
                         width = ImageType.SmallWidth;
                         height = ImageType.SmallHeight;
                     }
-                    else if (ImageFormat == ImageFormat.LargeImage)
+                    else if (ImageFormat == ImageFormat.Large)
                     {
                         width = ImageType.LargeWidth;
                         height = ImageType.LargeHeight;
@@ -1428,7 +1428,7 @@ namespace ImagingLibrary
             // Must be computed before ImageFormat is overwritten below. When a large or external
             // image replaces another large or external image, the current notes and annotations
             // are kept instead of being re-read.
-            bool isReplacingLimages = ((ImageFormat == ImageFormat.ExternalFile || ImageFormat == ImageFormat.LargeImage) && (image.ImageFormat == ImageFormat.ExternalFile || image.ImageFormat == ImageFormat.LargeImage));
+            bool isReplacingLimages = ((ImageFormat == ImageFormat.ExternalFile || ImageFormat == ImageFormat.Large) && (image.ImageFormat == ImageFormat.ExternalFile || image.ImageFormat == ImageFormat.Large));
             TimePoint = image.TimePoint;
             ImageType = image.ImageType;
             ImageFormat = image.ImageFormat;
@@ -1590,7 +1590,7 @@ namespace ImagingLibrary
             Dictionary<ExifPropertyType, string> metaList = new Dictionary<ExifPropertyType, string>();
             if (IsMorphingAnnotations)
             {
-                metaList.Add(ExifPropertyType.MorphingAnnotations, Annotations.ToString());
+                metaList.Add(ExifPropertyType.MorphMarkers, Annotations.ToString());
             }
             else
             {
@@ -1598,9 +1598,9 @@ namespace ImagingLibrary
                 // is written in the current culture's format.
                 if(ImageDate.LocalDateTime != DateTime.MinValue)
                 { 
-                    metaList.Add(ExifPropertyType.DateTimeOriginal, ImageDate.LocalDateTime.ToString());
+                    metaList.Add(ExifPropertyType.DateTaken, ImageDate.LocalDateTime.ToString());
                 }
-                metaList.Add(ExifPropertyType.Comment, Notes);
+                metaList.Add(ExifPropertyType.Comments, Notes);
                 metaList.Add(ExifPropertyType.Annotations, Annotations.ToString());
             }
             return metaList;
@@ -1650,7 +1650,7 @@ namespace ImagingLibrary
                 Object annotationObject;
                 if (IsMorphingAnnotations)
 	            {
-                    annotationObject = ExifReadWriter.GetExifProperty(metadata, ExifPropertyType.MorphingAnnotations);
+                    annotationObject = ExifReadWriter.GetExifProperty(metadata, ExifPropertyType.MorphMarkers);
                 }
                 else
                 {
@@ -1700,7 +1700,7 @@ namespace ImagingLibrary
                 TempFileManager.TempFileManagerInstance.AddToCleanupList(filePath);
 
                 // The copy is read-only outside edit mode, so it cannot be changed in place.
-                SaveWorkbookLocally(imagingDataAccess, filePath, !IsEditing, ImageFormat.LargeImage);
+                SaveWorkbookLocally(imagingDataAccess, filePath, !IsEditing, ImageFormat.Large);
             }
 
 
@@ -1729,7 +1729,7 @@ namespace ImagingLibrary
         /// Requires Patient. It writes the bytes fetched for this patient, time point, type and
         /// format to the given path.
         /// </summary>
-        public void SaveWorkbookLocally(IImagingDataAccess imagingDataAccess, string path, bool isReadOnly, ImageFormat imageFormat = ImageFormat.LargeImage)
+        public void SaveWorkbookLocally(IImagingDataAccess imagingDataAccess, string path, bool isReadOnly, ImageFormat imageFormat = ImageFormat.Large)
         {
             System.Windows.Input.Mouse.OverrideCursor = Cursors.Wait;
 

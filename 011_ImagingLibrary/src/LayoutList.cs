@@ -1,5 +1,4 @@
 using Dorvolor.DataTypes.ImagingClasses;
-using Dorvolor.Library;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -64,14 +63,14 @@ namespace ImagingLibrary
                 // A layout type outside these cases is skipped and does not appear in Layouts.
                 switch (layoutType)
                 {
-                    case ImageLayoutType.Static:
-                    case ImageLayoutType.Comparison:
+                    case ImageLayoutType.StaticLayout:
+                    case ImageLayoutType.ComparisonLayout:
                         // Row and column counts are read only for the grid-based types; the other
                         // types ignore these columns.
                         int rowCount = Convert.ToInt32(row["ilRowCount"]);
                         int colCount = Convert.ToInt32(row["ilColumnCount"]);
 
-                        if (layoutType == ImageLayoutType.Static)
+                        if (layoutType == ImageLayoutType.StaticLayout)
                             layout = new StaticLayout(id, name, isTxChartLayout, rowCount, colCount, isStretch, isEqualRows, ctrlType);
                         else
                             layout = new ComparisonLayout(id, name, isTxChartLayout, rowCount, colCount, isStretch, isEqualRows, ctrlType);
@@ -133,7 +132,7 @@ namespace ImagingLibrary
                         }
                         ((StaticLayout)layout).SortItemsByImportOrder();
                         break;
-                    case ImageLayoutType.CardFlow:
+                    case ImageLayoutType.CardFlowLayout:
                         CardFlowLayout cfLayout = new CardFlowLayout(id, name, isTxChartLayout);
                         cfLayout.IsDefaultLayout = isDefault;
                         cfLayout.IsInactive = isInactive;
@@ -173,7 +172,7 @@ namespace ImagingLibrary
                             }
                         }
                         break;
-                    case ImageLayoutType.CardFlip:
+                    case ImageLayoutType.CardFlipLayout:
                         CardFlipLayout cflLayout = new CardFlipLayout(id, name, isTxChartLayout);
                         cflLayout.IsDefaultLayout = isDefault;
                         cflLayout.IsInactive = isInactive;
@@ -206,7 +205,7 @@ namespace ImagingLibrary
                         }
 
                         break;
-                    case ImageLayoutType.Dynamic:
+                    case ImageLayoutType.DynamicLayout:
                         // Of the group-based types, only Dynamic reads orientation and group count
                         // from the row.
                         bool isGroupVertical = Convert.ToBoolean(row["ilIsGroupVertical"]);
@@ -296,9 +295,9 @@ namespace ImagingLibrary
                     // ComparisonLayout is tested inside the StaticLayout branch, so its own type
                     // id must be written here instead of Static.
                     if (layout is ComparisonLayout)
-                        layoutRow["ilILTid"] = (int)ImageLayoutType.Comparison;
+                        layoutRow["ilILTid"] = (int)ImageLayoutType.ComparisonLayout;
                     else
-                        layoutRow["ilILTid"] = (int)ImageLayoutType.Static;
+                        layoutRow["ilILTid"] = (int)ImageLayoutType.StaticLayout;
                     layoutRow["ilRowCount"] = staticLayout.RowCount;
                     layoutRow["ilColumnCount"] = staticLayout.ColumnCount;
                     // The parent row is added before its children so that the relations copied
@@ -357,7 +356,7 @@ namespace ImagingLibrary
                 {
                     var cardFlowLayout = layout as CardFlowLayout;
 
-                    layoutRow["ilILTid"] = (int)ImageLayoutType.CardFlow;
+                    layoutRow["ilILTid"] = (int)ImageLayoutType.CardFlowLayout;
 
                     // Orientation is stored as a vertical flag, so any orientation other than
                     // Vertical writes false.
@@ -413,7 +412,7 @@ namespace ImagingLibrary
                 {
                     var cardFlipLayout = layout as CardFlipLayout;
 
-                    layoutRow["ilILTid"] = (int)ImageLayoutType.CardFlip;
+                    layoutRow["ilILTid"] = (int)ImageLayoutType.CardFlipLayout;
 
                     layoutRow["ilIsGroupVertical"] = cardFlipLayout.DynamicOrientation == System.Windows.Controls.Orientation.Vertical;
                     layoutRow["ilIsTimePointVertical"] = cardFlipLayout.TimePointOrientation == System.Windows.Controls.Orientation.Vertical;
@@ -464,7 +463,7 @@ namespace ImagingLibrary
                 {
                     var dynLayout = layout as DynamicLayout;
 
-                    layoutRow["ilILTid"] = (int)ImageLayoutType.Dynamic;
+                    layoutRow["ilILTid"] = (int)ImageLayoutType.DynamicLayout;
 
                     layoutRow["ilIsGroupVertical"] = dynLayout.DynamicOrientation == System.Windows.Controls.Orientation.Vertical;
                     layoutRow["ilIsTimePointVertical"] = dynLayout.TimePointOrientation == System.Windows.Controls.Orientation.Vertical;

@@ -358,12 +358,12 @@ namespace ImagingLibrary
 
             int width;
             int height;
-            if (workbook.ImageFormat == ImageFormat.Thumbnail)
+            if (workbook.ImageFormat == ImageFormat.Small)
             {
                 width = workbook.ImageType.SmallWidth;
                 height = workbook.ImageType.SmallHeight;
             }
-            else if (workbook.ImageFormat == ImageFormat.MainImage)
+            else if (workbook.ImageFormat == ImageFormat.Large)
             {
                 width = workbook.ImageType.LargeWidth;
                 height = workbook.ImageType.LargeHeight;
@@ -543,9 +543,10 @@ namespace ImagingLibrary
         /// Renders the text as an image and combines it into the source at the chosen alignment.
         /// The text is textHeightRatio times the image height; 0.1 on a 1200-pixel image gives 120.
         /// If conversion or combining fails, a message box is shown and the input comes back. Other
-        /// exceptions show a message box and return null.
+        /// exceptions show a message box and return null. textAlignment aligns the lines of the
+        /// text with each other.
         /// </summary>
-        public static BitmapSource AddTextToImage(BitmapSource bitmapSource, string text, double textHeightRatio, VerticalAlignment verticalAlignment, HorizontalAlignment horizontalAlignment)
+        public static BitmapSource AddTextToImage(BitmapSource bitmapSource, string text, double textHeightRatio, VerticalAlignment verticalAlignment, HorizontalAlignment horizontalAlignment, TextAlignment textAlignment = TextAlignment.Left)
         {
             try
             {
@@ -558,11 +559,11 @@ namespace ImagingLibrary
                 // GetImageFromText.
                 if (horizontalAlignment == HorizontalAlignment.Center)
                 {
-                    textImageSource = ImageEditor.GetImageFromText(text, bitmapSource.PixelWidth, height);
+                    textImageSource = ImageEditor.GetImageFromText(text, bitmapSource.PixelWidth, height, textAlignment);
                 }
                 else
                 {
-                    textImageSource = ImageEditor.GetImageFromText(text, 0, height);
+                    textImageSource = ImageEditor.GetImageFromText(text, 0, height, textAlignment);
                 }
 
                 //some basic error protection
@@ -720,7 +721,7 @@ namespace ImagingLibrary
             ourImage.ImageType = imageType;
             // The result is marked as a thumbnail whatever imageFormat was passed. imageFormat
             // only chooses how the file is read below.
-            ourImage.ImageFormat = ImageFormat.Thumbnail;
+            ourImage.ImageFormat = ImageFormat.Small;
             ourImage.TimePoint = timePoint;
 
             // With no time point or no file, the result has patient, code and type set but no file
@@ -741,7 +742,7 @@ namespace ImagingLibrary
             ourImage.ImageSize = new FileInfo(path).Length;
 
             RasterImage rasterImage;
-            if (imageFormat == ImageFormat.Thumbnail)
+            if (imageFormat == ImageFormat.Small)
             {
                 CodecsThumbnailOptions chix = CodecsThumbnailOptions.Default;
                 // This is turned off so no stamp is added to the thumbnail; the thumbnail is

@@ -259,6 +259,14 @@ namespace ImagingLibrary
         {
 
         }
+        /// <summary>
+        /// Item with no import order of its own: it takes the largest int, as cells without a type
+        /// do in LayoutList, so it sorts after every ordered cell.
+        /// </summary>
+        public StaticLayoutItem(int row, int col, int rowSpan, int colSpan, ImageType imageType) : this(-1, row, col, rowSpan, colSpan, imageType, int.MaxValue)
+        {
+
+        }
         public StaticLayoutItem(int id, int row, int col, int rowSpan, int colSpan, ImageType imageType, int importOrder)
         {
             this.Id = id;

@@ -64,7 +64,8 @@ namespace Dorvolor.DataTypes.ImagingClasses
         MediumOnServer,
         MediumOnClient,
         Small,
-        None
+        None,
+        ExternalFile
     }
 
     /// <summary>

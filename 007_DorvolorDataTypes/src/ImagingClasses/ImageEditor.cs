@@ -430,9 +430,10 @@ namespace Dorvolor.DataTypes.ImagingClasses
         /// positive. Any other height puts the text in a Viewbox inside a white grid of that
         /// height, so it scales uniformly to fit.
         /// </summary>
-        public static BitmapSource GetImageFromText(string text, int width, int height)
+        public static BitmapSource GetImageFromText(string text, int width, int height, TextAlignment textAlignment = TextAlignment.Left)
         {
             TextBlock label = new TextBlock();
+            label.TextAlignment = textAlignment;
             label.Background = Brushes.White;
             label.Foreground = Brushes.Black;
             if (width > 0)

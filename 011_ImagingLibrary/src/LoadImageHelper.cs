@@ -29,7 +29,8 @@ namespace ImagingLibrary
         public bool IsExternalFile { get; set; }
 
         /// <summary>
-        /// Returns null when there are no bytes and no file.
+        /// Returns null when there are no bytes and no file, and for the single byte with which the
+        /// imaging store marks a file that exists but was not sent.
         /// </summary>
         public BitmapFrame GetImage()
         {
@@ -41,6 +42,10 @@ namespace ImagingLibrary
                     return null;
                 }
                 bytes = File.ReadAllBytes(FilePath);
+            }
+            if (bytes.Length <= 1)
+            {
+                return null;
             }
 
             try

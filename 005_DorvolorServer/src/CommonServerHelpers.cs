@@ -20,7 +20,6 @@ namespace Dorvolor.Server
   
     using Dorvolor.DataTypes;
     using Dorvolor.DataTypes.DataClasses;
-    using Dorvolor.DataTypes.DataModels;
     using Dorvolor.DataTypes.Enumerations;
     using Dorvolor.DataTypes.ExtensionMethods;
     using Dorvolor.Server.Common;
@@ -1070,7 +1069,7 @@ namespace Dorvolor.Server
         {
             using (var conn = new SqlConnection(connectionString))
             {
-                SqlCommand cmd = new SqlCommand { Connection = conn, CommandText = "SELECT pwsValue FROM PatientRewardSetting WHERE pwsPWSTid = " + (int)PatientResetSettingType.PointLabel };
+                SqlCommand cmd = new SqlCommand { Connection = conn, CommandText = "SELECT pwsValue FROM PatientRewardSetting WHERE pwsPWSTid = " + (int)PatientRewardSettingType.PatientRewardPointLabel };
                 conn.Open();
                 var defaultValue = new PatientRewardSettings().PatientRewardPointLabel;
                 string pointLabel = string.Empty;
@@ -1099,7 +1098,7 @@ namespace Dorvolor.Server
         {
             const string Sid = "TWILIO_ACCOUNT_SID";
             const string Token = "TWILIO_AUTH_TOKEN";
-            msTo = msTo.RemoveNonNumeric();
+            msTo = msTo.ToStrippedPhoneNumber();
             msTo = "+1" + msTo;
             var twiliorest = new TwilioRestClient(Sid, Token);
             twiliorest.SendMessage(msFrom, msTo, message);

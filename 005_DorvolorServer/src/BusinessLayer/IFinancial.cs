@@ -289,7 +289,7 @@ namespace Dorvolor.Server.BusinessLayer
         List<TranzactionAdjustment> GetTransactionAdjustments();
 
         [OperationContract]
-        List<TranzactionAdjustmentType> GetTransactionAdjustmentTypes();
+        List<Dorvolor.DataTypes.DataModel.TranzactionAdjustmentType> GetTransactionAdjustmentTypes();
 
         [OperationContract]
         Transaction GetTransactionById(int transactionId);

@@ -6,7 +6,6 @@ using System.ServiceModel;
 using AppointmentSearchResult = Dorvolor.DataTypes.DataClasses.AppointmentSearchResult;
 using AppliedGridTemplateNote = Dorvolor.DataTypes.DataClasses.AppliedGridTemplateNote;
 using GridBarPatient = Dorvolor.DataTypes.DataClasses.GridBarPatient;
-using TreatmentChartRow= Dorvolor.DataTypes.Common.TreatmentChartRow;
 using AppointmentPatient= Dorvolor.DataTypes.DataClasses.AppointmentPatient;
 using TemplateAppointmentBreakdown= Dorvolor.DataTypes.DataClasses.TemplateAppointmentBreakdown;
 using AppointmentSearchCriteria = Dorvolor.DataTypes.DataClasses.AppointmentSearchCriteria;

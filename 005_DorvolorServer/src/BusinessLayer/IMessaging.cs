@@ -3,7 +3,6 @@ using System.ServiceModel;
 using Dorvolor.DataTypes;
 using Dorvolor.DataTypes.DataModel;
 using Dorvolor.DataTypes.Entities;
-using EnumMessageType = Dorvolor.DataTypes.Enumerations.MessageType;
 
 namespace Dorvolor.Server.BusinessLayer {
     /// <summary>

@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 using System.ServiceModel;
 using Dorvolor.DataTypes.DataModel;
-using Dorvolor.DataTypes.DataModel.Interfaces;
 using Dorvolor.DataTypes.Entities;
-using Dorvolor.DataTypes.Exceptions;
 
 namespace Dorvolor.Server.BusinessLayer {
     /// <summary>

@@ -6,7 +6,6 @@ using Dorvolor.DataTypes.DataClasses;
 using Dorvolor.DataTypes.DataModel;
 using Dorvolor.DataTypes.Enumerations;
 using Dorvolor.DataTypes.Entities;
-using Dorvolor.DataTypes.Exceptions;
 
 namespace Dorvolor.Server.BusinessLayer {
     /// <summary>

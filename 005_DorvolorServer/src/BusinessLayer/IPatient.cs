@@ -47,7 +47,7 @@ namespace Dorvolor.Server.BusinessLayer {
         List<Address> GetFamilyAddresses(int familyId);
 
         [OperationContract]
-        List<ContactDetail> GetFamilyContactDetails(int familyId);
+        List<Dorvolor.DataTypes.DataModel.ContactDetail> GetFamilyContactDetails(int familyId);
 
         /// <summary>
         /// The returned list is typed as IFamilyMember, so it depends on the known types declared

@@ -1,20 +1,9 @@
 using System.Collections.Generic;
-using Dorvolor.Server.BusinessLayer.Wrappers;
-using Dorvolor.Stubs.BusinessLayer;
 using Dorvolor.DataTypes;
-using Dorvolor.Server.BusinessLayer.Contracts;
 using System.ServiceModel;
-using Dorvolor.Server.BusinessLayer.Wrappers.CachableTypes;
-using Dorvolor.Server.BusinessLayer.Wrappers.Partials;
-using Dorvolor.BusinessLayer;
-using Dorvolor.Server.Utilities;
 using Dorvolor.DataTypes.DataClasses;
 using Dorvolor.DataTypes.DataModel;
 using Dorvolor.DataTypes.Enumerations;
-using Dorvolor.DataTypes.Apis.External;
-using Dorvolor.DataTypes.Apis.External.TransLoyal;
-using Dorvolor.Server.Utilities.Soap;
-using Dorvolor.Server.BusinessLayer.Wrappers.Partials.Constants;
 
 namespace Dorvolor.Server.BusinessLayer
 {

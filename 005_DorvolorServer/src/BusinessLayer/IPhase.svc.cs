@@ -1,13 +1,6 @@
 using System.Collections.Generic;
 using Dorvolor.DataTypes;
 using System.ServiceModel;
-using Dorvolor.Server.BusinessLayer.Wrappers;
-using Dorvolor.Server.BusinessLayer.Wrappers.CachableTypes;
-using Dorvolor.Server.BusinessLayer.Wrappers.Partials;
-using Dorvolor.Server.BusinessLayer.Contracts;
-using Dorvolor.Stubs.BusinessLayer;
-using Dorvolor.BusinessLayer;
-using Dorvolor.Server.Utilities;
 using Dorvolor.DataTypes.DataModel;
 using Dorvolor.DataTypes.Enumerations;
 
@@ -21,14 +14,14 @@ namespace Dorvolor.Server.BusinessLayer
 	public interface IPhase : IBaseBusinessLayerContract, IBaseServiceContract
 	{
 		[OperationContract]
-		List<Phase> GetPhases();
+		List<Dorvolor.DataTypes.Phase> GetPhases();
 
 		/// <summary>
 		/// Saves a whole list in one call. GetPhases returns the same type, so a client can edit
 		/// the list it read and send it back.
 		/// </summary>
 		[OperationContract]
-		void SavePhases(List<Phase> phases);
+		void SavePhases(List<Dorvolor.DataTypes.Phase> phases);
 
 		[OperationContract]
 		List<PatientPhase> GetPatientPhases(int patientId);

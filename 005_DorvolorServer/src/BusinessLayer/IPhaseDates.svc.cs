@@ -2,13 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.ServiceModel;
 using Dorvolor.DataTypes;
-using Dorvolor.Server.BusinessLayer.Wrappers;
-using Dorvolor.Server.BusinessLayer.Wrappers.CachableTypes;
-using Dorvolor.Server.BusinessLayer.Wrappers.Partials;
-using Dorvolor.Server.BusinessLayer.Contracts;
-using Dorvolor.Stubs.BusinessLayer;
-using Dorvolor.BusinessLayer;
-using Dorvolor.Server.Utilities;
 using Dorvolor.DataTypes.DataModel;
 
 namespace Dorvolor.Server.BusinessLayer

@@ -1,16 +1,8 @@
 using System.Collections.Generic;
 using Dorvolor.DataTypes;
 using System.ServiceModel;
-using Dorvolor.Server.BusinessLayer.Wrappers;
-using Dorvolor.Server.BusinessLayer.Wrappers.CachableTypes;
-using Dorvolor.Server.BusinessLayer.Wrappers.Partials;
-using Dorvolor.Server.BusinessLayer.Contracts;
-using Dorvolor.Stubs.BusinessLayer;
-using Dorvolor.BusinessLayer;
-using Dorvolor.Server.Utilities;
 using Dorvolor.DataTypes.DataClasses;
 using Dorvolor.DataTypes.DataModel;
-using Dorvolor.Server.Utilities.Industry;
 
 namespace Dorvolor.Server.BusinessLayer
 {

@@ -1,12 +1,7 @@
 using System.Collections.Generic;
 using Dorvolor.DataTypes;
-using Dorvolor.Server.BusinessLayer.Wrappers;
 using Dorvolor.DataTypes.Entities;
-using Dorvolor.Stubs.BusinessLayer;
 using System.ServiceModel;
-using Dorvolor.Server.BusinessLayer.Contracts;
-using Dorvolor.Server.BusinessLayer.Wrappers.CachableTypes;
-using Dorvolor.Server.BusinessLayer.Wrappers.Partials;
 using Dorvolor.DataTypes.DataClasses;
 using Dorvolor.DataTypes.Enumerations;
 

@@ -1,16 +1,8 @@
 using System.Collections.Generic;
 using Dorvolor.DataTypes;
-using Dorvolor.Server.BusinessLayer.Wrappers;
-using Dorvolor.Server.BusinessLayer.Wrappers.CachableTypes;
-using Dorvolor.Server.Contracts;
-using Dorvolor.Server.BusinessLayer.Wrappers.Partials;
-using Dorvolor.Server.BusinessLayer.Contracts;
-using Dorvolor.Stubs.BusinessLayer;
 using System.ServiceModel;
-using Dorvolor.BusinessLayer;
 using Dorvolor.DataTypes.DataClasses;
 using Dorvolor.DataTypes.Entities;
-using Dorvolor.Server.Utilities;
 
 namespace Dorvolor.Server.BusinessLayer
 {

@@ -2,16 +2,8 @@ using System;
 using System.Collections.Generic;
 using Dorvolor.DataTypes;
 using Dorvolor.DataTypes.DataModel;
-using Dorvolor.Server.BusinessLayer.Wrappers;
 using Dorvolor.DataTypes.Entities;
-using Dorvolor.Server.BusinessLayer.Wrappers.CachableTypes;
-using Dorvolor.Server.Contracts;
-using Dorvolor.Server.BusinessLayer.Wrappers.Partials;
-using Dorvolor.Server.BusinessLayer.Contracts;
-using Dorvolor.Stubs.BusinessLayer;
 using System.ServiceModel;
-using Dorvolor.BusinessLayer;
-using Dorvolor.Server.Utilities;
 using Dorvolor.DataTypes.ReportSettings;
 
 namespace Dorvolor.Server.BusinessLayer

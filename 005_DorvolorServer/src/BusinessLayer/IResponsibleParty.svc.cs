@@ -1,14 +1,7 @@
 using System.Collections.Generic;
-using Dorvolor.Server.BusinessLayer.Wrappers;
-using Dorvolor.Stubs.BusinessLayer;
-using Dorvolor.Server.BusinessLayer.Contracts;
 using System.ServiceModel;
-using Dorvolor.Server.BusinessLayer.Wrappers.CachableTypes;
-using Dorvolor.Server.BusinessLayer.Wrappers.Partials;
 using Dorvolor.DataTypes.DataClasses;
 using Dorvolor.DataTypes.DataModel;
-using Dorvolor.DataTypes.Apis.External;
-using Dorvolor.DataTypes.Apis.External.Twilio;
 
 namespace Dorvolor.Server.BusinessLayer
 {

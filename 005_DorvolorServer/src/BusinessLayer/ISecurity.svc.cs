@@ -1,16 +1,9 @@
 using System.Collections.Generic;
-using Dorvolor.Server.BusinessLayer.Wrappers;
 using System.ServiceModel;
-using Dorvolor.Server.BusinessLayer.Wrappers.CachableTypes;
-using Dorvolor.Server.Contracts;
-using Dorvolor.Server.BusinessLayer.Wrappers.Partials;
-using Dorvolor.Server.BusinessLayer.Contracts;
-using Dorvolor.Stubs.BusinessLayer;
 using Dorvolor.DataTypes.DataClasses;
 using Dorvolor.DataTypes.DataModel;
 using Dorvolor.DataTypes.Entities;
 using Dorvolor.DataTypes.Enumerations;
-using Dorvolor.Server.Utilities.ExceptionHandling.CustomExceptions;
 
 namespace Dorvolor.Server.BusinessLayer
 {

@@ -1,13 +1,7 @@
 using System;
-using Dorvolor.Server.BusinessLayer.Wrappers;
-using Dorvolor.Server.NotificationService;
-using Dorvolor.Stubs.BusinessLayer;
-using Dorvolor.Server.BusinessLayer.Contracts;
 using System.ServiceModel;
 using System.Collections.Generic;
 using Dorvolor.DataTypes.DataClasses;
-using Dorvolor.Server.Utilities;
-using Dorvolor.Server.NotificationService.Sms;
 
 namespace Dorvolor.Server.BusinessLayer
 {

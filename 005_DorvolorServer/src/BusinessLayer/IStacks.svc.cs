@@ -1,14 +1,6 @@
 using System.Collections.Generic;
 using Dorvolor.DataTypes;
-using Dorvolor.Server.BusinessLayer.Wrappers;
 using System.ServiceModel;
-using Dorvolor.Server.BusinessLayer.Wrappers.CachableTypes;
-using Dorvolor.Server.Contracts;
-using Dorvolor.Server.BusinessLayer.Wrappers.Partials;
-using Dorvolor.BusinessLayer;
-using Dorvolor.Server.BusinessLayer.Contracts;
-using Dorvolor.Stubs.BusinessLayer;
-using Dorvolor.Server.Utilities;
 
 namespace Dorvolor.Server.BusinessLayer
 {

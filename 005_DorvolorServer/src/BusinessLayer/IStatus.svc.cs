@@ -1,13 +1,8 @@
 using System;
 using System.Collections.Generic;
 using Dorvolor.DataTypes;
-using Dorvolor.Server.BusinessLayer.Wrappers;
 using Dorvolor.DataTypes.Entities;
-using Dorvolor.Stubs.BusinessLayer;
 using System.ServiceModel;
-using Dorvolor.Server.BusinessLayer.Contracts;
-using Dorvolor.Server.BusinessLayer.Wrappers.CachableTypes;
-using Dorvolor.Server.BusinessLayer.Wrappers.Partials;
 using Dorvolor.DataTypes.DataModel;
 
 namespace Dorvolor.Server.BusinessLayer

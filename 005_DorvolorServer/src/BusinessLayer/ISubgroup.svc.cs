@@ -1,17 +1,7 @@
 using System.Collections.Generic;
 using Dorvolor.DataTypes;
-using Dorvolor.Server.BusinessLayer.Wrappers;
-using Dorvolor.Server.BusinessLayer.Wrappers.CachableTypes;
-using Dorvolor.Server.Contracts;
-using Dorvolor.Server.BusinessLayer.Wrappers.Partials;
-using Dorvolor.Server.BusinessLayer.Contracts;
-using Dorvolor.Stubs.BusinessLayer;
 using System.ServiceModel;
-using Dorvolor.BusinessLayer;
 using Dorvolor.DataTypes.DataModel;
-using Dorvolor.Server.Utilities;
-using Dorvolor.DataTypes.Implementation.Data;
-using Dorvolor.Server.BusinessLayer.Wrappers.Partials.Constants;
 
 namespace Dorvolor.Server.BusinessLayer
 {

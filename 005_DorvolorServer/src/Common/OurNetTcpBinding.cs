@@ -6,6 +6,14 @@ namespace Dorvolor.Server.Common
 {
     public class OurNetTcpBinding : NetTcpBinding
     {
+        /// <summary>
+        /// Encrypted and without a reliable session, like NetTcpBinding's own defaults.
+        /// </summary>
+        public OurNetTcpBinding()
+            : this(true, false)
+        {
+        }
+
         public OurNetTcpBinding(bool encrypted, bool reliable)
             : this(encrypted, reliable, new TimeSpan(0, 0, 30), new TimeSpan(0, 15, 0))
         {

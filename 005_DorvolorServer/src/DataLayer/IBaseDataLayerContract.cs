@@ -7,7 +7,7 @@ namespace Dorvolor.Server.DataLayer
     /// own operation.
     /// </summary>
     [ServiceContract]
-    public interface IBaseDataLayerContract : IBaseServiceContract
+    public partial interface IBaseDataLayerContract : IBaseServiceContract
     {
         /// <summary>
         /// The byte[] argument is bounded by the binding's maximum array length and message size

@@ -1,4 +1,4 @@
-namespace Dorvolor.Server.DataLayer {
+namespace Dorvolor.Server {
     using System.ServiceModel;
 
     using Dorvolor.DataTypes;

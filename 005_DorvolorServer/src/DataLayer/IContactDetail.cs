@@ -30,13 +30,13 @@ namespace Dorvolor.Server.DataLayer
         [OperationContract]
         List<ContactType> GetContactTypes();
         [OperationContract]
-        List<ContactDetail> GetFamilyContactDetails(int familyId);
+        List<Dorvolor.DataTypes.DataModel.ContactDetail> GetFamilyContactDetails(int familyId);
         /// <summary>
         /// Saving takes a whole list in one request, so the entire batch is bounded by the message
         /// size quota.
         /// </summary>
         [OperationContract]
-        void SaveContactDetails(List<ContactDetail> details);
+        void SaveContactDetails(List<Dorvolor.DataTypes.DataModel.ContactDetail> details);
         [OperationContract]
         void SavePatientContactDetail(int patientId, int contactCategoryId, string value);
         [OperationContract]

@@ -112,7 +112,7 @@ namespace Dorvolor.Server.DataLayer
         /// Gets a GridColumnApplied for the given ChairId
         /// </summary>
         [OperationContract]
-        GridColumnApplied GetAppliedGridColumn(int chairId);
+        Dorvolor.DataTypes.DataModel.GridColumnApplied GetAppliedGridColumn(int chairId);
 
         /// <summary>
         /// Returns classifications for applied templates and takes no date or template filter.
@@ -178,13 +178,13 @@ namespace Dorvolor.Server.DataLayer
         /// columns of the template definition.
         /// </summary>
         [OperationContract]
-        List<GridColumnApplied> GetColumnsInAppliedGridTemplate(int appliedTemplateId);
+        List<Dorvolor.DataTypes.DataModel.GridColumnApplied> GetColumnsInAppliedGridTemplate(int appliedTemplateId);
 
         /// <summary>
         /// Takes a template id, not an applied template id.
         /// </summary>
         [OperationContract]
-        List<GridColumn> GetColumnsInGridTemplate(int templateId);
+        List<Dorvolor.DataTypes.DataModel.GridColumn> GetColumnsInGridTemplate(int templateId);
 
         /// <summary>
         /// Loads the specified AppliedTemplate.  Optionally loads the entire graph
@@ -250,13 +250,13 @@ namespace Dorvolor.Server.DataLayer
         /// Retrieves all the grid cells in a chair up until the endTime if it has a value
         /// </summary>
 		[OperationContract]
-		List<GridCell> GetGridCellsByChairId(int appliedChairId, System.TimeSpan startTime, System.TimeSpan? endTime);
+		List<Dorvolor.DataTypes.DataModel.GridCell> GetGridCellsByChairId(int appliedChairId, System.TimeSpan startTime, System.TimeSpan? endTime);
 
         /// <summary>
         /// Returns a list of Columns (Chairs) applied on this grid
         /// </summary>
         [OperationContract]
-        List<GridColumnApplied> GetGridChairs(System.DateTime date);
+        List<Dorvolor.DataTypes.DataModel.GridColumnApplied> GetGridChairs(System.DateTime date);
 
         /// <summary>
         /// Returns kept appointments only, as an XML string like the other grid getters.
@@ -366,7 +366,7 @@ namespace Dorvolor.Server.DataLayer
         /// </summary>
         [OperationContract]
         [ReferencePreservingDataContractFormat]
-        List<GridTemplateRegion> GetProjectedTemplateRegions(AppointmentSearchCriteria criteria, System.DateTime searchDate);
+        List<Dorvolor.DataTypes.DataModel.GridTemplateRegion> GetProjectedTemplateRegions(AppointmentSearchCriteria criteria, System.DateTime searchDate);
 
         /// <summary>
         /// chairNumbder stays spelled this way in the contract, so renaming it changes the
@@ -493,7 +493,7 @@ namespace Dorvolor.Server.DataLayer
         /// @Param changedColumns List that will contain only GridColumnApplied that are Dirty
         /// </summary>
         [OperationContract]
-        void SaveAppliedGridTemplateColumns(List<GridColumnApplied> changedColumns);
+        void SaveAppliedGridTemplateColumns(List<Dorvolor.DataTypes.DataModel.GridColumnApplied> changedColumns);
 
         /// <summary>
         /// Saves a batch of appointments and returns no ids.

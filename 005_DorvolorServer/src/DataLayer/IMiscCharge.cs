@@ -5,7 +5,6 @@ namespace Dorvolor.Server.DataLayer {
     using Dorvolor.DataTypes;
     using Dorvolor.DataTypes.Enumerations;
     using Dorvolor.DataTypes.DataClasses;
-    using Dorvolor.Common;
 
     /// <summary>
     /// Miscellaneous charges and charge groups.

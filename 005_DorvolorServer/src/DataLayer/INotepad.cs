@@ -4,9 +4,7 @@ namespace Dorvolor.Server.DataLayer {
     using Dorvolor.DataTypes;
     using Dorvolor.DataTypes.Entities;
     using Dorvolor.DataTypes.Enumerations;
-    using Dorvolor.Common;
     using Dorvolor.DataTypes.DataModel;
-    using Dorvolor.Server.DataTypes;
 
     /// <summary>
     /// Notepad entries for patients, patient table records and subgroup responses. The mode

@@ -2,7 +2,6 @@ using Dorvolor.DataTypes;
 using Dorvolor.DataTypes.DataClasses;
 using Dorvolor.DataTypes.DataModel;
 using Dorvolor.DataTypes.Entities;
-using Dorvolor.Server.DataTypes;
 using System.Collections.Generic;
 using System.ServiceModel;
 

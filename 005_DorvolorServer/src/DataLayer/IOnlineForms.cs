@@ -3,12 +3,10 @@ namespace Dorvolor.Server.DataLayer {
     using System.Collections.Generic;
 
     using System.ServiceModel;
-    using Dorvolor.Common;
     using Dorvolor.DataTypes;
     using Dorvolor.DataTypes.DataClasses;
     using Dorvolor.DataTypes.DataModel;
     using Dorvolor.DataTypes.Entities;
-    using Dorvolor.Server.DataLayer.DataLayerServices;
 
     /// <summary>
     /// Interface for Online Forms

@@ -3,7 +3,6 @@ namespace Dorvolor.Server.DataLayer
     using System;
     using System.Collections.Generic;
     using System.ServiceModel;
-    using Dorvolor.Common;
     using Dorvolor.DataTypes;
     using Dorvolor.DataTypes.DataClasses;
     using Dorvolor.DataTypes.DataModel;

@@ -2,7 +2,6 @@ using System.ServiceModel;
 using Dorvolor.DataTypes;
 using Dorvolor.DataTypes.DataModel;
 using System.Collections.Generic;
-using Dorvolor.Common;
 using Dorvolor.DataTypes.Entities;
 using System.Data.SqlClient;
 

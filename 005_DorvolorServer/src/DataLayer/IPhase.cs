@@ -15,10 +15,10 @@ namespace Dorvolor.Server.DataLayer
     public interface IPhase : IBaseDataLayerContract, IBaseServiceContract
     {
 		[OperationContract]
-		List<Phase> GetPhases();
+		List<Dorvolor.DataTypes.Phase> GetPhases();
 
 		[OperationContract]
-		void SavePhases(List<Phase> phases);
+		void SavePhases(List<Dorvolor.DataTypes.Phase> phases);
 
 		[OperationContract]
 		List<PatientPhase> GetPatientPhases(int patientId);

@@ -32,7 +32,7 @@ namespace Dorvolor.Server.DataLayer
         /// Returns a single procedure, the first in the given group.
         /// </summary>
         [OperationContract]
-        Procedure GetFirstProcedureInGroup(int procedureGroupId);
+        Dorvolor.DataTypes.DataModel.Procedure GetFirstProcedureInGroup(int procedureGroupId);
 
         [OperationContract]
         List<EditorProcedureGroup> GetProcedureGroupsForEditor();

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Dorvolor.BusinessLayer.Reports;
 using Dorvolor.DataTypes;
 using Dorvolor.DataTypes.DataClasses;
 using Dorvolor.DataTypes.DataModel;

@@ -8,13 +8,6 @@ using Dorvolor.DataTypes.Validation;
 using Dorvolor.DataTypes.DataClasses;
 using Dorvolor.DataTypes.Entities;
 using Dorvolor.DataTypes.Enumerations;
-using Dorvolor.DataTypes.Exceptions;
-using Dorvolor.DataTypes.Extensions;
-using Dorvolor.DataTypes.DorvolorService;
-using Dorvolor.ProfessionalServicesLibrary;
-using Dorvolor.PersistenceLayer;
-using Dorvolor.DataTypes.DataModel.Permissions;
-using DataProgram = Dorvolor.DataTypes.Enumerations.Program;
 
 namespace Dorvolor.Server.DataLayer
 {

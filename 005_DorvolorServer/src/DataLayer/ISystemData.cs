@@ -6,7 +6,6 @@ using Dorvolor.DataTypes;
 using Dorvolor.DataTypes.DataClasses;
 using Dorvolor.DataTypes.DataModel;
 using Dorvolor.DataTypes.Enumerations;
-using Dorvolor.ProfessionalServicesLibrary;
 
 
 namespace Dorvolor.Server.DataLayer

@@ -4,7 +4,6 @@ using System.ServiceModel;
 
 using Dorvolor.DataTypes;
 using Dorvolor.DataTypes.DataClasses;
-using Dorvolor.DataTypes.DorvolorService;
 
 namespace Dorvolor.Server.DataLayer
 {

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.ServiceModel;
 
 using Dorvolor.DataTypes;
-using Dorvolor.DataTypes.DorvolorService;
 
 namespace Dorvolor.Server.DataLayer
 {

@@ -46,6 +46,6 @@ namespace Dorvolor.Server.DataLayer
         /// </summary>
         /// <returns>list of adjustment</returns>
         [OperationContract]
-        List<TranzactionAdjustmentType> GetTransactionAdjustmentTypes();
+        List<Dorvolor.DataTypes.DataModel.TranzactionAdjustmentType> GetTransactionAdjustmentTypes();
     }
 }

@@ -130,13 +130,13 @@ namespace Dorvolor.Server.DataLayer
         /// Returns the lookup rows that map events to workflows.
         /// </summary>
         [OperationContract]
-        List<WorkflowLookup> GetWorkflowLookups();
+        List<Dorvolor.DataTypes.DataModel.WorkflowLookup> GetWorkflowLookups();
 
         /// <summary>
         /// Saves the event-to-workflow lookup rows.
         /// </summary>
         [OperationContract]
-        void SaveWorkflowLookups(List<WorkflowLookup> workflowLookups);
+        void SaveWorkflowLookups(List<Dorvolor.DataTypes.DataModel.WorkflowLookup> workflowLookups);
 
         #endregion
 

@@ -23,6 +23,21 @@ namespace Dorvolor.Server.FaultExceptions
         /// Fault code for a session that does not exist.
         /// </summary>
         [EnumMember]
-        SessionDoesNotExist
+        SessionDoesNotExist,
+        /// <summary>
+        /// Fault code for a session id that failed the server's check.
+        /// </summary>
+        [EnumMember]
+        SessionIdCheckFailed,
+        /// <summary>
+        /// Fault code for a session that must be established again.
+        /// </summary>
+        [EnumMember]
+        SessionReestablish,
+        /// <summary>
+        /// Fault code for a session token that is not valid.
+        /// </summary>
+        [EnumMember]
+        SessionTokenNotValid
     }
 }

@@ -2,7 +2,6 @@ using System.ServiceModel;
 using Dorvolor.DataTypes;
 using Dorvolor.DataTypes.DataClasses;
 using Dorvolor.DataTypes.Enumerations;
-using Dorvolor.DataTypes.SchemaDefinitions.Edge;
 
 namespace Dorvolor.Server.IntegrationLayer
 {

@@ -100,6 +100,6 @@ namespace Dorvolor.Server.IntegrationLayer {
 		/// <param name="integrationToken">the integration token</param>
 		/// <returns>the offices</returns>
 		[OperationContract]
-		List<Office> GetOfficesEx( IntegrationToken integrationToken );
+		List<Dorvolor.DataTypes.DataModel.Office> GetOfficesEx( IntegrationToken integrationToken );
 	}
 }

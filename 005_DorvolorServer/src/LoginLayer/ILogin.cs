@@ -12,7 +12,7 @@ namespace Dorvolor.Server.LoginLayer {
 	/// The ILogin service contract
 	/// </summary>
 	[ServiceContract]
-	public interface ILogin : IBaseLoginLayerContract {
+	public interface ILogin : IBaseLoginLayerContract, IDisposable {
 
 		#region Login Verify Methods
 

@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
 using Dorvolor.DataTypes;
-using Dorvolor.DataTypes.SearchParameters;
 using System.ServiceModel;
 using Entities = Dorvolor.DataTypes.Entities;
-using FormType = Dorvolor.DataTypes.Encounters.TemplateDesigners.FormType;
 using DataModel = Dorvolor.DataTypes.DataModel;
 using DataClasses = Dorvolor.DataTypes.DataClasses;
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Dorvolor.DataTypes;
 using Dorvolor.DataTypes.Enumerations;
-using Dorvolor.DataTypes.SearchParameters;
 using System.ServiceModel;
 
 namespace Dorvolor.Server.PresentationLayer

@@ -1,18 +1,10 @@
 namespace Dorvolor.Server.PresentationLayer {
     using System;
     using System.Collections.Generic;
-    using Dorvolor.AppGlue;
     using Dorvolor.DataTypes;
-    using Dorvolor.Server.DataAccessLayer;
     using Dorvolor.DataTypes.DataClasses;
     using Dorvolor.DataTypes.DataModel;
-    using Dorvolor.Server.ImagingLogic;
     using Dorvolor.DataTypes.Enumerations;
-    using Dorvolor.AppGlue.PersistentCollections;
-    using FrameworkData = KFramework.DataModel;
-    using FrameworkEnumerations = KFramework.Enumerations;
-    using KFramework.Logging;
-    using KFramework.Exceptions;
     
     
     /// <summary>

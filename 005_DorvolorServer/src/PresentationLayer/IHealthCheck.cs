@@ -1,14 +1,9 @@
 namespace Dorvolor.Server.PresentationLayer
 {
-	using Dorvolor.AppGlue;
 	using Dorvolor.DataTypes;
-	using Dorvolor.Server.DataAccessLayer;
 	using Dorvolor.DataTypes.DataClasses;
 	using Dorvolor.DataTypes.DataModel;
-	using Dorvolor.Server.ImagingLogic;
     using Dorvolor.DataTypes.Enumerations;
-	using KFramework.Logging;
-	using KFramework.Exceptions;
 
 
 

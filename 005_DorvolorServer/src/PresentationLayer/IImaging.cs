@@ -2,17 +2,9 @@ namespace Dorvolor.Server.PresentationLayer
 {
 	using System;
 	using System.Collections.Generic;
-	using Dorvolor.AppGlue;
 	using Dorvolor.DataTypes;
 	using Dorvolor.DataTypes.ImagingClasses;
-	using Dorvolor.Server.ImagingLogic;
-	using Dorvolor.Server.DataAccessLayer;
-	using Dorvolor.DataTypes.Exceptions;
-	using Dorvolor.Server.ImagingLogic.AbstractDrivers;
 	using Dorvolor.DataTypes.DataModel;
-	using Dorvolor.DataTypes.Exceptions.Base;
-	using KFramework.Logging;
-	using KFramework.Exceptions;
 
     /// <summary>
     /// WCF contract for patient images, time points, layouts and gridlines. Images are keyed by

@@ -2,18 +2,11 @@ namespace Dorvolor.Server.PresentationLayer
 {
 	using System;
 	using System.Collections.Generic;
-	using Dorvolor.AppGlue;
   using Dorvolor.DataTypes;
 	using Dorvolor.DataTypes.DataClasses;
 	using Dorvolor.DataTypes.DataModel;
-    using FrameworkData = KFramework.DataModel;
-    using FrameworkEnumerations = KFramework.Enumerations;
 	using Dorvolor.DataTypes.Enumerations;
-	using Dorvolor.Server.DataAccessLayer;
-    using Dorvolor.Server.ElectronicInsurance;
     using System.Data.Entity;
-	using KFramework.Logging;
-	using KFramework.Exceptions;
 
 
     /// <summary>

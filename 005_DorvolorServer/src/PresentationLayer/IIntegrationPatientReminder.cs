@@ -2,20 +2,11 @@ namespace Dorvolor.Server.PresentationLayer
 {
 	using System;
 	using System.Collections.Generic;
-	using Dorvolor.AppGlue;
 	using Dorvolor.DataTypes;
 	using Dorvolor.DataTypes.DataClasses;
-	using Dorvolor.Server.DataAccessLayer;
 	using System.Linq;
 	using Dorvolor.DataTypes.Enumerations;
-	using Dorvolor.AppGlue.PersistentCollections;
 	using Twilio;
-	using FrameworkData = KFramework.DataModel;
-	using GenericEnumerations = KFramework.Enumerations.SharedEnumerations;
-    using FrameworkEnumerations = KFramework.Enumerations.AdminEnumerations;
-    using ReferenceSupportService = Dorvolor.AppGlue.ReferenceSupportService;
-	using KFramework.Logging;
-	using KFramework.Exceptions;
 
 
     /// <summary>

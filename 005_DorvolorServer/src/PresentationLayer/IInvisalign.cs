@@ -1,12 +1,8 @@
 namespace Dorvolor.Server.PresentationLayer
 {
 	using System.Collections.Generic;
-	using Dorvolor.AppGlue;
 	using Dorvolor.DataTypes;
 	using Dorvolor.DataTypes.DataClasses;
-	using Dorvolor.Server.DataAccessLayer;
-    using KFramework.Logging;
-	using KFramework.Exceptions;
 
 
     /// <summary>

@@ -4,7 +4,6 @@ using System.Linq;
 using System.ServiceModel;
 using Dorvolor.DataTypes;
 using Dorvolor.DataTypes.DataClasses;
-using Dorvolor.Server.Logic;
 
 namespace Dorvolor.Server.PresentationLayer
 {

@@ -2,14 +2,12 @@ namespace Dorvolor.Server.PresentationLayer
 {
   using System.Collections.Generic;
   using System.ServiceModel;
-  using Dorvolor.CommonUtilities;
   using Dorvolor.DataTypes;
   using Dorvolor.DataTypes.DataClasses;
   using Dorvolor.DataTypes.Entities;
   using Dorvolor.DataTypes.Enumerations;
   using System;
   using System.Linq;
-  using Dorvolor.Server.Properties;
 
   /// <summary>
   /// OperatorServiceContract - Web Service Interface for appointments

@@ -50,7 +50,7 @@ namespace Dorvolor.Server.PresentationLayer
     /// <param name="familyId">the family's unique id</param>
     /// <returns>all contact details that belong to a specified family</returns>
     [OperationContract]
-    List<ContactDetail> GetFamilyContactDetails(int familyId);
+    List<Dorvolor.DataTypes.DataModel.ContactDetail> GetFamilyContactDetails(int familyId);
 
     /// <summary>Gets all resptry members that belong to a specified family</summary>
     /// <param name="familyId">the family's unique id</param>

@@ -148,7 +148,7 @@ namespace Dorvolor.Server.PresentationLayer
     /// <summary>Retrieves a list of all statuses </summary>
     /// <returns>A list of Status</returns>
     [OperationContract]
-    List<Status> GetStatuses();
+    List<Dorvolor.DataTypes.Status> GetStatuses();
 
     /// <summary>Retrieves a Patient address</summary>
     /// <param name="patientId">The patient to get the address for</param>

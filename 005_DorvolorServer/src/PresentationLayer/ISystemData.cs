@@ -103,7 +103,7 @@ namespace Dorvolor.Server.PresentationLayer
 		PracticeInfo GetPracticeInfo();
 
 		[OperationContract]
-		List<FamilyRelationship> GetFamilyRelationships();
+		List<Dorvolor.DataTypes.FamilyRelationship> GetFamilyRelationships();
 
 		[OperationContract]
 		byte[] GetPracticeInfoData(int dataId);

@@ -82,7 +82,7 @@ namespace Dorvolor.Server.WebPortalLayer
         WebPortalAppointmentLocationDetail GetWebPortalAppointmentLocationDetail(WebPortalAppointmentLocation targetLocation);
 
         [OperationContract]
-        List<Office> GetFilterOffices();
+        List<Dorvolor.DataTypes.DataModel.Office> GetFilterOffices();
 
         [OperationContract]
         List<AssistantInfo> GetFilterAssistants();

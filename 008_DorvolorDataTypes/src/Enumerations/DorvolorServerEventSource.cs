@@ -14,6 +14,8 @@ namespace Dorvolor.DataTypes.Enumerations
         EdgeServerManager = 7,
         WebPortalWeb = 8,
         Integration = 9,
-        Imaging = 10
+        Imaging = 10,
+        DeserializeObjectFormat = 11,
+        CentralServer = 12
     }
 }

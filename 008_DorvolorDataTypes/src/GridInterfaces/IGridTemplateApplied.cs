@@ -1,9 +1,9 @@
 namespace Dorvolor.DataTypes.GridInterfaces
 {
     /// <summary>
-    /// A grid template applied to a date range.
+    /// A grid template applied to a date range: a template in its own right.
     /// </summary>
-    public interface IGridTemplateApplied
+    public interface IGridTemplateApplied : IGridTemplateBase
     {
     }
 }

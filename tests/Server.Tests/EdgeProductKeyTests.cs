@@ -1,0 +1,25 @@
+using Xunit;
+
+namespace Dorvolor.Server.Tests
+{
+    public class EdgeProductKeyTests
+    {
+        [Theory]
+        [InlineData(null)]
+        [InlineData("")]
+        [InlineData("ABCDE-FGHIJ-KLMNP-QRSTU-VWXY")]        // 24 characters: malformed
+        [InlineData("ABCDE-FGHIJ-KLMNP-QRSTU-VWXYZ1")]      // 26 characters: malformed
+        [InlineData("AAAAA-AAAAA-AAAAA-AAAAA-AAAA0")]       // '0' is not a key character
+        [InlineData("AAAAA-AAAAA-AAAAA-AAAAA-AAAAO")]       // nor is 'O'
+        [InlineData("AAAAA-AAAAA-AAAAA-AAAAA-AAA#B")]       // nor a symbol
+        [InlineData("AAAAA-AAAAA-AAAAA-AAAAA-AAAAB")]       // well formed, its check character doesn't match
+        public void KeyIsRefused(string productKey)
+        {
+            int modules, licences;
+
+            Assert.False(EdgeProductKey.CheckProductKey(1, productKey, out modules, out licences));
+            Assert.Equal(0, modules);
+            Assert.Equal(0, licences);
+        }
+    }
+}

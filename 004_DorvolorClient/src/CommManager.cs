@@ -11,7 +11,6 @@ using Dorvolor.DataTypes.ExtensionMethods;
 using Dorvolor.DataTypes.Helpers;
 using Dorvolor.Server;
 using Dorvolor.Server.Common;
-using Dorvolor.Server.Constants;
 using Dorvolor.Server.FaultExceptions;
 using Dorvolor.Server.LoginLayer;
 using Dorvolor.Client.Helpers;
@@ -36,9 +35,9 @@ namespace Dorvolor.Client
             return Invoke(serviceName, typeof(T).Namespace, funcToPerform, streamed, functionName);
         }
 
-        public static void Invoke(string serviceName, Action<T> actionToPerform, [System.Runtime.CompilerServices.CallerMemberName] string functionName = null)
+        public static void Invoke(string commName, Action<T> method, [System.Runtime.CompilerServices.CallerMemberName] string log = null)
         {
-            Invoke(serviceName, typeof(T).Namespace, actionToPerform, functionName);
+            Invoke(commName, typeof(T).Namespace, method, log);
         }
 
         public static K Invoke<K>(string serviceName, string serviceNamespace, Func<T, K> funcToPerform)
@@ -201,12 +200,12 @@ namespace Dorvolor.Client
             } while (reestablishSession);
         }
 
-        public static void InvokeAsync<K>(string serviceName, Func<T, K> funcToPerform, EventHandler<AsyncInvokeEventArgs<K>> returnDelegate, Dispatcher originatingDispatcher, [System.Runtime.CompilerServices.CallerMemberName] string functionName = null, DispatcherPriority priority = DispatcherPriority.Normal)
+        public static void InvokeAsync<K>(string commName, Func<T, K> method, EventHandler<AsyncInvokeEventArgs<K>> clientMethod, Dispatcher dispatcher, [System.Runtime.CompilerServices.CallerMemberName] string log = null, DispatcherPriority priority = DispatcherPriority.Normal)
         {
-            InvokeAsync(serviceName, funcToPerform, returnDelegate, false, originatingDispatcher, functionName, priority);
+            InvokeAsync(commName, method, clientMethod, false, dispatcher, log, priority);
         }
 
-        public static void InvokeAsync(string serviceName, Action<T> actionToPerform, EventHandler<AsyncInvokeEventArgs> returnDelegate, Dispatcher originatingDispatcher, [System.Runtime.CompilerServices.CallerMemberName] string functionName = null)
+        public static void InvokeAsync(string serviceName, Action<T> actionToPerform, EventHandler<AsyncInvokeEventArgs> returnDelegate = null, Dispatcher originatingDispatcher = null, [System.Runtime.CompilerServices.CallerMemberName] string functionName = null)
         {
             InvokeAsync(serviceName, actionToPerform, returnDelegate, false, originatingDispatcher, functionName);
         }

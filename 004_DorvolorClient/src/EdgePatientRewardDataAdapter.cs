@@ -104,7 +104,7 @@ namespace Dorvolor.Client {
         public void DeletePrizeRequests(List<int> requestIds) {
             // The BritePAD integration is flagged as accessed before every call that changes
             // reward data on the server. Read-only calls and the settings saves do not flag it.
-            Globals.IntegrationAccessed(EdgeIntegration.BritePAD, null);
+            Globals.IntegrationAccessed(EdgeIntegration.PatientRewards, null);
             CommManager<IPatientReward>.Invoke("PatientReward", client => client.DeletePrizeRequests(requestIds), ".DeletePrizeRequests(requestIds)");
         }
 
@@ -113,7 +113,7 @@ namespace Dorvolor.Client {
         /// </summary>
         /// <param name="requestIds">List of prize request ids.</param>
         public void FulfillPendingPrizeRequests(List<int> requestIds, int operatorId) {
-            Globals.IntegrationAccessed(EdgeIntegration.BritePAD, null);
+            Globals.IntegrationAccessed(EdgeIntegration.PatientRewards, null);
             CommManager<IPatientReward>.Invoke("PatientReward", client => client.FulfillPendingPrizeRequests(requestIds, operatorId), ".FulfillPendingPrizeRequests(requestIds, operatorId)");
         }
 
@@ -297,7 +297,7 @@ namespace Dorvolor.Client {
             if (cards == null) {
                 return;
             }
-            Globals.IntegrationAccessed(EdgeIntegration.BritePAD, null);
+            Globals.IntegrationAccessed(EdgeIntegration.PatientRewards, null);
             // The cast requires every element to be a concrete PatientRewardCard, such as those
             // from GetNewRewardCard or the loaders. Any other implementation throws
             // InvalidCastException.
@@ -309,7 +309,7 @@ namespace Dorvolor.Client {
         /// </summary>
         /// <param name="pointItemsToSave">List of patient reward point entries to save.</param>
         public void SavePatientRewardPointEntries(List<PatientRewardTrackingItem> pointItemsToSave) {
-            Globals.IntegrationAccessed(EdgeIntegration.BritePAD, null);
+            Globals.IntegrationAccessed(EdgeIntegration.PatientRewards, null);
             CommManager<IPatientReward>.Invoke("PatientReward", client => client.SavePatientRewardPointEntries(pointItemsToSave), ".SavePatientRewardPointEntries(pointItemsToSave)");
         }
 
@@ -331,7 +331,7 @@ namespace Dorvolor.Client {
             if (prizesToSave == null) {
                 return;
             }
-            Globals.IntegrationAccessed(EdgeIntegration.BritePAD, null);
+            Globals.IntegrationAccessed(EdgeIntegration.PatientRewards, null);
             // As with cards, every element must be a concrete PatientRewardPrize or the cast
             // throws.
             CommManager<IEditors>.Invoke("Editors", client => client.SavePatientRewardPrizes(prizesToSave.Cast<PatientRewardPrize>().ToList()), ".SavePatientRewardPrizes(prizesToSave)");

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Dorvolor.Common;
 using System.Windows;
 using System.Threading;
 using System.Net.NetworkInformation;
@@ -42,6 +41,15 @@ namespace Dorvolor.Client
         public static void HandleClientException(object messagingObject, Exception ex, bool displayException = true, bool useThreadPool = true)
         {
             HandleClientException(ex, displayException, useThreadPool);
+        }
+
+        /// <summary>
+        /// The form whose flag says whether the user is told (sendMessage); the log is written on
+        /// the thread pool either way.
+        /// </summary>
+        public static void HandleClientException(Exception ex, bool sendMessage)
+        {
+            HandleClientException(ex, sendMessage, true);
         }
 
         public static void HandleClientException(Exception ex, bool displayException = true, bool useThreadPool = true)
@@ -260,6 +268,18 @@ namespace Dorvolor.Client
                 // We're already dealing with an exception,  if there is further processing, we don't want to throw and even bigger one as we
                 // now have lost control of the entire situation.
             }
+        }
+    }
+
+    /// <summary>
+    /// Extension form of ExceptionManager.HandleClientException: sendErrorReport false logs the
+    /// exception without showing it.
+    /// </summary>
+    public static class ExceptionManagerExtensions
+    {
+        public static void HandleClientException(this Exception ex, bool sendErrorReport = true)
+        {
+            ExceptionManager.HandleClientException(ex, sendErrorReport);
         }
     }
 }

@@ -215,7 +215,7 @@ namespace Dorvolor.Client
 				XmlElement databaseInfo = xmlDoc.CreateElement("DatabaseInfo");
 				// A null DatabaseInfo leaves the element empty rather than omitting it, so every
 				// entry has the same shape.
-				databaseInfo.InnerText = Globals.DatabaseInfo == null ? string.Empty : Serialization.DataContractSerialize<DbInfo>(Globals.DatabaseInfo);
+				databaseInfo.InnerText = Globals.DatabaseInfo == null ? string.Empty : SettingsHelper.SerializeToString(Globals.DatabaseInfo);
 				parentNode.AppendChild(databaseInfo);
 
 				XmlElement networkInfo = xmlDoc.CreateElement("IsLocalNetworkAvailable");

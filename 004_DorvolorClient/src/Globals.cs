@@ -17,6 +17,7 @@ using System.Linq;
 using System.Globalization;
 using System.Net;
 using Dorvolor.Server.Common.Encryption;
+using IHealthCheck = Dorvolor.Server.PresentationLayer.IHealthCheck;
 
 namespace Dorvolor.Client
 {
@@ -735,6 +736,7 @@ namespace Dorvolor.Client
             }
 
             featureUsages.Add(feat);
+            SettingsWrapper.Default.FeatureUsages = featureUsages;
 
         }
 

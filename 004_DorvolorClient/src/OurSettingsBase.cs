@@ -67,7 +67,7 @@ namespace Dorvolor.Client
         /// Returns default(T), which is null, when there is no service binding. Load failures are
         /// logged and the settings passed in are returned unchanged, with HasBeenLoaded left false.
         /// </summary>
-        protected static T LoadSettings<T>(OurSettingsBase settings, SettingsType typeToLoad) where T : OurSettingsBase
+        protected static T LoadSettings<T>(T settings, SettingsType typeToLoad = SettingsType.Default) where T : OurSettingsBase
         {
             if (Globals.ServiceBinding == null)
                 return default(T);
@@ -76,7 +76,7 @@ namespace Dorvolor.Client
 
             try
             {
-                settingsData = CommManager<ISettings>.Invoke("Settings", client => client.LoadSettings(typeof(T).Name, typeToLoad), "LoadSettings - " + typeof(T).Name);
+                settingsData = CommManager<ISettings>.Invoke("Settings", client => client.LoadSettings(GetSettingsFieldName(settings, typeToLoad), typeToLoad), "LoadSettings - " + typeof(T).Name);
                 
                 // When the server sends no data, the passed-in settings are kept, but machine
                 // settings still load and the object is still marked as loaded.
@@ -219,7 +219,7 @@ namespace Dorvolor.Client
         /// <summary>
         /// Always saves under the Operator field name; T is not used in the body.
         /// </summary>
-        protected static void SaveSettings<T>(OurSettingsBase settings) where T : OurSettingsBase
+        protected static void SaveSettings<T>(T settings) where T : OurSettingsBase
         {
             try
             {

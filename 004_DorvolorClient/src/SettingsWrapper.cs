@@ -178,6 +178,27 @@ namespace Dorvolor.Client
         }
         #endregion
 
+        #region MelsaFenSettings
+        private MelsaFenSettings _melsaFenSettings;
+        /// <summary>
+        /// Holds the settings of the tracing program (MelsaFen). Cached after the first read;
+        /// nothing stored yields the defaults.
+        /// </summary>
+        public MelsaFenSettings MelsaFenSettings
+        {
+            get
+            {
+                if (this._melsaFenSettings == null)
+                {
+                    var melsaFenString = SettingsHelper.LoadSettingFromLocalXml("MelsaFenSettings", string.Empty, LocalSettingsType.User);
+                    this._melsaFenSettings = (melsaFenString.HasContent() ? SettingsHelper.DeserializeFromString<MelsaFenSettings>(melsaFenString) : null) ?? new MelsaFenSettings();
+                }
+
+                return this._melsaFenSettings;
+            }
+        }
+        #endregion
+
         private List<FeatureUsage> _featureUsages;
         /// <summary>
         /// Stores the counts of different things as they are used within the client.
@@ -348,7 +369,7 @@ namespace Dorvolor.Client
         {
             get
             {
-                return false;
+                return Boolean.Parse(SettingsHelper.LoadSettingFromLocalXml("LoginByLocation", "false", LocalSettingsType.User));
             }
             set
             {

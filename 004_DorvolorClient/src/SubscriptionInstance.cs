@@ -3,8 +3,6 @@ using System.ServiceModel;
 
 using Dorvolor.Server;
 using Dorvolor.DataTypes;
-using Dorvolor.Internal.Helpers;
-using Dorvolor.Server.Services;
 using Dorvolor.DataTypes.DataClasses;
 using Dorvolor.DataTypes.Enumerations;
 using Dorvolor.Server.PresentationLayer;

@@ -8,5 +8,13 @@ namespace Dorvolor.DataTypes
     [DataContract]
     public class CorrespondenceRecipient
     {
+        [DataMember]
+        public int? PatientId { get; set; }
+
+        /// <summary>
+        /// The history entry saved for this recipient; 0 until the group is saved.
+        /// </summary>
+        [DataMember]
+        public int CorrespondenceId { get; set; }
     }
 }

@@ -10,6 +10,11 @@ namespace Dorvolor.DataTypes
     public enum MergeType
     {
         /// <summary>
+        /// No merge operation, for example a document that was not made by a merge.
+        /// </summary>
+        None = 0,
+
+        /// <summary>
         /// Merge operation that captures images of source documents.
         /// </summary>
         Capture = 1,

@@ -22,7 +22,7 @@ namespace Dorvolor.Client.Converters
 
             // Try to find it in the procedure list
             var valFromMainProceduresList = Globals.Data.Procedures.FirstOrDefault(
-                proc => proc.Id == (int)value && proc.ProcedureGroupType == Dorvolor.DataTypes.Enumerations.ProcedureGroupType.General);
+                proc => proc.Id == (int)value && proc.ProcedureGroupType == Dorvolor.DataTypes.Enumerations.ProcedureGroupType.Single);
 
             // General procedures take precedence over recall procedures that have the same id.
             if (valFromMainProceduresList != null)

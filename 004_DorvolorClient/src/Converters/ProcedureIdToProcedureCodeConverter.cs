@@ -19,7 +19,7 @@ namespace Dorvolor.Client.Converters
 
             // Try to find it in the procedure list
             var valFromMainProceduresList = Globals.Data.Procedures.FirstOrDefault(
-                proc => proc.Id == (int)value && proc.ProcedureGroupType == Dorvolor.DataTypes.Enumerations.ProcedureGroupType.General);
+                proc => proc.Id == (int)value && proc.ProcedureGroupType == Dorvolor.DataTypes.Enumerations.ProcedureGroupType.Single);
 
             // General procedures show their Abbr, while recall procedures show their Code. General
             // procedures win when the ids collide.

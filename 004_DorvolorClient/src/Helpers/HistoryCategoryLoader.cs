@@ -4,10 +4,7 @@ using System.Collections.ObjectModel;
 using System.Linq;
 
 using Dorvolor.Client.Settings;
-using Dorvolor.Client.Settings.Classes;
-using Dorvolor.Client.Settings.Manager;
 
-using ManagerControls.Settings;
 
 using Dorvolor.DataTypes;
 using Dorvolor.DataTypes.DataClasses;

@@ -57,7 +57,7 @@ namespace Dorvolor.Client.Helpers
                 host.AddServiceEndpoint(typeof(IIpcBlankService), netBinding, baseAddreses);
                 host.Open();
                 host.Close();
-                host.Dispose();
+                ((IDisposable)host).Dispose();
             }
             catch (AddressAlreadyInUseException)
             {

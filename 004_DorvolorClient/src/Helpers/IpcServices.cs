@@ -91,7 +91,7 @@ namespace Dorvolor.Client.Helpers {
 
 		public void ShowEmail(string emailTo, string emailCc, string emailBcc, string subject, string body, string attachmentPath, Correspondence uploadDetails) {
 			if (uploadDetails != null) {
-				uploadDetails.MergeType = MergeType.CustomCorrespondence;
+				uploadDetails.MergeType = MergeType.Email;
 			}
 			Globals.EmailManager.ShowEmail(emailTo, emailCc, emailBcc, subject, body, attachmentPath, uploadDetails, false);
 		}
@@ -121,6 +121,12 @@ namespace Dorvolor.Client.Helpers {
 
 		public List<ImageType> GetImageTypes() {
 			return Globals.Data.ImageTypes;
+		}
+
+		/// <summary>
+		/// A child program shares this client's session, so its sign-out leaves the session open.
+		/// </summary>
+		public void SignOut() {
 		}
 	}
 }

@@ -168,7 +168,7 @@ namespace Dorvolor.Client.Helpers
                 // The page height less the margins, the footer height and the header height, where
                 // the header is not counted on pages after the first when it shows only there. It
                 // changes once _nextVerticalOffset moves off 0.
-                return PageSize.Height - (PrintOptions.Margin.Bottom + PrintOptions.Margin.Top + (PrintOptions.ExcludeFooter ? 0 : FooterHeight) + ((PrintOptions.HeaderPlacement == PrintHeaderPlacement.NoHeader || (PrintOptions.HeaderPlacement == PrintHeaderPlacement.FirstPageOnly && _nextVerticalOffset != 0)) ? 0 : HeaderHeight));
+                return PageSize.Height - (PrintOptions.Margin.Bottom + PrintOptions.Margin.Top + (PrintOptions.ExcludeFooter ? 0 : FooterHeight) + ((PrintOptions.HeaderPlacement == PrintHeaderPlacement.None || (PrintOptions.HeaderPlacement == PrintHeaderPlacement.FirstPageRow && _nextVerticalOffset != 0)) ? 0 : HeaderHeight));
             }
         }
 
@@ -256,7 +256,7 @@ namespace Dorvolor.Client.Helpers
             //Forcing it to hit the parent property, which should always exist, even if it is only a PrintPreviewPage
             PrintManager.RemoveFromParent(Header);
 
-            if (this.PrintOptions.HeaderPlacement == PrintHeaderPlacement.AllPages || (this.PrintOptions.HeaderPlacement == PrintHeaderPlacement.FirstPageOnly && this._nextVerticalOffset == 0))
+            if (this.PrintOptions.HeaderPlacement == PrintHeaderPlacement.AllPages || (this.PrintOptions.HeaderPlacement == PrintHeaderPlacement.FirstPageRow && this._nextVerticalOffset == 0))
             {
                 DockPanel.SetDock(Header, Dock.Top);
                 documentPanel.Children.Add(Header);

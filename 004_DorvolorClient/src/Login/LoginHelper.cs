@@ -3,13 +3,13 @@ using System.Diagnostics;
 using Dorvolor.DataTypes;
 using Dorvolor.DataTypes.DataClasses;
 using Dorvolor.DataTypes.ExtensionMethods;
+using Dorvolor.DataTypes.Helpers;
 using Dorvolor.Server.Common;
 using Dorvolor.Server.Common.Encryption;
 using Dorvolor.Server.LoginLayer;
 using Microsoft.Win32;
 using System.ServiceModel;
 using System.ServiceModel.Security;
-using EdgeEvents;
 
 namespace Dorvolor.Client.Login {
     /// <summary>
@@ -70,8 +70,7 @@ namespace Dorvolor.Client.Login {
                     loginChannel.WebPortalRecoverPassword(email, customerIdentifier);
                 }
                 catch (Exception ex) {
-                    Dorvolor.Client.Login.ExceptionManager
-                        .HandleClientException(ex, showDetailedErrorMessage: true, useWPFMessageBox: true);
+                    ExceptionManager.HandleClientException(ex, true, true);
                     return;
                 }
             }
@@ -95,8 +94,7 @@ namespace Dorvolor.Client.Login {
                         loginResult = loginServerModel.SendLogin(loginCredentials);
                     }
                     catch (Exception ex) {
-                        Dorvolor.Client.Login.ExceptionManager.HandleClientException(ex, showDetailedErrorMessage: true,
-                            useWPFMessageBox: true);
+                        ExceptionManager.HandleClientException(ex, true, true);
                         return null;
                     }
 
@@ -107,7 +105,7 @@ namespace Dorvolor.Client.Login {
                     loginResult.ErrorMessage.HasContent() == false) {
                     // Login successful so set up globals
 
-                    loginResult.Token.CompressionType = (Byte)CompressionType.Gzip;
+                    loginResult.Token.CompressionType = (Byte)CompressionType.GZip;
 
                     // Reset PL host and port
                     SetPresentationBaseAddress(loginLayerInfo, databaseInfo, loginResult.Token);
@@ -362,6 +360,21 @@ namespace Dorvolor.Client.Login {
             clientBinding.ReliableSession.Enabled=false;
             
             _loginFactory = new ChannelFactory<ILogin>(clientBinding, OurEndpointAddress.CreateLoginLayerEndpointAddress("Dorvolor.Server.LoginLayer", "Login"));
+            _loginFactory.Credentials.ServiceCertificate.Authentication.CertificateValidationMode
+                = X509CertificateValidationMode.ChainTrust;
+        }
+
+        /// <summary>
+        /// Encrypts the text with the operator encryption key and returns it as base64; null counts
+        /// as an empty string.
+        /// </summary>
+        internal static string Encrypt(string text) {
+            if (text == null)
+                text = string.Empty;
+
+            byte[] c_Data = System.Text.Encoding.UTF8.GetBytes(text);
+            byte[] c_Encrypted = Encryption.Encrypt(Globals.OperatorEncryptionKey, c_Data);
+            return Convert.ToBase64String(c_Encrypted);
         }
 
         #endregion

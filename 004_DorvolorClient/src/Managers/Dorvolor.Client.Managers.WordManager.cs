@@ -13,7 +13,6 @@ using System.Windows.Threading;
 using Dorvolor.DataTypes.Enumerations;
 using System.Reflection;
 using Dorvolor.Client.Settings;
-using Dorvolor.Client.BaseClasses;
 
 namespace Dorvolor.Client.Managers
 {
@@ -103,7 +102,7 @@ namespace Dorvolor.Client.Managers
             var disableCaptureOnMergeQueueEdits = (bool)DorvolorMain.Default.Dispatcher.Invoke(new Func<bool>(() => DorvolorMain.Default.DisableCaptureOnMergeQueueEdits));
             // Queued print merges are always captured. Other merge types are captured only when
             // capture on merge queue edits is not turned off.
-            if (mergeType == MergeType.MergePrintQueued || !disableCaptureOnMergeQueueEdits) {
+            if (mergeType == MergeType.Unknown || !disableCaptureOnMergeQueueEdits) {
                 OnDocumentPrinted(document);
             }
         }
@@ -117,7 +116,7 @@ namespace Dorvolor.Client.Managers
                 return;
             }
             var type = GetWordDocumentType(document);
-            if (type == WordDocumentType.Merge) {
+            if (type == WordDocumentType.MergeDocument) {
                 // The local file must be written first, because the server copy is built by
                 // reading the bytes back from document.FullName.
                 document.Save();
@@ -125,7 +124,7 @@ namespace Dorvolor.Client.Managers
                 foreach (var handler in _mergeSaveDelegates) {
                     handler(document);
                 }
-            } else if (type == WordDocumentType.Queue) {
+            } else if (type == WordDocumentType.QueueDocument) {
                 document.Save();
                 SaveQueueDocument(document);
                 foreach (var handler in _queueSaveDelegates) {
@@ -259,7 +258,7 @@ namespace Dorvolor.Client.Managers
         public WordDocumentType GetWordDocumentType(Document document)
         {
             var value = GetDocumentVariable(document, "WordDocumentType");
-            if (value == null) { return WordDocumentType.NonDorvolor; }
+            if (value == null) { return WordDocumentType.Unknown; }
             return (WordDocumentType)Enum.Parse(typeof(WordDocumentType), value);
         }
         public MergeType GetMergeType(Document document)
@@ -272,7 +271,7 @@ namespace Dorvolor.Client.Managers
         {
             var value = GetDocumentVariable(document, "MergeIncludeType");
             // A missing include type defaults to AllRecords, not to the enum's first value.
-            if (value == null) { return MergeIncludeType.AllRecords; }
+            if (value == null) { return MergeIncludeType.EnvelopeAndLetter; }
             return (MergeIncludeType)Enum.Parse(typeof(MergeIncludeType), value);
         }
         public void SetDocumentId(Document document, int id)
@@ -498,7 +497,7 @@ namespace Dorvolor.Client.Managers
             if (correspondence.MergeType == MergeType.None) { return null;}
             correspondence.MergeIncludeType = GetMergeIncludeType(document);
             correspondence.OutputTableId = GetOutputTableId(document);
-            correspondence.HistoryCategory = new HistoryCategory { Id = GetHistoryCategoryId(document), Type = Dorvolor.DataTypes.Enumerations.HistoryCategoryType.Correspondence };
+            correspondence.HistoryCategory = new HistoryCategory { Id = GetHistoryCategoryId(document), Type = Dorvolor.DataTypes.Enumerations.HistoryCategoryType.CorrespondenceHistory };
             var bookMarks = new List<Bookmark>();
             foreach (Bookmark bookMark in document.Bookmarks) {
                 bookMarks.Add(bookMark);
@@ -873,7 +872,7 @@ namespace Dorvolor.Client.Managers
         {
             MergeDocument mergeDocument;
             Document wordDocument;
-            OpenMergeDocument(documentId, MergeType.None, MergeIncludeType.AllRecords, out mergeDocument, out wordDocument);
+            OpenMergeDocument(documentId, MergeType.None, MergeIncludeType.EnvelopeAndLetter, out mergeDocument, out wordDocument);
             return wordDocument;
         }
         
@@ -899,7 +898,7 @@ namespace Dorvolor.Client.Managers
             wordDocument = OpenWordDocument(tempFile);
             // The record count is 0 for a template. The variables are set after opening so they
             // reach the Word document, not the server copy.
-            SetDocumentVariables(wordDocument, mergeDocument, WordDocumentType.Merge, mergeType, mergeIncludeType, 0);
+            SetDocumentVariables(wordDocument, mergeDocument, WordDocumentType.MergeDocument, mergeType, mergeIncludeType, 0);
         }
         public Document OpenQueueDocument(QueueDocument queueDocument)
         {
@@ -907,7 +906,7 @@ namespace Dorvolor.Client.Managers
             ConvertBytesToFile(queueDocument.DocumentBytes, tempFile);
             TempFileManager.TempFileManagerInstance.AddToCleanupList(tempFile);
             var wordDocument = OpenWordDocument(tempFile);
-            SetDocumentVariables(wordDocument, queueDocument, WordDocumentType.Queue);
+            SetDocumentVariables(wordDocument, queueDocument, WordDocumentType.QueueDocument);
             return wordDocument;
         }
         public MergeDocument GetMergeDocument(int documentId)
@@ -954,13 +953,13 @@ namespace Dorvolor.Client.Managers
             var type = GetWordDocumentType(document);
             // Both output and queue prints are logged as immediate prints, whatever merge type the
             // document carries.
-            if (type == WordDocumentType.MergeOutput) {
-                AddToCorrespondenceHistory(document, MergeType.MergePrintImmediate);
+            if (type == WordDocumentType.MergedDocument) {
+                AddToCorrespondenceHistory(document, MergeType.Print);
                 foreach (var handler in _mergePrintDelegates) {
                     handler(document);
                 }
-            } else if (type == WordDocumentType.Queue) {
-                AddToCorrespondenceHistory(document, MergeType.MergePrintImmediate);
+            } else if (type == WordDocumentType.QueueDocument) {
+                AddToCorrespondenceHistory(document, MergeType.Print);
                 foreach (var handler in _queuePrintDelegates) {
                     handler(document);
                 }

@@ -349,7 +349,7 @@ namespace Dorvolor.Client.Managers
                 // Windows 8.1 is pinned to kernel 6.3 because the version from
                 // Environment.OSVersion can still read 6.2 there, while GetOperatingSystem may
                 // already have corrected the enum from the WMI caption.
-                if (operatingSystemInfo.OperatingSystem == OperatingSystem.Windows81 || operatingSystemInfo.OperatingSystem == OperatingSystem.Windows81x64)
+                if (operatingSystemInfo.OperatingSystem == OperatingSystem.Win8_1 || operatingSystemInfo.OperatingSystem == OperatingSystem.Win8_1_64)
                 {
                     operatingSystemInfo.KernelVersion = 6.3;
                 }
@@ -401,31 +401,31 @@ namespace Dorvolor.Client.Managers
         {
             var version = Environment.OSVersion.Version;
 
-            var operatingSystem = OperatingSystem.Windows2000;
+            var operatingSystem = OperatingSystem.Unknown;
 
             switch (version.Major)
             {
                 case 5:
-                    operatingSystem = Environment.Is64BitOperatingSystem ? OperatingSystem.WindowsXP64 : OperatingSystem.WindowsXP;
+                    operatingSystem = Environment.Is64BitOperatingSystem ? OperatingSystem.WinXp_64 : OperatingSystem.WinXp;
                     break;
 
                 case 6:
                     switch (version.Minor)
                     {
                         case 0:
-                            operatingSystem = Environment.Is64BitOperatingSystem ? OperatingSystem.WindowsVista64 : OperatingSystem.WindowsVista;
+                            operatingSystem = Environment.Is64BitOperatingSystem ? OperatingSystem.WinVista_64 : OperatingSystem.WinVista;
                             break;
 
                         case 1:
-                            operatingSystem = Environment.Is64BitOperatingSystem ? OperatingSystem.Windows7x64 : OperatingSystem.Windows7;
+                            operatingSystem = Environment.Is64BitOperatingSystem ? OperatingSystem.Win7_64 : OperatingSystem.Win7;
                             break;
 
                         case 2:
-                            operatingSystem = Environment.Is64BitOperatingSystem ? OperatingSystem.Windows8x64 : OperatingSystem.Windows8;
+                            operatingSystem = Environment.Is64BitOperatingSystem ? OperatingSystem.Win8_64 : OperatingSystem.Win8;
                             break;
 
                         case 3:
-                            operatingSystem = Environment.Is64BitOperatingSystem ? OperatingSystem.Windows81x64 : OperatingSystem.Windows81;
+                            operatingSystem = Environment.Is64BitOperatingSystem ? OperatingSystem.Win8_1_64 : OperatingSystem.Win8_1;
                             break;
 
                         default:
@@ -436,11 +436,11 @@ namespace Dorvolor.Client.Managers
             }
 
             // This fixes a bug in the older builds of Windows 8.1. It reports the operating system version incorrectly as Windows 8.
-            if (operatingSystem == OperatingSystem.Windows8 || operatingSystem == OperatingSystem.Windows8x64)
+            if (operatingSystem == OperatingSystem.Win8 || operatingSystem == OperatingSystem.Win8_64)
             {
                 if (GetOperatingSystemDescription().ToLower().Contains("windows 8.1"))
                 {
-                    operatingSystem = Environment.Is64BitOperatingSystem ? OperatingSystem.Windows81x64 : OperatingSystem.Windows81;
+                    operatingSystem = Environment.Is64BitOperatingSystem ? OperatingSystem.Win8_1_64 : OperatingSystem.Win8_1;
                 }
             }
 
@@ -491,7 +491,7 @@ namespace Dorvolor.Client.Managers
             Version wordVersion;
             if (string.IsNullOrWhiteSpace(version) || !Version.TryParse(version, out wordVersion))
             {
-                return WordVersion.None; // Unknown in our little world.
+                return WordVersion.NotInstalled; // Unknown in our little world.
             }
 
             // Major 13 falls through to Unknown, and any unparsed or missing version gives None
@@ -508,7 +508,7 @@ namespace Dorvolor.Client.Managers
                     return WordVersion.Word2000;
 
                 case 10:
-                    return WordVersion.WordXP;
+                    return WordVersion.WordXp;
 
                 case 11:
                     return WordVersion.Word2003;

@@ -82,7 +82,7 @@ namespace Dorvolor.Client.Managers
         #region Default Email
         public void SendEmail(EmailMessage message, bool blocking = false)
         {
-            ProcessEmailMessage(message, EmailerAction.SendMessage, blocking);
+            ProcessEmailMessage(message, EmailerAction.SendDirect, blocking);
         }
         public void SendEmail(string emailTo, string emailCc, string emailBcc, string subject, string body, string attachmentPath, Correspondence uploadDetails, bool isBlocking = false)
         {
@@ -139,7 +139,7 @@ namespace Dorvolor.Client.Managers
         #region Show Email
         public void ShowEmail(EmailMessage message, bool isBlocking = false)
         {
-            ProcessEmailMessage(message, EmailerAction.ShowMessage, isBlocking);
+            ProcessEmailMessage(message, EmailerAction.Show, isBlocking);
         }
         public void ShowEmail(string emailTo, string emailCc, string emailBcc, string subject, string body, string attachmentPath, Correspondence uploadDetails, bool isBlocking = false)
         {
@@ -388,7 +388,7 @@ namespace Dorvolor.Client.Managers
                 {
                     // Marks the record as an e-mail merge before the category prompt and before it
                     // is serialized into the input file.
-                    message.UploadDetails.MergeType = DataTypes.MergeType.EmailWord;
+                    message.UploadDetails.MergeType = DataTypes.MergeType.Email;
                 }
                 // Cancelling the category dialog aborts the whole send or show; no input file is
                 // written and no emailer starts.

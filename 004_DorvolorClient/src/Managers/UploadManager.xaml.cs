@@ -121,7 +121,7 @@ namespace Dorvolor.Client.Managers
                 uniqueFileName = uniqueFileName.Replace(c.ToString(), "");
             }
 
-            string uniqueFilePath = dir + "\\" + uniqueFileName + ".xml";
+            string uniqueFilePath = Path.Combine(dir, uniqueFileName + ".xml");
 
             if (File.Exists(uniqueFilePath))
             {
@@ -132,7 +132,7 @@ namespace Dorvolor.Client.Managers
                     // On a name clash, a counter starting at 2 is inserted before the last
                     // extension. For example "a.42" becomes "a2.42.xml", then "a3.42.xml", until a
                     // free name is found.
-                    uniqueFilePath = dir + "\\" + Path.GetFileNameWithoutExtension(uniqueFileName) + count + Path.GetExtension(uniqueFileName) + ".xml";
+                    uniqueFilePath = Path.Combine(dir, Path.GetFileNameWithoutExtension(uniqueFileName) + count + Path.GetExtension(uniqueFileName) + ".xml");
                     count++;
                 }
             }
@@ -453,7 +453,7 @@ namespace Dorvolor.Client.Managers
             UpdateStats();
         }
 
-        public void Setup(int operatorId, IImagingDataAccess imagingDataAccess)
+        public void Setup(int operatorId, IImagingDataAccess imagingDataAccess = null)
         {
             // Set the upload directory based on the database info
             _uploadDir = Path.Combine(Dorvolor.DataTypes.Globals.ApplicationDataPath, "Upload", Globals.DatabaseInfo.Identifier.ToString());
@@ -465,7 +465,7 @@ namespace Dorvolor.Client.Managers
             }
 
             // Create the sub-directory for failed uploads
-            _failedDir = _uploadDir + "\\Failed";
+            _failedDir = Path.Combine(_uploadDir, "Failed");
 
             // Create the directory if it doesn't exist
             if (!Directory.Exists(_failedDir))

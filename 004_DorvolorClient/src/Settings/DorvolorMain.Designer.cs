@@ -51,7 +51,7 @@ namespace Dorvolor.Client.Settings {
         public static readonly DependencyProperty MorphFramesBetweenImagesProperty = System.Windows.DependencyProperty.Register("MorphFramesBetweenImages", typeof(int), typeof(DorvolorMain), new System.Windows.PropertyMetadata(40));
         public static readonly DependencyProperty MorphFrameDelayProperty = System.Windows.DependencyProperty.Register("MorphFrameDelay", typeof(int), typeof(DorvolorMain), new System.Windows.PropertyMetadata(60));
         public static readonly DependencyProperty MorphImageDelayProperty = System.Windows.DependencyProperty.Register("MorphImageDelay", typeof(int), typeof(DorvolorMain), new System.Windows.PropertyMetadata(1000));
-        public static readonly DependencyProperty MorphQualityProperty = System.Windows.DependencyProperty.Register("MorphQuality", typeof(Dorvolor.DataTypes.Enumerations.MorphQuality), typeof(DorvolorMain), new System.Windows.PropertyMetadata(Dorvolor.DataTypes.Enumerations.MorphQuality.Normal));
+        public static readonly DependencyProperty MorphQualityProperty = System.Windows.DependencyProperty.Register("MorphQuality", typeof(Dorvolor.DataTypes.Enumerations.MorphQuality), typeof(DorvolorMain), new System.Windows.PropertyMetadata(Dorvolor.DataTypes.Enumerations.MorphQuality.Medium));
         public static readonly DependencyProperty IsMorphLoopedProperty = System.Windows.DependencyProperty.Register("IsMorphLooped", typeof(bool), typeof(DorvolorMain), new System.Windows.PropertyMetadata(true));
 
         public static readonly DependencyProperty RedEyeAutoZoomValueProperty = System.Windows.DependencyProperty.Register("RedEyeAutoZoomValue", typeof(double), typeof(Dorvolor.Client.Settings.DorvolorMain), new System.Windows.PropertyMetadata(2.0));
@@ -61,12 +61,12 @@ namespace Dorvolor.Client.Settings {
         public static readonly System.Windows.DependencyProperty IsEditModeOnDoubleClickProperty = System.Windows.DependencyProperty.Register("IsEditModeOnDoubleClick", typeof(bool), typeof(DorvolorMain), new System.Windows.PropertyMetadata(false));
         public static readonly DependencyProperty IsCardFlowReflectionsVisibleProperty = System.Windows.DependencyProperty.Register("IsCardFlowReflectionsVisible", typeof(bool), typeof(Dorvolor.Client.Settings.DorvolorMain), new System.Windows.PropertyMetadata(false));
 
-        public static readonly DependencyProperty ImagingDateFormatProperty = System.Windows.DependencyProperty.Register("ImagingDateFormat", typeof(Dorvolor.DataTypes.Enumerations.ImagingDateFormat), typeof(DorvolorMain), new System.Windows.PropertyMetadata(Dorvolor.DataTypes.Enumerations.ImagingDateFormat.MonthAndYear));
+        public static readonly DependencyProperty ImagingDateFormatProperty = System.Windows.DependencyProperty.Register("ImagingDateFormat", typeof(Dorvolor.DataTypes.Enumerations.ImagingDateFormat), typeof(DorvolorMain), new System.Windows.PropertyMetadata(Dorvolor.DataTypes.Enumerations.ImagingDateFormat.Mdyyyy));
         public static readonly DependencyProperty ImagingCornerRadiusProperty = System.Windows.DependencyProperty.Register("ImagingCornerRadius", typeof(int), typeof(DorvolorMain), new System.Windows.PropertyMetadata(10));
         public static readonly DependencyProperty ImageSpacingProperty = System.Windows.DependencyProperty.Register("ImageSpacing", typeof(int), typeof(DorvolorMain), new System.Windows.PropertyMetadata(2));
         public static readonly DependencyProperty LayoutExportSizeProperty = System.Windows.DependencyProperty.Register("LayoutExportSize", typeof(ImagingLibrary.LayoutExportSize), typeof(DorvolorMain), new System.Windows.PropertyMetadata(ImagingLibrary.LayoutExportSize.NoSize));
 
-        public static readonly DependencyProperty ImagingImportDeleteTypeProperty = System.Windows.DependencyProperty.Register("ImagingImportDeleteType", typeof(Dorvolor.DataTypes.Enumerations.ImagingImportDeleteType), typeof(DorvolorMain), new System.Windows.PropertyMetadata(Dorvolor.DataTypes.Enumerations.ImagingImportDeleteType.AllowDuplicates));
+        public static readonly DependencyProperty ImagingImportDeleteTypeProperty = System.Windows.DependencyProperty.Register("ImagingImportDeleteType", typeof(Dorvolor.DataTypes.Enumerations.ImagingImportDeleteType), typeof(DorvolorMain), new System.Windows.PropertyMetadata(Dorvolor.DataTypes.Enumerations.ImagingImportDeleteType.Never));
 
         public static readonly DependencyProperty IsFastFindImagesVisibleProperty = System.Windows.DependencyProperty.Register("IsFastFindImagesVisible", typeof(bool), typeof(Dorvolor.Client.Settings.DorvolorMain), new System.Windows.PropertyMetadata(true));
 
@@ -94,7 +94,7 @@ namespace Dorvolor.Client.Settings {
         public static readonly System.Windows.DependencyProperty CarryOverMaxHoursProperty = System.Windows.DependencyProperty.Register("CarryOverMaxHours", typeof(bool), typeof(DorvolorMain), new System.Windows.PropertyMetadata(true));
         public static readonly System.Windows.DependencyProperty CarryOverHoursProperty = System.Windows.DependencyProperty.Register("CarryOverHours", typeof(int), typeof(DorvolorMain), new System.Windows.FrameworkPropertyMetadata(0));
         public static readonly System.Windows.DependencyProperty CombinePTOWellPayProperty = System.Windows.DependencyProperty.Register("CombinePTOWellPay", typeof(bool), typeof(DorvolorMain), new System.Windows.PropertyMetadata(true));
-        public static readonly System.Windows.DependencyProperty AccrualTypeProperty = System.Windows.DependencyProperty.Register("AccrualType", typeof(Dorvolor.DataTypes.Enumerations.VacationAccrualTimeFrame), typeof(DorvolorMain), new System.Windows.PropertyMetadata(Dorvolor.DataTypes.Enumerations.VacationAccrualTimeFrame.PerYear));
+        public static readonly System.Windows.DependencyProperty AccrualTypeProperty = System.Windows.DependencyProperty.Register("AccrualType", typeof(Dorvolor.DataTypes.Enumerations.VacationAccrualTimeFrame), typeof(DorvolorMain), new System.Windows.PropertyMetadata(Dorvolor.DataTypes.Enumerations.VacationAccrualTimeFrame.Annual));
 
         public static readonly System.Windows.DependencyProperty IsHighImportanceDefaultProperty = System.Windows.DependencyProperty.Register("IsHighImportanceDefault", typeof(bool), typeof(DorvolorMain), new System.Windows.PropertyMetadata(true));
 
@@ -119,7 +119,7 @@ namespace Dorvolor.Client.Settings {
 
         public static readonly DependencyProperty DisableCheckForUpdatesOnLoginProperty = System.Windows.DependencyProperty.Register("DisableCheckForUpdatesOnLogin", typeof(bool), typeof(DorvolorMain), new PropertyMetadata(false));
 
-        public static readonly DependencyProperty DefaultNewPatientActionProperty = System.Windows.DependencyProperty.Register("DefaultNewPatientAction", typeof(Dorvolor.DataTypes.Enumerations.NewPatientCreationAction), typeof(DorvolorMain), new PropertyMetadata(Dorvolor.DataTypes.Enumerations.NewPatientCreationAction.NewPatient));
+        public static readonly DependencyProperty DefaultNewPatientActionProperty = System.Windows.DependencyProperty.Register("DefaultNewPatientAction", typeof(Dorvolor.DataTypes.Enumerations.NewPatientCreationAction), typeof(DorvolorMain), new PropertyMetadata(Dorvolor.DataTypes.Enumerations.NewPatientCreationAction.OpenFolder));
 
         public static readonly DependencyProperty PersistPagesOnLoginProperty = System.Windows.DependencyProperty.Register("PersistPagesOnLogin", typeof(bool), typeof(DorvolorMain), new PropertyMetadata(false));
 
@@ -1109,7 +1109,7 @@ namespace Dorvolor.Client.Settings {
                     IsMorphLooped = settingsAsType.IsMorphLooped;
                     MergeQueueColumnWidths = settingsAsType.MergeQueueColumnWidths;
                     break;
-                case DataTypes.Enumerations.AssignSettingsType.Notepad:
+                case DataTypes.Enumerations.AssignSettingsType.Messaging:
                     IsHighImportanceDefault = settingsAsType.IsHighImportanceDefault;
                     QuickMessages = settingsAsType.QuickMessages;
                     break;
@@ -1118,7 +1118,7 @@ namespace Dorvolor.Client.Settings {
                     IsToothSizeEqual = settingsAsType.IsToothSizeEqual;
                     DefaultToothNumbering = settingsAsType.DefaultToothNumbering;
                     break;
-                case DataTypes.Enumerations.AssignSettingsType.FastFind:
+                case DataTypes.Enumerations.AssignSettingsType.Search:
                     IsFastFindImagesVisible = settingsAsType.IsFastFindImagesVisible;
                     IsSearchFieldsIncluded = settingsAsType.IsSearchFieldsIncluded;
                     IsSearchHighlighted = settingsAsType.IsSearchHighlighted;
@@ -1130,7 +1130,7 @@ namespace Dorvolor.Client.Settings {
                 case DataTypes.Enumerations.AssignSettingsType.Financial:
                     FinancialSettings = settingsAsType.FinancialSettings;
                     break;
-                case DataTypes.Enumerations.AssignSettingsType.Miscellaneous:
+                case DataTypes.Enumerations.AssignSettingsType.General:
                     ThemeControlTemplate = settingsAsType.ThemeControlTemplate;
                     ThemeColorPalette = settingsAsType.ThemeColorPalette;
                     PatientPanelsInstance.CollapsedPanelAlignment = settingsAsType.PatientPanelsInstance.CollapsedPanelAlignment;
@@ -1138,7 +1138,7 @@ namespace Dorvolor.Client.Settings {
                     ShowOperatorPhoto = settingsAsType.ShowOperatorPhoto;
                     DisableCheckForUpdatesOnLogin = settingsAsType.DisableCheckForUpdatesOnLogin;
                     break;
-                case DataTypes.Enumerations.AssignSettingsType.PatFolderPanels:
+                case DataTypes.Enumerations.AssignSettingsType.PatientPanels:
 
                     PatientPanelsInstance.AlertPanelPosition = settingsAsType.PatientPanelsInstance.AlertPanelPosition;
                     PatientPanelsInstance.AlertPanelVisible = settingsAsType.PatientPanelsInstance.AlertPanelVisible;
@@ -1172,7 +1172,7 @@ namespace Dorvolor.Client.Settings {
 
                     PatientFolderSettings.TabHeight = settingsAsType.PatientFolderSettings.TabHeight;
                     break;
-                case DataTypes.Enumerations.AssignSettingsType.HrPanels:
+                case DataTypes.Enumerations.AssignSettingsType.HrManagerPanels:
 
                     HrPanelsInstance.ChecklistPanelPosition = settingsAsType.HrPanelsInstance.ChecklistPanelPosition;
                     HrPanelsInstance.ChecklistPanelVisible = settingsAsType.HrPanelsInstance.ChecklistPanelVisible;
@@ -1193,7 +1193,7 @@ namespace Dorvolor.Client.Settings {
                     HrPanelsInstance.PersonalPanelPosition = settingsAsType.HrPanelsInstance.PersonalPanelPosition;
                     HrPanelsInstance.PersonalPanelVisible = settingsAsType.HrPanelsInstance.PersonalPanelVisible;
                     break;
-                case DataTypes.Enumerations.AssignSettingsType.Ribbon:
+                case DataTypes.Enumerations.AssignSettingsType.RibbonSettings:
                     RibbonSettings = settingsAsType.RibbonSettings;
                     break;
                 default:

@@ -6,62 +6,13 @@ namespace Dorvolor.Client.Settings
     using System.ServiceModel;
     using System.Windows;
     using System.Windows.Controls;
-    using Beardy;
     using DevComponents.WpfDock;
     using DevComponents.WpfEditors;
     using DevComponents.WpfRibbon;
     using DevComponents.WpfSchedule;
-    using Dorvolor.Classes;
-    using Dorvolor.Client.Classes;
-    using Dorvolor.Client.Classes.Dental;
-    using Dorvolor.Client.Data.Subsets;
-    using Dorvolor.Client.DataObjects;
-    using Dorvolor.Client.DataObjects.Subsets;
-    using Dorvolor.Client.DataTypes.Business;
-    using Dorvolor.Client.Documents;
-    using Dorvolor.Client.Enumerations;
-    using Dorvolor.Client.Images;
-    using Dorvolor.Client.Interface;
-    using Dorvolor.Client.Machine.Imaging;
-    using Dorvolor.Client.Machine.Imaging.Scanning;
-    using Dorvolor.Client.Machine.Printing;
-    using Dorvolor.Client.Plugins.Integrations;
-    using Dorvolor.Client.Plugins.Integrations.ClaimConnect.Data.Remittance;
-    using Dorvolor.Client.Plugins.Integrations.ClaimConnect.Wrappers;
-    using Dorvolor.Client.Plugins.Integrations.OnlineClaims.Data.Remittance;
-    using Dorvolor.Client.Plugins.Notifications;
-    using Dorvolor.Client.ServerCommunication;
-    using Dorvolor.Client.SettingsSubClass.GeneralSettings;
     using Dorvolor.Client.SettingsSubClass.IntegrationSettings;
-    using Dorvolor.Client.SettingsSubClass.LabIntegrations;
-    using Dorvolor.Client.SettingsSubClass.OrthodonticSettings;
-    using Dorvolor.Client.SettingsSubClass.SettingsSubClass;
-    using Dorvolor.Client.SettingsSubClass.SettingsSubClass.Communication;
-    using Dorvolor.Client.SettingsSubClass.SettingsSubClass.Integrations;
-    using Dorvolor.Client.Utilities;
-    using Dorvolor.ClientGlobals;
-    using Dorvolor.ClientGlobals.Contracts;
-    using Dorvolor.Common;
-    using Dorvolor.Common.Constants;
-    using Dorvolor.Common.Data;
-    using Dorvolor.Common.Extensions;
-    using Dorvolor.DataObjects.ClientSpecific;
-    using Dorvolor.DataTypes.BusinessObjects;
-    using Dorvolor.DataTypes.CustomEventArgs;
     using Dorvolor.DataTypes.DataClasses;
     using Dorvolor.DataTypes.Enumerations;
-    using Dorvolor.DataTypes.Extensions;
-    using Dorvolor.DataTypes.SQL;
-    using Dorvolor.DataTypes.ViewModels;
-    using Dorvolor.Diagnostics;
-    using Dorvolor.IO;
-    using Dorvolor.Machine;
-    using Dorvolor.Operations;
-    using Dorvolor.Security;
-    using Dorvolor.UserInterface;
-    using Machine.Printing;
-    using Newtonsoft.Json;
-    using Newtonsoft.Json.Linq;
     
     
     /// <summary>
@@ -127,6 +78,14 @@ namespace Dorvolor.Client.Settings
         {
             // Does not save; unsaved changes to the cached instance are dropped.
             _defaultInstance = null;
+        }
+        
+        /// <summary>
+        /// No AssignSettingsType names the integration settings, so every assignment is rejected.
+        /// </summary>
+        public override void Assign(OurSettingsBase sourceSettings, AssignSettingsType assignType)
+        {
+            throw new System.NotImplementedException();
         }
         
         /// <summary>

@@ -135,19 +135,19 @@ namespace Dorvolor.Client.Settings
             // supported branches then fail with a NullReferenceException.
             var sourceSettings1 = sourceSettings as Modules;
 
-            if (assignType == AssignSettingsType.ModuleSettingsOperatoryWidget)
+            if (assignType == AssignSettingsType.PatientTracker)
             {
                 // Copies the reference, not a clone, so this object and the source share the same
                 // settings object afterwards.
                 OperatorySettings = sourceSettings1.OperatorySettings;
             }
-            else if (assignType == AssignSettingsType.ModuleSettingsGrid)
+            else if (assignType == AssignSettingsType.Scheduler)
             {
                 // Reading GridSettings on the source creates an empty Grid there if it had none,
                 // so this never assigns null from an unset source.
                 GridSettings = sourceSettings1.GridSettings;
             }
-            else if (assignType == AssignSettingsType.ModuleSettingsTreatmentChart)
+            else if (assignType == AssignSettingsType.TxChart)
             {
                 TreatmentChartSettings = sourceSettings1.TreatmentChartSettings;
             }

@@ -11,7 +11,6 @@ using Dorvolor.DataTypes.ReportSettings;
 using Dorvolor.Server.PresentationLayer;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
-using Dorvolor.Client.Shared;
 
 namespace Dorvolor.Client.Settings
 {
@@ -29,7 +28,7 @@ namespace Dorvolor.Client.Settings
 		#region Dependency Properties
 		public static readonly DependencyProperty CustomLabelTypeProperty =
 			DependencyProperty.Register("CustomLabelType", typeof(CustomLabelType), typeof(Reports),
-			new PropertyMetadata(CustomLabelType.Avery));
+			new PropertyMetadata(CustomLabelType.Default));
 		public static readonly DependencyProperty PrintersProperty =
 			DependencyProperty.Register("Printers", typeof(Dictionary<int, string>), typeof(Reports),
 			new PropertyMetadata(new Dictionary<int, string>()));
@@ -83,7 +82,7 @@ namespace Dorvolor.Client.Settings
 			// The source must be a Reports instance; any other type makes source null and the
 			// first property read throws.
 			Reports source = sourceSettings as Reports;
-			if (assignType == AssignSettingsType.Default)
+			if (assignType == AssignSettingsType.Reporting)
 			{
 				CustomLabelType = source.CustomLabelType;
 				// Clearing and refilling keeps the same collection instance, so views already
@@ -95,7 +94,7 @@ namespace Dorvolor.Client.Settings
 				}
 				this.ReportSettingsList = source.ReportSettingsList;
 			}
-			else if (assignType == AssignSettingsType.Workstation)
+			else if (assignType == AssignSettingsType.MailMerge)
 			{
 				// Workstation settings copy list and dictionary references, so both instances then
 				// share them.
@@ -492,7 +491,7 @@ namespace Dorvolor.Client.Settings
 			else if (report.SecurityId != null)
 			{
 				return (Globals.SecurityModel.GetSecurityModeByPropertyOrdinal((int)report.SecurityId)
-					== EdgeSecurityMode.ReadWrite);
+					== EdgeSecurityMode.FullAccess);
 			}
 			return true;
 		}

@@ -740,11 +740,25 @@ namespace Dorvolor.DataTypes.Enumerations
         None
     }
 
+    /// <summary>
+    /// The client's settings classes load the operator's own values (the "op" settings fields)
+    /// under the names aliased to UserSettings, and the practice-wide values (the "ur" fields)
+    /// under the names aliased to Universal.
+    /// </summary>
     [Serializable]
     public enum SettingsType
     {
         UserSettings = 0,
-        RoleSettings = 1
+        RoleSettings = 1,
+        Universal = 2,
+        Operator = UserSettings,
+        User = UserSettings,
+        Local = UserSettings,
+        Instance = UserSettings,
+        Default = UserSettings,
+        Application = Universal,
+        Customer = Universal,
+        Database = Universal
     }
 
     [Serializable]

@@ -2,10 +2,8 @@ using System.Windows;
 using Dorvolor.DataTypes;
 using Dorvolor.DataTypes.DataModel;
 using Dorvolor.DataTypes.Enumerations;
-using Dorvolor.DataTypes.Exceptions;
 using Dorvolor.DataTypes.ReportSettings;
 using Dorvolor.Server.PresentationLayer;
-using Dorvolor.Client.Shared;
 using System.Collections.ObjectModel;
 using System.Printing;
 

@@ -1,12 +1,7 @@
 using System;
 using System.Windows;
-using Dorvolor.Client.SharedState;
 using Dorvolor.DataTypes;
 using Dorvolor.DataTypes.Enumerations;
-using Dorvolor.DataTypes.Objects;
-using Dorvolor.DataTypes.Preferences;
-using OBTARIX.DataTypes.Primitives;
-using Dorvolor.Client.SettingsSubClass.FinancialsTab;
 
 namespace Dorvolor.Client.Settings.DorvolorMainSubSettings
 {

@@ -1,8 +1,5 @@
 using System.Windows;
-using Dorvolor.Client.SharedState;
 using Dorvolor.DataTypes.Enumerations;
-using Dorvolor.DataTypes.Objects;
-using Dorvolor.DataTypes.Preferences;
 
 namespace Dorvolor.Client.Settings.DorvolorMainSubSettings
 {

@@ -2,7 +2,6 @@ using System.Collections.ObjectModel;
 using System.Windows;
 using Dorvolor.DataTypes;
 using Dorvolor.DataTypes.Enumerations;
-using Dorvolor.DataTypes.Objects;
 
 namespace Dorvolor.Client.Settings.DorvolorMainSubSettings
 {

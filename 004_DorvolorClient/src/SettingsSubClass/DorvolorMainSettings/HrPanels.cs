@@ -1,7 +1,6 @@
 using System.Windows;
 using Dorvolor.DataTypes;
 using Dorvolor.DataTypes.Enumerations;
-using Dorvolor.DataTypes.Objects;
 using Microsoft.Win32;
 
 namespace Dorvolor.Client.SettingsSubClass.DorvolorMainSettings

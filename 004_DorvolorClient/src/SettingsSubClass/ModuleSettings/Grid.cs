@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
-using DevComponents.Schedule.Model;
+using Enumerations = Dorvolor.DataTypes.Enumerations;
 using Dorvolor.DataTypes;
 
 namespace Dorvolor.Client.SettingsSubClass.ModuleSettings {
@@ -356,7 +356,7 @@ namespace Dorvolor.Client.SettingsSubClass.ModuleSettings {
 
         #region Time Progress Bar
         public static readonly DependencyProperty GridDisplayModeProperty =
-            DependencyProperty.Register("GridDisplayMode", typeof(Enumerations.GridSchedulerDisplayMode), typeof(Grid), new PropertyMetadata(Enumerations.GridSchedulerDisplayMode.Month));
+            DependencyProperty.Register("GridDisplayMode", typeof(Enumerations.GridSchedulerDisplayMode), typeof(Grid), new PropertyMetadata(Enumerations.GridSchedulerDisplayMode.Classic));
         public Enumerations.GridSchedulerDisplayMode GridDisplayMode {
             get { return (Enumerations.GridSchedulerDisplayMode)GetValue(GridDisplayModeProperty); }
             set { SetValue(GridDisplayModeProperty, value); }
@@ -457,7 +457,7 @@ namespace Dorvolor.Client.SettingsSubClass.ModuleSettings {
         #region Appointment Notification Icons
 
         public static readonly DependencyProperty AppointmentNotifcationIconDisplayModeProperty =
-            DependencyProperty.Register("AppointmentNotifcationIconDisplayMode", typeof(Enumerations.GridNotificationDisplayMode), typeof(Grid), new PropertyMetadata(Enumerations.GridNotificationDisplayMode.Off));
+            DependencyProperty.Register("AppointmentNotifcationIconDisplayMode", typeof(Enumerations.GridNotificationDisplayMode), typeof(Grid), new PropertyMetadata(Enumerations.GridNotificationDisplayMode.Collapsed));
         public Enumerations.GridNotificationDisplayMode AppointmentNotifcationIconDisplayMode {
             get { return (Enumerations.GridNotificationDisplayMode)GetValue(AppointmentNotifcationIconDisplayModeProperty); }
             set { SetValue(AppointmentNotifcationIconDisplayModeProperty, value); }
@@ -560,7 +560,7 @@ namespace Dorvolor.Client.SettingsSubClass.ModuleSettings {
 
         #region Print Settings
         public static readonly DependencyProperty PrintHeaderPlacementProperty =
-            DependencyProperty.Register("PrintHeaderPlacement", typeof(Enumerations.PrintHeaderPlacement), typeof(Grid), new PropertyMetadata(Enumerations.PrintHeaderPlacement.TopOfEachPage));
+            DependencyProperty.Register("PrintHeaderPlacement", typeof(Enumerations.PrintHeaderPlacement), typeof(Grid), new PropertyMetadata(Enumerations.PrintHeaderPlacement.AllPages));
         public Enumerations.PrintHeaderPlacement PrintHeaderPlacement {
             get { return (Enumerations.PrintHeaderPlacement)GetValue(PrintHeaderPlacementProperty); }
             set { SetValue(PrintHeaderPlacementProperty, value); }
@@ -598,7 +598,7 @@ namespace Dorvolor.Client.SettingsSubClass.ModuleSettings {
         }
 
         public static readonly DependencyProperty SchedulerPrintShadingProperty =
-            DependencyProperty.Register("SchedulerPrintShading", typeof(Enumerations.SchedulerShadingOption), typeof(Grid), new PropertyMetadata(Enumerations.SchedulerShadingOption.PaintProcedureTimeBoundariesOnly));
+            DependencyProperty.Register("SchedulerPrintShading", typeof(Enumerations.SchedulerShadingOption), typeof(Grid), new PropertyMetadata(Enumerations.SchedulerShadingOption.AppointmentOnly));
         public Enumerations.SchedulerShadingOption SchedulerPrintShading {
             get { return (Enumerations.SchedulerShadingOption)GetValue(SchedulerPrintShadingProperty); }
             set { SetValue(SchedulerPrintShadingProperty, value); }
@@ -613,7 +613,7 @@ namespace Dorvolor.Client.SettingsSubClass.ModuleSettings {
         #endregion
 
         public static readonly DependencyProperty GridModeProperty =
-            DependencyProperty.Register("GridMode", typeof(Enumerations.GridSchedulerMode), typeof(Grid), new PropertyMetadata(Enumerations.GridSchedulerMode.Default));
+            DependencyProperty.Register("GridMode", typeof(Enumerations.GridSchedulerMode), typeof(Grid), new PropertyMetadata(Enumerations.GridSchedulerMode.Day));
         public Enumerations.GridSchedulerMode GridMode {
             get { return (Enumerations.GridSchedulerMode)GetValue(GridModeProperty); }
             set { SetValue(GridModeProperty, value); }

@@ -1,4 +1,3 @@
-using Dorvolor.DataTypes.Custom;
 using System.Windows;
 using System.Runtime.Serialization;
 

@@ -5,7 +5,6 @@ namespace Dorvolor.Client.SettingsSubClass.IntegrationSettings.PatientReminders
     using System.ServiceModel;
     using System.Windows;
     using System.Windows.Controls;
-    using Dorvolor.Diagnostics;
     
     
     /// <summary>

@@ -5,6 +5,7 @@ using System.ServiceModel;
 using System.ServiceModel.Channels;
 using System.ServiceModel.Description;
 using Dorvolor.DataTypes.Interfaces;
+using Dorvolor.Server;
 using Dorvolor.Server.Common;
 
 namespace Dorvolor.Client
@@ -435,35 +436,4 @@ namespace Dorvolor.Client
 
         #endregion Public Static Accessors
     }
-
-    #region ReferencePreserving
-    
-    /// <summary>
-    /// Builds serializers with reference preservation switched on, so shared or cyclic object
-    /// graphs keep their identity across the wire.
-    /// </summary>
-    public class ReferencePreservingDataContractSerializerOperationBehavior : DataContractSerializerOperationBehavior
-    {
-        public ReferencePreservingDataContractSerializerOperationBehavior(OperationDescription operationDescription)
-            : base(operationDescription) { }
-
-        public override System.Runtime.Serialization.XmlObjectSerializer CreateSerializer(System.Type type, string name, string ns, System.Collections.Generic.IList<System.Type> knownTypes)
-        {
-            return CreateDataContractSerializer(type, name, ns, knownTypes);
-        }
-
-        public override System.Runtime.Serialization.XmlObjectSerializer CreateSerializer(System.Type type, System.Xml.XmlDictionaryString name, System.Xml.XmlDictionaryString ns, System.Collections.Generic.IList<System.Type> knownTypes)
-        {
-            // The arguments are: maxItemsInObjectGraph at int.MaxValue, ignoreExtensionDataObject
-            // false, preserveObjectReferences true, and no surrogate.
-            return new System.Runtime.Serialization.DataContractSerializer(type, name, ns, knownTypes, int.MaxValue, false, true, null);
-        }
-
-        private static System.Runtime.Serialization.XmlObjectSerializer CreateDataContractSerializer(System.Type type, string name, string ns, System.Collections.Generic.IList<System.Type> knownTypes)
-        {
-            return new System.Runtime.Serialization.DataContractSerializer(type, name, ns, knownTypes, int.MaxValue, false, true, null);
-        }
-    }
-
-    #endregion ReferencePreserving
 }

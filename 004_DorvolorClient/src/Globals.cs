@@ -309,7 +309,16 @@ namespace Dorvolor.Client
 
         #region MainApplication
 
-        public static Application MainApplication { get; set; }
+        /// <summary>
+        /// Kept in an object field, so that Globals also loads where PresentationFramework is
+        /// absent (the library's non-WPF code under Mono).
+        /// </summary>
+        private static object _mainApplication;
+        public static Application MainApplication
+        {
+            get { return (Application)_mainApplication; }
+            set { _mainApplication = value; }
+        }
 
         #endregion MainApplication
 

@@ -16,6 +16,7 @@ using Dorvolor.DataTypes.Enumerations;
 using Dorvolor.Client.Helpers;
 
 
+using Dorvolor.Server;
 using Dorvolor.Server.ClientLayer;
 using Dorvolor.Server.Common;
 using Microsoft.Win32;

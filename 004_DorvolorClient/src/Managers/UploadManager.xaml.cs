@@ -19,13 +19,13 @@ namespace Dorvolor.Client.Managers
 {
     public class UploadManager : DependencyObject
     {
-        public static readonly DependencyProperty UploadQueueProperty = DependencyProperty.Register("UploadQueue", typeof(System.Collections.ObjectModel.ObservableCollection<UploadQueueItem>), typeof(UploadManager), new FrameworkPropertyMetadata(new System.Collections.ObjectModel.ObservableCollection<UploadQueueItem>()));
+        public static readonly DependencyProperty UploadQueueProperty = DependencyProperty.Register("UploadQueue", typeof(System.Collections.ObjectModel.ObservableCollection<UploadQueueItem>), typeof(UploadManager), new PropertyMetadata(new System.Collections.ObjectModel.ObservableCollection<UploadQueueItem>()));
 
-        public static readonly DependencyProperty PendingUploadsProperty = DependencyProperty.Register("PendingUploads", typeof(int), typeof(UploadManager), new FrameworkPropertyMetadata(0));
+        public static readonly DependencyProperty PendingUploadsProperty = DependencyProperty.Register("PendingUploads", typeof(int), typeof(UploadManager), new PropertyMetadata(0));
 
-        public static readonly DependencyProperty FailedUploadsProperty = DependencyProperty.Register("FailedUploads", typeof(int), typeof(UploadManager), new FrameworkPropertyMetadata(0));
+        public static readonly DependencyProperty FailedUploadsProperty = DependencyProperty.Register("FailedUploads", typeof(int), typeof(UploadManager), new PropertyMetadata(0));
 
-        public static readonly DependencyProperty CompletedUploadsProperty = DependencyProperty.Register("CompletedUploads", typeof(int), typeof(UploadManager), new FrameworkPropertyMetadata(0));
+        public static readonly DependencyProperty CompletedUploadsProperty = DependencyProperty.Register("CompletedUploads", typeof(int), typeof(UploadManager), new PropertyMetadata(0));
 
         private string _uploadDir;
         private string _failedDir;

@@ -1,0 +1,31 @@
+using System;
+using Dorvolor.DataTypes.Enumerations;
+using Xunit;
+
+namespace Dorvolor.Client.Tests
+{
+    [Collection("Application data")]
+    public class LocalSettingsTests
+    {
+        [Fact]
+        public void LoginByLocationIsReadBackFromTheSettingsFile()
+        {
+            SettingsWrapper.Default.LoginByLocation = true;
+
+            Assert.True(SettingsWrapper.Default.LoginByLocation);
+        }
+
+        [Fact]
+        public void FeatureUseIsStoredOncePerDay()
+        {
+            SettingsWrapper.Default.FeatureUsages = null;
+            var today = DateTime.Today;
+
+            Globals.IntegrationAccessed(EdgeIntegration.PatientRewards, today);
+            Globals.IntegrationAccessed(EdgeIntegration.PatientRewards, today.AddHours(15));
+            Globals.IntegrationAccessed(EdgeIntegration.PatientRewards, today.AddDays(1));
+
+            Assert.Equal(2, SettingsWrapper.Default.FeatureUsages.Count);
+        }
+    }
+}

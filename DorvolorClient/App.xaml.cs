@@ -1,0 +1,73 @@
+using System;
+using System.Windows;
+using System.Windows.Threading;
+using Dorvolor.Client;
+using Dorvolor.Client.Helpers;
+using Dorvolor.Client.Settings;
+
+namespace DorvolorClient
+{
+    /// <summary>
+    /// The client program's start: logs in, sets the client's services going, shows WindowMain,
+    /// and stops them again on exit.
+    /// </summary>
+    public partial class App : Application
+    {
+        protected override void OnStartup(StartupEventArgs e)
+        {
+            base.OnStartup(e);
+            DispatcherUnhandledException += App_DispatcherUnhandledException;
+
+            Globals.MainApplication = this;
+            GlobalLogger.Init();
+            Globals.SetupProxy();
+            Globals.PublishVersion = ClientVersionHelper.GetPublishVersion();
+
+            // WindowLogin.Login() (012) logs in here once its part builds; until then no login
+            // succeeds and the program ends.
+            bool? loggedIn = null;
+            if (loggedIn != true)
+            {
+                Shutdown();
+                return;
+            }
+
+            GlobalLogger.UploadErrorLog();
+            Globals.LatestPublishVersion = ClientVersionHelper.GetLatestPublishVersion();
+            HistoryCategoryManager.LoadHistoryCategoryInfo();
+            Globals.UploadManager.Setup(Globals.OperatorId, Globals.Data.ImagingDataAccess);
+            Globals.UploadManager.StartUpload();
+            IpcHost.Default.OpenHost();
+
+            MainWindow = new WindowMain();
+            ShutdownMode = ShutdownMode.OnMainWindowClose;
+            MainWindow.Show();
+        }
+
+        protected override void OnExit(ExitEventArgs e)
+        {
+            if (Globals.IsLoggedIn)
+            {
+                Globals.UploadManager.StopUpload();
+                IpcHost.Default.CloseHost();
+                ClientSubscriptionManager.CloseAllSubscriptions();
+                foreach (OurSettingsBase settings in new OurSettingsBase[] { DorvolorMain.Default, Modules.Default, Widgets.Default, Reports.Default, Integrations.Default })
+                {
+                    if (settings != null && settings.HasBeenLoaded)
+                    {
+                        settings.Save();
+                    }
+                }
+                Globals.ClearData();
+            }
+
+            base.OnExit(e);
+        }
+
+        private void App_DispatcherUnhandledException(object sender, DispatcherUnhandledExceptionEventArgs e)
+        {
+            ExceptionManager.HandleClientException(e.Exception);
+            e.Handled = true;
+        }
+    }
+}

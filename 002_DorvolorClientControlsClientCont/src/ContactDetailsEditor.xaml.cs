@@ -4,7 +4,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
-using Dorvolor.Client.Globals;
+using static Dorvolor.Client.Globals;
 using Dorvolor.DataTypes.DataClasses;
 using Dorvolor.DataTypes.ExtensionMethods;
 using Dorvolor.DataTypes.Interfaces;

@@ -1,7 +1,6 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
-using Dorvolor.Client.WPF;
 using Dorvolor.DataTypes.DataModel;
 
 namespace Dorvolor.Client.Controls.ClientControls

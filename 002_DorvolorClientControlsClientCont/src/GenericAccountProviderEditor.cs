@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
-using Dorvolor.Client.Globals;
+using static Dorvolor.Client.Globals;
 using Dorvolor.Client.Helpers;
 using Dorvolor.Client.Windows;
 using Dorvolor.ClientControls.Primitives;

@@ -1,4 +1,5 @@
 namespace Dorvolor.Client.Controls.ClientControls {
+    using Globals = Dorvolor.Client.Globals;
     using System;
     using System.CodeDom.Compiler;
     using System.Collections.Generic;

@@ -6,7 +6,7 @@ using Dorvolor.DataTypes;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
-using Dorvolor.Client.Globals;
+using static Dorvolor.Client.Globals;
 using System.Timers;
 using System.Windows.Threading;
 using Dorvolor.DataTypes.EventArguments;

@@ -9,7 +9,7 @@ using Dorvolor.Client.CommonServer;
 using Dorvolor.Client.DataModel;
 using Dorvolor.Client.GlobalControls;
 using System.Windows.Controls.Primitives;
-using Dorvolor.Client.Globals;
+using static Dorvolor.Client.Globals;
 
 namespace Dorvolor.Client.Controls.ClientControls
 {

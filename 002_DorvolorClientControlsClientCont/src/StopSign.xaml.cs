@@ -8,7 +8,7 @@ using System.Windows.Documents;
 using System.Windows.Input;
 using System.Windows.Media.Animation;
 using Dorvolor.Client.Controls.ClientControls.AlertControls;
-using Dorvolor.Client.Globals;
+using static Dorvolor.Client.Globals;
 using Dorvolor.Client.Helpers;
 using Dorvolor.DataTypes;
 using Dorvolor.DataTypes.Enumerations;

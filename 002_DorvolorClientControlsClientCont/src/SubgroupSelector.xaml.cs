@@ -10,7 +10,7 @@ using System.Windows.Input;
 using System.Windows.Controls.Primitives;
 using Dorvolor.Client.Config;
 using Dorvolor.Client.Controls.ClientControls;
-using Dorvolor.Client.Globals;
+using static Dorvolor.Client.Globals;
 using Dorvolor.DataTypes;
 using Dorvolor.DataTypes.Enumerations;
 using Dorvolor.Server.PresentationLayer;

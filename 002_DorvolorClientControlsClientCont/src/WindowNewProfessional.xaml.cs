@@ -1,5 +1,5 @@
 using Dorvolor.Client.Controls.ClientControls.ProfessionalControls;
-using Dorvolor.Client.Globals;
+using static Dorvolor.Client.Globals;
 using Dorvolor.DataTypes;
 using Dorvolor.DataTypes.DataClasses;
 using Dorvolor.DataTypes.ExtensionMethods;

@@ -53,7 +53,7 @@ namespace Dorvolor.Client.Integrations.PluginInterfaces
 		/// </summary>
 		/// <param name="containter">The container to load the parts into.</param>
 		/// <param name="attributedParts">The parts to load into the containter.</param>
-		public static void LoadCatalog(System.ComponentModel.Composition.Hosting.CompositionContainer containter, params object[] attributedParts)
+		public static void LoadCatalog(this System.ComponentModel.Composition.Hosting.CompositionContainer containter, params object[] attributedParts)
 		{
 			try
 			{

@@ -1,7 +1,7 @@
 using System.Windows;
 using System.Windows.Controls;
 
-using Dorvolor.Client.Globals;
+using static Dorvolor.Client.Globals;
 using Dorvolor.DataTypes.DataClasses;
 using Dorvolor.DataTypes.Enumerations;
 

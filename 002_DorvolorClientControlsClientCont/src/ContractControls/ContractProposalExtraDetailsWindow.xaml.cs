@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
-using Dorvolor.Client.Globals;
+using static Dorvolor.Client.Globals;
 using Dorvolor.DataTypes;
 using Dorvolor.DataTypes.DataClasses;
 using Dorvolor.DataTypes.DataModel;

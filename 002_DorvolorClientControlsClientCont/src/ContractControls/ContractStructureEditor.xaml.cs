@@ -8,7 +8,7 @@ using System.Windows.Input;
 using System.Windows.Media;
 using Dorvolor.Client.Controls.ClientControls;
 using Dorvolor.DataTypes.DataClasses;
-using Dorvolor.Client.Globals;
+using static Dorvolor.Client.Globals;
 using Dorvolor.DataTypes.Enumerations;
 
 using System.ComponentModel;

@@ -1,5 +1,6 @@
 namespace Dorvolor.Client.Controls.ClientControls.ContractControls
 {
+    using Globals = Dorvolor.Client.Globals;
     using System.Windows;
     using System.Windows.Controls;
     using System.Collections.Generic;

@@ -7,7 +7,7 @@ using System.Windows.Controls.Primitives;
 using System.Windows.Data;
 using Dorvolor.DataTypes.DataClasses;
 using Dorvolor.DataTypes.StringResources;
-using Dorvolor.Client.Globals;
+using static Dorvolor.Client.Globals;
 using Dorvolor.DataTypes.DataModel;
 using Dorvolor.DataTypes.Enumerations;
 using Dorvolor.DataTypes.EventArguments;

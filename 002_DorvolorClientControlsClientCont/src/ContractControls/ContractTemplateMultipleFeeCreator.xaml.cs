@@ -7,7 +7,7 @@ using Dorvolor.DataTypes;
 using Dorvolor.DataTypes.DataClasses;
 using Dorvolor.DataTypes.EventArguments;
 using Dorvolor.DataTypes.ExtensionMethods;
-using Dorvolor.Client.Globals;
+using static Dorvolor.Client.Globals;
 
 namespace Dorvolor.Client.Controls.ClientControls.ContractControls {
     /// <summary>

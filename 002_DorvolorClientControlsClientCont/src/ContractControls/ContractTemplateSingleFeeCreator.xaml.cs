@@ -10,7 +10,7 @@ using Dorvolor.DataTypes.EventArguments;
 using Dorvolor.DataTypes.ExtensionMethods;
 using System.Xml;
 using Dorvolor.DataTypes.Enumerations;
-using Dorvolor.Client.Globals;
+using static Dorvolor.Client.Globals;
 
 namespace Dorvolor.Client.Controls.ClientControls.ContractControls {
     /// <summary>

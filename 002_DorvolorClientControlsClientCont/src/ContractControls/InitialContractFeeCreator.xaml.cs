@@ -8,7 +8,6 @@ using Dorvolor.DataTypes;
 using Dorvolor.DataTypes.Enumerations;
 using Dorvolor.DataTypes.Primitives;
 using Dorvolor.DataTypes.DataClasses;
-using Dorvolor.Client.Globals.Data;
 
 namespace Dorvolor.Client.Controls.ClientControls.ContractControls
 {

@@ -1,5 +1,6 @@
 namespace Dorvolor.Client.Controls.ClientControls.ContractControls
 {
+    using Globals = Dorvolor.Client.Globals;
     using System;
     using System.Collections.Generic;
     using System.Linq;

@@ -4,7 +4,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using Dorvolor.DataTypes.DataClasses;
-using Dorvolor.Client.Globals.Data;
 using Dorvolor.DataTypes.Enumerations;
 using Dorvolor.DataTypes;
 

@@ -3,7 +3,7 @@ using System.IO;
 using System.Windows;
 using System.Windows.Threading;
 using Facebook;
-using Dorvolor.Client.Globals;
+using static Dorvolor.Client.Globals;
 using Microsoft.CSharp.RuntimeBinder;
 
 namespace Dorvolor.Client.Controls.ClientControls.FacebookIntegration {

@@ -4,7 +4,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media.Animation;
 using Dorvolor.Client.Controls.Primitives;
-using Dorvolor.Client.Globals;
+using static Dorvolor.Client.Globals;
 using Dorvolor.DataTypes.Interfaces;
 using System.ComponentModel;
 using Dorvolor.DataTypes;

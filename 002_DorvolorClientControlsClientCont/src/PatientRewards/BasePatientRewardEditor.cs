@@ -1,6 +1,6 @@
 using System.Windows;
 using Dorvolor.DataTypes;
-using Dorvolor.Client.Globals;
+using static Dorvolor.Client.Globals;
 using System.Windows.Input;
 using Dorvolor.DataTypes.Interfaces;
 using Dorvolor.DataTypes.EventArguments;

@@ -1,7 +1,7 @@
 using System.CodeDom.Compiler;
 using System.Windows;
 using System.Windows.Controls;
-using Dorvolor.Client.Globals;
+using static Dorvolor.Client.Globals;
 using Dorvolor.DataTypes.DataClasses;
 
 namespace Dorvolor.Client.Controls.ClientControls.Tasks

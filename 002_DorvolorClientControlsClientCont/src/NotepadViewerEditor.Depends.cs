@@ -83,7 +83,7 @@ namespace Dorvolor.Client.Controls.ClientControls {
                     "Mode",
                     typeof(NotepadViewerEditorMode),
                     typeof(NotepadViewerEditor),
-                    new FrameworkPropertyMetadata(NotepadViewerEditorMode.PatientFolder, OnModeChanged)
+                    new FrameworkPropertyMetadata(NotepadViewerEditorMode.Patient, OnModeChanged)
             );
 
             public NotepadViewerEditorMode Mode {

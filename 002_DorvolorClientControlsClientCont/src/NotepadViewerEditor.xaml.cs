@@ -42,12 +42,12 @@ namespace Dorvolor.Client.Controls.ClientControls {
         public NotepadViewerEditor() {
             this.InitializeComponent();
 
-            if (Globals.SecurityModel == null || Globals.SecurityModel.PatientNotepad != DataTypes.Enumerations.EdgeSecurityMode.Write) {
+            if (Globals.SecurityModel == null || Globals.SecurityModel.PatientNotepad != DataTypes.Enumerations.EdgeSecurityMode.FullAccess) {
                 this.grdEditor.IsEnabled = false;
                 this.linkEdit.IsEnabled = false;
             }
 
-            if (Globals.SecurityModel == null || Globals.SecurityModel.PatientNotepad == DataTypes.Enumerations.EdgeSecurityMode.None) {
+            if (Globals.SecurityModel == null || Globals.SecurityModel.PatientNotepad == DataTypes.Enumerations.EdgeSecurityMode.NoAccess) {
                 this.grdMain.Visibility = Visibility.Hidden;
             }
         }
@@ -86,19 +86,19 @@ namespace Dorvolor.Client.Controls.ClientControls {
                         isDisplayAll = Dorvolor.Client.Settings.DorvolorMain.Default.NotepadFiltersSettings.OfficeContactNotepadFilterDisplayAll;
                         notepads = Dorvolor.Client.Settings.DorvolorMain.Default.NotepadFiltersSettings.OfficeContactNotepadFilter;
                         break;
-                    case NotepadViewerEditorMode.PatientFolder:
+                    case NotepadViewerEditorMode.Patient:
                         isDisplayAll = Dorvolor.Client.Settings.DorvolorMain.Default.NotepadFiltersSettings.PatientNotepadFilterDisplayAll;
                         notepads = Dorvolor.Client.Settings.DorvolorMain.Default.NotepadFiltersSettings.PatientNotepadFilter;
                         break;
-                    case NotepadViewerEditorMode.ReferralOtherFolder:
+                    case NotepadViewerEditorMode.ReferralOther:
                         isDisplayAll = Dorvolor.Client.Settings.DorvolorMain.Default.NotepadFiltersSettings.ReferralOtherNotepadFilterDisplayAll;
                         notepads = Dorvolor.Client.Settings.DorvolorMain.Default.NotepadFiltersSettings.ReferralOtherNotepadFilter;
                         break;
-                    case NotepadViewerEditorMode.InsuranceCompany:
+                    case NotepadViewerEditorMode.Insurance:
                         isDisplayAll = Dorvolor.Client.Settings.DorvolorMain.Default.NotepadFiltersSettings.InsuranceNotepadFilterDisplayAll;
                         notepads = Dorvolor.Client.Settings.DorvolorMain.Default.NotepadFiltersSettings.InsuranceNotepadFilter;
                         break;
-                    case NotepadViewerEditorMode.ProfessionalOffice:
+                    case NotepadViewerEditorMode.Professional:
                         isDisplayAll = Dorvolor.Client.Settings.DorvolorMain.Default.NotepadFiltersSettings.ProfessionalNotepadFilterDisplayAll;
                         notepads = Dorvolor.Client.Settings.DorvolorMain.Default.NotepadFiltersSettings.ProfessionalNotepadFilter;
                         break;
@@ -238,21 +238,21 @@ namespace Dorvolor.Client.Controls.ClientControls {
             /// nowhere to go.
             /// </summary>
             protected virtual bool CanAddNotepadEntryCommandExecute(CanExecuteRoutedEventArgs args) {
-                if (Globals.SecurityModel == null || Globals.SecurityModel.PatientNotepad != DataTypes.Enumerations.EdgeSecurityMode.Write)
+                if (Globals.SecurityModel == null || Globals.SecurityModel.PatientNotepad != DataTypes.Enumerations.EdgeSecurityMode.FullAccess)
                     return false;
 
                 return (this.cmbNotepadCategories.SelectedIndex != -1 && this.rtfNew.PlainText.Length > 0 && this.NotepadDetails != null);
             }
 
             protected virtual bool CanDeleteNotepadEntryCommandExecute(CanExecuteRoutedEventArgs args) {
-                if (Globals.SecurityModel == null || Globals.SecurityModel.PatientNotepad != DataTypes.Enumerations.EdgeSecurityMode.Write)
+                if (Globals.SecurityModel == null || Globals.SecurityModel.PatientNotepad != DataTypes.Enumerations.EdgeSecurityMode.FullAccess)
                     return false;
 
                 return true;
             }
 
             protected virtual bool CanEditNotepadEntryCommandExecute(CanExecuteRoutedEventArgs args) {
-                if (Globals.SecurityModel == null || Globals.SecurityModel.PatientNotepad != DataTypes.Enumerations.EdgeSecurityMode.Write)
+                if (Globals.SecurityModel == null || Globals.SecurityModel.PatientNotepad != DataTypes.Enumerations.EdgeSecurityMode.FullAccess)
                     return false;
 
                 return true;
@@ -523,22 +523,22 @@ namespace Dorvolor.Client.Controls.ClientControls {
                         notepads = Dorvolor.Client.Settings.DorvolorMain.Default.NotepadFiltersSettings.OfficeContactNotepadFilter;
                         isDisplayAllPropertyName = "OfficeContactNotepadFilterDisplayAll";
                         break;
-                    case NotepadViewerEditorMode.PatientFolder:
+                    case NotepadViewerEditorMode.Patient:
                         filterNotepads = Dorvolor.Client.Settings.DorvolorMain.Default.NotepadFiltersSettings.PatientNotepadFilter;
                         notepads = Dorvolor.Client.Settings.DorvolorMain.Default.NotepadFiltersSettings.PatientNotepadFilter;
                         isDisplayAllPropertyName = "PatientNotepadFilterDisplayAll";
                         break;
-                    case NotepadViewerEditorMode.ReferralOtherFolder:
+                    case NotepadViewerEditorMode.ReferralOther:
                         filterNotepads = Dorvolor.Client.Settings.DorvolorMain.Default.NotepadFiltersSettings.ReferralOtherNotepadFilter;
                         notepads = Dorvolor.Client.Settings.DorvolorMain.Default.NotepadFiltersSettings.ReferralOtherNotepadFilter;
                         isDisplayAllPropertyName = "ReferralOtherNotepadFilterDisplayAll";
                         break;
-                    case NotepadViewerEditorMode.InsuranceCompany:
+                    case NotepadViewerEditorMode.Insurance:
                         filterNotepads = Dorvolor.Client.Settings.DorvolorMain.Default.NotepadFiltersSettings.InsuranceNotepadFilter;
                         notepads = Dorvolor.Client.Settings.DorvolorMain.Default.NotepadFiltersSettings.InsuranceNotepadFilter;
                         isDisplayAllPropertyName = "InsuranceNotepadFilterDisplayAll";
                         break;
-                    case NotepadViewerEditorMode.ProfessionalOffice:
+                    case NotepadViewerEditorMode.Professional:
                         filterNotepads = Dorvolor.Client.Settings.DorvolorMain.Default.NotepadFiltersSettings.ProfessionalNotepadFilter;
                         notepads = Dorvolor.Client.Settings.DorvolorMain.Default.NotepadFiltersSettings.ProfessionalNotepadFilter;
                         isDisplayAllPropertyName = "ProfessionalNotepadFilterDisplayAll";

@@ -9,7 +9,7 @@ namespace Dorvolor.Client.Controls.ClientControls
         {
             // Details is the default tab, so a raiser that sets only PatientId or PrimaryCode
             // opens the folder on Details.
-            this.InitialTab = PatientFolderSubPageType.Details;
+            this.InitialTab = PatientFolderSubPageType.Home;
         }
 
         public int PatientId { get; set; }

@@ -15,12 +15,13 @@ using Dorvolor.DataTypes.DataClasses;
 using Dorvolor.DataTypes.DataModel;
 using Dorvolor.DataTypes.Entities;
 using Dorvolor.DataTypes.Enumerations;
-using Dorvolor.DataTypes.Exceptions;
 using Dorvolor.DataTypes.Helpers;
 using Dorvolor.DataTypes.Interfaces;
-using Dorvolor.DataTypes.Primitives;
 using Dorvolor.Server.PresentationLayer;
 using Class = Dorvolor.DataTypes.Entities.Class;
+using GridTemplate = Dorvolor.DataTypes.Entities.GridTemplate;
+using OperatoryView = Dorvolor.DataTypes.Entities.OperatoryView;
+using Status = Dorvolor.DataTypes.Entities.Status;
 using ContractTemplate = Dorvolor.DataTypes.DataClasses.ContractTemplate;
 using Window = System.Windows.Window;
 
@@ -514,7 +515,7 @@ namespace Dorvolor.Client.Controls.ClientControls
                             // Full access.
 
                             bool suppressAuthentication = RequireAdditionalAuthentication == false &&
-                                                          (editorSecurityModel == EdgeSecurityMode.Full ||
+                                                          (editorSecurityModel == EdgeSecurityMode.FullAccess ||
                                                            ((editorSecurityModel == EdgeSecurityMode.ReadOnly) &&
                                                             IsReadOnlyAllowed));
                             if (!suppressAuthentication)
@@ -546,7 +547,7 @@ namespace Dorvolor.Client.Controls.ClientControls
 
                             // Unknown is denied like NoAccess, and ReadOnly is denied unless the
                             // page allows read-only use.
-                            if ((editorSecurityModel == EdgeSecurityMode.NoAccess) || (editorSecurityModel == EdgeSecurityMode.Unknown) || ((editorSecurityModel == EdgeSecurityMode.ReadOnly) && !IsReadOnlyAllowed))
+                            if ((editorSecurityModel == EdgeSecurityMode.NoAccess) || (editorSecurityModel == EdgeSecurityMode.Undefined) || ((editorSecurityModel == EdgeSecurityMode.ReadOnly) && !IsReadOnlyAllowed))
                             {
                                 HeaderMessage = Messages.InsufficientRightsWarningMessage;
                             }
@@ -594,7 +595,7 @@ namespace Dorvolor.Client.Controls.ClientControls
         /// </summary>
         protected virtual EdgeSecurityMode GetPageAuthentication(EdgeSecurityModel securityModel)
         {
-            return EdgeSecurityMode.Full;
+            return EdgeSecurityMode.FullAccess;
         }
 
         protected virtual void Load()

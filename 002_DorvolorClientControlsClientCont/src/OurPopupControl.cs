@@ -250,7 +250,7 @@ namespace Dorvolor.Client.Controls.ClientControls
            = DependencyProperty.Register("PopupContainerStyle"
                                , typeof(PopupDisplayStyle)
                                , typeof(OurPopupControl)
-                               , new FrameworkPropertyMetadata(PopupDisplayStyle.Stretch));
+                               , new FrameworkPropertyMetadata(PopupDisplayStyle.Standard));
 
         public PopupDisplayStyle PopupContainerStyle
         {
@@ -309,7 +309,7 @@ namespace Dorvolor.Client.Controls.ClientControls
         /// </summary>
         private void OurPopupControl_Opened(object sender, EventArgs e)
         {
-            if(this.PopupPlacement == PopupPlacementPosition.Justified)
+            if(this.PopupPlacement == PopupPlacementPosition.Auto)
                 _container.CalculatePopupBasePlacement();
             
             if (this.PopupAnimation == PopupAnimationType.Bounce)

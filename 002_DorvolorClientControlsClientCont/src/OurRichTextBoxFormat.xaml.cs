@@ -110,6 +110,21 @@ namespace Dorvolor.Client.Controls.ClientControls
 
         private void TextDecoration_Click(object sender, RoutedEventArgs e)
         {
+            // Each button toggles its formatting on the selection, as the editing keys do.
+            if (OurRichTextBox == null || _updatingSelection)
+                return;
+
+            if (sender == btnFontBold)
+                EditingCommands.ToggleBold.Execute(null, OurRichTextBox);
+            else if (sender == btnFontItalic)
+                EditingCommands.ToggleItalic.Execute(null, OurRichTextBox);
+            else if (sender == btnUnderline)
+                EditingCommands.ToggleUnderline.Execute(null, OurRichTextBox);
+            else if (sender == btnSubscript)
+                EditingCommands.ToggleSubscript.Execute(null, OurRichTextBox);
+            else if (sender == btnSuperscript)
+                EditingCommands.ToggleSuperscript.Execute(null, OurRichTextBox);
+            OurRichTextBox.Focus();
         }
 
         private void cmbFont_SelectionChanged(object sender, SelectionChangedEventArgs e)

@@ -131,7 +131,7 @@ namespace Dorvolor.Client.Controls.ClientControls
 		/// PrimaryCode.
 		/// </summary>
 		public static OpenPatientRoutedEventArgs RaiseOpenPatientEvent(DependencyObject target, int patientId,
-		                                                               PatientFolderSubPageType initialTab = PatientFolderSubPageType.Demographics,
+		                                                               PatientFolderSubPageType initialTab = PatientFolderSubPageType.Home,
 																	   object state = null, string primaryCode = null)
 		{
 			OpenPatientRoutedEventArgs args = new OpenPatientRoutedEventArgs();

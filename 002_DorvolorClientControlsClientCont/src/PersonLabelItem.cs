@@ -136,12 +136,12 @@ namespace Dorvolor.Client.Controls.ClientControls
                     break;
                 case PersonLabelMode.Patient:
                     // Patients open on the overview page.
-                    OurRoutedEventManager.RaiseOpenPatientEvent(this, this.Id, PatientFolderSubPageType.PageOverview, null, null);
+                    OurRoutedEventManager.RaiseOpenPatientEvent(this, this.Id, PatientFolderSubPageType.Home, null, null);
                     break;
                 case PersonLabelMode.Professional:
                     OurRoutedEventManager.RaiseOpenProfessionalEvent(this, this.Id);
                     break;
-                case PersonLabelMode.OtherReferrer:
+                case PersonLabelMode.ReferralOther:
                     OurRoutedEventManager.RaiseOpenOtherReferrerEvent(this, this.Id);
                     break;
             }
@@ -186,7 +186,7 @@ namespace Dorvolor.Client.Controls.ClientControls
                     label.ProfessionalId = this.Id;                    
                     this.PopupControl.PopupContent = label;
                     break;
-                case PersonLabelMode.OtherReferrer:
+                case PersonLabelMode.ReferralOther:
                     label.ReferrerOtherId = this.Id;                   
                     this.PopupControl.PopupContent = label;
                     break;
@@ -206,8 +206,8 @@ namespace Dorvolor.Client.Controls.ClientControls
             }
 
             this.PopupControl = new OurPopupControl();
-            this.PopupControl.Mode = DataTypes.Enumerations.PopupMode.SimpleInfoOnly;
-            this.PopupControl.PopupPlacement = PopupPlacementPosition.PlacementRight;
+            this.PopupControl.Mode = DataTypes.Enumerations.PopupMode.Hover;
+            this.PopupControl.PopupPlacement = PopupPlacementPosition.Right;
             // The content is filled lazily when the popup opens, rather than here, so the label
             // does not load contact details it may never show.
             this.PopupOpening += new EventHandler<EventArgs>(this.PersonLabelItem_PopupOpening); 

@@ -49,7 +49,7 @@ namespace Dorvolor.Client.Controls.ClientControls
 			PopupBaseVerticalOffsetProperty = DependencyProperty.Register("PopupBaseVerticalOffset", typeof(double), typeof(PopupContainer), new FrameworkPropertyMetadata(0.0));
 			PopupBaseHorizontalOffsetProperty = DependencyProperty.Register("PopupBaseHorizontalOffset", typeof(double), typeof(PopupContainer), new FrameworkPropertyMetadata(0.0));
 
-			PopupDisplayStyleProperty = DependencyProperty.Register("PopupDisplayStyle", typeof(PopupDisplayStyle), typeof(PopupContainer), new FrameworkPropertyMetadata(PopupDisplayStyle.Default));
+			PopupDisplayStyleProperty = DependencyProperty.Register("PopupDisplayStyle", typeof(PopupDisplayStyle), typeof(PopupContainer), new FrameworkPropertyMetadata(PopupDisplayStyle.Balloon));
 			FrameworkElement.DefaultStyleKeyProperty.OverrideMetadata(typeof(PopupContainer), new FrameworkPropertyMetadata(typeof(PopupContainer)));
 		}
 
@@ -148,7 +148,7 @@ namespace Dorvolor.Client.Controls.ClientControls
 				double leftSideFit = 0, rightSideFit = 0, topSideFit = 0, bottomSideFit = 0, maxSide = 0;
 				// Only Drop popups choose their side here; every other placement keeps what the
 				// parent popup was given.
-				if (popupPlacement == PopupPlacementPosition.Drop)
+				if (popupPlacement == PopupPlacementPosition.Auto)
 				{
 					// Each side's room is the distance from the anchor edge to the working-area
 					// edge. Example: anchor at X=100, width 50, area 0..1920 gives left 100 and

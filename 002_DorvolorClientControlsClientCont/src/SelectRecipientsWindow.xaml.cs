@@ -4,7 +4,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Data;
-using ClientGlobals;
 using Dorvolor.DataTypes.Helpers;
 using Dorvolor.DataTypes;
 namespace Dorvolor.Client.Controls.ClientControls

@@ -43,7 +43,7 @@ namespace Dorvolor.Client.Controls.ClientControls
             {
                 mode = EPadSignature.IsEPadConnected()
                     ? DataTypes.Enumerations.SignatureBoxMode.EPad
-                    : DataTypes.Enumerations.SignatureBoxMode.Ink;
+                    : DataTypes.Enumerations.SignatureBoxMode.InkCanvas;
             }
 
             switch (mode)
@@ -52,7 +52,7 @@ namespace Dorvolor.Client.Controls.ClientControls
                     this.CurrentSignatureBox = new EPadSignature();
                     break;
 
-                case DataTypes.Enumerations.SignatureBoxMode.Ink:
+                case DataTypes.Enumerations.SignatureBoxMode.InkCanvas:
                     this.CurrentSignatureBox = new InkSignatureBox();
                     break;
 

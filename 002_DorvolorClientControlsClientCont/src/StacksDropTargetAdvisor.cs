@@ -4,10 +4,6 @@ using System;
 using System.Data;
 using System.Windows;
 using System.Windows.Controls;
-using DevComponents.Schedule.Model;
-using Dorvolor.Client.CommonServer;
-using Dorvolor.Client.DataModel;
-using Dorvolor.Client.GlobalControls;
 using System.Windows.Controls.Primitives;
 using static Dorvolor.Client.Globals;
 
@@ -77,7 +73,7 @@ namespace Dorvolor.Client.Controls.ClientControls
         public DropTargetInsertionType GetDropTargetInsertionType(System.Windows.FrameworkElement targetElement)
         {
             // Drops are marked with a line between items rather than by highlighting the target.
-            return DropTargetInsertionType.LineBetween;
+            return DropTargetInsertionType.BeforeAfter;
         }
 
         public Type GetTargetElementType()

@@ -680,7 +680,7 @@ namespace Dorvolor.Client.Controls.ClientControls
         void OpenPatient(int? patientId, string primaryCode)
         {
             // A null patient id is passed on as 0.
-            OurRoutedEventManager.RaiseOpenPatientEvent(this, patientId.GetValueOrDefault(), PatientFolderSubPageType.Default, primaryCode, null);
+            OurRoutedEventManager.RaiseOpenPatientEvent(this, patientId.GetValueOrDefault(), PatientFolderSubPageType.Home, primaryCode, null);
             // With this setting on, opening a patient also removes the selected entry from its
             // stack. This acts on the current selection, not on the patient id passed in.
             if ((WidgetSettings != null) && (WidgetSettings.IsEntryRemovedOnOpen))
@@ -971,7 +971,7 @@ namespace Dorvolor.Client.Controls.ClientControls
         {
             // Right-clicking selects the item under the mouse before the context menu opens, so
             // the menu commands act on the node that was clicked.
-            var item = Dorvolor.Client.Helpers.VisualWalker.FindTypedParentInVisualTree<TreeViewItem>(e.OriginalSource as DependencyObject);
+            var item = VisualWalker.FindTypedParentInVisualTree<TreeViewItem>(e.OriginalSource as DependencyObject);
             if (item != null)
             {
                 item.IsSelected = true;

@@ -8,7 +8,6 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Input;
 using System.Windows.Controls.Primitives;
-using Dorvolor.Client.Config;
 using Dorvolor.Client.Controls.ClientControls;
 using static Dorvolor.Client.Globals;
 using Dorvolor.DataTypes;
@@ -281,7 +280,7 @@ namespace Dorvolor.Client.Controls.ClientControls
 
                     if (subgroupDetail.Element.HasSelectionList)
                         value.Template = (ControlTemplate)FindResource("listTemplate");
-                    else if (subgroupDetail.Element.SubgroupElementType == SubgroupElementType.Date)
+                    else if (subgroupDetail.Element.SubgroupElementType == SubgroupElementType.DateTime)
                         value.Template = (ControlTemplate)FindResource("dateTemplate");
                     else
                         value.Template = (ControlTemplate)FindResource("valueTemplate");
@@ -394,7 +393,7 @@ namespace Dorvolor.Client.Controls.ClientControls
             {
                 if (subgroupDetail.HasPrompt)
                 {
-                    if (subgroupDetail.Element.SubgroupElementType == SubgroupElementType.Date)
+                    if (subgroupDetail.Element.SubgroupElementType == SubgroupElementType.DateTime)
                     {
                         DateTime dtValue = DateTime.MinValue;
 

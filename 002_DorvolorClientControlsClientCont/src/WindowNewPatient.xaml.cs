@@ -170,7 +170,7 @@ namespace Dorvolor.Client.Controls.ClientControls
             // The name-and-birthdate flag is tested first, so when both flags are set the stronger
             // warning wins and the user must confirm twice. A No at either prompt returns before
             // anything is saved.
-            if ((duplicateTestResult & DuplicatePatientInformation.DuplicateNameAndBirthdate) == DuplicatePatientInformation.DuplicateNameAndBirthdate)
+            if ((duplicateTestResult & DuplicatePatientInformation.FirstAndLastNameAndBirthdate) == DuplicatePatientInformation.FirstAndLastNameAndBirthdate)
             {
                 MessageBoxResult firstResult = OurMessageBox.Show("There are other patients with the first name of \"" + NewPatient.FirstName + "\" and the last name of \"" + NewPatient.LastName + "\" and the birthdate of \"" + NewPatient.BirthDate.Value.ToShortDateString() + "\".  Do you wish to continue?", "Warning: Possible Duplicate patient", MessageBoxButton.YesNo, MessageBoxImage.Question, Globals.MainApplication.MainWindow);
                 if (firstResult == MessageBoxResult.No)
@@ -179,7 +179,7 @@ namespace Dorvolor.Client.Controls.ClientControls
                 if (secondResult == MessageBoxResult.No)
                     return;
             }
-            else if ((duplicateTestResult & DuplicatePatientInformation.DuplicateName) == DuplicatePatientInformation.DuplicateName)
+            else if ((duplicateTestResult & DuplicatePatientInformation.FirstAndLastName) == DuplicatePatientInformation.FirstAndLastName)
             {
                 MessageBoxResult result = OurMessageBox.Show("There are other patients with the first name of \"" + NewPatient.FirstName + "\" and the last name of \"" + NewPatient.LastName + "\".  Do you wish to continue?", "Warning: Possible duplicate patient", MessageBoxButton.YesNo, MessageBoxImage.Question, this);
                 if (result == MessageBoxResult.No)
@@ -237,10 +237,10 @@ namespace Dorvolor.Client.Controls.ClientControls
             switch (DorvolorMain.Default.DefaultNewPatientAction)
             {
                 case NewPatientCreationAction.OpenFolder:
-                    OurRoutedEventManager.RaiseOpenPatientEvent(this, patient.Id, PatientFolderSubPageType.Biographical);
+                    OurRoutedEventManager.RaiseOpenPatientEvent(this, patient.Id, PatientFolderSubPageType.Home);
                     break;
-                case NewPatientCreationAction.GotoApptBook:
-                    OurRoutedEventManager.RaiseGotoNextAppointmentEvent(this, patient.Id);
+                case NewPatientCreationAction.Schedule:
+                    OurRoutedEventManager.RaiseGotoNextAppointmentEvent(this, patient.Id, CommManager<IGrid>.Invoke("Grid", client => client.GetNextAppointmentData(patient.Id)));
                     // The smart scheduler opens in addition to the appointment-book event, and
                     // only when the grid setting asks for it.
                     if (Dorvolor.Client.Settings.Modules.Default.GridSettings.ShowExplorerWhenClickingOnNeedsAppointment)
@@ -626,7 +626,7 @@ namespace Dorvolor.Client.Controls.ClientControls
                 case NewPatientDataGroup.Address:
                     CopyAddressFromResParty();
                     break;
-                case NewPatientDataGroup.ContactDetail:
+                case NewPatientDataGroup.ContactInfo:
                     CopyContactInfoFromResParty();
                     break;
                 default:
@@ -648,7 +648,7 @@ namespace Dorvolor.Client.Controls.ClientControls
                 case NewPatientDataGroup.Address:
                     CopyAddressFromPatient();
                     break;
-                case NewPatientDataGroup.ContactDetail:
+                case NewPatientDataGroup.ContactInfo:
                     CopyContactInfoFromPatient();
                     break;
                 default:

@@ -13,13 +13,14 @@ using System.Threading.Tasks;
 using Dorvolor.Client.Controls.ClientControls;
 using Dorvolor.DataTypes;
 using Dorvolor.DataTypes.DataClasses;
-using Dorvolor.DataTypes.Utilities;
 using Dorvolor.DataTypes.Enumerations;
 using Dorvolor.DataTypes.DataModel;
 using Dorvolor.DataTypes.ExtensionMethods;
 
 using Dorvolor.Client;
 using Dorvolor.Server.PresentationLayer;
+using ContactDetail = Dorvolor.DataTypes.DataModel.ContactDetail;
+using FamilyRelationship = Dorvolor.DataTypes.FamilyRelationship;
 
 namespace Dorvolor.Client.Controls.ClientControls
 {

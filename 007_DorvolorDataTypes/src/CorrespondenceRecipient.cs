@@ -8,5 +8,19 @@ namespace Dorvolor.DataTypes
     [DataContract]
     public class CorrespondenceRecipient
     {
+        [DataMember]
+        public int RecordId { get; set; }
+
+        [DataMember]
+        public string Name { get; set; }
+
+        [DataMember]
+        public string Email { get; set; }
+
+        [DataMember]
+        public int OutputTableId { get; set; }
+
+        [DataMember]
+        public int PatientId { get; set; }
     }
 }

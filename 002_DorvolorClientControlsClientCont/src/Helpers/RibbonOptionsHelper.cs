@@ -333,8 +333,8 @@ namespace Dorvolor.Client.Controls.ClientControls.Helpers
 
             // Entries without a Name attribute are skipped. The rest are paired with their name so
             // they can be looked up in the panel's name scope.
-            List<de<string, XElement>> processList = parentElement.Elements()
-                .Where(ele => ele.Attributes("Name").FirstOrDefault() != null).Select(ele => new de<string, XElement>(ele.Attributes("Name").First().Value, ele)).ToList();
+            var processList = parentElement.Elements()
+                .Where(ele => ele.Attributes("Name").FirstOrDefault() != null).Select(ele => new { Name = ele.Attributes("Name").First().Value, Element = ele }).ToList();
 
             processList.ForEach(wrapper =>
             {
@@ -396,6 +396,25 @@ namespace Dorvolor.Client.Controls.ClientControls.Helpers
             }
         }
 
+        /// <summary>
+        /// Applies the stored settings of one tab: its entry is matched by the tab's Header, as the
+        /// Home tab's is, and its bars get their dialog and customize entry again.
+        /// </summary>
+        public static void ApplyRibbonSettings(this RibbonTab ribbonTab, Ribbon ribbon)
+        {
+            XDocument doc = XDocument.Parse(DorvolorMain.Default.RibbonSettings);
+            XElement ribbonTabElement = doc.Root.Elements("RibbonTab").Where(w => w.Attribute("Header").Value == ribbonTab.Header.ToString()).FirstOrDefault();
+            RibbonBarPanel panel = ribbonTab.Content as RibbonBarPanel;
+            if (ribbonTabElement == null || panel == null) return;
+
+            ApplyControlSettings(panel, ribbonTabElement);
+            foreach (RibbonBar bar in panel.Children.OfType<RibbonBar>())
+            {
+                bar.PopulateDialog();
+                AddCustomizeRibbonBar(bar);
+            }
+        }
+
         public static void ApplyBasicSettings(FrameworkElement control, XElement element)
         {
             if (control != null)
@@ -414,8 +433,8 @@ namespace Dorvolor.Client.Controls.ClientControls.Helpers
         {
             if (parentElement == null) return;
 
-            List<de<string, XElement>> processList = parentElement.Elements()
-                .Where(ele => ele.Attributes("Name").FirstOrDefault() != null).Select(ele => new de<string, XElement>(ele.Attributes("Name").First().Value, ele)).ToList();
+            var processList = parentElement.Elements()
+                .Where(ele => ele.Attributes("Name").FirstOrDefault() != null).Select(ele => new { Name = ele.Attributes("Name").First().Value, Element = ele }).ToList();
 
             processList.ForEach(wrapper =>
             {

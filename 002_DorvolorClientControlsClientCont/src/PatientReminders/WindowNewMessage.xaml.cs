@@ -88,7 +88,7 @@ namespace Dorvolor.Client.Controls.ClientControls.PatientReminders
 
 		#region Dependency Properties
 		#region SelectedSubgroupTable
-		public static readonly DependencyProperty SelectedSubgroupTableProperty = DependencyProperty.Register( "SelectedSubgroupTable", typeof( ReportTableType ), typeof( WindowNewMessage ), new FrameworkPropertyMetadata( ReportTableType.PatientDataEditable ) );
+		public static readonly DependencyProperty SelectedSubgroupTableProperty = DependencyProperty.Register( "SelectedSubgroupTable", typeof( ReportTableType ), typeof( WindowNewMessage ), new FrameworkPropertyMetadata( ReportTableType.Patient ) );
 		public ReportTableType SelectedSubgroupTable
 		{
 			get { return ( ReportTableType ) GetValue( SelectedSubgroupTableProperty); }

@@ -218,7 +218,7 @@ namespace Dorvolor.Client.Controls.ClientControls.PatientRewards
                 PatientId = patientId,
                 Points = pointValue
             }).ToList();
-            Globals.IntegrationAccessed(EdgeIntegration.D3, null);
+            Globals.IntegrationAccessed(EdgeIntegration.PatientRewards, null);
             CommManager<IPatientReward>.Invoke("PatientReward", client => client.SaveTrackingItems(trackingItems), ".SaveTrackingItems(trackingItems)");
         }
 

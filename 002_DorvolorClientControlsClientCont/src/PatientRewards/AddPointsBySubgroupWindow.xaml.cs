@@ -3,17 +3,12 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media.Animation;
-using Dorvolor.Client.Controls.Primitives;
 using static Dorvolor.Client.Globals;
 using Dorvolor.DataTypes.Interfaces;
 using System.ComponentModel;
 using Dorvolor.DataTypes;
 using System.Data.OleDb;
 using System.Security.Cryptography.X509Certificates;
-using Dorvolor.DataTypes.DataSetHelpers;
-using Dorvolor.DataTypes.Primitives;
-using ServersAbstract;
-using Dorvolor.ServerWrapper;
 
 namespace Dorvolor.Client.Controls.ClientControls.PatientRewards
 {

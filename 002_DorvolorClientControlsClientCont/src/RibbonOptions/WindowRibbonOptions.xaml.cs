@@ -13,11 +13,8 @@ using System.Windows.Input;
 using System.Xml.Linq;
 
 using Dorvolor.Client.Controls.ClientControls.Helpers;
-using Dorvolor.Client.Controls.ImagingControls;
-using Dorvolor.Client.RibbonTabs;
 using Dorvolor.Client.Settings;
 using DevComponents.WpfRibbon;
-using MorphingControls2;
 
 
 #endregion //Using Directives

@@ -13,7 +13,6 @@ using Dorvolor.DataTypes.DataClasses;
 using Dorvolor.DataTypes.Enumerations;
 using Dorvolor.DataTypes.Helpers;
 
-using ClientGlobals;
 
 namespace Dorvolor.Client.Controls.ClientControls.Security
 {
@@ -99,7 +98,7 @@ namespace Dorvolor.Client.Controls.ClientControls.Security
 				}
 				else
 				{
-					return EdgeSecurityMode.ParentControlled;
+					return EdgeSecurityMode.FullAccess;
 				}
 			}
 			set
@@ -259,10 +258,10 @@ namespace Dorvolor.Client.Controls.ClientControls.Security
 			EdgeSecurityMode groupAccess = helper.Access;
 			helper.ChildSecuritySettings.ForEach(child =>
 			{
-				child.CanEditAccess = groupAccess == EdgeSecurityMode.Custom;
-				if (child.Access == EdgeSecurityMode.Custom)
+				child.CanEditAccess = groupAccess == EdgeSecurityMode.Undefined;
+				if (child.Access == EdgeSecurityMode.Undefined)
 				{
-					child.Access = EdgeSecurityMode.ParentControlled;
+					child.Access = EdgeSecurityMode.FullAccess;
 				}
 			});
 		}
@@ -293,7 +292,7 @@ namespace Dorvolor.Client.Controls.ClientControls.Security
 		{
 			return new List<string>
 		    {
-		        EnumUtils.ToDescriptionString(EdgeSecurityMode.ParentControlled),
+		        EnumUtils.ToDescriptionString(EdgeSecurityMode.FullAccess),
 		        EnumUtils.ToDescriptionString(EdgeSecurityMode.NoAccess),
 		        EnumUtils.ToDescriptionString(EdgeSecurityMode.ReadOnly),
 		    };
@@ -382,16 +381,16 @@ namespace Dorvolor.Client.Controls.ClientControls.Security
 			{
 				case EdgeSecurityMode.NoAccess:
 				case EdgeSecurityMode.ReadOnly:
-				case EdgeSecurityMode.ParentControlled:
+				case EdgeSecurityMode.FullAccess:
 					return EnumUtils.ToDescriptionString((EdgeSecurityMode)value);
-				case EdgeSecurityMode.Custom:
+				case EdgeSecurityMode.Undefined:
 					if (parameter != null)
 					{
 						return Messages.Custom;
 					}
 					else
 					{
-						return EnumUtils.ToDescriptionString(EdgeSecurityMode.ParentControlled);
+						return EnumUtils.ToDescriptionString(EdgeSecurityMode.FullAccess);
 					}
 				default:
 					return string.Empty;
@@ -403,9 +402,9 @@ namespace Dorvolor.Client.Controls.ClientControls.Security
 		/// </summary>
 		public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
 		{
-			if (value.ToString() == EnumUtils.ToDescriptionString(EdgeSecurityMode.ParentControlled))
+			if (value.ToString() == EnumUtils.ToDescriptionString(EdgeSecurityMode.FullAccess))
 			{
-				return EdgeSecurityMode.ParentControlled;
+				return EdgeSecurityMode.FullAccess;
 			}
 			else if (value.ToString() == EnumUtils.ToDescriptionString(EdgeSecurityMode.NoAccess))
 			{
@@ -417,11 +416,11 @@ namespace Dorvolor.Client.Controls.ClientControls.Security
 			}
 			else if (value.ToString() == Messages.Custom)
 			{
-				return EdgeSecurityMode.Custom;
+				return EdgeSecurityMode.Undefined;
 			}
 			else
 			{
-				return EdgeSecurityMode.ParentControlled;
+				return EdgeSecurityMode.FullAccess;
 			}
 		}
 

@@ -195,7 +195,7 @@ namespace Dorvolor.Client.Controls.ClientControls.Tasks
 
             if (tagToUse == null)
             {
-                var fastFind = new WindowFastFind(ReportTableType.Individual, ReportTableType.Individual, true);
+                var fastFind = new WindowFastFind(ReportTableType.Patient, ReportTableType.Patient, true);
                 fastFind.Owner = Window.GetWindow(this);
                 var result = fastFind.ShowDialog();
 

@@ -9,7 +9,6 @@ namespace Dorvolor.Client.Controls.ClientControls.TimeClock
     using DataTypes;
     using Dorvolor.Server.PresentationLayer.EventContracts;
     using Dorvolor.Server.PresentationLayer.SubscriptionContracts;
-    using Dorvolor.Client.Internals;
     using System.Collections.ObjectModel;
     using Dorvolor.Server.PresentationLayer;
     using System.Windows.Threading;

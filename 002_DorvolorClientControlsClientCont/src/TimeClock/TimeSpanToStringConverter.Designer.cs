@@ -6,7 +6,6 @@ namespace Dorvolor.Client.Controls.ClientControls.TimeClock
     using DataTypes.DataClasses;
     using DataTypes;
     using Dorvolor.Server.PresentationLayer.EventContracts;
-    using Dorvolor.Client.Internals;
     using Dorvolor.Server.PresentationLayer;
     using System.Windows.Data;
     using System.Globalization;

@@ -1,4 +1,5 @@
 using System.Runtime.Serialization;
+using Dorvolor.DataTypes.DataModel;
 
 namespace Dorvolor.DataTypes.DataClasses
 {
@@ -9,5 +10,21 @@ namespace Dorvolor.DataTypes.DataClasses
     [DataContract]
     public class ContactDetail
     {
+        [DataMember]
+        public string Description { get; set; }
+
+        [DataMember]
+        public ContactCategory Category { get; set; }
+
+        [DataMember]
+        public int? PatientId { get; set; }
+
+        [DataMember]
+        public int? ResponsiblePartyId { get; set; }
+
+        public ContactDetail Clone()
+        {
+            return (ContactDetail)MemberwiseClone();
+        }
     }
 }

@@ -11,5 +11,9 @@ namespace Dorvolor.DataTypes.DataClasses
         PatientRewardSettingType? SettingType { get; set; }
 
         string SettingValue { get; set; }
+
+        int Id { get; }
+
+        bool IsDirty { get; }
     }
 }

@@ -5,5 +5,12 @@ namespace Dorvolor.DataTypes.Interfaces
     /// </summary>
     public interface IOfficeCalendarAppointmentMember
     {
+        string FirstName { get; }
+
+        string LastName { get; }
+
+        string PracticeName { get; }
+
+        string MemberType { get; }
     }
 }

@@ -13,5 +13,13 @@ namespace Dorvolor.DataTypes
 
         [DataMember]
         public string Name { get; set; }
+
+        /// <summary>
+        /// The "none" entry (Id 0) that heads a pick list, named in lower case when asked.
+        /// </summary>
+        public static GenericDbItem DbItemFactoryNoneItem(bool lowerCase)
+        {
+            return new GenericDbItem { Id = 0, Name = lowerCase ? Messages.NoneLowerCase : Messages.None };
+        }
     }
 }

@@ -574,6 +574,7 @@ namespace Dorvolor.Client.Controls.ClientControls.ContractControls
                     }
                 });
             }
+            RaisePhaseChangedEvent();
         }
 
         #endregion Other Methods

@@ -121,6 +121,7 @@ namespace Dorvolor.Client.Controls.ClientControls.ContractControls
 			_deferUpdates = true;
 			Amount = Contract == null ? 0m : Contract.UnallocatedContractAmount;
 			TotalAmount = Contract == null ? 0m : Contract.AllocatedAmount;
+			txtAmount.Value = Amount.Amount;
 			UpdatePercentage();
 			_deferUpdates = false;
 		}
@@ -159,7 +160,8 @@ namespace Dorvolor.Client.Controls.ClientControls.ContractControls
 		}
 
 		private void txtAmount_TextChanged(object sender, TextChangedEventArgs e) {
-
+			// The typed amount is the fee; text that isn't a number counts as no amount.
+			Amount = txtAmount.Value == null ? new Money() : new Money((decimal)txtAmount.Value);
 		}
 
 		private static object CoerceAmountValue(DependencyObject d, object value) {

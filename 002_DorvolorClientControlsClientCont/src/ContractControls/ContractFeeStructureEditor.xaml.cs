@@ -13,8 +13,6 @@ using Dorvolor.DataTypes.DataClasses;
 using Dorvolor.DataTypes.Converters;
 
 
-using Dorvolor.Client.Controls.GeneralControls;
-using Dorvolor.Client.Controls.ClientControls.BaseControls;
 using Dorvolor.Client.Controls.ClientControls.ContractControls;
 
 namespace Dorvolor.Client.Controls.ClientControls.ContractControls
@@ -380,7 +378,7 @@ namespace Dorvolor.Client.Controls.ClientControls.ContractControls
             // Without the ChangePastContractFees right, fees dated before today's system date are
             // dropped from the delete. The user is told once, and the remaining fees are still
             // deleted.
-            if (Globals.SecurityModel.ChangePastContractFees != EdgeSecurityMode.Allow) {
+            if (Globals.SecurityModel.ChangePastContractFees != EdgeSecurityMode.FullAccess) {
                 var pastFees = transactions.FindAll(tran => tran.Date < Globals.Data.SystemDateTime.Date);
                 if (pastFees.Count > 0) {
                     MessageBox.Show("User does not have rights to delete or change past transactions.");
@@ -714,10 +712,10 @@ namespace Dorvolor.Client.Controls.ClientControls.ContractControls
         /// </summary>
         private void SetupEditorPopups() {
             _dateShifterPopup = new OurPopupControl();
-            _dateShifterPopup.PopupPlacement = PopupPlacementPosition.TopRight;
+            _dateShifterPopup.PopupPlacement = PopupPlacementPosition.Top;
             _dateShifterPopup.PopupAnimation = PopupAnimationType.Fade;
-            _dateShifterPopup.PopupContainerStyle = PopupDisplayStyle.Metro;
-            _dateShifterPopup.Mode = PopupMode.Popup;
+            _dateShifterPopup.PopupContainerStyle = PopupDisplayStyle.Standard;
+            _dateShifterPopup.Mode = PopupMode.Manual;
 
             Binding binding = new Binding("IsMouseOver");
             binding.Source = txtMovePaymentsForward;

@@ -5,8 +5,6 @@ using System.Windows;
 using System.Windows.Controls;
 using Dorvolor.DataTypes.Enumerations;
 using Dorvolor.DataTypes.ExtensionMethods;
-using Dorvolor.CommonServer.ClientCommands;
-using Dorvolor.DataTypes.ClientQueries;
 using Dorvolor.DataTypes;
 
 namespace Dorvolor.Client.Controls.ClientControls.ContractControls
@@ -51,9 +49,9 @@ namespace Dorvolor.Client.Controls.ClientControls.ContractControls
 
             // An account with no interval yet is written back as monthly on the account itself,
             // not just in the display, so the default is kept when the account is saved.
-            if (account != null && account.OpenEndChargeInterval == Interval.NotApplicable)
+            if (account != null && account.OpenEndChargeInterval == Interval.None)
             {
-                account.OpenEndChargeInterval = Interval.Month;
+                account.OpenEndChargeInterval = Interval.Monthly;
             }
 
         }

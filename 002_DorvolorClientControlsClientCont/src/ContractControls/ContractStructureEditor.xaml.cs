@@ -155,7 +155,7 @@ namespace Dorvolor.Client.Controls.ClientControls.ContractControls
 		{
 			base.OnRender(drawingContext);
 
-			btnChangeTreatmentFee.IsEnabled = SecurityModel.ChangeTreatmentFee == EdgeSecurityMode.Modify;
+			btnChangeTreatmentFee.IsEnabled = SecurityModel.ChangeTreatmentFee == EdgeSecurityMode.FullAccess;
 
 			// Makes sure one tab is always selected, with Allocation as the default.
 			if (btnAllocation.IsChecked != true && btnFees.IsChecked != true && btnSummary.IsChecked != true)
@@ -189,7 +189,10 @@ namespace Dorvolor.Client.Controls.ClientControls.ContractControls
 			allocationControl.ClearLog();
 		}
 
-		protected virtual void OnSelectedContractChanged(DependencyPropertyChangedEventArgs e) { }
+		protected virtual void OnSelectedContractChanged(DependencyPropertyChangedEventArgs e)
+		{
+			SetDataSource();
+		}
 
 		// Private Methods (30) 
 
@@ -405,8 +408,19 @@ namespace Dorvolor.Client.Controls.ClientControls.ContractControls
 			btnAllocation.IsChecked = true;
 		}
 
+		/// <summary>
+		/// Hands the contracts to the tab editors. The fee editor works on one contract: the selected
+		/// one, or else the first.
+		/// </summary>
 		private void SetDataSource()
 		{
+			totalFeeEditor.Accounts = Contracts;
+			allocationControl.Accounts = Contracts;
+			allocationControl.ContractAmount = (Contracts == null || Contracts.Count == 0) ? new Money() : Contracts[0].ContractGroupAmount;
+			feeEditor.Accounts = Contracts;
+			feeEditor.SelectedContract = SelectedContract ?? (Contracts == null ? null : Contracts.FirstOrDefault());
+			openEndFeeEditor.Accounts = Contracts;
+			summaryContainer.Contracts = Contracts;
 		}
 
 		private static void OnContractsChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)

@@ -3,6 +3,7 @@ namespace Dorvolor.Client.Controls.ClientControls.ContractControls
     using Globals = Dorvolor.Client.Globals;
     using System.Windows;
     using System.Windows.Controls;
+    using System.Windows.Data;
     using System.Collections.Generic;
     using DataTypes;
     using DataTypes.DataClasses;
@@ -176,7 +177,7 @@ namespace Dorvolor.Client.Controls.ClientControls.ContractControls
             }
             else if (rbnCollapsed.IsChecked == true)
             {
-                DetailMode = ContractSummaryDetailMode.Collapsed;
+                DetailMode = ContractSummaryDetailMode.Summary;
             }
             else if (rbnExpanded.IsChecked == true)
             {
@@ -203,7 +204,11 @@ namespace Dorvolor.Client.Controls.ClientControls.ContractControls
         /// </summary>
         private void CreateContractSummaries()
         {
-
+            // Each contract shows as its percentage bars (payments, charges, time line); the item
+            // container styles of the detail mode apply around them.
+            var summary = new FrameworkElementFactory(typeof(ContractPercentageBarContainer));
+            summary.SetBinding(ContractPercentageBarContainer.ContractProperty, new Binding());
+            lstSummaries.ItemTemplate = Contracts == null ? null : new DataTemplate { VisualTree = summary };
         }
 
         /// <summary>
@@ -218,7 +223,7 @@ namespace Dorvolor.Client.Controls.ClientControls.ContractControls
 
             switch (mode)
             {
-                case ContractSummaryDetailMode.Collapsed:
+                case ContractSummaryDetailMode.Summary:
                     // Checking a button fires DetailButton_Checked, which sets DetailMode and so
                     // applies the matching style.
                     rbnCollapsed.IsChecked = true;
@@ -253,7 +258,7 @@ namespace Dorvolor.Client.Controls.ClientControls.ContractControls
             }
             else if (rbnCollapsed.IsChecked == true)
             {
-                DorvolorMain.Default.FinancialSettings.ContractSummaryViewMode = ContractSummaryDetailMode.Collapsed;
+                DorvolorMain.Default.FinancialSettings.ContractSummaryViewMode = ContractSummaryDetailMode.Summary;
             }
             else if (rbnExpanded.IsChecked == true)
             {
@@ -272,7 +277,7 @@ namespace Dorvolor.Client.Controls.ClientControls.ContractControls
 
             switch (DetailMode)
             {
-                case ContractSummaryDetailMode.Collapsed:
+                case ContractSummaryDetailMode.Summary:
                     // FindResource throws if a key is missing. The three keys are declared in this
                     // control's Resources.
                     newStyle = FindResource("CollapsedViewStyle") as Style;

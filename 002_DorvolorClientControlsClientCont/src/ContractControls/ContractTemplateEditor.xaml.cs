@@ -6,12 +6,10 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Data;
 using Dorvolor.DataTypes.DataClasses;
-using Dorvolor.DataTypes.StringResources;
 using static Dorvolor.Client.Globals;
 using Dorvolor.DataTypes.DataModel;
 using Dorvolor.DataTypes.Enumerations;
 using Dorvolor.DataTypes.EventArguments;
-using Dorvolor.DataTypes.Extensions;
 using Dorvolor.Client.Controls;
 
 namespace Dorvolor.Client.Controls.ClientControls.ContractControls
@@ -303,8 +301,17 @@ namespace Dorvolor.Client.Controls.ClientControls.ContractControls
 
 		private void RefreshContractTemplateViews()
 		{
+			UpdateAllocationStates();
+
+			// The period fee groups are rebuilt after the allocation update, and this step is
+			// skipped when no template is set.
+			if (TemplateToEdit != null)
+			{
+				TemplateToEdit.RefreshPeriodFeeGroup();
+			}
+
 			// The filters only run again when a view is refreshed, so every view is refreshed
-			// after the details list changes.
+			// after the details list and the period fee groups changed.
 			var viewSourceKeys = new[] { "InitialFeeViewSource", "AdjustmentViewSource", "PeriodFeeViewSource", "RetentionFeeViewSource" };
 			foreach (var key in viewSourceKeys)
 			{
@@ -314,16 +321,6 @@ namespace Dorvolor.Client.Controls.ClientControls.ContractControls
 					cViewSource.View.Refresh();
 				}
 			}
-			UpdateAllocationStates();
-
-			if (TemplateToEdit == null)
-			{
-				return;
-			}
-
-			// The period fee groups are rebuilt after the allocation update, and this step is
-			// skipped when no template is set.
-			TemplateToEdit.RefreshPeriodFeeGroup();
 		}
 
 		private void UpdateAllocationStates()

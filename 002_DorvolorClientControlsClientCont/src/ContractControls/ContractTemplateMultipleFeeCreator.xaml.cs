@@ -106,7 +106,7 @@ namespace Dorvolor.Client.Controls.ClientControls.ContractControls {
                 GroupId = Guid.NewGuid(),
                 MonthOffset = int.Parse(txtMonths.Text),
                 PaymentInterval = (cboPaymentInterval.SelectedItem as GenericDbItem).Id,
-                TreatmentFeeTypeId = DataTypes.Enumerations.TreatmentFeeType.InstallmentFee
+                TreatmentFeeTypeId = DataTypes.Enumerations.TreatmentFeeType.PeriodFee
             };
             return detail;
         }
@@ -136,7 +136,7 @@ namespace Dorvolor.Client.Controls.ClientControls.ContractControls {
                     MonthOffset = months,
                     PaymentInterval = paymentInterval,
                     Percent = percentPerPayment,
-                    TreatmentFeeTypeId = DataTypes.Enumerations.TreatmentFeeType.InstallmentFee
+                    TreatmentFeeTypeId = DataTypes.Enumerations.TreatmentFeeType.PeriodFee
                 };
                 installments.Add(detail);
                 // The payment interval id is added straight to the month offset, so the ids are

@@ -87,7 +87,7 @@ namespace Dorvolor.Client.Controls.ClientControls.ContractControls {
             // PaymentPlanFee is given no description, and any type not listed here is left without
             // one too.
             switch (TreatmentFeeType) {
-                case TreatmentFeeType.MiscellaneousFee:
+                case TreatmentFeeType.Adjustment:
                     // The query handler requires an adjustment whenever the adjustment editors are
                     // shown. Those editors are shown only for miscellaneous fees, so the selected
                     // item here is not null.
@@ -101,7 +101,7 @@ namespace Dorvolor.Client.Controls.ClientControls.ContractControls {
                 case TreatmentFeeType.RetentionFee:
                     templateDetail.Description = Messages.RetentionFee;
                     break;
-                case TreatmentFeeType.PaymentPlanFee:
+                case TreatmentFeeType.PeriodFee:
                     break; 
             }
 
@@ -114,12 +114,12 @@ namespace Dorvolor.Client.Controls.ClientControls.ContractControls {
         protected virtual void OnTreatmentFeeTypeChanged(DependencyPropertyChangedEventArgs e) {
             // Miscellaneous fees use an adjustment instead of a contract-start due date, so the
             // two editor groups are always shown in opposite states.
-            ShowContractStartEditors = (TreatmentFeeType != TreatmentFeeType.MiscellaneousFee);
-            ShowAdjustmentEditors= (TreatmentFeeType == TreatmentFeeType.MiscellaneousFee);
+            ShowContractStartEditors = (TreatmentFeeType != TreatmentFeeType.Adjustment);
+            ShowAdjustmentEditors= (TreatmentFeeType == TreatmentFeeType.Adjustment);
             // The adjustment list is loaded the first time a miscellaneous fee is selected. It is
             // not reloaded while _adjustments stays null, and this code never assigns it, so every
             // switch back to MiscellaneousFee reloads the list.
-            if (TreatmentFeeType == TreatmentFeeType.MiscellaneousFee && _adjustments == null) {
+            if (TreatmentFeeType == TreatmentFeeType.Adjustment && _adjustments == null) {
                 LoadContractFeeAdjustments();
             }
         }

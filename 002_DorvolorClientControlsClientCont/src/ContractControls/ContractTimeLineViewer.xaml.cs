@@ -16,7 +16,6 @@ using Dorvolor.DataTypes.Enumerations;
 using Dorvolor.DataTypes.ExtensionMethods;
 using Dorvolor.Server.PresentationLayer;
 using Dorvolor.Client;
-using Dorvolor.DataTypes.Utilities;
 
 namespace Dorvolor.Client.Controls.ClientControls.ContractControls
 {
@@ -217,15 +216,15 @@ namespace Dorvolor.Client.Controls.ClientControls.ContractControls
             switch (timeLineItem.TimeLineItemType)
             {
                 case ContractTimeLineItemType.ContractCreated:
-                case ContractTimeLineItemType.AccountBalanceChanged:
-                case ContractTimeLineItemType.TransactionDatesChanged:
+                case ContractTimeLineItemType.ContractLastFeeDate:
+                case ContractTimeLineItemType.ContractFirstFeeDate:
                 {
                     // Milestone and offer viewers receive only the contract; the snapshot viewer
                     // also receives the entry id to pick the statement version.
                     timeLineDetailViewer = new ContractMilestoneViewer() {Contract = Contract};
                     break;
                 }
-                case ContractTimeLineItemType.StatementVersioned:
+                case ContractTimeLineItemType.ContractStructureChanged:
                 {
                     timeLineDetailViewer = new ContractSnapshotViewer()
                     {
@@ -234,8 +233,8 @@ namespace Dorvolor.Client.Controls.ClientControls.ContractControls
                     };
                     break;
                 }
-                case ContractTimeLineItemType.FunderOfferCreated:
-                case ContractTimeLineItemType.FunderOfferUpdated:
+                case ContractTimeLineItemType.ProposalCreated:
+                case ContractTimeLineItemType.ContractCreatedFromProposal:
                 {
                     timeLineDetailViewer = new ProposalHistoryViewer() {Contract = Contract};
                     break;

@@ -6,7 +6,6 @@ using System.Windows.Input;
 
 using Dorvolor.DataTypes;
 using Dorvolor.DataTypes.Enumerations;
-using Dorvolor.DataTypes.Primitives;
 using Dorvolor.DataTypes.DataClasses;
 
 namespace Dorvolor.Client.Controls.ClientControls.ContractControls
@@ -69,7 +68,7 @@ namespace Dorvolor.Client.Controls.ClientControls.ContractControls
         {
             if (this.Contract == null || this.Contract.ContractCharges.Count == 0)
             {
-                amountInput.FeeDate = SystemDateTime.Date;
+                amountInput.FeeDate = Globals.Data.SystemDateTime.Date;
             }
             else
             {
@@ -90,8 +89,8 @@ namespace Dorvolor.Client.Controls.ClientControls.ContractControls
                 IsCharge = true,
                 IsDeleted = false,
                 ParentAccount = this.Contract,
-                Type = TransactionType.TreatmentCharge,
-                ContractFeeType = TreatmentFeeType.InitialCharge,
+                Type = TransactionType.ContractCharge,
+                ContractFeeType = TreatmentFeeType.InitialFee,
                 Description = Dorvolor.DataTypes.Messages.InitialFee
             };
 

@@ -43,7 +43,7 @@ namespace Dorvolor.Client.Controls.ClientControls.ContractControls
             // calculate the sum of payments to date + any refunds given back
             // NOTE: refunds will be negative so addition works
             paymentsToDate = Math.Abs((from tran in Contract.Transactions
-                                       where (tran.FeeType == TreatmentFeeType.Receipt || tran.IsReceipt)
+                                       where (tran.Type == TransactionType.Receipt || tran.IsReceipt)
                                        select tran.Amount.Amount).Sum());
             // special case, no contract amount and no payments to date
             if (paymentsToDate == 0 && contractAmount == 0)

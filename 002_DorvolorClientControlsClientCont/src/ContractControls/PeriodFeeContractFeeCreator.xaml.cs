@@ -4,9 +4,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Linq;
-using Dorvolor.Client.Controls.ClientControls.Commands;
-using Dorvolor.Client.ControlsCommon;
-using Dorvolor.Client.ControlsCommon.ItemsControls;
 using Dorvolor.DataTypes;
 using Dorvolor.DataTypes.DataClasses;
 using Dorvolor.DataTypes.Enumerations;
@@ -287,7 +284,7 @@ namespace Dorvolor.Client.Controls.ClientControls.ContractControls
 				Date = feeDate,
 				Description = Messages.InstallmentDue,
 				IsDeleted = false,
-				Type = TransactionType.PeriodFee
+				Type = TransactionType.ContractCharge
 			};
 		}
 		#endregion

@@ -596,7 +596,7 @@ namespace Dorvolor.Client.Controls.ClientControls.ContractControls
 
         private void InitialFeeViewSource_Filter(object sender, FilterEventArgs e)
         {
-            e.Accepted = ((e.Item as ContractProposalTransaction).FeeType == TreatmentFeeType.InitialPatientPayment);
+            e.Accepted = ((e.Item as ContractProposalTransaction).FeeType == TreatmentFeeType.InitialFee);
         }
 
         private void ManuallyEditProposal(ContractProposal proposal)
@@ -680,7 +680,7 @@ namespace Dorvolor.Client.Controls.ClientControls.ContractControls
 
         private void RetentionFee_Filter(object sender, FilterEventArgs e)
         {
-            e.Accepted = ((e.Item as ContractProposalTransaction).FeeType == TreatmentFeeType.RetainerFee);
+            e.Accepted = ((e.Item as ContractProposalTransaction).FeeType == TreatmentFeeType.RetentionFee);
         }
 
         private void startDatePicker_SelectedDateChanged(object sender, SelectionChangedEventArgs e)
@@ -776,7 +776,7 @@ namespace Dorvolor.Client.Controls.ClientControls.ContractControls
         {
             // Without ReadWrite rights for contract creation the command is disabled, and
             // StatusMessage keeps its previous text.
-            if (Globals.SecurityModel == null || Globals.SecurityModel.CreateContract != EdgeSecurityMode.ReadWrite)
+            if (Globals.SecurityModel == null || Globals.SecurityModel.CreateContract != EdgeSecurityMode.FullAccess)
                 return false;
             
             // StatusMessage is refreshed each time WPF requeries this command, so the status bar

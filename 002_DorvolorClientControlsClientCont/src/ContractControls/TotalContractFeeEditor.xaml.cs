@@ -12,14 +12,9 @@ using System.Globalization;
 using Dorvolor.DataTypes;
 using Dorvolor.DataTypes.DataClasses;
 using Dorvolor.DataTypes.DataModel;
-using Dorvolor.DataTypes.DataModel.Interfaces;
 using Dorvolor.DataTypes.ExtensionMethods;
 using Dorvolor.Client;
 using Dorvolor.Client.Controls.ClientControls;
-using Dorvolor.Client.Controls.MgrControls;
-using Dorvolor.Client.Controls.ClientControls.PatientControls;
-using Dorvolor.Client.Controls.MgrControls.PatientManagement;
-using Dorvolor.Client.Controls.MgrControls.ContractManagement;
 using Dorvolor.Server.PresentationLayer;
 using System.ServiceModel;
 

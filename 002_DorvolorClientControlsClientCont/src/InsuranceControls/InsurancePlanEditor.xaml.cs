@@ -4,7 +4,6 @@ using System.Windows.Data;
 using System.Windows.Input;
 using Dorvolor.Client.Helpers;
 using Dorvolor.DataTypes.DataModel;
-using Dorvolor.ClientGlobals;
 
 namespace Dorvolor.Client.Controls.ClientControls.InsuranceControls
 {

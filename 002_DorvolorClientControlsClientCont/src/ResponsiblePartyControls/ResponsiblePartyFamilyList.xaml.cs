@@ -6,7 +6,6 @@ using System.Windows.Input;
 using System.Data;
 using Dorvolor.DataTypes.DataClasses;
 using Dorvolor.DataTypes.Enumerations;
-using Dorvolor.DataTypes.Primitives;
 using Dorvolor.Server.PresentationLayer;
 
 namespace Dorvolor.Client.Controls.ClientControls.ResponsiblePartyControls

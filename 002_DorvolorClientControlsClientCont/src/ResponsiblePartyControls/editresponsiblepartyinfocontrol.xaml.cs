@@ -8,9 +8,7 @@ using System.Windows.Controls;
 using System.Windows.Data;
 
 using Dorvolor.Client.Controls.ClientControls.InsuranceControls;
-using Dorvolor.Client.Controls.ClientControls.PatientControls;
 using Dorvolor.Client.Helpers;
-using Dorvolor.DataDictionary;
 using Dorvolor.DataTypes;
 using Dorvolor.DataTypes.DataClasses;
 using Dorvolor.DataTypes.DataModel;
@@ -19,9 +17,8 @@ using Dorvolor.DataTypes.EventArguments;
 using Dorvolor.DataTypes.ExtensionMethods;
 using Dorvolor.Server;
 using Dorvolor.Server.PresentationLayer;
-using Dorvolor.Client.PatientUtilities;
-using Validations = Dorvolor.DataTypes.Validations;
-using Dorvolor.DataTypes.ReferenceData;
+using ContactDetail = Dorvolor.DataTypes.DataClasses.ContactDetail;
+using FamilyRelationship = Dorvolor.DataTypes.FamilyRelationship;
 
 namespace Dorvolor.Client.Controls.ClientControls.ResponsiblePartyControls
 {
@@ -339,6 +336,8 @@ namespace Dorvolor.Client.Controls.ClientControls.ResponsiblePartyControls
             if (Globals.IsLoggedIn)
             {
                 cmbUserDefList1.ItemsSource = Globals.Data.ResPartyCustomList;
+                cmbStatements.ItemsSource = Globals.Data.SendStatementFilters;
+                cboRelationship.ItemsSource = CommManager<ISystemData>.Invoke("SystemData", client => client.GetFamilyRelationships());
 
                 // Late Fee
                 List<LateFee> lateFees = new List<LateFee>(Globals.Data.LateFees);

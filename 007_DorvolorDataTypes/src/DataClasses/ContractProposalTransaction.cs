@@ -1,5 +1,6 @@
 using System;
 using System.Runtime.Serialization;
+using Dorvolor.DataTypes.Enumerations;
 
 namespace Dorvolor.DataTypes.DataClasses
 {
@@ -11,5 +12,14 @@ namespace Dorvolor.DataTypes.DataClasses
     {
         [DataMember]
         public DateTime Date { get; set; }
+
+        [DataMember]
+        public Money Amount { get; set; }
+
+        [DataMember]
+        public string Description { get; set; }
+
+        [DataMember]
+        public TreatmentFeeType FeeType { get; set; }
     }
 }

@@ -1,7 +1,5 @@
 using Dorvolor.DataTypes;
 using Dorvolor.DataTypes.DataClasses;
-using Dorvolor.DataTypes.Primitives;
-using Dorvolor.DataTypes.Primitives.Data;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
@@ -11,11 +9,8 @@ using System.Windows.Documents;
 using System.Windows.Media.Animation;
 using Dorvolor.Server.PresentationLayer;
 using Dorvolor.Client.Converters;
-using Dorvolor.Client.GridControl.BusinessManagers;
 using Dorvolor.Client;
 using Xceed.Wpf.DataGrid;
-using Dorvolor.Client.Primitives;
-using Dorvolor.Global;
 
 namespace Dorvolor.Client.Controls.ClientControls.ContractControls.ProposedContractWizardPages
 {

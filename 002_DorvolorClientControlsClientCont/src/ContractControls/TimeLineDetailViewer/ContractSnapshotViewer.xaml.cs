@@ -7,7 +7,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Animation;
 using System.ComponentModel.Composition;
-using Dorvolor.Client.Controls.ClientControls.Controls;
 using DevComponents.WpfRibbon;
 
 namespace Dorvolor.Client.Controls.ClientControls.ContractControls.TimeLineDetailViewer

@@ -1,6 +1,5 @@
 using Dorvolor.DataTypes.DataClasses;
 using Dorvolor.DataTypes;
-using Dorvolor.Client.Controls.ClientControls.Controls;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;

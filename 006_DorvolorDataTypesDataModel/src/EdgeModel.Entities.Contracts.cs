@@ -4,7 +4,7 @@ using System.Runtime.Serialization;
 namespace Dorvolor.DataTypes.DataModel
 {
     // Scalar properties of EdgeModel entities that the contract screens (002 ContractControls,
-    // ResponsiblePartyControls) read: the other half of the partial classes in EdgeModel.Entities.cs.
+    // ResponsiblePartyControls, InsuranceControls) read: the other half of the partial classes in EdgeModel.Entities.cs.
 
     public partial class ContractClass
     {
@@ -139,5 +139,37 @@ namespace Dorvolor.DataTypes.DataModel
             }
         }
         private decimal _defaultAmount;
+    }
+    public partial class Employer
+    {
+        [DataMember]
+        public string Name
+        {
+            get { return _name; }
+            set
+            {
+                if (_name != value)
+                {
+                    _name = value;
+                    OnPropertyChanged("Name");
+                }
+            }
+        }
+        private string _name;
+
+        [DataMember]
+        public bool IsInactive
+        {
+            get { return _isInactive; }
+            set
+            {
+                if (_isInactive != value)
+                {
+                    _isInactive = value;
+                    OnPropertyChanged("IsInactive");
+                }
+            }
+        }
+        private bool _isInactive;
     }
 }

@@ -19,6 +19,7 @@ using Dorvolor.Server;
 using Dorvolor.Server.PresentationLayer;
 using ContactDetail = Dorvolor.DataTypes.DataClasses.ContactDetail;
 using FamilyRelationship = Dorvolor.DataTypes.FamilyRelationship;
+using Employer = Dorvolor.DataTypes.DataModel.Employer;
 
 namespace Dorvolor.Client.Controls.ClientControls.ResponsiblePartyControls
 {

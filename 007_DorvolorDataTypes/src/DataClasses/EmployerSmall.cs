@@ -10,5 +10,8 @@ namespace Dorvolor.DataTypes.DataClasses
     {
         [DataMember]
         public int Id { get; set; }
+
+        [DataMember]
+        public string Name { get; set; }
     }
 }

@@ -21,6 +21,12 @@ namespace Dorvolor.DataTypes
         public int OutputTableId { get; set; }
 
         [DataMember]
-        public int PatientId { get; set; }
+        public int? PatientId { get; set; }
+
+        /// <summary>
+        /// The history entry saved for this recipient; 0 until the group is saved.
+        /// </summary>
+        [DataMember]
+        public int CorrespondenceId { get; set; }
     }
 }

@@ -27,6 +27,11 @@ namespace Dorvolor.DataTypes.DataModel
         [DataMember]
         public string SettingValue { get { return _settingValue; } set { _settingValue = value; OnPropertyChanged("SettingValue"); } }
         private string _settingValue;
+
+        public bool IsDirty
+        {
+            get { return ChangeTracker.State != ObjectState.Unchanged; }
+        }
     }
 
     public partial class PatientRewardPrize : IPatientRewardPrize

@@ -4,7 +4,7 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Media;
 using DevComponents.WpfRibbon;
-using ClientControls.Primitives;
+using Dorvolor.Client.Controls.ClientControls.Primitives;
 
 namespace Dorvolor.Client.Controls.ClientControls
 {

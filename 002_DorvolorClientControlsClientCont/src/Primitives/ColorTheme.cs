@@ -5,7 +5,7 @@ using System.Windows.Data;
 using System.Windows.Media;
 using Dorvolor.Client.Controls.ClientControls;
 
-namespace ClientControls.Primitives
+namespace Dorvolor.Client.Controls.ClientControls.Primitives
 {
     /// <summary>
     /// Colour chooser of the text formatting bars: a ColorPickerDropDown whose picks are reported by

@@ -4,7 +4,7 @@ using System.Runtime.Serialization;
 namespace Dorvolor.DataTypes.DataModel
 {
     // Scalar properties of EdgeModel entities that the contract screens (002 ContractControls,
-    // ResponsiblePartyControls, InsuranceControls) read: the other half of the partial classes in EdgeModel.Entities.cs.
+    // ResponsiblePartyControls, InsuranceControls) and the employer editor read: the other half of the partial classes in EdgeModel.Entities.cs.
 
     public partial class ContractClass
     {
@@ -156,6 +156,81 @@ namespace Dorvolor.DataTypes.DataModel
             }
         }
         private string _name;
+
+        [DataMember]
+        public string Address
+        {
+            get { return _address; }
+            set
+            {
+                if (_address != value)
+                {
+                    _address = value;
+                    OnPropertyChanged("Address");
+                }
+            }
+        }
+        private string _address;
+
+        [DataMember]
+        public string AddressLine2
+        {
+            get { return _addressLine2; }
+            set
+            {
+                if (_addressLine2 != value)
+                {
+                    _addressLine2 = value;
+                    OnPropertyChanged("AddressLine2");
+                }
+            }
+        }
+        private string _addressLine2;
+
+        [DataMember]
+        public string City
+        {
+            get { return _city; }
+            set
+            {
+                if (_city != value)
+                {
+                    _city = value;
+                    OnPropertyChanged("City");
+                }
+            }
+        }
+        private string _city;
+
+        [DataMember]
+        public string State
+        {
+            get { return _state; }
+            set
+            {
+                if (_state != value)
+                {
+                    _state = value;
+                    OnPropertyChanged("State");
+                }
+            }
+        }
+        private string _state;
+
+        [DataMember]
+        public string Zip
+        {
+            get { return _zip; }
+            set
+            {
+                if (_zip != value)
+                {
+                    _zip = value;
+                    OnPropertyChanged("Zip");
+                }
+            }
+        }
+        private string _zip;
 
         [DataMember]
         public bool IsInactive

@@ -9,7 +9,7 @@ namespace Dorvolor.Client.Controls.ClientControls
 	using System.Windows.Media.Imaging;
 
 	using global::Dorvolor.DataTypes.EventArguments;
-	using global::Dorvolor.DataTypes.ExtensionMethods.StringExtensionMethods;
+	using global::Dorvolor.DataTypes.ExtensionMethods;
 
 	#region CollapsableHeaderControl Class
 

@@ -6,7 +6,6 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Media;
 using System.Reflection;
-using DataModel;
 using Dorvolor.DataTypes.ExtensionMethods;
 
 

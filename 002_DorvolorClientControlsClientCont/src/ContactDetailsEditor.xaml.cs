@@ -6,6 +6,7 @@ using System.Windows.Controls;
 using System.Windows.Data;
 using static Dorvolor.Client.Globals;
 using Dorvolor.DataTypes.DataClasses;
+using ContactCategory = Dorvolor.DataTypes.DataModel.ContactCategory;
 using Dorvolor.DataTypes.ExtensionMethods;
 using Dorvolor.DataTypes.Interfaces;
 using Xceed.Wpf.DataGrid;

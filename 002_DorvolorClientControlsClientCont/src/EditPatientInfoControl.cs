@@ -14,7 +14,8 @@ using Dorvolor.Client.Helpers;
 using Dorvolor.Client.Integrations.PluginInterfaces;
 using Dorvolor.DataTypes;
 using Dorvolor.DataTypes.DataClasses;
-using Dorvolor.DataTypes.DataModel;
+using ObjectState = Dorvolor.DataTypes.DataModel.ObjectState;
+using Professional = Dorvolor.DataTypes.DataModel.Professional;
 using Dorvolor.DataTypes.Enumerations;
 using Dorvolor.DataTypes.EventArguments;
 using Dorvolor.DataTypes.ExtensionMethods;
@@ -519,7 +520,7 @@ namespace Dorvolor.Client.Controls.ClientControls
 		private void cmdAddReferralOtherReferrer_Click(object sender, RoutedEventArgs e)
 		{
 			EndEdit();
-			WindowFastFind win = new WindowFastFind(ReportTableType.ReferralOther, ReportTableType.ReferralOther, true);
+			WindowFastFind win = new WindowFastFind(ReportTableType.Referral, ReportTableType.Referral, true);
 			win.Owner = Window.GetWindow(this);
 			win.FastFindControl.Search();
 			bool? result = win.ShowDialog();
@@ -627,7 +628,7 @@ namespace Dorvolor.Client.Controls.ClientControls
 
         private void CopyContactInfoFromResParty_Click(object sender, RoutedEventArgs e)
         {
-            RaiseDataFromResPartyRequested(NewPatientDataGroup.Contacts);
+            RaiseDataFromResPartyRequested(NewPatientDataGroup.ContactInfo);
         }
 
 		public void dgReferrers_CellEditEnding(object sender, RoutedEventArgs e)
@@ -674,8 +675,8 @@ namespace Dorvolor.Client.Controls.ClientControls
 
         private void SetSecurity() 
         {
-            this.cboOffice.IsEnabled = Globals.SecurityModel.TransferOffice == EdgeSecurityMode.Full;
-            this.cboOrthodontist.IsEnabled = Globals.SecurityModel.TransferOrthodontist == EdgeSecurityMode.Full;
+            this.cboOffice.IsEnabled = Globals.SecurityModel.TransferOffice == EdgeSecurityMode.FullAccess;
+            this.cboOrthodontist.IsEnabled = Globals.SecurityModel.TransferOrthodontist == EdgeSecurityMode.FullAccess;
         }
 
         private void fastFindSelector_SelectionChanged(object sender, EventArgs e)

@@ -4,8 +4,6 @@ using System.Windows;
 using System.Windows.Controls;
 using static Dorvolor.Client.Globals;
 using Dorvolor.Client.Helpers;
-using Dorvolor.Client.Windows;
-using Dorvolor.ClientControls.Primitives;
 using Dorvolor.DataTypes.DataClasses;
 using Dorvolor.DataTypes.Financial;
 

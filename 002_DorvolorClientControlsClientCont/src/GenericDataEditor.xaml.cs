@@ -284,35 +284,35 @@ namespace Dorvolor.Client.Controls.ClientControls
                 UIElement generatedInputLabels = null;
                 switch (keyValuePair.Value.InputControlType)
                 {
-                    case GenericDataInputControlType.InputTextBox:
+                    case GenericDataInputControlType.TextBox:
                         generatedInputControl = CreateInputTextBox(keyValuePair.Key.Name, rowCounter);
                         // Column 0 holds the label and column 1 holds the control. Both share the
                         // same row index.
                         generatedInputLabels = CreateLabelControl(keyValuePair.Value.LabelText, rowCounter);
                         break;
-                    case GenericDataInputControlType.InputCheckBox:
+                    case GenericDataInputControlType.CheckBox:
                         generatedInputControl = CreateInputCheckBox(keyValuePair.Key.Name, keyValuePair.Value.LabelText, rowCounter);
                         // The check box shows its own text, so the label cell is left blank to
                         // keep column 0 filled.
                         generatedInputLabels = CreateLabelControl(string.Empty, rowCounter);
                         break;
-                    case GenericDataInputControlType.InputComboBox:
+                    case GenericDataInputControlType.ComboBox:
                         generatedInputControl = CreateInputComboBox(keyValuePair.Key.Name, keyValuePair.Value.DataSourceEnumType, rowCounter);
                         generatedInputLabels = CreateLabelControl(keyValuePair.Value.LabelText, rowCounter);
                         break;
-                    case GenericDataInputControlType.InputPasswordBox:
+                    case GenericDataInputControlType.PasswordBox:
                         generatedInputControl = CreateInputPasswordBox(keyValuePair.Key.Name, rowCounter);
                         generatedInputLabels = CreateLabelControl(keyValuePair.Value.LabelText, rowCounter);
                         break;
-                    case GenericDataInputControlType.InputFolderBrowser:
+                    case GenericDataInputControlType.FolderBrowser:
                         generatedInputControl = CreateFolderBrowser(keyValuePair.Key.Name, rowCounter);
                         generatedInputLabels = CreateLabelControl(keyValuePair.Value.LabelText, rowCounter);
                         break;
-                    case GenericDataInputControlType.InputFileBrowser:
+                    case GenericDataInputControlType.FileBrowser:
                         generatedInputControl = CreateFileBrowser(keyValuePair.Key.Name, rowCounter);
                         generatedInputLabels = CreateLabelControl(keyValuePair.Value.LabelText, rowCounter);
                         break;
-                    case GenericDataInputControlType.InputComboBoxWithDataSource:
+                    case GenericDataInputControlType.ComboBoxWithDataSource:
                         // A DataSourceName naming no property of DataClass leaves the combo box
                         // empty. GetProperty throws if the name is null.
                         var dataSourcePropertyInfo = DataClass.GetType().GetProperty(keyValuePair.Value.DataSourceName);
@@ -324,7 +324,7 @@ namespace Dorvolor.Client.Controls.ClientControls
                         generatedInputControl = CreateInputComboBoxWithDataSource(keyValuePair.Key.Name, dataSource, keyValuePair.Value.SelectedValuePath, keyValuePair.Value.DisplayMemberPath, rowCounter);
                         generatedInputLabels = CreateLabelControl(keyValuePair.Value.LabelText, rowCounter);
                         break;
-                    case GenericDataInputControlType.InputButton:
+                    case GenericDataInputControlType.Button:
                         generatedInputControl = CreateButton(keyValuePair.Key.Name, rowCounter, keyValuePair.Value.ClickEvent, keyValuePair.Value.LabelText);
                         // Buttons carry their caption themselves and take no label.
                         generatedInputLabels = null;

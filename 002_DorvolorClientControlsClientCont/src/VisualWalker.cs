@@ -13,7 +13,7 @@ namespace Dorvolor.Client.Controls.ClientControls
         /// The nearest ancestor of type T (the element itself included), or null. Elements outside
         /// the visual tree (such as content elements) are walked through their logical parent.
         /// </summary>
-        public static T FindTypedParentInVisualTree<T>(DependencyObject element) where T : DependencyObject
+        public static T FindTypedParentInVisualTree<T>(this DependencyObject element) where T : DependencyObject
         {
             while (element != null && !(element is T))
             {
@@ -25,7 +25,7 @@ namespace Dorvolor.Client.Controls.ClientControls
         /// <summary>
         /// Every descendant of type T in the visual tree, depth first.
         /// </summary>
-        public static IEnumerable<T> FindVisualChildren<T>(DependencyObject element) where T : DependencyObject
+        public static IEnumerable<T> FindVisualChildren<T>(this DependencyObject element) where T : DependencyObject
         {
             if (element == null)
                 yield break;

@@ -11,7 +11,7 @@ namespace Dorvolor.Client.Controls.ClientControls
   /// Toast payload. Show hosts one shared ToastNotificationWindow on its own STA thread with its
   /// own dispatcher. Later notifications reuse that window while it exists.
   /// </summary>
-  public class Notification
+  public class Notification : INotifyPropertyChanged
   {
     private static ToastNotificationWindow _notificationWindow;
 

@@ -157,7 +157,7 @@ namespace Dorvolor.Server
         /// items are shared, not copied. A null clone returns null. Any exception ends the copy
         /// where it is and returns the clone as filled so far.
         /// </summary>
-        public static T PropertyClone<T>(T source, T clone, bool cloneCollections = false) {
+        public static T PropertyClone<T>(this T source, T clone, bool cloneCollections = false) {
             if (clone == null) {
                 return clone;
             }

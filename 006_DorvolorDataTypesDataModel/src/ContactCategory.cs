@@ -112,6 +112,17 @@ namespace Dorvolor.DataTypes.DataModel
         }
         private int _contactTypeId;
 
+        /// <summary>
+        /// The category's contact type (cell phone, phone number, email...).
+        /// </summary>
+        [DataMember]
+        public Dorvolor.DataTypes.DataClasses.ContactType Type { get; set; }
+
+        public bool IsInactive
+        {
+            get { return ctInactive != 0; }
+        }
+
         #endregion
 
         #region Navigation Properties

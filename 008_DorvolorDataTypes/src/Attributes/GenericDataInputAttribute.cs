@@ -17,5 +17,20 @@ namespace Dorvolor.DataTypes.Attributes
         public GenericDataInputControlType InputControlType { get; set; }
 
         public string ClickEvent { get; set; }
+
+        /// <summary>
+        /// The enum whose values fill a ComboBox input.
+        /// </summary>
+        public Type DataSourceEnumType { get; set; }
+
+        /// <summary>
+        /// The data class's property that lists a ComboBoxWithDataSource input's items, with the
+        /// paths of their value and shown text.
+        /// </summary>
+        public string DataSourceName { get; set; }
+
+        public string SelectedValuePath { get; set; }
+
+        public string DisplayMemberPath { get; set; }
     }
 }

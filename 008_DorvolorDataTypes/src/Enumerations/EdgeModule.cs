@@ -103,11 +103,11 @@ namespace Dorvolor.DataTypes.Enumerations {
         /// Bits 1048576 through 536870912 are reserved spares; using one means renaming it in place
         /// so its bit stays the same.
         /// </summary>
-        [Description("Not Used")]
-        Module21 = 1048576,
+        [Description("Spelling")]
+        Spelling = 1048576,
 
-        [Description("Not Used")]
-        Module22 = 2097152,
+        [Description("Spelling Basic")]
+        SpellingBasic = 2097152,
 
         [Description("Not Used")]
         Module23 = 4194304,

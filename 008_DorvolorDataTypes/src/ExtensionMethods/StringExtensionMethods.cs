@@ -73,6 +73,22 @@ namespace Dorvolor.DataTypes.ExtensionMethods {
         }
 
         /// <summary>
+        /// True for a phone number of ten digits (or eleven with a leading 1) and no letters; it comes
+        /// back as "(555) 123-4567". Other text gives false and an empty result.
+        /// </summary>
+        public static bool IsValidPhoneNumber(this string value, out string formatted) {
+            var digits = value.ToStrippedPhoneNumber() ?? string.Empty;
+            if (digits.Length == 11 && digits[0] == '1')
+                digits = digits.Substring(1);
+            if (digits.Length != 10 || value.HasLetter()) {
+                formatted = string.Empty;
+                return false;
+            }
+            formatted = "(" + digits.Substring(0, 3) + ") " + digits.Substring(3, 3) + "-" + digits.Substring(6);
+            return true;
+        }
+
+        /// <summary>
         /// Keeps letters, digits and underscores.
         /// </summary>
         public static string RemoveSpecialCharacters(this string value) {

@@ -170,8 +170,7 @@ namespace Dorvolor.Client.Controls.ClientControls
             var wrapPanel = new WrapPanel();
             Grid.SetRow(wrapPanel, rowCounter);
             Grid.SetColumn(wrapPanel, 1);
-            // FindResource throws if the style key cannot be found. The host must provide every
-            // style named in this class.
+            // The styles named in this class are in GenericDataEditor.xaml's resources.
             var textBoxStyle = FindResource("BrowserTextBoxStyle") as Style;
             var buttonStyle = FindResource("BrowserButtonStyle") as Style;
             var browseTextBox = new TextBox { Style = textBoxStyle };

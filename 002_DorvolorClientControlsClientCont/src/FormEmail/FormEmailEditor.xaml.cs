@@ -25,9 +25,9 @@ namespace Dorvolor.Client.Controls.ClientControls.FormEmail
         {
         }
 
-        public bool FormEmailClientSettings
+        public DataTypes.DataClasses.FormEmailClientSettings FormEmailClientSettings
         {
-            get { return (bool)GetValue(FormEmailClientSettingsProperty); }
+            get { return (DataTypes.DataClasses.FormEmailClientSettings)GetValue(FormEmailClientSettingsProperty); }
             set { SetValue(FormEmailClientSettingsProperty, value); }
         }
 

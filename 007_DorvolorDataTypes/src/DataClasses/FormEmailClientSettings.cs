@@ -8,5 +8,10 @@ namespace Dorvolor.DataTypes.DataClasses
     [DataContract]
     public class FormEmailClientSettings
     {
+        [DataMember]
+        public string ReturnEmailAddress { get; set; }
+
+        [DataMember]
+        public string PracticeWebsite { get; set; }
     }
 }

@@ -19,11 +19,6 @@ namespace Biometrics
         public event EventHandler<EventArgs> ScanComparisonBeginning;
 
         ///<summary>
-        /// Occurs when reader has something interesting to say.
-        ///</summary>
-        public override event EventHandler<ScannerStatusMessageEventArgs> ScannerStatusMessage;
-
-        ///<summary>
         /// Gets the singleton instance of the ScanExisting class.
         ///</summary>
         public static ScanExisting Instance { get { return Nested.InternalInstance; } }

@@ -15,11 +15,6 @@ namespace Biometrics
         ///</summary>
         public override event EventHandler<ScanCompleteEventArgs> ScanComplete;
 
-        ///<summary>
-        /// Occurs when the scanner has information to share with the client.
-        ///</summary>
-        public override event EventHandler<ScannerStatusMessageEventArgs> ScannerStatusMessage;
-
         /// <summary>
         /// A property which sets and retrieves the fingerprint X image size.
         /// </summary>
@@ -109,6 +104,35 @@ namespace Biometrics
             // Safe to call when Instance is null; call it before the application exits.
             if (Instance != null)
                 Instance.QuitScanningPrivate();
+        }
+
+        /// <summary>
+        /// Called when the reader finishes a sample; only a Good enrollment feature extraction
+        /// reaches ScanComplete, with the print drawn at OutputImageX by OutputImageY.
+        /// </summary>
+        public override void OnComplete(object capture, string readerSerialNumber, DPFP.Sample sample)
+        {
+            DPFP.Capture.CaptureFeedback captureFeedback = DPFP.Capture.CaptureFeedback.None;
+            var features = new DPFP.FeatureSet();
+            var extractor = new DPFP.Processing.FeatureExtraction();
+            extractor.CreateFeatureSet(sample, DPFP.Processing.DataPurpose.Enrollment, ref captureFeedback, ref features);
+
+            if (captureFeedback == DPFP.Capture.CaptureFeedback.Good)
+            {
+                var ms = new System.IO.MemoryStream();
+                features.Serialize(ms);
+
+                var picture = new System.Drawing.Bitmap(OutputImageX, OutputImageY);
+                _convertSample.ConvertToPicture(sample, ref picture);
+
+                //send the enrollment features and their picture to the applet
+                if (ScanComplete != null)
+                    ScanComplete(this, new ScanCompleteEventArgs(ms.ToArray(), picture));
+            }
+            else
+            {
+                OnScannerStatusMessage("Poor fingerprint read.  Try again.");
+            }
         }
     }
 }

@@ -1,5 +1,6 @@
 namespace Dorvolor.Client.Controls.ClientControls.ContractControls
 {
+    using Globals = Dorvolor.Client.Globals;
     using System;
     using System.Collections.Generic;
     using System.Collections.ObjectModel;
@@ -573,6 +574,7 @@ namespace Dorvolor.Client.Controls.ClientControls.ContractControls
                     }
                 });
             }
+            RaisePhaseChangedEvent();
         }
 
         #endregion Other Methods

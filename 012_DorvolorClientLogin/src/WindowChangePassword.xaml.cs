@@ -10,6 +10,7 @@ namespace Dorvolor.Client.Login {
     using Dorvolor.Server.Common.Encryption;
     using Dorvolor.Server.PresentationLayer;
     using WpfAnimatedGif;
+    using Globals = Dorvolor.Client.Globals;
 
     public partial class WindowChangePassword : Window {
 

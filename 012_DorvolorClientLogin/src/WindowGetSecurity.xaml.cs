@@ -55,7 +55,7 @@ namespace Dorvolor.Client.Login
                 // Bind to Fingerprint device available property
                 var binding = new Binding("IsFingerprintReaderAvailable")
                 {
-                    Source = ((ScannerUsingBase)Biometrics.ScanExisting.Instance).IsFingerprintReaderAvailable
+                    Source = Biometrics.ScanExisting.Instance
                 };
                 this.SetBinding(IsFingerprintReaderAvailableProperty, binding);
 

@@ -65,7 +65,8 @@ namespace Dorvolor.DataTypes.ImagingClasses
         MediumOnClient,
         Small,
         None,
-        ExternalFile
+        ExternalFile,
+        JpegFrontalSmiling
     }
 
     /// <summary>

@@ -10,8 +10,7 @@ using Dorvolor.DataTypes.DataClasses;
 using Dorvolor.DataTypes.Enumerations;
 using Dorvolor.DataTypes.Helpers;
 using Dorvolor.Client;
-using Dorvolor.Client.Globals;
-using Dorvolor.Client.HumanResources;
+using static Dorvolor.Client.Globals;
 using PresentationLayer = Dorvolor.Server.PresentationLayer;
 
 namespace OurDataAccess.HumanResources
@@ -697,7 +696,7 @@ namespace OurDataAccess.HumanResources
         public static string GetActiveEmployeeCorrespondence(long operatorId)
         {
         	var result = CommManager<PresentationLayer.ICorrespondenceHistory>.Invoke(
-				 "CorrespondencHistory",
+				 "CorrespondenceHistory",
 				 client => client.GetOperatorCorrespondence((int)operatorId));
 
         	return Compression.Decompress(result);
@@ -782,9 +781,14 @@ namespace OurDataAccess.HumanResources
             return Data.TimeCategories;
         }
 
+        /// <summary>
+        /// The description of the default time clock category, or an empty string when no category
+        /// is marked as the default.
+        /// </summary>
         public static string GetTCCategory()
         {
-            return "ball sack";
+            TimeCategory defaultCategory = GetTimeCategories().Find(category => category.IsDefault);
+            return defaultCategory == null ? string.Empty : defaultCategory.Description;
         }
 
         /// <summary>

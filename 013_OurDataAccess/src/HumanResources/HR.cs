@@ -1,5 +1,4 @@
 using System.Windows;
-using Dorvolor.DataTypes.HumanResources;
 using Dorvolor.DataTypes.Helpers;
 
 namespace OurDataAccess.HumanResources

@@ -8,6 +8,8 @@ using Dorvolor.DataTypes;
 using Dorvolor.DataTypes.DataModel;
 using Dorvolor.DataTypes.Enumerations;
 using Dorvolor.Server.PresentationLayer;
+using Globals = Dorvolor.Client.Globals;
+using Office = Dorvolor.DataTypes.DataModel.Office;
 
 namespace OurDataAccess.SignIn
 {
@@ -20,6 +22,11 @@ namespace OurDataAccess.SignIn
             return jsonString;
         }
 
+        public string GetOnDeckDataByFingerprint(byte[] biometricData)
+        {
+            return CommManager<IOperatory>.Invoke<string>("Operatory", client => client.GetOnDeckDataByFingerprint(biometricData));
+        }
+
         internal void SignInPatient(int patientId, int appointmentId)
         {
             Guid controlId = Guid.NewGuid();    // Used as a unique identifications for when the control is submitted
@@ -30,7 +37,7 @@ namespace OurDataAccess.SignIn
 
             try
             {
-                CommManager<IOperatory>.Invoke("Operatory", client => client.SetOperatoryAction(appointmentId, patientId, OperatoryAction.Signin, controlId));
+                CommManager<IOperatory>.Invoke("Operatory", client => client.SetOperatoryAction(appointmentId, patientId, OperatoryAction.SignIn, controlId));
 
                 // In development mode, confirm the sign-in and pause!
                 if (Globals.Data.IsSignInDevelopmentMode)

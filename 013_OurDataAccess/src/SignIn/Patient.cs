@@ -11,9 +11,9 @@ namespace OurDataAccess.SignIn
 {
     public static class Patient
     {
-        public static String FindFingerPrint()
+        public static String FindFingerPrint(byte[] biometricData)
         {
-            return string.Empty;
+            return new DorvolorPatientAccess().GetOnDeckDataByFingerprint(biometricData);
         }
         public static String FindPatient(String searchData, Int32 officeId)
         {

@@ -9,7 +9,7 @@ using System.Runtime.CompilerServices;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using Dorvolor.Client.Globals;
+using static Dorvolor.Client.Globals;
 using Dorvolor.Client.Helpers;
 using Dorvolor.DataTypes;
 using Dorvolor.DataTypes.DataClasses;
@@ -218,7 +218,7 @@ namespace Dorvolor.Client.Controls.ClientControls.PatientRewards
                 PatientId = patientId,
                 Points = pointValue
             }).ToList();
-            Globals.IntegrationAccessed(EdgeIntegration.D3, null);
+            Globals.IntegrationAccessed(EdgeIntegration.PatientRewards, null);
             CommManager<IPatientReward>.Invoke("PatientReward", client => client.SaveTrackingItems(trackingItems), ".SaveTrackingItems(trackingItems)");
         }
 

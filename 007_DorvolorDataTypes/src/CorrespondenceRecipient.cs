@@ -9,6 +9,18 @@ namespace Dorvolor.DataTypes
     public class CorrespondenceRecipient
     {
         [DataMember]
+        public int RecordId { get; set; }
+
+        [DataMember]
+        public string Name { get; set; }
+
+        [DataMember]
+        public string Email { get; set; }
+
+        [DataMember]
+        public int OutputTableId { get; set; }
+
+        [DataMember]
         public int? PatientId { get; set; }
 
         /// <summary>

@@ -76,7 +76,7 @@ namespace MelsaFen
 
         public static List<string> xpsDocPaths = new List<string>();
 
-        public static string SaveDirectory = System.IO.Path.Combine(Globals.ApplicationDataPath, "MelsaFen");
+        public static string SaveDirectory = System.IO.Path.Combine(Dorvolor.DataTypes.Globals.ApplicationDataPath, "MelsaFen");
 
         public static string SelectedAnalysis = null;
 
@@ -472,12 +472,15 @@ namespace MelsaFen
             // partial calibration.
             structurecalibration = calibration;
 
-            // Report mode opens no main window. If no analysis could be produced, the app shuts
-            // down.
+            // Report mode opens no main window: it writes the analysis, if one can be produced,
+            // and the app shuts down.
             if (args.Length > 2 && args[2].ToUpper() == "REPORT")
             {
                 PrimaryCode = args[0];
                 string patientDir = System.IO.Path.Combine(PathVpImaging, PrimaryCode);
+                // Analysis glues its file name onto the folder, so it needs the trailing separator
+                // frmMain gives it too.
+                if (!patientDir.EndsWith("\\")) patientDir += "\\";
                 string patDataPath = System.IO.Path.Combine(patientDir, "patdata.xml");
                 string tracePath = System.IO.Path.Combine(patientDir, args[1]);
                 var trace = new Trace(patientDir, patDataPath, tracePath, TheBrushes[0]);
@@ -492,7 +495,6 @@ namespace MelsaFen
                 {
                     Mouse.OverrideCursor = Cursors.Wait;
                     Mouse.OverrideCursor = Cursors.Arrow;
-                    return;
                 }
                 Shutdown();
                 return;
@@ -1234,7 +1236,7 @@ namespace MelsaFen
             var melsaFenData = new MelsaFenData
                                     {
                                         PrimaryCode = PrimaryCode,
-                                        CompressedBytes = Compression.Compress(filepath.ReadFromFile(), CompressionType.Tgz),
+                                        CompressedBytes = Compression.Compress(filepath.ReadFromFile(), CompressionType.GZip),
                                         FileName = System.IO.Path.GetFileName(filepath)
                                     };
 

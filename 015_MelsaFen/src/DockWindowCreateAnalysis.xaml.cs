@@ -10,6 +10,7 @@ using System.Windows.Input;
 using System.Xml;
 using System.Xml.XPath;
 using DevComponents.WpfDock;
+using Dorvolor.DataTypes.ExtensionMethods;
 using System.Collections.ObjectModel;
 
 namespace MelsaFen

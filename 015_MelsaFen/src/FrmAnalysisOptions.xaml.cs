@@ -20,8 +20,8 @@ namespace MelsaFen
     using System.Xml.XPath;
 
     using Dorvolor.Client.Controls.ClientControls;
+    using Dorvolor.DataTypes.ExtensionMethods;
 
-    using MelsaFen.Properties;
 
     #endregion
 

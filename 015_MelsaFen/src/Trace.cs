@@ -647,6 +647,7 @@ namespace MelsaFen
                 tmpXmlWriter.WriteElementString("BoltonRotate", BoltonRotate.ToString(CultureInfo.InvariantCulture));
                 tmpXmlWriter.WriteElementString("BoltonScale", BoltonScale.ToString(CultureInfo.InvariantCulture));
                 tmpXmlWriter.WriteElementString("BoltonGender", BoltonGender);
+                tmpXmlWriter.WriteElementString("BoltonRace", BoltonRace);
                 
                 tmpXmlWriter.WriteElementString("ShowTrace", _showTrace.ToString(CultureInfo.InvariantCulture));
                 tmpXmlWriter.WriteElementString("ShowBolton", _showBolton.ToString(CultureInfo.InvariantCulture));

@@ -19,9 +19,6 @@ using System.Windows.Xps.Packaging;
 
 using ImagingLibrary;
 
-using DataTypes;
-using DataTypes.Primitives;
-using ClientGlobals;
 
 
 using Dorvolor.Client;

@@ -6,7 +6,6 @@ namespace MelsaFen {
     using System.Windows.Input;
     using System.Windows.Threading;
     using Leadtools;
-    using DataTypes;
     using System.Printing;
 
     /// <summary>

@@ -8,7 +8,6 @@ using System.Windows.Media;
 using System.Windows.Media.Animation;
 using System.Windows.Shapes;
 using System.Xml;
-using ClientGlobals;
 using System.Windows.Media.Effects;
 using System.Globalization;
 

@@ -31,7 +31,6 @@ using OurDataAccess;
 
 
 using MelsaFen;
-using ClientControls;
 
 using DevComponents;
 using DevComponents.WpfDock;

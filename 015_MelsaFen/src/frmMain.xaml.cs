@@ -19,9 +19,6 @@ using System.Windows.Xps.Packaging;
 
 using ImagingLibrary;
 
-using DataTypes;
-using DataTypes.Primitives;
-using ClientGlobals;
 
 
 using Dorvolor.Client;
@@ -34,7 +31,6 @@ using OurDataAccess;
 
 
 using MelsaFen;
-using ClientControls;
 
 using DevComponents;
 using DevComponents.WpfDock;

@@ -3,6 +3,7 @@ using System.Windows;
 using System.Windows.Threading;
 using Dorvolor.Client;
 using Dorvolor.Client.Helpers;
+using Dorvolor.Client.Login;
 using Dorvolor.Client.Settings;
 
 namespace DorvolorClient
@@ -23,10 +24,9 @@ namespace DorvolorClient
             Globals.SetupProxy();
             Globals.PublishVersion = ClientVersionHelper.GetPublishVersion();
 
-            // WindowLogin.Login() (012) logs in here once its part builds; until then no login
-            // succeeds and the program ends.
-            bool? loggedIn = null;
-            if (loggedIn != true)
+            // The login window checks the installation's activation and the server's answer; the
+            // program ends when the login is refused or cancelled.
+            if (WindowLogin.Login() != true)
             {
                 Shutdown();
                 return;

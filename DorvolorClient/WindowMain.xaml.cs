@@ -245,6 +245,49 @@ namespace DorvolorClient
             ShowScreen("Contract time line", new ContractTimeLineViewer { Contract = LoadContract() });
         }
 
+        /// <summary>
+        /// The patient's contract proposals, one editor a proposed contract. The editors raise
+        /// apply and delete for the host, which passes them to the financial contract.
+        /// </summary>
+        private void ContractProposals_Click(object sender, RoutedEventArgs e)
+        {
+            int patientId = PatientId;
+            var editors = new StackPanel();
+            foreach (var group in CommManager<IFinancial>.Invoke("Financial", client => client.GetContractProposals(patientId)).GroupBy(proposal => proposal.GroupId))
+            {
+                editors.Children.Add(new ProposedSingleContractGroupEditor
+                {
+                    ProposedContractGroup = new ProposedContractGroup
+                    {
+                        Description = group.First().Description,
+                        ContractAmount = group.GroupBy(proposal => proposal.ResPartyInsuranceHash).Sum(member => member.First().AllocatedAmount.Amount),
+                        Proposals = group.ToList()
+                    }
+                });
+            }
+            var window = ShowScreen("Contract proposals", new ScrollViewer { Content = editors }, () =>
+            {
+                var proposals = editors.Children.OfType<ProposedSingleContractGroupEditor>().SelectMany(editor => editor.ProposedContractGroup.Proposals).ToList();
+                CommManager<IFinancial>.Invoke("Financial", client => client.SaveContractProposals(proposals));
+            });
+            editors.AddHandler(ProposedSingleContractGroupEditor.DeleteProposalEvent, new RoutedEventHandler((deleteSender, deleteArgs) =>
+            {
+                var proposals = new List<ContractProposal> { ((DeleteProposalEventArgs)deleteArgs).ProposalToDelete };
+                CommManager<IFinancial>.Invoke("Financial", client => client.DeleteContractProposals(proposals));
+            }));
+            editors.AddHandler(ProposedSingleContractGroupEditor.DeleteProposalMemberEvent, new RoutedEventHandler((deleteSender, deleteArgs) =>
+            {
+                var proposals = ((DeleteProposalMemberEventArgs)deleteArgs).ProposalsToDelete;
+                CommManager<IFinancial>.Invoke("Financial", client => client.DeleteContractProposals(proposals));
+            }));
+            editors.AddHandler(ProposedSingleContractGroupEditor.ApplyProposalEvent, new RoutedEventHandler((applySender, applyArgs) =>
+            {
+                var proposals = ((ApplyProposalEventArgs)applyArgs).ProposalsToApply;
+                CommManager<IFinancial>.Invoke("Financial", client => client.CreateContractFromProposals(proposals));
+                window.Close();
+            }));
+        }
+
         #endregion Contract
 
         #region People

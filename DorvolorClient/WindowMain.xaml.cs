@@ -447,7 +447,12 @@ namespace DorvolorClient
 
         private void OperatorFingerprint_Click(object sender, RoutedEventArgs e)
         {
-            new AcquireFingerprintApplet { Owner = this, LinkId = Globals.OperatorId, BaseId = (int)Enumerators.PrintBase.OperatorOperator }.ShowDialog();
+            var applet = new AcquireFingerprintApplet { Owner = this, LinkId = Globals.OperatorId, BaseId = (int)Enumerators.PrintBase.OperatorOperator };
+            applet.ShowDialog();
+            if (applet.DriverFailure)
+            {
+                MessageBox.Show("No fingerprint reader was found.", "Operator fingerprint", MessageBoxButton.OK, MessageBoxImage.Exclamation);
+            }
         }
 
         private void ChangePassword_Click(object sender, RoutedEventArgs e)

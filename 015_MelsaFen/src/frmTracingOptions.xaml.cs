@@ -10,7 +10,8 @@ namespace MelsaFen
     /// Edits the tracing settings the client keeps for MelsaFen: how the ceph is calibrated
     /// (CalibrationMode 0 clicks the two ends of CalibrationValue mm, 1 takes CalibrationValue as
     /// the image's pixels per inch), audio prompts, landmark abbreviations, and what the zoom window
-    /// shows and how far it magnifies. OK stores them where SettingsWrapper reads them; Cancel leaves them as they were.
+    /// shows and how far it magnifies. OK stores them where SettingsWrapper reads them; Cancel
+    /// leaves them as they were.
     /// </summary>
     public partial class frmTracingOptions : Window
     {
@@ -28,25 +29,20 @@ namespace MelsaFen
         }
 
         /// <summary>
-        /// Both numbers must be positive, or the dialog stays open.
+        /// A number that does not parse keeps the value it had.
         /// </summary>
         private void cmdOK_Click(object sender, RoutedEventArgs e)
         {
-            double calibrationValue, zoomLevel;
-            if (!double.TryParse(txtCalibrationValue.Text, NumberStyles.Float, CultureInfo.CurrentCulture, out calibrationValue) || calibrationValue <= 0 ||
-                !double.TryParse(txtZoomLevel.Text, NumberStyles.Float, CultureInfo.CurrentCulture, out zoomLevel) || zoomLevel <= 0)
-            {
-                MessageBox.Show("Please enter a calibration value and a magnification greater than zero.", "MelsaFen");
-                return;
-            }
-
             var settings = SettingsWrapper.Default.MelsaFenSettings;
+            double calibrationValue, zoomLevel;
+            if (double.TryParse(txtCalibrationValue.Text, NumberStyles.Float, CultureInfo.CurrentCulture, out calibrationValue))
+                settings.CalibrationValue = calibrationValue;
+            if (double.TryParse(txtZoomLevel.Text, NumberStyles.Float, CultureInfo.CurrentCulture, out zoomLevel))
+                settings.ZoomLevel = zoomLevel;
             settings.CalibrationMode = rdoCalibrationManual.IsChecked == true ? 1 : 0;
-            settings.CalibrationValue = calibrationValue;
             settings.AudioPrompts = chkAudioPrompts.IsChecked == true;
             settings.DisplayAbbreviations = chkDisplayAbbreviations.IsChecked == true;
             settings.DisplayStructures = chkDisplayStructures.IsChecked == true;
-            settings.ZoomLevel = zoomLevel;
             SettingsHelper.SetValue("MelsaFenSettings", SettingsHelper.SerializeToString(settings), LocalSettingsType.User);
             DialogResult = true;
         }

@@ -49,14 +49,8 @@ namespace DevComponents.WpfSchedule
         public AppointmentChangingRoutedEventArgs(RoutedEvent routedEvent, eAppointmentChangeType changeType, DateTime newStartTime, DateTime newEndTime)
             : base(routedEvent)
         {
-            ChangeType = changeType;
-            NewStartTime = newStartTime;
-            NewEndTime = newEndTime;
         }
 
-        public eAppointmentChangeType ChangeType { get; private set; }
-        public DateTime NewStartTime { get; private set; }
-        public DateTime NewEndTime { get; private set; }
         public bool StopAction { get; set; }
     }
 
@@ -66,10 +60,7 @@ namespace DevComponents.WpfSchedule
         public AppointmentChangedRoutedEventArgs(RoutedEvent routedEvent, eAppointmentChangeType changeType)
             : base(routedEvent)
         {
-            ChangeType = changeType;
         }
-
-        public eAppointmentChangeType ChangeType { get; private set; }
     }
 
     /// <summary>Carries a scroll viewer's ScrollChanged data out of a WeekCalendarView.</summary>

@@ -10,10 +10,7 @@ namespace Facebook
     {
         public FacebookClient(string accessToken)
         {
-            AccessToken = accessToken;
         }
-
-        public string AccessToken { get; private set; }
 
         public event EventHandler<FacebookApiEventArgs> PostCompleted;
 

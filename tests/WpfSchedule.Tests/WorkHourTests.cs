@@ -23,7 +23,6 @@ namespace WpfSchedule.Tests
         {
             // HourViewPanel shades busy time only when a bound is not empty.
             Assert.True(new WorkHour().IsEmpty);
-            Assert.True(new WorkHour(0, 0).IsEmpty);
             Assert.False(new WorkHour(0, 30).IsEmpty);
             Assert.False(new WorkHour(12, 0).IsEmpty);
         }

@@ -14,6 +14,7 @@ using Dorvolor.Server;
 using Dorvolor.Client.Managers;
 using Dorvolor.DataTypes;
 using Dorvolor.DataTypes.Helpers;
+using Dorvolor.Server.Common;
 using Dorvolor.Server.LoginLayer;
 using Dorvolor.DataTypes.ExtensionMethods;
 #endregion
@@ -215,7 +216,7 @@ namespace Dorvolor.Client
 				XmlElement databaseInfo = xmlDoc.CreateElement("DatabaseInfo");
 				// A null DatabaseInfo leaves the element empty rather than omitting it, so every
 				// entry has the same shape.
-				databaseInfo.InnerText = Globals.DatabaseInfo == null ? string.Empty : SettingsHelper.SerializeToString(Globals.DatabaseInfo);
+				databaseInfo.InnerText = Globals.DatabaseInfo == null ? string.Empty : Serialization.DataContractSerialize<DbInfo>(Globals.DatabaseInfo);
 				parentNode.AppendChild(databaseInfo);
 
 				XmlElement networkInfo = xmlDoc.CreateElement("IsLocalNetworkAvailable");

@@ -825,7 +825,7 @@ namespace ImagingLibrary
 
         /// <summary>
         /// Maps an internal image type id to the file suffix number. Any id not listed returns -1,
-        /// which then formats as "-01" in names and patterns.
+        /// which then formats as "-1" in names and patterns.
         /// </summary>
         private static int GetDolphinImageTypeId(int imageTypeId)
         {

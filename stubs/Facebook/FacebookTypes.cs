@@ -41,11 +41,8 @@ namespace Facebook
 
         public string FileName { get; set; }
 
-        public byte[] Value { get; private set; }
-
         public FacebookMediaObject SetValue(byte[] value)
         {
-            Value = value;
             return this;
         }
     }

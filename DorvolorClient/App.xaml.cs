@@ -50,8 +50,9 @@ namespace DorvolorClient
             {
                 Globals.UploadManager.StopUpload();
                 IpcHost.Default.CloseHost();
-                ClientSubscriptionManager.CloseAllSubscriptions();
-                foreach (OurSettingsBase settings in new OurSettingsBase[] { DorvolorMain.Default, Modules.Default, Widgets.Default, Reports.Default, Integrations.Default })
+                // The server-stored settings that the start and its screens load; one whose load
+                // failed is not saved over the stored one.
+                foreach (OurSettingsBase settings in new OurSettingsBase[] { DorvolorMain.Default, Modules.Default, Integrations.IsLoaded ? Integrations.Default : null })
                 {
                     if (settings != null && settings.HasBeenLoaded)
                     {

@@ -395,9 +395,8 @@ namespace Dorvolor.Client.Login
 				if (LoginHelper.IsConnectingToDatacenterUsingDns)
 				{
 					// When the DNS-based login address fails, the host name in the base address is
-					// swapped for the datacenter's address and the same load runs again on this
-					// worker, once: the new address no longer names the host. No message is shown
-					// on this path.
+					// swapped for a fixed address and the same load runs again on this worker. No
+					// message is shown on this path.
 					OurEndpointAddress.LoginLayerBaseAddress = OurEndpointAddress.LoginLayerBaseAddress.ToLower().Replace(LoginHelper.DataCenterDnsName, LoginHelper.DataCenterIpAddress);
 					LoginHelper.CleanupLoginFactory();
 					LoadDatabases(worker);

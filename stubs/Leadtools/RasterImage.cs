@@ -2,7 +2,7 @@
 // their enumerations), written from their callers in 011 (RasterImageEditor) and 015 (MelsaFen).
 // A RasterImage holds its pixels as 32-bit BGRA in memory, with the bit depth and resolution of
 // the image it came from, and an optional elliptic region that the color commands keep to.
-// RasterSupport.Unlock checks no key.
+// RasterSupport.Unlock accepts no key: every feature stays locked, and no member here needs one.
 using System;
 using System.Drawing;
 using System.Drawing.Imaging;
@@ -52,7 +52,7 @@ namespace Leadtools
 
     public static class RasterSupport
     {
-        /// <summary>Unlocks a toolkit feature; every feature of this stand-in is open, so the key isn't checked.</summary>
+        /// <summary>Unlocks a toolkit feature with its key; this stand-in accepts no key.</summary>
         public static void Unlock(RasterSupportType type, string key)
         {
         }

@@ -22,11 +22,7 @@ namespace Dorvolor.Client.Controls.ClientControls
             _selectionType = selectionType;
             FastFindControl.SearchType = searchType;
             FastFindControl.SelectionType = selectionType;
-            InformationOnly = informationOnly;
         }
-
-        /// <summary>True when the caller only reads the picked record's information.</summary>
-        public bool InformationOnly { get; private set; }
 
         public string SearchText
         {

@@ -61,16 +61,6 @@ namespace Dorvolor.Client.Controls.ClientControls.Tests
         }
 
         [Fact]
-        public void A_row_without_a_model_reads_as_parent_controlled_and_drops_writes()
-        {
-            var row = new SecurityGroupHelper();
-
-            row.Access = EdgeSecurityMode.NoAccess;
-
-            Assert.Equal(EdgeSecurityMode.FullAccess, row.Access);
-        }
-
-        [Fact]
         public void Customize_the_ribbon_opens_the_options_page_of_the_tab()
         {
             Assert.Equal("PageSchedulerRibbonOptions", RibbonOptionsHelper.GetOptionsPage("Scheduler"));

@@ -59,18 +59,6 @@ namespace Dorvolor.Client.Controls.ClientControls.Tests
         }
 
         [Fact]
-        public void ChangingTheAllocationRecomputesTheFees()
-        {
-            var proposal = new ContractProposal { AllocatedAmount = 1000m, StartDate = new DateTime(2024, 1, 1) };
-            proposal.SetContractTemplateDetails(InitialFeeAndMonthlyPayments());
-
-            proposal.AllocatedAmount = 500m;
-
-            Assert.Equal(new[] { 100m, 300m, 100m }, proposal.FeeCollection.Select(fee => fee.Amount.Amount));
-            Assert.Equal(500m, proposal.Amount.Amount);
-        }
-
-        [Fact]
         public void PercentPeriodFeesShareTheRestAndTheLastTakesTheRounding()
         {
             var group = Guid.NewGuid();

@@ -37,7 +37,15 @@ namespace Dorvolor.Client.Tests
                     pendingFolder = manager.UploadDir;
                     failedFolder = Path.Combine(manager.UploadDir, "Failed");
                     queued = Path.GetFileName(Directory.GetFiles(pendingFolder)[0]);
-                    DispatcherContext.RunUntil(() => Directory.GetFiles(failedFolder).Length > 0, TimeSpan.FromSeconds(30));
+                    try
+                    {
+                        DispatcherContext.RunUntil(() => Directory.GetFiles(failedFolder).Length > 0, TimeSpan.FromSeconds(30));
+                    }
+                    catch (TargetInvocationException ex) when (ex.InnerException is TypeInitializationException)
+                    {
+                        // After the move, the failed item's status goes to the server, whose
+                        // endpoint addresses can't load here (no PresentationFramework under Mono).
+                    }
                 }
                 catch (Exception ex)
                 {

@@ -181,7 +181,7 @@ namespace DorvolorClient
         }
 
         /// <summary>
-        /// Starts MelsaFen beside this program with the arguments its App reads: primary code,
+        /// Starts MelsaFen from its folder beside this program with the arguments its App reads: primary code,
         /// trace file, user id or REPORT, imaging path, this program's IPC pipe name, patient id.
         /// </summary>
         private void StartMelsaFen(string userIdOrReport)
@@ -189,8 +189,11 @@ namespace DorvolorClient
             int patientId = PatientId;
             string primaryCode = CommManager<IPatient>.Invoke("Patient", client => client.GetPrimaryCode(patientId));
             var arguments = new[] { primaryCode, txtTraceFile.Text, userIdOrReport, Globals.Data.ImagingDataAccess.ImageCachePath, IpcHost.Default.ServiceName, patientId.ToString() };
-            string melsaFenPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "MelsaFen.exe");
-            Globals.ChildProcessesAdd(Process.Start(melsaFenPath, string.Join(" ", arguments.Select(argument => "\"" + (argument ?? string.Empty).TrimEnd('\\') + "\""))));
+            // MelsaFen runs in its own folder: it loads LEADTOOLS from Leadtools\x64 or x86 below
+            // its working folder after removing any copies beside it.
+            string melsaFenFolder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "MelsaFen");
+            var startInfo = new ProcessStartInfo(Path.Combine(melsaFenFolder, "MelsaFen.exe"), string.Join(" ", arguments.Select(argument => "\"" + (argument ?? string.Empty).TrimEnd('\\') + "\""))) { WorkingDirectory = melsaFenFolder };
+            Globals.ChildProcessesAdd(Process.Start(startInfo));
         }
 
         #endregion Patient

@@ -1,6 +1,8 @@
+using System.Net.NetworkInformation;
 using System.Windows;
 using System.Windows.Threading;
 using Dorvolor.Client;
+using Dorvolor.Client.Controls;
 using Dorvolor.Client.Helpers;
 using Dorvolor.Client.Login;
 using Dorvolor.Client.Settings;
@@ -39,8 +41,8 @@ namespace DorvolorClient
             IpcHost.Default.OpenHost();
 
             MainWindow = new WindowMain();
-            ShutdownMode = ShutdownMode.OnMainWindowClose;
             MainWindow.Show();
+            ShutdownMode = ShutdownMode.OnMainWindowClose;
         }
 
         protected override void OnExit(ExitEventArgs e)
@@ -66,8 +68,17 @@ namespace DorvolorClient
 
         private void App_DispatcherUnhandledException(object sender, DispatcherUnhandledExceptionEventArgs e)
         {
-            ExceptionManager.HandleClientException(e.Exception);
             e.Handled = true;
+            // Until the main window is up, an error ends the program once the user has seen it;
+            // after that, errors are shown and the program goes on.
+            if (ShutdownMode == ShutdownMode.OnExplicitShutdown)
+            {
+                ExceptionManager.HandleClientException(e.Exception, false);
+                new OurErrorMessageWindow(e.Exception, GlobalLogger.IsInternetConnectionAvailable, NetworkInterface.GetIsNetworkAvailable()).ShowDialog();
+                Shutdown();
+                return;
+            }
+            ExceptionManager.HandleClientException(e.Exception);
         }
     }
 }

@@ -119,9 +119,28 @@ namespace DorvolorClient
             {
                 screen.AddHandler(closeEvent, new RoutedEventHandler((sender, e) => window.Close()));
             }
-            window.Closed += (sender, e) => (screen as OurBaseUserControl)?.Cleanup();
+            window.Closed += (sender, e) => Cleanup(screen);
             window.Show();
             return window;
+        }
+
+        /// <summary>
+        /// Cleans up the outermost OurBaseUserControls of an element's logical tree, the element
+        /// itself or those inside its panels; each cleans up its own children.
+        /// </summary>
+        private static void Cleanup(object element)
+        {
+            if (element is OurBaseUserControl control)
+            {
+                control.Cleanup();
+            }
+            else if (element is DependencyObject dependencyObject)
+            {
+                foreach (object child in LogicalTreeHelper.GetChildren(dependencyObject))
+                {
+                    Cleanup(child);
+                }
+            }
         }
 
         private void OpenPatient(object sender, RoutedEventArgs e)

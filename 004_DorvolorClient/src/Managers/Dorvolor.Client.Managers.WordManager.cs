@@ -270,7 +270,7 @@ namespace Dorvolor.Client.Managers
         public MergeIncludeType GetMergeIncludeType(Document document)
         {
             var value = GetDocumentVariable(document, "MergeIncludeType");
-            // A missing include type defaults to AllRecords, not to the enum's first value.
+            // A missing include type defaults to EnvelopeAndLetter, not to the enum's first value, Unknown.
             if (value == null) { return MergeIncludeType.EnvelopeAndLetter; }
             return (MergeIncludeType)Enum.Parse(typeof(MergeIncludeType), value);
         }

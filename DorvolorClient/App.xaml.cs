@@ -1,3 +1,4 @@
+using System;
 using System.Net.NetworkInformation;
 using System.Windows;
 using System.Windows.Threading;
@@ -33,15 +34,26 @@ namespace DorvolorClient
                 return;
             }
 
-            GlobalLogger.UploadErrorLog();
-            Globals.LatestPublishVersion = ClientVersionHelper.GetLatestPublishVersion();
-            HistoryCategoryManager.LoadHistoryCategoryInfo();
-            Globals.UploadManager.Setup(Globals.OperatorId, Globals.Data.ImagingDataAccess);
-            Globals.UploadManager.StartUpload();
-            IpcHost.Default.OpenHost();
+            // A step of the start that fails ends the program once its error has been shown.
+            try
+            {
+                GlobalLogger.UploadErrorLog();
+                Globals.LatestPublishVersion = ClientVersionHelper.GetLatestPublishVersion();
+                HistoryCategoryManager.LoadHistoryCategoryInfo();
+                Globals.UploadManager.Setup(Globals.OperatorId, Globals.Data.ImagingDataAccess);
+                Globals.UploadManager.StartUpload();
+                IpcHost.Default.OpenHost();
 
-            MainWindow = new WindowMain();
-            MainWindow.Show();
+                MainWindow = new WindowMain();
+                MainWindow.Show();
+            }
+            catch (Exception ex)
+            {
+                ExceptionManager.HandleClientException(ex, false);
+                new OurErrorMessageWindow(ex, GlobalLogger.IsInternetConnectionAvailable, NetworkInterface.GetIsNetworkAvailable()).ShowDialog();
+                Shutdown();
+                return;
+            }
             ShutdownMode = ShutdownMode.OnMainWindowClose;
         }
 
@@ -68,17 +80,8 @@ namespace DorvolorClient
 
         private void App_DispatcherUnhandledException(object sender, DispatcherUnhandledExceptionEventArgs e)
         {
-            e.Handled = true;
-            // Until the main window is up, an error ends the program once the user has seen it;
-            // after that, errors are shown and the program goes on.
-            if (ShutdownMode == ShutdownMode.OnExplicitShutdown)
-            {
-                ExceptionManager.HandleClientException(e.Exception, false);
-                new OurErrorMessageWindow(e.Exception, GlobalLogger.IsInternetConnectionAvailable, NetworkInterface.GetIsNetworkAvailable()).ShowDialog();
-                Shutdown();
-                return;
-            }
             ExceptionManager.HandleClientException(e.Exception);
+            e.Handled = true;
         }
     }
 }

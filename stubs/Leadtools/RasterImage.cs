@@ -6,10 +6,7 @@
 using System;
 using System.Drawing;
 using System.Drawing.Imaging;
-using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
-
-[assembly: InternalsVisibleTo("Leadtools.WinForms")]
 
 namespace Leadtools
 {

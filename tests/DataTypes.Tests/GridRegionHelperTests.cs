@@ -11,8 +11,8 @@ namespace Dorvolor.DataTypes.Tests
 {
     /// <summary>
     /// GridRegionHelper is internal and the program reaches it through the EF Entities templates,
-    /// which cannot hold related objects outside a context here; the same code path runs on the
-    /// self-tracking templates, called through reflection.
+    /// whose attribute metadata EF can't load under Mono (it stops at the assembly's WPF types); the
+    /// same code path runs on the self-tracking templates, called through reflection.
     /// </summary>
     public class GridRegionHelperTests
     {

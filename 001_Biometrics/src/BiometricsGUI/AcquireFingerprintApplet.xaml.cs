@@ -210,6 +210,13 @@ namespace Biometrics.BiometricsGUI
 
         private void RegisterFingerprint(object sender, RoutedEventArgs e)
         {
+            // Without a template the enrollment did not complete, so the boxes are reset for a
+            // new set of scans.
+            if (this._registerTemplate == null)
+            {
+                this.ResetScanBoxes();
+                return;
+            }
             // DialogResult is set before the server call, so the caller sees true even when saving
             // fails and the exception handler reports the error.
             this.DialogResult = true;

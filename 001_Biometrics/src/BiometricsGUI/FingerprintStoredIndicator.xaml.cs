@@ -88,9 +88,11 @@ namespace Biometrics.BiometricsGUI {
 
                 try {
                     AcquireFingerprintApplet acquirePrintDialog = new AcquireFingerprintApplet() { LinkId = this.LinkId, BaseId = this.BaseId };
-                    // ShowDialog returns bool?, and only true counts as stored. Cancelling clears
-                    // the flag even if a print existed before.
-                    ContextOperator.HasStoredFingerprint = acquirePrintDialog.ShowDialog() == true;
+                    // ShowDialog returns bool?, and only true counts as stored. Cancelling leaves
+                    // the flag as it was.
+                    if (acquirePrintDialog.ShowDialog() == true) {
+                        ContextOperator.HasStoredFingerprint = true;
+                    }
                     if (acquirePrintDialog.DriverFailure) {
                         MessageBox.Show("Adding fingerprints requires supported fingerprint hardware that is available from Selvinor.  Please contact your Systems Consultant at (800) 555-0100 to discuss fingerprint hardware.", "No fingerprint reader found.",
                             MessageBoxButton.OK, MessageBoxImage.Exclamation);

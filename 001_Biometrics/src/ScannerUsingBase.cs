@@ -83,12 +83,13 @@ namespace Biometrics {
 					_capture.StopCapture ();
 					OnReaderDisconnect (null, null);
 					_capture.EventHandler = null;
+					Capture captureToDispose = _capture;
+					_capture = null;
 					BackgroundWorker captureDisposeWorker = new BackgroundWorker {
 						WorkerReportsProgress = false
 					};
 					captureDisposeWorker.DoWork += delegate {
-						_capture.Dispose ();
-						_capture = null;
+						captureToDispose.Dispose ();
 					};
 					captureDisposeWorker.RunWorkerAsync ();
 				}

@@ -677,7 +677,7 @@ namespace Dorvolor.Client.Controls.ClientControls
 
         private void SetupCanvasExpanded()
         {
-            if (_canvas.Children.Count == 0)
+            if (ChildPanels.Count == 0)
             {
                 return;
             }
@@ -764,8 +764,8 @@ namespace Dorvolor.Client.Controls.ClientControls
 
             // Columns in the collapsed strip are the number of CollapsedPanelWidth + margin slots
             // that fit. Example: width 800 and 150 wide panels gives (800 - 8) / 158 = 5. A width
-            // below one slot gives 0 columns and the division that follows fails.
-            numberOfColumns = (int)((viewportSize.Width - _margin) / (CollapsedPanelWidth + _margin));
+            // below one slot still gives 1 column.
+            numberOfColumns = Math.Max(1, (int)((viewportSize.Width - _margin) / (CollapsedPanelWidth + _margin)));
             numberOfRows = (collapsedPanels.Count / numberOfColumns);
             numberOfRows += ( ((collapsedPanels.Count % numberOfColumns) == 0) ? (0) : (1) );
             heights = new List<double>(numberOfRows);
@@ -1024,7 +1024,7 @@ namespace Dorvolor.Client.Controls.ClientControls
             int numberOfRows;
             List<double> heights;
 
-            numberOfColumns = (int)((viewportSize.Width - _margin) / (CollapsedPanelWidth + _margin));
+            numberOfColumns = Math.Max(1, (int)((viewportSize.Width - _margin) / (CollapsedPanelWidth + _margin)));
             numberOfRows = (collapsedPanels.Count / numberOfColumns);
             numberOfRows += (((collapsedPanels.Count % numberOfColumns) == 0) ? (0) : (1));
             heights = new List<double>(numberOfRows);

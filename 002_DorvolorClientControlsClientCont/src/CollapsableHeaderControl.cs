@@ -424,7 +424,7 @@ namespace Dorvolor.Client.Controls.ClientControls
 		{
 			if (IsCollapsed)
 			{
-				_expandedWidth = this.Width != double.NaN ? this.Width : (double?)null;
+				_expandedWidth = !double.IsNaN(this.Width) ? this.Width : _expandedWidth;
 				// NaN means auto width, so the collapsed control sizes to its header.
 				this.Width = double.NaN;
 			}
@@ -434,6 +434,7 @@ namespace Dorvolor.Client.Controls.ClientControls
 				if (_expandedWidth.HasValue)
 				{
 					this.Width = _expandedWidth.Value;
+					_expandedWidth = null;
 				}
 			}
 		}

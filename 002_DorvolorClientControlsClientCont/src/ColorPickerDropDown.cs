@@ -131,7 +131,8 @@ namespace Dorvolor.Client.Controls.ClientControls
         {
             // Returning when the selection already matches stops re-entry and keeps a custom
             // colour from being inserted twice.
-            if (_cboColor.SelectedItem != null && ((ColorClass)_cboColor.SelectedItem).Color == SelectedColor) return;
+            if (_cboColor.SelectedItem != null && ((ColorClass)_cboColor.SelectedItem).Color == SelectedColor
+                && ((ColorClass)_cboColor.SelectedItem).Name != Dorvolor.DataTypes.Messages.NewCustomColor) return;
 
 
             bool isExistingColor = false;
@@ -186,6 +187,10 @@ namespace Dorvolor.Client.Controls.ClientControls
                     {
                         SelectedColor = cpw.SelectedColor;
                         OnColorPropertyChanged();
+                    }
+                    else
+                    {
+                        SetSelectedColor();
                     }
                 }
                 else

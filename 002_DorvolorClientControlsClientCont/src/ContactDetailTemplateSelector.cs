@@ -48,6 +48,11 @@ namespace Dorvolor.Client.Controls.ClientControls
 
             if (frameworkElement != null)
             {
+                if (frameworkElement.Category == null || frameworkElement.Category.Type == null)
+                {
+                    return TextBoxTemplate;
+                }
+
                 // The match is on exact description text; a type whose wording differs gets the
                 // plain text box.
                 switch (frameworkElement.Category.Type.Description)

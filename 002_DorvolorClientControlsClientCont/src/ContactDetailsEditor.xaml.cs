@@ -83,6 +83,11 @@ namespace Dorvolor.Client.Controls.ClientControls
             // are rebuilt.
             dgContactDetails.CurrentItem = null;
 
+            if (container.ContactDetails == null)
+            {
+                container.ContactDetails = new List<ContactDetail>();
+            }
+
             container.ContactDetails.Add(newDetail);
             container.NotifyPropertyChanged("ContactDetails");
 

@@ -275,9 +275,9 @@ namespace Dorvolor.Client.Controls.ClientControls.ContractControls
             }
 
             var account = cboSourceContract.SelectedItem as LedgerAccount;
-            // An insurer can give up only its allocation. A responsible party can give up its
-            // whole contract portion.
-            Money maxAmount = account.IsInsurance ? 
+            // An insurer, or a responsible party sending to its own insurer, can give up only its
+            // allocation. A responsible party can give another its whole contract portion.
+            Money maxAmount = account.IsInsurance || ( cboDestinationContract.SelectedItem as LedgerAccount ).IsInsurance ? 
                 account.AllocatedAmount : account.TotalAmount;
             decimal amount = 0;
             if ( !decimal.TryParse( txtAmount.Text, out amount ) ||

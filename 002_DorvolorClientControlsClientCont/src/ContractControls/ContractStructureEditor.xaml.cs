@@ -340,8 +340,8 @@ namespace Dorvolor.Client.Controls.ClientControls.ContractControls
 		}
 
 		/// <summary>
-		/// New contracts (ContractId &lt; 1) are always sent. Existing ones are sent only if
-		/// something differs from the snapshot: allocated or total amount, charge count,
+		/// New contracts (ContractId &lt; 1) are always sent. Existing ones are sent if they have
+		/// no snapshot or if something differs from it: allocated or total amount, charge count,
 		/// deleted-charge count, or any open-ended field. Each existing contract carries the edit
 		/// reason, whether it is sent or not.
 		/// </summary>
@@ -370,6 +370,11 @@ namespace Dorvolor.Client.Controls.ClientControls.ContractControls
 					// its Transactions were null during every rebuild.
 					LedgerAccount originalContract =
 						OriginalContracts.Find(contract => contract.ContractId == currentContract.ContractId);
+					if (originalContract == null)
+					{
+						SaveContract(currentContract);
+						return;
+					}
 					if (originalContract.AllocatedAmount != currentContract.AllocatedAmount ||
 						originalContract.TotalAmount != currentContract.TotalAmount)
 					{

@@ -92,13 +92,10 @@ namespace Dorvolor.Client.Controls.ClientControls.ContractControls
 
             var selectedIds = contractProosal.ContractClassIds;
             // Inactive classes stay offered only when this proposal already uses them.
-            // ToDictionary throws if two listed classes share a Description.
             comboBox.ItemsSource =
-                Data.ContractClassesWithInactive.Where(cClass => !cClass.IsInactive || selectedIds.Contains(cClass.Id))
-                    .ToDictionary(contractClass => contractClass.Description, contractClass => (object)contractClass);
+                ContractTemplateEditor.ByDescription(Data.ContractClassesWithInactive.Where(cClass => !cClass.IsInactive || selectedIds.Contains(cClass.Id)));
             comboBox.SelectedItems =
-                Data.ContractClassesWithInactive.Where(cClass => (selectedIds.Contains(cClass.Id)))
-                    .ToDictionary(contractClass => contractClass.Description, contractClass => (object)contractClass);
+                ContractTemplateEditor.ByDescription(Data.ContractClassesWithInactive.Where(cClass => (selectedIds.Contains(cClass.Id))));
         }
 
         /// <summary>

@@ -166,15 +166,25 @@ namespace Dorvolor.Client.Controls.ClientControls.ContractControls
 			var contractClassIds = (TemplateToEdit == null) ? new List<int>() : TemplateToEdit.ContractClassIds;
 			//add the rest of the valid contract classes
 			contractClassList.AddRange(Globals.Data.ContractClassesWithInactive.Where(cClass => (cClass.IsInactive == false || contractClassIds.Contains(cClass.Id)) && (duplicates.Contains(cClass.Description) == false)));
-			// The items are keyed by description, and ToDictionary throws on a repeated key. This
-			// is why duplicates are collapsed to one entry first.
-			ContractClassComboBox.ItemsSource = contractClassList.ToDictionary(contractClass => contractClass.Description, contractClass => (object)contractClass);
+			// The items are keyed by description, one entry per description, so an inactive class
+			// the template uses does not repeat the description of an active one.
+			ContractClassComboBox.ItemsSource = ByDescription(contractClassList);
 
 			//Want this code to remain here, because this will also set the duplicates to true.
 			selectedContractClasses.AddRange(Globals.Data.ContractClassesWithInactive.Where(cClass => contractClassIds.Contains(cClass.Id)));
 			// The selection is keyed by description too, so it lines up with the entries in
 			// ItemsSource.
-			ContractClassComboBox.SelectedItems = selectedContractClasses.ToDictionary(contractClass => contractClass.Description, contractClass => (object)contractClass);
+			ContractClassComboBox.SelectedItems = ByDescription(selectedContractClasses);
+		}
+
+		/// <summary>
+		/// Keys the classes by description. Of classes sharing a description, an active one is
+		/// taken before an inactive one, and then the lowest Id.
+		/// </summary>
+		internal static Dictionary<string, object> ByDescription(IEnumerable<ContractClass> contractClasses)
+		{
+			return contractClasses.GroupBy(contractClass => contractClass.Description)
+				.ToDictionary(group => group.Key, group => (object)group.OrderBy(contractClass => contractClass.IsInactive).ThenBy(contractClass => contractClass.Id).First());
 		}
 
 		#region Add/Remove/Update Treatment Fees

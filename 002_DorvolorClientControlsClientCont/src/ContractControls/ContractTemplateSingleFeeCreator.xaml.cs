@@ -179,9 +179,9 @@ namespace Dorvolor.Client.Controls.ClientControls.ContractControls {
             }
             if (ShowContractStartEditors) {
                 if (rbnDynamicDueDate.IsChecked.GetValueOrDefault() && rbnDynamicDueDate.IsChecked.HasValue) {
-                    // This checks only that the months box has no validation error, not that it is
-                    // non-empty. An empty box can still reach int.Parse in the execute handler.
-                    if (txtMonths.HasValidationError || !(cboDayOfMonth.SelectedItem != null)) {
+                    // The months box must have content and no validation error before int.Parse
+                    // runs in the execute handler.
+                    if (txtMonths.HasValidationError || !txtMonths.Text.HasContent() || !(cboDayOfMonth.SelectedItem != null)) {
                         return false;
                     }
                 }

@@ -53,6 +53,11 @@ namespace Dorvolor.Client.Controls.ClientControls.ContractControls
                     }
                 }
             });
+            if (minDate > maxDate)
+            {
+                return;
+            }
+
             BarMaximum = maxDate.ToString("Y");
 
             // On or past the last charge counts as complete, and before the first counts as not

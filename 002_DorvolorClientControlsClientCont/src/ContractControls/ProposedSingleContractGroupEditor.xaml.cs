@@ -577,15 +577,9 @@ namespace Dorvolor.Client.Controls.ClientControls.ContractControls
             if (answerToConfirm != MessageBoxResult.Yes)
                 return;
 
-            List<ContractProposal> proposalsToDelete = null;
-
-            // A member with insurance is matched on the packed party and insurance id. A member
-            // without insurance is matched on ResponsiblePartyId alone, which takes every proposal
-            // of that party.
-            if (proposalMember.InsuranceId > 0)
-                proposalsToDelete = ProposedContractGroup.Proposals.Where(proposal => proposal.ResPartyInsuranceHash == proposalMember.ResPartyInsuranceHash).ToList();
-            else
-                proposalsToDelete = ProposedContractGroup.Proposals.Where(proposal => proposal.ResponsiblePartyId == proposalMember.ResponsiblePartyId).ToList();
+            // A member is matched on the packed party and insurance id, whose insurance part is 0
+            // for a member without insurance.
+            List<ContractProposal> proposalsToDelete = ProposedContractGroup.Proposals.Where(proposal => proposal.ResPartyInsuranceHash == proposalMember.ResPartyInsuranceHash).ToList();
 
             RaiseDeleteProposalMemberEvent(this, proposalsToDelete);
             if (ProposedContractGroup != null)
@@ -759,7 +753,7 @@ namespace Dorvolor.Client.Controls.ClientControls.ContractControls
         /// </returns>
         protected virtual bool CanAddProposalMemberCommandExecute()
         {
-            if (ProposalMembers == null || ProposalMembers.Count == 0 || ProposedContractGroup == null || ProposedContractGroup.Proposals == null)
+            if (ProposalMembers == null || ProposalMembers.Count == 0 || ProposedContractGroup == null || ProposedContractGroup.Proposals == null || ProposedContractGroup.Proposals.Count == 0)
                 return false;
 
             IEnumerable<long> respartyInsuranceHashes = (from proposal in ProposedContractGroup.Proposals

@@ -129,18 +129,21 @@ namespace Dorvolor.Client.Controls.ClientControls.ContractControls
             if (!double.TryParse(this.txtAdjustmentAmount.Text, NumberStyles.Currency, CultureInfo.CurrentUICulture, out amount))
                 e.CanExecute = false;
 
-            if (amount == 0)
+            else if (amount == 0)
                 e.CanExecute = false;
 
-            // Every branch of this chain assigns CanExecute, so the outcome is decided here
-            // regardless of the two checks above.
-            if (this.cboAdjustments == null)
+            // Every branch of this chain assigns CanExecute, so the first failing check
+            // decides the outcome.
+            else if (this.cboAdjustments == null)
                 e.CanExecute = false;
 
             else if (this.cboAdjustments.SelectedItem == null)
                 e.CanExecute = false;
 
             else if (this.Accounts == null)
+                e.CanExecute = false;
+
+            else if (this.Adjustments == null)
                 e.CanExecute = false;
 
             else if (this.IsLoadingData == true)

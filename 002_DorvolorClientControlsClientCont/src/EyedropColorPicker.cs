@@ -67,8 +67,9 @@ namespace Dorvolor.Client.Controls.ClientControls
             Mouse.Capture(wndw);
             Mouse.OverrideCursor = System.Windows.Input.Cursors.Pen;
             wndw.MouseDown += new MouseButtonEventHandler(captureWindow_MouseDown);
-            // ShowDialog returns once the window closes. Color is never cleared here, so Escape
-            // returns whatever an earlier pick left.
+            // ShowDialog returns once the window closes. Color is cleared first, so closing
+            // without a pick returns null.
+            Color = null;
             wndw.ShowDialog();
             return Color;
         }
@@ -86,7 +87,7 @@ namespace Dorvolor.Client.Controls.ClientControls
             e.Handled = true;
 
             Window window = (Window)sender;
-            Point mousePos = e.GetPosition(window);
+            Point mousePos = window.PointToScreen(e.GetPosition(window));
 
             // Minimize the overlay first so it is not in the screenshot. Background priority
             // queues the capture after the minimize.
@@ -99,9 +100,9 @@ namespace Dorvolor.Client.Controls.ClientControls
                 graph.CopyFromScreen(fullscreenSize.Left, fullscreenSize.Top, 0, 0, new System.Drawing.Size(fullscreenSize.Width, fullscreenSize.Height), CopyPixelOperation.SourceCopy);
                 graph.Dispose();
 
-                // The click position is relative to the window, whose origin matches the
-                // screenshot's origin, so it indexes the bitmap directly.
-                System.Drawing.Color systemColor = screenshot.GetPixel((int)mousePos.X, (int)mousePos.Y);
+                // The click position is in screen pixels, so it is offset by the screenshot's
+                // origin to index the bitmap.
+                System.Drawing.Color systemColor = screenshot.GetPixel((int)mousePos.X - fullscreenSize.Left, (int)mousePos.Y - fullscreenSize.Top);
                 Color = new Color() { A = systemColor.A, R = systemColor.R, G = systemColor.G, B = systemColor.B };
 
                 window.Close();

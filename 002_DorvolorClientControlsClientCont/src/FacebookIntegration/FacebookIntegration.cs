@@ -40,11 +40,9 @@ namespace Dorvolor.Client.Controls.ClientControls.FacebookIntegration {
                 }
 
                 if (e.Error != null) {
-                    // Dispatcher.CurrentDispatcher is the dispatcher of whichever thread raised
-                    // PostCompleted, not the dispatcher passed in, so the box shows on that
-                    // thread.
-                    Dispatcher dispatcher1 = Dispatcher.CurrentDispatcher;
-                    dispatcher1.Invoke(DispatcherPriority.Normal, new Action(delegate {
+                    // The box is shown through the dispatcher passed in, not the thread that
+                    // raised PostCompleted, so it shows on that dispatcher's thread.
+                    dispatcher.Invoke(DispatcherPriority.Normal, new Action(delegate {
                                                                                             OurMessageBox.Show(e.Error.Message, "Facebook Error", MainApplication.MainWindow);
                                                                                         }));
                     return;
@@ -78,8 +76,7 @@ namespace Dorvolor.Client.Controls.ClientControls.FacebookIntegration {
                 }
 
                 if (e.Error != null) {
-                    Dispatcher dispatcher1 = Dispatcher.CurrentDispatcher;
-                    dispatcher1.Invoke(DispatcherPriority.Normal, new Action(delegate {
+                    dispatcher.Invoke(DispatcherPriority.Normal, new Action(delegate {
                                                                                             OurMessageBox.Show(e.Error.Message, "Facebook Error", MainApplication.MainWindow);
                                                                                         }));
                     return;
@@ -135,8 +132,7 @@ namespace Dorvolor.Client.Controls.ClientControls.FacebookIntegration {
                 }
 
                 if (e.Error != null) {
-                    Dispatcher dispatcher1 = Dispatcher.CurrentDispatcher;
-                    dispatcher1.Invoke(DispatcherPriority.Normal, new Action(delegate {
+                    dispatcher.Invoke(DispatcherPriority.Normal, new Action(delegate {
                                                                                             OurMessageBox.Show(e.Error.Message, "Facebook Error", MainApplication.MainWindow);
                                                                                         }));
                     return;

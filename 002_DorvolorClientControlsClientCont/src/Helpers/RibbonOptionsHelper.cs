@@ -740,15 +740,15 @@ namespace Dorvolor.Client.Controls.ClientControls.Helpers
                                 (item as ButtonDropDown).Name == "btnClockOut" ||
                                 bar.Header.ToString() == "Imaging" && (item as ButtonDropDown).Name == "btnCapture")
                             {
-                                return;
+                                continue;
                             }
 
-                            if ((item as ButtonDropDown).Header.ToString() != "Dummy")
+                            if (Convert.ToString((item as ButtonDropDown).Header) != "Dummy")
                             {
                                 ItemsControl parent = (item as ButtonDropDown).Parent as ItemsControl;
                                 // The customize entry added by AddCustomizeRibbonBar is dropped
                                 // rather than moved, so it is never copied into the bar.
-                                if ((item as ButtonDropDown).Header.ToString() == "Customize the Ribbon...")
+                                if (Convert.ToString((item as ButtonDropDown).Header) == "Customize the Ribbon...")
                                 {
                                     parent.Items.Remove(item);
                                 }
@@ -846,7 +846,7 @@ namespace Dorvolor.Client.Controls.ClientControls.Helpers
             foreach (var item in ribbonBar.Items.OfType<FrameworkElement>())
             {
                 // "Dummy" buttons are placeholders and never appear in the options tree.
-                if (item.GetType().Name == "ButtonDropDown" && (item as ButtonDropDown).Header.ToString() != "Dummy")
+                if (item.GetType().Name == "ButtonDropDown" && Convert.ToString((item as ButtonDropDown).Header) != "Dummy")
                 {
                     double height = 0;
                     ButtonDropDown button = item as ButtonDropDown;
@@ -891,7 +891,7 @@ namespace Dorvolor.Client.Controls.ClientControls.Helpers
                     CreateButtonDropDownTreeViewItem((((ButtonPanel)item).Children.OfType<ButtonDropDown>().Where(w => w.Header != null).OrderBy(o => o.Header.ToString())), ref tvi, page);
 
                     // Group panels with blank tags are not offered in the tree.
-                    IEnumerable<GroupPanel> groupPanels = ((ButtonPanel)item).Children.OfType<GroupPanel>().Where(w => !string.IsNullOrWhiteSpace(w.Tag.ToString()));
+                    IEnumerable<GroupPanel> groupPanels = ((ButtonPanel)item).Children.OfType<GroupPanel>().Where(w => w.Tag != null && !string.IsNullOrWhiteSpace(w.Tag.ToString()));
                     foreach (var panel in groupPanels)
                     {
                         tvi.Items.Add(GetTreeViewItem(panel.Tag.ToString(), panel.Visibility, new KeyValuePair<string, string>(string.Format("{0}s", panel.GetType().Name), panel.Name), false, page));

@@ -22,7 +22,10 @@ namespace Dorvolor.Client.Controls.ClientControls.Helpers
             if (!(adornedElement is FrameworkElement)) return;
 
             // Only one child is ever added, so layout and hit tests work on index zero.
-            _visuals.Add(new Label() { Background = Brushes.Red });
+            var label = new Label() { Background = Brushes.Red };
+            _visuals.Add(label);
+            AddVisualChild(label);
+            AddLogicalChild(label);
 
             _adornedElement = adornedElement as FrameworkElement;
         }

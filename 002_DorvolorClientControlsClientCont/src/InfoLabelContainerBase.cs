@@ -38,7 +38,7 @@ namespace Dorvolor.Client.Controls.ClientControls
         /// IsEmpty is read-only to callers. It is changed only through SetIsEmpty, which holds the
         /// key.
         /// </summary>
-        private static readonly DependencyPropertyKey IsEmptyPropertyKey = DependencyProperty.RegisterReadOnly("IsEmpty", typeof(bool), typeof(InfoLabelContainerBase), new FrameworkPropertyMetadata(false, OnIsEmptyChanged));
+        private static readonly DependencyPropertyKey IsEmptyPropertyKey = DependencyProperty.RegisterReadOnly("IsEmpty", typeof(bool), typeof(InfoLabelContainerBase), new FrameworkPropertyMetadata(true, OnIsEmptyChanged));
         /// <summary>
         /// Public handle for reading IsEmpty and for binding or triggering on it.
         /// </summary>
@@ -218,8 +218,8 @@ namespace Dorvolor.Client.Controls.ClientControls
         /// </summary>
         protected virtual void OnCountChanged(DependencyPropertyChangedEventArgs e)
         {
-            // IsEmpty starts false while Count starts 0, and this callback runs only when Count
-            // changes. A container whose Count is never set reports not empty.
+            // IsEmpty starts true while Count starts 0, and this callback runs only when Count
+            // changes. A container whose Count is never set reports empty.
             SetIsEmpty(Count == 0);
         }
 
@@ -386,7 +386,7 @@ namespace Dorvolor.Client.Controls.ClientControls
         }
 
         /// <summary>
-        /// Count drives IsEmpty through OnCountChanged. It starts at 0 with IsEmpty false.
+        /// Count drives IsEmpty through OnCountChanged. It starts at 0 with IsEmpty true.
         /// </summary>
         public static readonly DependencyProperty CountProperty = DependencyProperty.Register("Count", typeof(int), typeof(InfoLabelContainerBase), new FrameworkPropertyMetadata((int)0, new PropertyChangedCallback(OnCountChanged)));
 

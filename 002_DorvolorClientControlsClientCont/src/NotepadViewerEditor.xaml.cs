@@ -309,10 +309,12 @@ namespace Dorvolor.Client.Controls.ClientControls {
 
                 this.NotepadDetails.Remove(this._notepadDetailWhenContextMenuOpening);
 
-                // Entries with no server id are removed from the list only and never sent to
+                // Entries with no server id are dropped from the pending adds and never sent to
                 // DeleteNotepadEntry.
                 if (this._notepadDetailWhenContextMenuOpening.noId > 0)
                     _deletedNotepads.Add(this._notepadDetailWhenContextMenuOpening);
+                else
+                    _addedNotepads.RemoveAll(t => t.Item2 == this._notepadDetailWhenContextMenuOpening);
 
                 _isChanged = true;
                 // Re-applies the filter and sort to the remaining entries.

@@ -292,9 +292,13 @@ namespace Dorvolor.Client.Controls.ClientControls.OfficeCalendar
             // unsaved new appointment therefore discards it silently.
             if (DialogResult.GetValueOrDefault() || AppointmentToEdit.Id == 0) return;
             var result = MessageBox.Show("Would you like to save your changes?", "Office Calendar", MessageBoxButton.YesNoCancel, MessageBoxImage.Question, MessageBoxResult.Yes);
-            // Answering Yes reports success without copying the subject or the times into
-            // AppointmentToEdit, unlike Save_Execute.
-            if (result == MessageBoxResult.Yes) DialogResult = true;
+            // Answering Yes checks and copies the subject and the times into AppointmentToEdit,
+            // as Save_Execute does; an end before the start keeps the window open.
+            if (result == MessageBoxResult.Yes)
+            {
+                if (CopyEditsToAppointment()) DialogResult = true;
+                else e.Cancel = true;
+            }
             else if (result == MessageBoxResult.Cancel) e.Cancel = true;
         }
         private void Save_CanExecute(object sender, CanExecuteRoutedEventArgs e)
@@ -305,27 +309,30 @@ namespace Dorvolor.Client.Controls.ClientControls.OfficeCalendar
         }
         private void Save_Execute(object sender, ExecutedRoutedEventArgs e)
         {
-            // The same end-before-start rule is checked again here, because dates and times are
-            // combined only at save.
-            if (CombinedEndTime < CombinedStartTime)
-            {
-                MessageBox.Show("The end date you entered occurs before the start date.", "Office Calendar", MessageBoxButton.OK, MessageBoxImage.Exclamation);
-            }
-            else
-            {
-                // The subject is bound to OriginalSubject, not to the appointment, so it is
-                // written back only on save. Location and notes are bound straight to the copy.
-                AppointmentToEdit.Subject = OriginalSubject;
-                AppointmentToEdit.StartTime = CombinedStartTime;
-                AppointmentToEdit.EndTime = CombinedEndTime;
-                DialogResult = true;
-            }
+            if (CopyEditsToAppointment()) DialogResult = true;
             e.Handled = true;
         }
 
         #endregion
 
         #region Private methods...
+
+        private bool CopyEditsToAppointment()
+        {
+            // The same end-before-start rule is checked again here, because dates and times are
+            // combined only at save.
+            if (CombinedEndTime < CombinedStartTime)
+            {
+                MessageBox.Show("The end date you entered occurs before the start date.", "Office Calendar", MessageBoxButton.OK, MessageBoxImage.Exclamation);
+                return false;
+            }
+            // The subject is bound to OriginalSubject, not to the appointment, so it is
+            // written back only on save. Location and notes are bound straight to the copy.
+            AppointmentToEdit.Subject = OriginalSubject;
+            AppointmentToEdit.StartTime = CombinedStartTime;
+            AppointmentToEdit.EndTime = CombinedEndTime;
+            return true;
+        }
 
         private bool IsValidEndDateTime(DateTime potentialEndDateTime)
         {

@@ -96,10 +96,16 @@ namespace Dorvolor.Client.Controls.ClientControls
                 _dirtyText = true;
                 // Loading replaces the document, so plain text becomes stale. This flag keeps the
                 // TextChanged raised by the load from marking RTF stale or counting as a user
-                // edit.
+                // edit. A null value loads an empty document.
                 _textRTFBeingChanged = true;
-                LoadRTF(e.NewValue as string);
-                _textRTFBeingChanged = false;
+                try
+                {
+                    LoadRTF(e.NewValue as string ?? string.Empty);
+                }
+                finally
+                {
+                    _textRTFBeingChanged = false;
+                }
             }
         }
 

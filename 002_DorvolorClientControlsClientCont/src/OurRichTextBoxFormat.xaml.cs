@@ -31,11 +31,16 @@ namespace Dorvolor.Client.Controls.ClientControls
         }
 
         /// <summary>
-        /// Only the new box is subscribed. Its selection changes drive the panel's displayed
-        /// formatting.
+        /// The old box is unsubscribed and the new one subscribed. Its selection changes drive the
+        /// panel's displayed formatting.
         /// </summary>
         protected virtual void OnOurRichTextBoxChanged(DependencyPropertyChangedEventArgs e)
         {
+            OurRichTextBox oldBox = e.OldValue as OurRichTextBox;
+            if (oldBox != null)
+            {
+                oldBox.SelectionChanged -= new RoutedEventHandler(OurRichTextBox_SelectionChanged);
+            }
             if (OurRichTextBox != null)
             {
                 OurRichTextBox.SelectionChanged += new RoutedEventHandler(OurRichTextBox_SelectionChanged);

@@ -304,7 +304,7 @@ namespace Dorvolor.Client.Controls.ClientControls.PatientRewards
             // saved, so Load runs again to pull fresh settings and a new Id; a busy load makes
             // that call return at once.
             if (dirtyItems.Any(w => w.IsDirty || w.Id == 0))
-                Load();
+                Dispatcher.Invoke(new Action(Load));
         }
         #endregion Interface
 

@@ -164,6 +164,7 @@ namespace Dorvolor.Client.Controls.ClientControls
         public ReportFieldSelector()
         {
             InitializeComponent();
+            SetCurrentValue(SelectedFieldsProperty, new List<ReportField>());
         }
 
         private void LoadFields()

@@ -157,7 +157,7 @@ namespace Dorvolor.Client.Controls.ClientControls.RibbonOptions
 			var tvi = (sender as TreeView).SelectedItem as TreeViewItem;
 			// Selecting a group node shows its options; a node whose Tag is null leaves the
 			// right-hand side empty.
-			if (tvi.Tag != null)
+			if (tvi != null && tvi.Tag != null)
 			{
 				this.grdSelectedItem.Children.Add(tvi.Tag as HeaderContentControl);
 			}

@@ -67,7 +67,7 @@ namespace Dorvolor.Client.Controls.ClientControls.RibbonOptions
 			// tab change.
 			var tvi = (sender as TreeView).SelectedItem as TreeViewItem;
 			// Nodes without a Tag have no options panel to show.
-			if (tvi.Tag != null)
+			if (tvi != null && tvi.Tag != null)
 			{
 				this.grdSelectedItem.Children.Add(tvi.Tag as HeaderContentControl);
 			}

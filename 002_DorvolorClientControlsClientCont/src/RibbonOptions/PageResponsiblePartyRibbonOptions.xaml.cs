@@ -69,7 +69,7 @@ namespace Dorvolor.Client.Controls.ClientControls.RibbonOptions
 			// SelectedItem is null when the selection is cleared, such as while the tree is
 			// rebuilt.
 			var tvi = (sender as TreeView).SelectedItem as TreeViewItem;
-			if (tvi.Tag != null)
+			if (tvi != null && tvi.Tag != null)
 			{
 				this.grdSelectedItem.Children.Add(tvi.Tag as HeaderContentControl);
 			}

@@ -216,7 +216,8 @@ namespace Dorvolor.Client.Controls.ClientControls.RibbonOptions
             // Both checks are needed. The combo box can have a selection while
             // SelectedRibbonTamplate is still empty, for example when the default settings render
             // as blank.
-            if (this.cboTemplates.SelectedIndex < 0 || string.IsNullOrWhiteSpace(this.SelectedRibbonTamplate))
+            if (Client.Globals.SecurityModel.UserOptionsEditor != DataTypes.Enumerations.EdgeSecurityMode.FullAccess ||
+                this.cboTemplates.SelectedIndex < 0 || string.IsNullOrWhiteSpace(this.SelectedRibbonTamplate))
             {
                 return false;
             }
@@ -412,7 +413,7 @@ namespace Dorvolor.Client.Controls.ClientControls.RibbonOptions
 
 		protected virtual bool CanImportRibbonTemplate(CanExecuteRoutedEventArgs e)
 		{
-			return true;
+			return Client.Globals.SecurityModel.UserOptionsEditor == DataTypes.Enumerations.EdgeSecurityMode.FullAccess;
 		}
 
 		protected virtual void ImportRibbonTemplateExecuted(object sender, ExecutedRoutedEventArgs e)
@@ -428,10 +429,10 @@ namespace Dorvolor.Client.Controls.ClientControls.RibbonOptions
 				FileInfo file = new FileInfo(dialog.FileName);
 
 				string texty = File.ReadAllText(file.FullName);
-				// The only check on the file is that its text begins exactly with "<RibbonTabs>".
+				// The file must be well-formed XML whose text begins exactly with "<RibbonTabs>".
 				// A leading XML declaration, a byte-order mark or whitespace makes the file be
 				// rejected.
-				if(texty.StartsWith("<RibbonTabs>"))
+				if(texty.StartsWith("<RibbonTabs>") && IsWellFormedXml(texty))
 				{
 					// An imported file replaces the stored settings whole and closes the dialog at
 					// once, so unsaved page edits are dropped.
@@ -455,6 +456,19 @@ namespace Dorvolor.Client.Controls.ClientControls.RibbonOptions
 		#endregion //Event Methods
 
 		#region Private Methods
+
+        private static bool IsWellFormedXml(string text)
+        {
+            try
+            {
+                XDocument.Parse(text);
+                return true;
+            }
+            catch (System.Xml.XmlException)
+            {
+                return false;
+            }
+        }
 
         /// <summary>
         /// Walks depth-first, resetting children before their parent. This leaves no expanded or

@@ -20,13 +20,17 @@ namespace Dorvolor.Client.Controls.ClientControls
         public SpellCheckAutoCompleteRichTextBox() : base()
         {
             this.Loaded += new RoutedEventHandler(SpellCheckAutoCompleteRichTextBox_Loaded);
+            SetCurrentValue(ContentAssistSourceProperty, new List<string>());
+            SetCurrentValue(ContentAssistTriggersProperty, new List<char>());
         }
-        protected override void OnGotFocus(RoutedEventArgs e)
+        protected override void OnPreviewMouseDown(MouseButtonEventArgs e)
         {
-            // Each focus adds the first custom dictionary again, so the list grows by one entry
-            // per focus, and an empty list throws on the index.
-            this.SpellCheck.CustomDictionaries.Add(SpellCheck.CustomDictionaries[0] as Uri);
-            base.OnGotFocus(e);
+            if (IsAutoComplete)
+            {
+                compareString = string.Empty;
+                AssistListBox.Visibility = Visibility.Hidden;
+            }
+            base.OnPreviewMouseDown(e);
         }
         public bool IsAutoComplete
         {
@@ -66,8 +70,12 @@ namespace Dorvolor.Client.Controls.ClientControls
                 {
                     throw new Exception("this control must be put in Grid control");
                 }
-                // This runs on every Loaded event, so a control that is loaded again appends the
-                // whole word list a second time.
+                if (AssistListBox.Parent != null)
+                {
+                    return;
+                }
+                // This runs on the first Loaded event only; a later one returns above once the
+                // list box is already in the Grid.
                 InitRichTextBoxSource();
                 if (ContentAssistTriggers.Count == 0)
                 {
@@ -80,6 +88,7 @@ namespace Dorvolor.Client.Controls.ClientControls
                 AssistListBox.VerticalAlignment = VerticalAlignment.Top;
                 AssistListBox.Visibility = Visibility.Hidden;
                 AssistListBox.MouseDoubleClick += new MouseButtonEventHandler(AssistListBox_MouseDoubleClick);
+                AssistListBox.PreviewKeyDown += new KeyEventHandler(AssistListBox_PreviewKeyDown);
             }
 
         }
@@ -327,7 +336,9 @@ namespace Dorvolor.Client.Controls.ClientControls
                     }
 
                 }
-                else if (e.Key == Key.End || e.Key == Key.Home || e.Key == Key.Space)
+                else if (e.Key == Key.End || e.Key == Key.Home || e.Key == Key.Space
+                    || e.Key == Key.Left || e.Key == Key.Right || e.Key == Key.Up
+                    || e.Key == Key.PageUp || e.Key == Key.PageDown)
                 {
                     compareString = string.Empty;
                 }
@@ -359,9 +370,12 @@ namespace Dorvolor.Client.Controls.ClientControls
                 if (e.Key == Key.Down)
                 {
                     // Down moves focus into the list so arrow keys walk it. The list's own
-                    // key-down handler is never attached here, so Enter in the list goes on to the
-                    // list box.
-                    AssistListBox.Focus();
+                    // key-down handler, attached on load, inserts the selection on Enter or Tab.
+                    // A hidden list takes no focus; the caret then moves down and the word ends.
+                    if (!AssistListBox.Focus())
+                    {
+                        compareString = string.Empty;
+                    }
                 }
             }
             base.OnPreviewKeyDown(e);

@@ -17,17 +17,13 @@ namespace Dorvolor.Client.Controls.ClientControls
     {
         private ListBox AssistListBox = new ListBox();
         private string compareString = string.Empty;
+        private bool isAssistListAdded = false;
         public SpellCheckAutoCompleteTextBox()
             : base()
         {
+            SetCurrentValue(ContentAssistSourceProperty, new List<string>());
+            SetCurrentValue(ContentAssistTriggersProperty, new List<char>());
             this.Loaded += new RoutedEventHandler(SpellCheckAutoCompleteTextBox_Loaded);
-        }
-        protected override void OnGotFocus(RoutedEventArgs e)
-        {
-            // Each focus adds the first custom dictionary again, and an empty list throws on the
-            // index.
-            this.SpellCheck.CustomDictionaries.Add(SpellCheck.CustomDictionaries[0] as Uri);
-            base.OnGotFocus(e);
         }
         public bool IsAutoComplete
         {
@@ -59,7 +55,7 @@ namespace Dorvolor.Client.Controls.ClientControls
 
         void SpellCheckAutoCompleteTextBox_Loaded(object sender, RoutedEventArgs e)
         {
-            if (IsAutoComplete)
+            if (IsAutoComplete && !isAssistListAdded)
             {
                 // The suggestion list is added to the parent Grid and positioned by margin, so any
                 // other parent type throws on load.
@@ -67,20 +63,21 @@ namespace Dorvolor.Client.Controls.ClientControls
                 {
                     throw new Exception("this control must be put in Grid control");
                 }
-                // This runs on every Loaded event, so a control loaded again appends the word list
-                // a second time.
+                // This runs only on the first Loaded event, so the word list is appended once.
                 InitTextBoxSource();
                 if (ContentAssistTriggers.Count == 0)
                 {
                     InitTextBoxIntellisenseTrigger();
                 }
                 ((Grid)this.Parent).Children.Add(AssistListBox);
+                isAssistListAdded = true;
                 AssistListBox.MaxHeight = 200;
                 AssistListBox.MinWidth = 100;
                 AssistListBox.HorizontalAlignment = HorizontalAlignment.Left;
                 AssistListBox.VerticalAlignment = VerticalAlignment.Top;
                 AssistListBox.Visibility = Visibility.Hidden;
                 AssistListBox.MouseDoubleClick += new MouseButtonEventHandler(AssistListBox_MouseDoubleClick);
+                AssistListBox.PreviewKeyDown += new KeyEventHandler(AssistListBox_PreviewKeyDown);
             }
 
         }
@@ -241,18 +238,19 @@ namespace Dorvolor.Client.Controls.ClientControls
         private void InsertText(string text)
         {
             this.Focus();
-            // At CaretIndex 0 the start is -1 and Substring throws.
-            int startLocation = this.CaretIndex - 1;
-            string lastString = this.Text.Substring(startLocation, this.Text.Length - startLocation);
+            int caretLocation = this.CaretIndex;
+            // At CaretIndex 0 the start is held at 0.
+            int startLocation = Math.Max(caretLocation - 1, 0);
+            string lastString = this.Text.Substring(startLocation, caretLocation - startLocation);
             bool isReachHomePosition = false;
-            // This walks back until the text from startLocation to the end holds a space, or until
+            // This walks back until the text from startLocation to the caret holds a space, or until
             // it reaches index 0.
             while (!lastString.Contains(' '))
             {
                 if (startLocation > 0)
                 {
                     startLocation--;
-                    lastString = this.Text.Substring(startLocation, this.Text.Length - startLocation); isReachHomePosition = false;
+                    lastString = this.Text.Substring(startLocation, caretLocation - startLocation); isReachHomePosition = false;
 
                 }
                 else
@@ -263,12 +261,12 @@ namespace Dorvolor.Client.Controls.ClientControls
             }
 
             // At index 0 the selection starts at the text's first character, and otherwise just
-            // after the space found. Everything up to the end of the text is replaced, not only up
-            // to the caret.
-            Select(isReachHomePosition ? startLocation : startLocation + 1, Text.Length - startLocation);
+            // after the space found. Only the text up to the caret is replaced.
+            int wordStart = isReachHomePosition ? startLocation : startLocation + 1;
+            Select(wordStart, caretLocation - wordStart);
             SelectedText = text + " ";
             // This leaves the caret just before the trailing space that was added last.
-            Select(Text.Length - 1, 0);
+            Select(wordStart + text.Length, 0);
         }
         private void ResetAssistListBoxLocation()
         {

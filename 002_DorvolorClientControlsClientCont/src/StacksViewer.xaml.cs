@@ -342,7 +342,17 @@ namespace Dorvolor.Client.Controls.ClientControls
             // the name straight away.
             categoryRow["IsSelected"] = true;
             Stacks.Tables["StackCategory"].Rows.Add(categoryRow);
-            SetCategoryEditMode(true);
+            // The tree picks up the new selection only after its containers are generated, so
+            // rename mode is entered once that has happened.
+            Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Background,
+                       new System.Action(() =>
+                       {
+                           var selectedRowView = tvStacks.SelectedItem as System.Data.DataRowView;
+                           if ((selectedRowView != null) && (selectedRowView.Row == categoryRow))
+                           {
+                               SetCategoryEditMode(true);
+                           }
+                       }));
         }
         void AddStackEntry()
         {

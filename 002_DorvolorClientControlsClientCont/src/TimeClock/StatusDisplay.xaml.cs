@@ -116,9 +116,9 @@ namespace Dorvolor.Client.Controls.ClientControls.TimeClock
                 ExceptionManager.HandleClientException(exception, true, true);
             }
 
-            // On error the failure is reported first; this line still runs, so returnArgs.Value
-            // must be usable here even after a failed call.
-            StatusList = new ObservableCollection<TimeclockEntry>(returnArgs.Value);
+            // On error the failure is reported first; this line still runs, and a missing value
+            // is treated as an empty list.
+            StatusList = new ObservableCollection<TimeclockEntry>(returnArgs.Value ?? new List<TimeclockEntry>());
             if (!_initialOperatorSet)
             {
                 // Runs only on the first successful or failed load; later refreshes keep whatever

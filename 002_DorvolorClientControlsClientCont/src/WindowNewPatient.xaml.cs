@@ -81,7 +81,7 @@ namespace Dorvolor.Client.Controls.ClientControls
 
         /// <summary>
         /// The metadata default is one collection instance shared by every window that never
-        /// assigns its own. The constructor clears it for that reason.
+        /// assigns its own. The constructor gives each window its own collection for that reason.
         /// </summary>
         public static readonly DependencyProperty NewResponsiblePartiesProperty =
             DependencyProperty.Register("NewResponsibleParties", typeof(ObservableCollection<ResponsibleParty>), typeof(WindowNewPatient), new FrameworkPropertyMetadata(new ObservableCollection<ResponsibleParty>()));
@@ -268,9 +268,9 @@ namespace Dorvolor.Client.Controls.ClientControls
             InitializeComponent();
             SetNewPatient(newPatientInfo);
 
-            // Empties whatever an earlier window left in the shared default collection before this
+            // Gives this window its own collection instead of the shared default before this
             // window's party is added.
-            NewResponsibleParties.Clear();
+            NewResponsibleParties = new ObservableCollection<ResponsibleParty>();
             if (newResponsibleParty != null)
             {
                 NewResponsibleParties.Add(newResponsibleParty);

@@ -64,6 +64,8 @@ namespace Dorvolor.Client.Controls.ClientControls
 
         private static RoutedCommand _saveNewResponsiblePartyCommand = null;
 
+        private bool _isCheckingForDuplicate = false;
+
         /// <summary>Gets the SaveNewResponsiblePartyCommand command.</summary>
         public static RoutedCommand SaveNewResponsiblePartyCommand
         {
@@ -97,6 +99,11 @@ namespace Dorvolor.Client.Controls.ClientControls
         /// <summary>Provides a handler for the SaveNewResponsiblePartyCommand command.</summary>
         protected virtual void OnSaveNewResponsiblePartyCommandExecute(object target, ExecutedRoutedEventArgs args)
         {
+            if (this._isCheckingForDuplicate)
+            {
+                return;
+            }
+
             // Walks backwards so RemoveAt does not shift the items not yet visited; a contact row
             // whose description is null, empty or only whitespace is dropped before the duplicate
             // check and the save.
@@ -116,6 +123,7 @@ namespace Dorvolor.Client.Controls.ClientControls
             // The wait cursor is cleared in the callback on both the error path and the normal
             // path.
             Mouse.OverrideCursor = Cursors.Wait;
+            this._isCheckingForDuplicate = true;
             // The duplicate check runs asynchronously and its result is marshalled back through
             // this window's Dispatcher, so the callback may touch the UI directly.
             CommManager<IResponsibleParty>.InvokeAsync<DuplicateInformation>("ResponsibleParty",
@@ -130,6 +138,7 @@ namespace Dorvolor.Client.Controls.ClientControls
             // Cleared first so that neither the error dialog nor the duplicate prompt appears
             // under a wait cursor.
             Mouse.OverrideCursor = null;
+            this._isCheckingForDuplicate = false;
 
             if (returnArgs.ErrorOccurred)
             {

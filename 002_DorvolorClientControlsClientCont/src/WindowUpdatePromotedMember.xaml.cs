@@ -341,6 +341,7 @@ namespace Dorvolor.Client.Controls.ClientControls
                     () =>
                     {
                         var contactDetailsForFamily = CommManager<IPatient>.Invoke("Patient", client => client.GetFamilyContactDetails(familyId));
+                        if (contactDetailsForFamily == null) return;
                         // Details without a category are dropped. Grouping on category id,
                         // category text and detail text keeps one entry per distinct combination,
                         // so for example two family members sharing the same mobile number appear
@@ -368,8 +369,8 @@ namespace Dorvolor.Client.Controls.ClientControls
                 }
                 catch (Exception ex)
                 {
-                    // Any failure in one of the parallel loads, including a null contact detail
-                    // list, ends up here, and none of the lists is assigned.
+                    // Any failure in one of the parallel loads ends up here, and none of the
+                    // lists is assigned.
                     ExceptionManager.HandleClientException(ex, true, true);
                 }
                 finally

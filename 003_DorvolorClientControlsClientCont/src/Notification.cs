@@ -14,6 +14,7 @@ namespace Dorvolor.Client.Controls.ClientControls
   public class Notification : INotifyPropertyChanged
   {
     private static ToastNotificationWindow _notificationWindow;
+    private static readonly object _windowLock = new object();
 
     private byte[] _imageBytes;
     private string _message;
@@ -91,36 +92,53 @@ namespace Dorvolor.Client.Controls.ClientControls
       // gives null for a thread without a dispatcher, and the action then goes to the thread pool.
       notification.CallingThread = Dispatcher.FromThread(Thread.CurrentThread);
 
-      if (_notificationWindow != null)
+      ToastNotificationWindow window;
+      lock (_windowLock)
+      {
+        window = _notificationWindow;
+        if (window == null)
+        {
+          using (var windowCreated = new ManualResetEvent(false))
+          {
+            Thread notificationThread = new Thread(() =>
+            {
+              // Async continuations on this thread return to its dispatcher.
+              SynchronizationContext.SetSynchronizationContext(new DispatcherSynchronizationContext(Dispatcher.CurrentDispatcher));
+
+              // Invoke on the thread's own dispatcher runs at once, so the window exists before the
+              // loop starts.
+              try
+              {
+                Dispatcher.CurrentDispatcher.Invoke(new Action(() =>
+                {
+                  _notificationWindow = new ToastNotificationWindow();
+                  _notificationWindow.Closed += DispatchedNotificationWindow_Closed;
+                  _notificationWindow.ShowNotification(notification);
+                }));
+              }
+              finally
+              {
+                windowCreated.Set();
+              }
+
+              // Runs until the dispatcher is shut down.
+              Dispatcher.Run();
+            });
+
+            // WPF windows need STA. As a background thread, an open toast does not keep the process
+            // alive.
+            notificationThread.SetApartmentState(ApartmentState.STA);
+            notificationThread.IsBackground = true;
+            notificationThread.Start();
+            windowCreated.WaitOne();
+          }
+        }
+      }
+
+      if (window != null)
       {
         // Blocks the caller until the window's thread has handled the notification.
-        _notificationWindow.Dispatcher.Invoke(new Action(() => _notificationWindow.ShowNotification(notification)));
-      }
-      else
-      {
-        Thread notificationThread = new Thread(() =>
-        {
-          // Async continuations on this thread return to its dispatcher.
-          SynchronizationContext.SetSynchronizationContext(new DispatcherSynchronizationContext(Dispatcher.CurrentDispatcher));
-
-          // Invoke on the thread's own dispatcher runs at once, so the window exists before the
-          // loop starts.
-          Dispatcher.CurrentDispatcher.Invoke(new Action(() =>
-          {
-            _notificationWindow = new ToastNotificationWindow();
-            _notificationWindow.Closed += DispatchedNotificationWindow_Closed;
-            _notificationWindow.ShowNotification(notification);
-          }));
-
-          // Runs until the dispatcher is shut down.
-          Dispatcher.Run();
-        });
-
-        // WPF windows need STA. As a background thread, an open toast does not keep the process
-        // alive.
-        notificationThread.SetApartmentState(ApartmentState.STA);
-        notificationThread.IsBackground = true;
-        notificationThread.Start();
+        window.Dispatcher.Invoke(new Action(() => window.ShowNotification(notification)));
       }
     }
 

@@ -22,6 +22,29 @@ namespace Dorvolor.Client.Controls.ClientControls.VariableNameEditor
 
         public const string DragDropDataKey = "VariableName";
 
+        /// <summary>
+        /// The XAML that editors and palettes of this process put under DragDropDataKey; only that is loaded back.
+        /// </summary>
+        private static readonly HashSet<string> _ownDragDropXaml = new HashSet<string>();
+
+        private static VariableNameEditor _ownDragDropSource;
+
+        private static IDataObject _ownDragDropData;
+
+        /// <summary>
+        /// Records drag data that a palette made, so editors load it; a drop of it moves nothing out of an editor.
+        /// </summary>
+        internal static void AddPaletteDragDropXaml(string xaml)
+        {
+            _ownDragDropXaml.Add(xaml);
+            _ownDragDropSource = null;
+        }
+
+        internal static bool IsOwnDragDropData(IDataObject data)
+        {
+            return _ownDragDropXaml.Contains(data.GetData(DragDropDataKey) as string);
+        }
+
         public VariableNameEditor()
         {
             DataObject.AddSettingDataHandler(this, OnSetData);
@@ -140,6 +163,9 @@ namespace Dorvolor.Client.Controls.ClientControls.VariableNameEditor
             var inline = new TextElementUIElement { SelectionElement = selection };
             var xaml = XamlWriter.Save(inline);
             e.DataObject.SetData(DragDropDataKey, xaml);
+            _ownDragDropXaml.Add(xaml);
+            _ownDragDropSource = this;
+            _ownDragDropData = e.DataObject;
             e.Handled = true;
         }
 
@@ -150,7 +176,8 @@ namespace Dorvolor.Client.Controls.ClientControls.VariableNameEditor
         private void OnPaste(object sender, DataObjectPastingEventArgs e)
         {
             var dataObject = e.DataObject;
-            if (dataObject != null && dataObject.GetDataPresent(DragDropDataKey) && !e.IsDragDrop)
+            if (dataObject != null && dataObject.GetDataPresent(DragDropDataKey) && !e.IsDragDrop
+                && IsOwnDragDropData(dataObject))
             {
                 e.CancelCommand();
                 var insertLocation = CaretPosition;
@@ -192,7 +219,8 @@ namespace Dorvolor.Client.Controls.ClientControls.VariableNameEditor
         /// </summary>
         protected override void OnDrop(DragEventArgs e)
         {
-            if (e.Data.GetDataPresent(DragDropDataKey))
+            if (e.Data.GetDataPresent(DragDropDataKey)
+                && IsOwnDragDropData(e.Data))
             {
                 var insertLocation = GetPositionFromPoint(e.GetPosition(this), true);
                 var dataObject = e.Data;
@@ -200,7 +228,7 @@ namespace Dorvolor.Client.Controls.ClientControls.VariableNameEditor
                 var stream = new StringReader((string)text);
                 var reader = System.Xml.XmlReader.Create(stream);
                 var cloneElement = (TextElementUIElement)XamlReader.Load(reader);
-                PasteInto(insertLocation, cloneElement, (e.Effects & DragDropEffects.Move) != 0);
+                PasteInto(insertLocation, cloneElement, (e.Effects & DragDropEffects.Move) != 0 && _ownDragDropSource == this);
             }
             else
             {
@@ -381,8 +409,9 @@ namespace Dorvolor.Client.Controls.ClientControls.VariableNameEditor
                             stream.WriteLine("Initial para:");
                             stream.WriteLine(XamlWriter.Save(paragraph));
                             var values = paragraph.Inlines.Select(i => i.ElementStart.GetOffsetToPosition(insertLocation)).ToArray();
+                            var atParagraphStart = paragraph.Inlines.FirstInline != null && !paragraph.Inlines.Any(i => i.ElementStart.GetOffsetToPosition(insertLocation) > 0);
                             DependencyObject previousElement = paragraph.Inlines.LastOrDefault(i => i.ElementStart.GetOffsetToPosition(insertLocation) > 0)
-                                                               ?? paragraph.Inlines.LastInline
+                                                               ?? (atParagraphStart ? null : paragraph.Inlines.LastInline)
                                                                ?? (DependencyObject)paragraph;
                             stream.WriteLine("Initial previousElement:");
                             stream.WriteLine(previousElement == null ? "NULL" : XamlWriter.Save(previousElement));
@@ -439,7 +468,12 @@ namespace Dorvolor.Client.Controls.ClientControls.VariableNameEditor
                                     var item in insertionInlines2)
                                 {
                                     insertion.Inlines.Remove(item);
-                                    if (previousElement is Paragraph)
+                                    if (atParagraphStart && paragraph.Inlines.FirstInline != null)
+                                    {
+                                        paragraph.Inlines.InsertBefore(paragraph.Inlines.FirstInline, item);
+                                        atParagraphStart = false;
+                                    }
+                                    else if (previousElement is Paragraph)
                                     {
                                         ((Paragraph)previousElement).Inlines.Add(item);
                                     }
@@ -472,9 +506,10 @@ namespace Dorvolor.Client.Controls.ClientControls.VariableNameEditor
                                 {
                                     var nextParagraph = new Paragraph();
                                     Document.Blocks.InsertAfter(paragraph, nextParagraph);
+                                    var splitEnd = insertionInlines2.Length > 0 ? insertionInlines2.Last().ElementEnd : ((TextElement)previousElement).ElementEnd;
                                     var itemsToMove =
                                         paragraph.Inlines.Where(
-                                            i => i.ElementStart.GetOffsetToPosition(insertionInlines2.Last().ElementEnd) < 0).ToArray();
+                                            i => i.ElementStart.GetOffsetToPosition(splitEnd) < 0).ToArray();
                                     foreach (var item in itemsToMove)
                                     {
                                         paragraph.Inlines.Remove(item);
@@ -544,7 +579,7 @@ namespace Dorvolor.Client.Controls.ClientControls.VariableNameEditor
                         : DragDropEffects.Move;
                 }
             }
-            else
+            else if (e.Data == _ownDragDropData)
             {
                 var selection = GetSelection();
                 if (selection != null)
@@ -552,6 +587,7 @@ namespace Dorvolor.Client.Controls.ClientControls.VariableNameEditor
                     var inline = new TextElementUIElement { SelectionElement = selection };
                     var xaml = XamlWriter.Save(inline);
                     e.Data.SetData(DragDropDataKey, xaml);
+                    _ownDragDropXaml.Add(xaml);
                 }
             }
 

@@ -79,7 +79,7 @@ namespace Dorvolor.Client.Controls.ClientControls.VariableNameEditor
 
         protected override void OnDrop(DragEventArgs e)
         {
-            if (e.Data.GetDataPresent("VariableName"))
+            if (e.Data.GetDataPresent("VariableName") && VariableNameEditor.IsOwnDragDropData(e.Data))
             {
                 string xamlString = (string)e.Data.GetData("VariableName");
 
@@ -129,7 +129,9 @@ namespace Dorvolor.Client.Controls.ClientControls.VariableNameEditor
                         _dragStarted = true;
 
                         UIElement clone = ClonedElement( _selectedItem);
-                        var dragData = new DataObject("VariableName", XamlWriter.Save(new TextElementUIElement() { TextElement = new InlineUIContainer(clone) }));                                                             
+                        var xaml = XamlWriter.Save(new TextElementUIElement() { TextElement = new InlineUIContainer(clone) });
+                        VariableNameEditor.AddPaletteDragDropXaml(xaml);
+                        var dragData = new DataObject("VariableName", xaml);
                         DragDrop.DoDragDrop(variablePallet, dragData, DragDropEffects.Move | DragDropEffects.Copy);
                         _selectedItem = null;
                     }

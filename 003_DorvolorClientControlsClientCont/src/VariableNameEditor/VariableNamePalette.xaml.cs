@@ -22,6 +22,7 @@ namespace Dorvolor.Client.Controls.ClientControls.VariableNameEditor
         public VariableNamePalette()
         {
             InitializeComponent();
+            SetValue(VariableNamesProperty, new ObservableCollection<string>());
         }
 
         public static readonly DependencyProperty VariableNamesProperty = DependencyProperty.Register(
@@ -94,22 +95,19 @@ namespace Dorvolor.Client.Controls.ClientControls.VariableNameEditor
 
         private void ListBoxMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            if (_selectedItem == null)
+            _mouseDownPoint = e.GetPosition(this);
+
+            var list = variablePallet;
+            var elementUnderMouse = list.InputHitTest(e.GetPosition(list));
+            var textBlock = elementUnderMouse as TextBlock;
+
+            if (textBlock!=null)
             {
-                _mouseDownPoint = e.GetPosition(this);
-
-                var list = variablePallet;
-                var elementUnderMouse = list.InputHitTest(e.GetPosition(list));
-                var textBlock = elementUnderMouse as TextBlock;
-
-                if (textBlock!=null)
-                {
-                    var be = textBlock.GetBindingExpression(TextBlock.TextProperty);
-                    if (be != null)
-                        be.UpdateTarget();
-                }
-                _selectedItem = textBlock;
+                var be = textBlock.GetBindingExpression(TextBlock.TextProperty);
+                if (be != null)
+                    be.UpdateTarget();
             }
+            _selectedItem = textBlock;
         }
 
         private void VariablePalletMouseMove(object sender, MouseEventArgs e)

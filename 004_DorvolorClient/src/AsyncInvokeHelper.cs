@@ -211,9 +211,16 @@ namespace Dorvolor.Client
                                         SettingsWrapper.Default.LogServiceCalls))
                                     {
                                         // Any exception from the service method surfaces wrapped
-                                        // in a TargetInvocationException, which lands in the
-                                        // generic catch below and is rethrown after the abort.
-                                        info.Invoke(channel, methodParamters);
+                                        // in a TargetInvocationException; its inner exception is
+                                        // rethrown so the catches below see the original one.
+                                        try
+                                        {
+                                            info.Invoke(channel, methodParamters);
+                                        }
+                                        catch (TargetInvocationException tie)
+                                        {
+                                            throw tie.InnerException ?? tie;
+                                        }
                                     }
                                     (channel as IDisposable).Dispose();
                                 }
@@ -247,6 +254,7 @@ namespace Dorvolor.Client
                                 catch (TimeoutException)
                                 {
                                     (channel as ICommunicationObject).Abort();
+                                    throw;
                                 }
                                 catch (Exception)
                                 {
@@ -332,7 +340,14 @@ namespace Dorvolor.Client
                                         // The boxed return is cast to K; a mismatched K throws
                                         // InvalidCastException, which is reported to the caller. A
                                         // null return with a value-type K also throws here.
-                                        dynamicreturn = (K)info.Invoke(channel, methodParamters);
+                                        try
+                                        {
+                                            dynamicreturn = (K)info.Invoke(channel, methodParamters);
+                                        }
+                                        catch (TargetInvocationException tie)
+                                        {
+                                            throw tie.InnerException ?? tie;
+                                        }
                                     }
                                     (channel as IDisposable).Dispose();
                                 }
@@ -364,6 +379,7 @@ namespace Dorvolor.Client
                                 catch (TimeoutException)
                                 {
                                     (channel as ICommunicationObject).Abort();
+                                    throw;
                                 }
                                 catch (Exception)
                                 {

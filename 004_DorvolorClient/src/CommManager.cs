@@ -108,6 +108,7 @@ namespace Dorvolor.Client
                     catch (TimeoutException)
                     {
                         (tempProxy as ICommunicationObject).Abort();
+                        throw;
                     }
                     catch (Exception)
                     {
@@ -190,6 +191,7 @@ namespace Dorvolor.Client
                     catch (TimeoutException)
                     {
                         (tempProxy as ICommunicationObject).Abort();
+                        throw;
                     }
                     catch (Exception)
                     {

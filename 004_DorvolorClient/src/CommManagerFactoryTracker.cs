@@ -132,28 +132,30 @@ namespace Dorvolor.Client
         /// </summary>
         internal static void CheckChannelFactory<T>(string serviceName, string serviceNamespace, bool streamed)
         {
-            // This check and the read below happen without the _channelFactoryStore lock.
-            // GetFactory runs this under the duplex lock, which does not serialise against
-            // CloseFactory or CreateChannelFactory.
-            if (!_channelFactoryStore.ContainsKey(typeof(T)))
+            // This check and the read below happen under the _channelFactoryStore lock, so the
+            // close methods cannot empty the store in between.
+            lock (_channelFactoryStore)
             {
-                // When no address or binding can be built, nothing is stored, and GetFactory then
-                // returns null.
-                if (!CreateChannelFactory<T>(serviceName, serviceNamespace, streamed))
-                    return;
-            }
+                if (!_channelFactoryStore.ContainsKey(typeof(T)))
+                {
+                    // When no address or binding can be built, nothing is stored, and GetFactory then
+                    // returns null.
+                    if (!CreateChannelFactory<T>(serviceName, serviceNamespace, streamed))
+                        return;
+                }
 
-            IChannelFactory factory = _channelFactoryStore[typeof(T)];
-            // CommunicationState is a plain enum, not flags. These bitwise tests therefore also
-            // match other states whose values share bits; for example Closing (3) has the Faulted
-            // (5) bit 1 in common.
-            if ((factory.State & CommunicationState.Faulted) == CommunicationState.Faulted ||
-                (factory.State & CommunicationState.Closed) == CommunicationState.Closed)
-            {
-                // The cached instance is removed and closed before the replacement is stored under
-                // the same type key.
-                CloseFactory(typeof(T));
-                CreateChannelFactory<T>(serviceName, serviceNamespace,streamed);
+                IChannelFactory factory = _channelFactoryStore[typeof(T)];
+                // CommunicationState is a plain enum, not flags. These bitwise tests therefore also
+                // match other states whose values share bits; for example Closing (3) has the Faulted
+                // (5) bit 1 in common.
+                if ((factory.State & CommunicationState.Faulted) == CommunicationState.Faulted ||
+                    (factory.State & CommunicationState.Closed) == CommunicationState.Closed)
+                {
+                    // The cached instance is removed and closed before the replacement is stored under
+                    // the same type key.
+                    CloseFactory(typeof(T));
+                    CreateChannelFactory<T>(serviceName, serviceNamespace,streamed);
+                }
             }
         }
 
@@ -187,9 +189,10 @@ namespace Dorvolor.Client
                     (factory.State & CommunicationState.Closed) == CommunicationState.Closed)
                 {
                     // A single faulted contract closes and removes every factory for this context,
-                    // not just the faulted one. The outer entry is dropped, and the next line then
-                    // indexes the missing context.
+                    // not just the faulted one. The outer entry is dropped and then recreated empty
+                    // before the replacement is built.
                     CloseDuplexFactory(context);
+                    _duplexFactoryStore[context] = new Dictionary<Type, IChannelFactory>();
                     CreateDuplexFactory<T>(context, serviceName, serviceNamespace);
                 }
             }
@@ -421,9 +424,10 @@ namespace Dorvolor.Client
                                                         string serviceNamespace, 
                                                         bool streamed)
         {
-            // This takes the duplex lock, not the _channelFactoryStore lock. It serialises
-            // GetFactory callers against each other but not against the close methods.
+            // This takes the duplex lock and then the _channelFactoryStore lock, so it is
+            // serialised against the close methods as well as other GetFactory callers.
             lock (_duplexFactoryStoreLock)
+            lock (_channelFactoryStore)
             {
                 CheckChannelFactory<T>(serviceName, serviceNamespace, streamed);
                 if (_channelFactoryStore.ContainsKey(typeof(T)))

@@ -102,18 +102,18 @@ namespace Dorvolor.Client
 			{
 				_clientName = source.ToDescriptionString();
 				
-				// Checking or creating an event source can need admin rights; a failure to create
-				// is swallowed and writing is left to fail inside WriteEventLog's catch.
-				if (!EventLog.SourceExists(_clientName))
+				// Checking or creating an event source can need admin rights; a failure to check or
+				// create is swallowed and writing is left to fail inside WriteEventLog's catch.
+				try
 				{
-					try
+					if (!EventLog.SourceExists(_clientName))
 					{
 						// when the .exe is being run as a non-admin user, this may fail here
 						EventLog.CreateEventSource(_clientName, "Dorvolor");
 					}
-					catch
-					{
-					}
+				}
+				catch
+				{
 				}
 				
 
@@ -461,7 +461,7 @@ namespace Dorvolor.Client
 			// A null resolver keeps LoadXml from fetching external DTDs or entities named in the
 			// file.
 			xmlDoc.XmlResolver = null;
-			xmlDoc.LoadXml(File.ReadAllText(filePath));
+			xmlDoc.LoadXml(File.Exists(filePath) ? File.ReadAllText(filePath) : CreateBaseErrorLog());
 
 			return xmlDoc;
 		}

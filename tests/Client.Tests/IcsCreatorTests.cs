@@ -24,5 +24,15 @@ namespace Dorvolor.Client.Tests
             Assert.Contains("SUMMARY:Adjustment", lines);
             Assert.Contains("LOCATION:Main office", lines);
         }
+
+        [Fact]
+        public void DescriptionWithCommaAndLineBreakStaysOneEscapedValue()
+        {
+            var calendarEvent = new iCalendarEvent { StartTime = new DateTime(2024, 3, 5, 9, 30, 0), Duration = TimeSpan.FromMinutes(45), Description = "Bring the retainer, the forms\nand x-rays" };
+
+            var lines = IcsCreator.CreateEvent(calendarEvent).Split(new[] { Environment.NewLine }, StringSplitOptions.None);
+
+            Assert.Contains("DESCRIPTION:Bring the retainer\\, the forms\\nand x-rays", lines);
+        }
     }
 }

@@ -54,17 +54,42 @@ namespace Dorvolor.Client.Helpers {
 			sb.AppendLine("VERSION:2.0");
 			sb.AppendLine("PRODID:-//Sample Practice Software//Edge//EN");
 			sb.AppendLine("BEGIN:VEVENT");
-			sb.AppendLine("DESCRIPTION:" + calendarEvent.Description);
+			AppendFoldedLine(sb, "DESCRIPTION:" + EscapeText(calendarEvent.Description));
 			sb.AppendLine("DTEND:" + ConvertToIcsDateString(endTime));
 			sb.AppendLine("DTSTAMP:" + ConvertToIcsDateString(DateTime.Now));
 			sb.AppendLine("DTSTART:" + ConvertToIcsDateString(calendarEvent.StartTime));
-			sb.AppendLine("LOCATION:" + calendarEvent.Location);
+			AppendFoldedLine(sb, "LOCATION:" + EscapeText(calendarEvent.Location));
 			sb.AppendLine("SEQUENCE:0");
-			sb.AppendLine("SUMMARY:" + calendarEvent.Summary);
+			AppendFoldedLine(sb, "SUMMARY:" + EscapeText(calendarEvent.Summary));
 			sb.AppendLine("UID:" + Guid.NewGuid().ToString());
 			sb.AppendLine("END:VEVENT");
 			sb.AppendLine("END:VCALENDAR");
 			return sb.ToString();
+		}
+
+		private static string EscapeText(string value) {
+			if (string.IsNullOrEmpty(value)) {
+				return string.Empty;
+			}
+
+			return value.Replace("\\", "\\\\").Replace(";", "\\;").Replace(",", "\\,")
+				.Replace("\r\n", "\\n").Replace("\r", "\\n").Replace("\n", "\\n");
+		}
+
+		private static void AppendFoldedLine(StringBuilder sb, string line) {
+			int octets = 0;
+			for (int i = 0; i < line.Length; i++) {
+				string unit = (char.IsHighSurrogate(line[i]) && i + 1 < line.Length) ? line.Substring(i, 2) : line[i].ToString();
+				int size = Encoding.UTF8.GetByteCount(unit);
+				if (octets + size > 75) {
+					sb.AppendLine().Append(' ');
+					octets = 1;
+				}
+				sb.Append(unit);
+				octets += size;
+				i += unit.Length - 1;
+			}
+			sb.AppendLine();
 		}
 
 		private static string ConvertToIcsDateString(DateTime dateTime) {

@@ -131,7 +131,7 @@ namespace Dorvolor.Client.Helpers
                             pagesPrinted++;
                         }
                         //Resetting the offsets.
-                        double effectivePageHeight = EffectivePageHeight;
+                        double effectivePageHeight = GetEffectivePageHeight(verticalOffset);
                         if (this.PrintItem.HasCustomPageBreaks && this.VisualImage != null)
                         {
                             double? nextBreak = this.PrintItem.GetSuggestedVerticalPageBreak(
@@ -165,10 +165,8 @@ namespace Dorvolor.Client.Helpers
         {
             get
             {
-                // The page height less the margins, the footer height and the header height, where
-                // the header is not counted on pages after the first when it shows only there. It
-                // changes once _nextVerticalOffset moves off 0.
-                return PageSize.Height - (PrintOptions.Margin.Bottom + PrintOptions.Margin.Top + (PrintOptions.ExcludeFooter ? 0 : FooterHeight) + ((PrintOptions.HeaderPlacement == PrintHeaderPlacement.None || (PrintOptions.HeaderPlacement == PrintHeaderPlacement.FirstPageRow && _nextVerticalOffset != 0)) ? 0 : HeaderHeight));
+                // The height at the next page's offset, so it changes once _nextVerticalOffset moves off 0.
+                return GetEffectivePageHeight(_nextVerticalOffset);
             }
         }
 
@@ -383,6 +381,15 @@ namespace Dorvolor.Client.Helpers
             image.Measure(VisualToPrintSize);
             image.Arrange(new Rect(new Point(0, 0), image.DesiredSize));
             VisualImage = image;
+        }
+
+        /// <summary>
+        /// The page height less the margins, the footer height and the header height, where the
+        /// header is not counted on pages after the first when it shows only there.
+        /// </summary>
+        private double GetEffectivePageHeight(double verticalOffset)
+        {
+            return PageSize.Height - (PrintOptions.Margin.Bottom + PrintOptions.Margin.Top + (PrintOptions.ExcludeFooter ? 0 : FooterHeight) + ((PrintOptions.HeaderPlacement == PrintHeaderPlacement.None || (PrintOptions.HeaderPlacement == PrintHeaderPlacement.FirstPageRow && verticalOffset != 0)) ? 0 : HeaderHeight));
         }
 
         private FrameworkElement GetFooter(Int32 pageNumber)

@@ -29,7 +29,8 @@ namespace Dorvolor.Client.Helpers
         {
             // A WPF element can have only one parent, so it is taken from its current one before
             // going into the grid below; the outer finally puts it back.
-            var parent = DetachVisualFromParent(visualToCapture as FrameworkElement);
+            int childIndex;
+            var parent = DetachVisualFromParent(visualToCapture as FrameworkElement, out childIndex);
             try
             {
                 var doc = new FixedDocument();
@@ -147,7 +148,7 @@ namespace Dorvolor.Client.Helpers
             {
                 // The inner finally has already removed the element from the temporary grid, which
                 // must happen first or adding it back here would give it a second parent.
-                ReattachVisual(visualToCapture as FrameworkElement, parent);
+                ReattachVisual(visualToCapture as FrameworkElement, parent, childIndex);
             }
         }
 
@@ -225,15 +226,19 @@ namespace Dorvolor.Client.Helpers
         /// </summary>
         /// <param name="element"></param>
         /// <returns></returns>
-        private static DependencyObject DetachVisualFromParent(FrameworkElement element)
+        private static DependencyObject DetachVisualFromParent(FrameworkElement element, out int childIndex)
         {
             // With no element or no parent there is nothing to detach; the null result makes
-            // ReattachVisual do nothing.
+            // ReattachVisual do nothing. childIndex is the element's position in a Panel parent.
+            childIndex = -1;
             if (element == null || element.Parent == null) return null;
 
             var parent = element.Parent;
             if (parent is Panel)
+            {
+                childIndex = (parent as Panel).Children.IndexOf(element);
                 (parent as Panel).Children.Remove(element);
+            }
             else if (parent is Decorator)
                 (parent as Decorator).Child = null;
             else if (parent is ContentControl)
@@ -318,14 +323,13 @@ namespace Dorvolor.Client.Helpers
         /// </summary>
         /// <param name="childVisual"></param>
         /// <param name="parent"></param>
-        private static void ReattachVisual(FrameworkElement childVisual, DependencyObject parent)
+        private static void ReattachVisual(FrameworkElement childVisual, DependencyObject parent, int childIndex)
         {
             if (childVisual == null || parent == null) return;
 
-            // A Panel gets the element back at the end of its Children, not at its former
-            // position.
+            // A Panel gets the element back at its former position in its Children.
             if (parent is Panel)
-                (parent as Panel).Children.Add(childVisual);
+                (parent as Panel).Children.Insert(Math.Min(childIndex, (parent as Panel).Children.Count), childVisual);
             else if (parent is Decorator)
                 (parent as Decorator).Child = childVisual;
             else if (parent is ContentControl)

@@ -165,9 +165,16 @@ namespace Microsoft.Office.Interop.Word
         public int Count { get; internal set; }
     }
 
+    public class Rows
+    {
+        public int Count { get; internal set; }
+    }
+
     public class Table
     {
         public Columns Columns { get; internal set; }
+
+        public Rows Rows { get; internal set; }
 
         public Cell Cell(int Row, int Column)
         {

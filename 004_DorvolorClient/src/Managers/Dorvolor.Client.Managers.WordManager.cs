@@ -131,9 +131,11 @@ namespace Dorvolor.Client.Managers
                     handler(document);
                 }
             }
-            // The save is always cancelled, even for non-merge documents. Word's own save does not
+            // The save is cancelled for merge and queue documents. Word's own save does not
             // run, because any required save has already happened above.
-            cancel = true;
+            if (type == WordDocumentType.MergeDocument || type == WordDocumentType.QueueDocument) {
+                cancel = true;
+            }
         }
         #endregion
 
@@ -371,9 +373,9 @@ namespace Dorvolor.Client.Managers
                         // Cells are filled left to right, then top to bottom. With 3 columns, the
                         // 5th record (tableCount 4) lands at row 2, column 2.
                         var row = (tableCount / table.Columns.Count) + 1;
-                        // When the computed row passes the column count, the walk moves on to the
+                        // When the computed row passes the row count, the walk moves on to the
                         // table in the next section and starts again at row 1, column 1.
-                        if (row > table.Columns.Count) {
+                        if (row > table.Rows.Count) {
                             //create a new table
                             sectionCount++;
                             table = document.Sections[sectionCount].Range.Tables[1];

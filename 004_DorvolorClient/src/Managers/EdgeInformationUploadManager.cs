@@ -568,7 +568,7 @@ namespace Dorvolor.Client.Managers
                 // which ends the whole lookup with an exception.
                 var subKeys = officeKey.GetSubKeyNames()
                     .Where(name => name.All(ch => ch == '.' || char.IsNumber(ch)))
-                    .OrderByDescending(double.Parse);
+                    .OrderByDescending(name => double.Parse(name, CultureInfo.InvariantCulture));
 
                 foreach (var key in subKeys)
                 {

@@ -20,6 +20,7 @@ namespace Dorvolor.Client.Managers
     {
         #region Variables
         private string _emailProcessName;
+        private Dispatcher _eventDispatcher;
         #endregion
 
         #region Events
@@ -323,6 +324,7 @@ namespace Dorvolor.Client.Managers
             {
                 GlobalsMessages.AddToDefaultClientMessageLog("Email: Process = " + _emailProcessName);
                 GlobalsMessages.AddToDefaultClientMessageLog("Email: Arguments = " + fileName);
+                _eventDispatcher = Dispatcher.CurrentDispatcher;
 
                 Action<string> action = (fName) =>
                 {
@@ -350,7 +352,17 @@ namespace Dorvolor.Client.Managers
                 {
                     // Exceptions thrown on the pool thread are not caught by the surrounding try,
                     // since the delegate runs after this method returns.
-                    ThreadPool.QueueUserWorkItem(obj => action(obj as string), fileName);
+                    ThreadPool.QueueUserWorkItem(obj =>
+                    {
+                        try
+                        {
+                            action(obj as string);
+                        }
+                        catch (Exception ex)
+                        {
+                            ExceptionManager.HandleClientException(ex);
+                        }
+                    }, fileName);
                 }
             }
             catch (Exception ex)
@@ -428,10 +440,9 @@ namespace Dorvolor.Client.Managers
             GlobalsMessages.AddToDefaultClientMessageLog("Email: Message Closed Event Raised");
             if (MessageClosedEvent != null)
             {
-                // CurrentDispatcher is the dispatcher of the calling thread; on a pool thread that
-                // is a new dispatcher for that thread, not the UI one, so handlers run on the pool
-                // thread.
-                Dispatcher.CurrentDispatcher.Invoke(MessageClosedEvent, this, new EventArgs());
+                // Handlers run on the dispatcher of the thread that launched the emailer, not on
+                // the pool thread.
+                _eventDispatcher.Invoke(MessageClosedEvent, this, new EventArgs());
             }
         }
         private void RaiseMessageSentEvent()
@@ -439,7 +450,7 @@ namespace Dorvolor.Client.Managers
             GlobalsMessages.AddToDefaultClientMessageLog("Email: Message Sent Event Raised");
             if (MessageSentEvent != null)
             {
-                Dispatcher.CurrentDispatcher.Invoke(MessageSentEvent, this, new EventArgs());
+                _eventDispatcher.Invoke(MessageSentEvent, this, new EventArgs());
             }
         }
         private bool SelectHistoryCategory(CorrespondenceGroup uploadDetails)

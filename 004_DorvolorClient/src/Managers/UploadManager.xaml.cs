@@ -262,7 +262,7 @@ namespace Dorvolor.Client.Managers
             }
 
             // Upload has been canceled
-            if (worker.CancellationPending == true)
+            if (worker.CancellationPending == true && !result)
             {
                 e.Cancel = true;
                 return;
@@ -366,7 +366,7 @@ namespace Dorvolor.Client.Managers
 
 
             // Upload has been canceled
-            if (worker.CancellationPending == true)
+            if (worker.CancellationPending == true && !result)
             {
                 e.Cancel = true;
             }
@@ -621,6 +621,9 @@ namespace Dorvolor.Client.Managers
             // Return early here if there were any issues in the save process
             if (savedCorrespondenceIdMap == null)
             {
+                savingWrappers.ForEach(
+                    wrapper => wrapper.CorrespondenceToSave.DocumentBytes = documentStash[wrapper.TempId]
+                );
                 return;
             }
 

@@ -87,9 +87,9 @@ namespace Dorvolor.Client
                 return;
             }
 
-            // IsVisible is read off the UI thread here; a hidden window skips the UI update but
+            // IsVisible is read through the Dispatcher; a hidden window skips the UI update but
             // still keeps polling.
-            if (this.IsVisible)
+            if ((bool)this.Dispatcher.Invoke(new Func<bool>(() => this.IsVisible)))
             {
                 this.UpdateNetworkStatusWindow(isLocalNetworkAvailable, isInternetAvailable);
             }

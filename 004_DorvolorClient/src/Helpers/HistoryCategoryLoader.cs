@@ -57,9 +57,8 @@ namespace Dorvolor.Client.Helpers {
 		}
 
 		internal static ObservableCollection<HistoryCategory> LoadHistoryCategories(List<HistoryCategory> categories, ObservableCollection<HistoryCategory> filterSetting) {
-			if (filterSetting == null) {
-				filterSetting = new ObservableCollection<Dorvolor.DataTypes.HistoryCategory>();
-			}
+			// A copy is filled, so a default collection that settings objects share is never changed in place.
+			filterSetting = new ObservableCollection<HistoryCategory>(filterSetting ?? Enumerable.Empty<HistoryCategory>());
 			foreach (var category in categories) {
 				HistoryCategory filter = filterSetting.Where(w => w.Id == category.Id).FirstOrDefault();
 				if (filter == null) {

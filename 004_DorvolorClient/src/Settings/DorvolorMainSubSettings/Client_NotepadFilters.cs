@@ -90,6 +90,16 @@ namespace Dorvolor.Client.Settings.DorvolorMainSubSettings
 			new PropertyMetadata(true));
 		#endregion
 
+		public NotepadFilters()
+		{
+			SetCurrentValue(ReferralOtherNotepadFilterProperty, new ObservableCollection<HistoryCategory>());
+			SetCurrentValue(InsuranceNotepadFilterProperty, new ObservableCollection<HistoryCategory>());
+			SetCurrentValue(ProfessionalNotepadFilterProperty, new ObservableCollection<HistoryCategory>());
+			SetCurrentValue(EmployerNotepadFilterProperty, new ObservableCollection<HistoryCategory>());
+			SetCurrentValue(TxChartNotepadFilterProperty, new ObservableCollection<HistoryCategory>());
+			SetCurrentValue(OperatorNotepadFilterProperty, new ObservableCollection<HistoryCategory>());
+		}
+
 		#region Properties
 		// Office
 		public ObservableCollection<HistoryCategory> OfficeContactNotepadFilter

@@ -216,7 +216,7 @@ namespace Dorvolor.Client.Settings
 				// choices sit alongside current report metadata.
 				reportSettings.Update(report);
 			}
-			if (reportSettings != null && this.ReportSettingsList != null)
+			if (reportSettings != null && this.ReportSettingsList != null && !this.ReportSettingsList.Contains(reportSettings))
 			{
 				this.ReportSettingsList.Add(reportSettings);
 			}
@@ -307,7 +307,7 @@ namespace Dorvolor.Client.Settings
 		public void MoveQuickReportBefore(QuickReport sourceReport, QuickReport targetReport)
 		{
 			object targetParent = Settings.Reports.Default.GetQuickReportParent(targetReport);
-			if (targetParent == null)
+			if (targetParent == null || sourceReport == targetReport)
 			{
 				return;
 			}
@@ -342,7 +342,7 @@ namespace Dorvolor.Client.Settings
 		public void MoveQuickReportAfter(QuickReport sourceReport, QuickReport targetReport)
 		{
 			object targetParent = Settings.Reports.Default.GetQuickReportParent(targetReport);
-			if (targetParent == null)
+			if (targetParent == null || sourceReport == targetReport)
 			{
 				return;
 			}

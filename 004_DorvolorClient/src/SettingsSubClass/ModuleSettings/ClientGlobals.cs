@@ -123,10 +123,10 @@ namespace Dorvolor.Client.SettingsSubClass.ModuleSettings {
         public static readonly DependencyProperty WindowHeightProperty = DependencyProperty.Register("WindowHeight", typeof(double), typeof(Presenter), new FrameworkPropertyMetadata((double)600.0));
 
         /// <summary>
-        /// The default state is Minimized, so a presenter with no stored value starts minimized
-        /// rather than at the 800 by 600 default size.
+        /// The default state is Normal, so a presenter with no stored value starts at the 800 by
+        /// 600 default size.
         /// </summary>
-        public static readonly DependencyProperty WindowStateProperty = DependencyProperty.Register("WindowState", typeof(System.Windows.WindowState), typeof(Presenter), new FrameworkPropertyMetadata(System.Windows.WindowState.Minimized));
+        public static readonly DependencyProperty WindowStateProperty = DependencyProperty.Register("WindowState", typeof(System.Windows.WindowState), typeof(Presenter), new FrameworkPropertyMetadata(System.Windows.WindowState.Normal));
 
         #endregion
         /// <summary>

@@ -1046,7 +1046,7 @@ namespace Dorvolor.Client
             }
             set
             {
-                SettingsHelper.SetValue("EdgeAnimationsDefaultVideoVolume", value.ToString(), LocalSettingsType.User);
+                SettingsHelper.SetValue("EdgeAnimationsDefaultVideoVolume", value.ToString(CultureInfo.GetCultureInfo("en-US")), LocalSettingsType.User);
                 RaisePropertyChanged("EdgeAnimationsDefaultVideoVolume");
             }
         }
@@ -1060,7 +1060,7 @@ namespace Dorvolor.Client
             }
             set
             {
-                SettingsHelper.SetValue("EdgeAnimationsDefaultBackgroundVolume", value.ToString(), LocalSettingsType.User);
+                SettingsHelper.SetValue("EdgeAnimationsDefaultBackgroundVolume", value.ToString(CultureInfo.GetCultureInfo("en-US")), LocalSettingsType.User);
                 RaisePropertyChanged("EdgeAnimationsDefaultBackgroundVolume");
             }
         }
@@ -1072,7 +1072,7 @@ namespace Dorvolor.Client
             }
             set
             {
-                SettingsHelper.SetValue("EdgeAnimationsDefaultAnnotationVolume", value.ToString(), LocalSettingsType.User);
+                SettingsHelper.SetValue("EdgeAnimationsDefaultAnnotationVolume", value.ToString(CultureInfo.GetCultureInfo("en-US")), LocalSettingsType.User);
                 RaisePropertyChanged("EdgeAnimationsDefaultAnnotationVolume");
             }
         }
@@ -1260,7 +1260,7 @@ namespace Dorvolor.Client
             {
                 // The time is written with the current culture's format and parsed back with it.
                 // IsUploadThrottledNow uses only the time of day.
-                return Convert.ToDateTime(SettingsHelper.LoadSettingFromLocalXml("ThrottleStart", "1/1/0001 7:00:00 AM", LocalSettingsType.User));
+                return Convert.ToDateTime(SettingsHelper.LoadSettingFromLocalXml("ThrottleStart", new DateTime(1, 1, 1, 7, 0, 0).ToString(), LocalSettingsType.User));
             }
             set
             {
@@ -1272,7 +1272,7 @@ namespace Dorvolor.Client
         {
             get
             {
-                return Convert.ToDateTime(SettingsHelper.LoadSettingFromLocalXml("ThrottleEnd", "1/1/0001 6:00:00 PM", LocalSettingsType.User));
+                return Convert.ToDateTime(SettingsHelper.LoadSettingFromLocalXml("ThrottleEnd", new DateTime(1, 1, 1, 18, 0, 0).ToString(), LocalSettingsType.User));
             }
             set
             {

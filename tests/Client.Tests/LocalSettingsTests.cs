@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using Dorvolor.DataTypes.Enumerations;
 using Xunit;
 
@@ -13,6 +14,23 @@ namespace Dorvolor.Client.Tests
             SettingsWrapper.Default.LoginByLocation = true;
 
             Assert.True(SettingsWrapper.Default.LoginByLocation);
+        }
+
+        [Fact]
+        public void VolumeIsReadBackUnderACommaDecimalCulture()
+        {
+            var culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                SettingsWrapper.Default.EdgeAnimationsDefaultVideoVolume = 0.5f;
+
+                Assert.Equal(0.5f, SettingsWrapper.Default.EdgeAnimationsDefaultVideoVolume);
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
         }
 
         [Fact]

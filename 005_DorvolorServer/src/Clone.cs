@@ -627,9 +627,9 @@ namespace Dorvolor.Server
                     var relatedEntityObject = (IEntityWithRelationships)property.GetValue(end, null);
                     if (relatedEntityObject == null || !(relatedEntityObject is EntityObject))
                     {
-                        // This returns from the whole method, so once an empty or non-EntityObject
-                        // reference is met, the remaining ends of this entity are not searched.
-                        return;
+                        // An empty or non-EntityObject reference is skipped, and the remaining
+                        // ends of this entity are still searched.
+                        continue;
                     }
 
                     if (!searchedEntities.Contains(relatedEntityObject))

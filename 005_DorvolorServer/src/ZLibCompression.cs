@@ -81,11 +81,22 @@ namespace Dorvolor.Server
             // make sure we're running as a 64 bit process
             bool is64 = Marshal.SizeOf(IntPtr.Zero) == 8;
 
-            // Call using zlibwapi64 if 64 else use zlibwapi
-            if (is64)
-                UncompressByteArray64(bOut, ref iSize, data, data.Length);
-            else
-                UncompressByteArray(bOut, ref iSize, data, data.Length);
+            // Call using zlibwapi64 if 64 else use zlibwapi, growing the buffer while it is too small
+            int iCapacity = iSize;
+            int status;
+            do
+            {
+                iSize = iCapacity;
+                if (is64)
+                    status = UncompressByteArray64(bOut, ref iSize, data, data.Length);
+                else
+                    status = UncompressByteArray(bOut, ref iSize, data, data.Length);
+                if (status == -5) // Z_BUF_ERROR
+                {
+                    iCapacity *= 2;
+                    bOut = new byte[iCapacity];
+                }
+            } while (status == -5);
 
             // copy the uncompressed bytes into an array of the exact size
             data = new byte[iSize];

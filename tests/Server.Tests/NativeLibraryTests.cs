@@ -34,5 +34,16 @@ namespace Dorvolor.Server.Tests
             Assert.True(compressed.Length < data.Length);
             Assert.Equal(data, ZLibCompression.UncompressBytes(compressed));
         }
+
+        [Fact]
+        public void RepetitiveBytesUncompressToTheInput()
+        {
+            var data = Encoding.ASCII.GetBytes(string.Concat(Enumerable.Repeat("<row>0</row>", 5000)));
+
+            var compressed = ZLibCompression.CompressBytes(data);
+
+            Assert.True(compressed.Length * 20 < data.Length);
+            Assert.Equal(data, ZLibCompression.UncompressBytes(compressed));
+        }
     }
 }

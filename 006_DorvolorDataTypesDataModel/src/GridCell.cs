@@ -700,6 +700,11 @@ namespace Dorvolor.DataTypes.DataModel
                     ChangeTracker.State = (Id > 0) ? ObjectState.Modified : ObjectState.Added;
                 }
 
+                if (!value)
+                {
+                    _isDeletedOverride = false;
+                }
+
                 OnPropertyChanged("IsDeleted");
             }
         }

@@ -81,12 +81,19 @@ namespace Dorvolor.DataTypes.DataModel
                 // reads true.
                 if (value && ChangeTracker.State == ObjectState.Added)
                 {
+                    _templateBeforeDelete = GridTemplate;
                     GridTemplate = null;
                     _isDeletedOverride = true;
                 }
                 else if (value)
                 {
                     ChangeTracker.State = ObjectState.Deleted;
+                }
+                else if (_isDeletedOverride)
+                {
+                    _isDeletedOverride = false;
+                    GridTemplate = _templateBeforeDelete;
+                    _templateBeforeDelete = null;
                 }
                 else if (!value && ChangeTracker.State == ObjectState.Deleted)
                 {
@@ -100,6 +107,7 @@ namespace Dorvolor.DataTypes.DataModel
             }
         }
         private bool _isDeletedOverride = false;
+        private GridTemplate _templateBeforeDelete = null;
 
         public int AssistantId
         {

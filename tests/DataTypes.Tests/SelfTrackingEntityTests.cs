@@ -63,5 +63,20 @@ namespace Dorvolor.DataTypes.Tests
             Assert.Throws<InvalidOperationException>(() => category.Id = 4);
             Assert.Equal(3, category.Id);
         }
+
+        [Fact]
+        public void AnAddedGridColumnCanBeUndeleted()
+        {
+            var template = new GridTemplate { Id = 2 }.MarkAsUnchanged();
+            var column = new GridColumn();
+            template.GridColumns.Add(column);
+
+            column.IsDeleted = true;
+            column.IsDeleted = false;
+
+            Assert.False(column.IsDeleted);
+            Assert.Same(template, column.GridTemplate);
+            Assert.Equal(ObjectState.Added, column.ChangeTracker.State);
+        }
     }
 }

@@ -886,17 +886,25 @@ namespace Dorvolor.DataTypes.DataModel
                 // then reads true through _isDeletedOverride.
                 if (value && ChangeTracker.State == ObjectState.Added)
                 {
+                    _templateAppliedBeforeDelete = this.GridTemplateApplied;
                     this.GridTemplateApplied = null;
                     _isDeletedOverride = true;
 
                 }
                 else if (value)
                     ChangeTracker.State = ObjectState.Deleted;
+                else if (_isDeletedOverride)
+                {
+                    _isDeletedOverride = false;
+                    this.GridTemplateApplied = _templateAppliedBeforeDelete;
+                    _templateAppliedBeforeDelete = null;
+                }
                 else if (!value && ChangeTracker.State == ObjectState.Deleted)
                     ChangeTracker.State = (Id > 0) ? ObjectState.Modified : ObjectState.Added;
                 OnPropertyChanged("IsDeleted");
             }
         }
+        private GridTemplateApplied _templateAppliedBeforeDelete;
 
         /// <summary>
         /// Date is serialized but not change-tracked. Setting it neither marks the column Modified

@@ -78,5 +78,19 @@ namespace Dorvolor.DataTypes.Tests
             Assert.Same(template, column.GridTemplate);
             Assert.Equal(ObjectState.Added, column.ChangeTracker.State);
         }
+
+        [Fact]
+        public void AnAddedAppliedGridColumnCanBeUndeleted()
+        {
+            var template = new GridTemplateApplied { Id = 2 }.MarkAsUnchanged();
+            var column = new GridColumnApplied();
+            template.AppliedGridColumns.Add(column);
+
+            column.IsDeleted = true;
+            column.IsDeleted = false;
+
+            Assert.False(column.IsDeleted);
+            Assert.Same(template, column.GridTemplateApplied);
+        }
     }
 }

@@ -656,7 +656,7 @@ namespace Dorvolor.DataTypes.DataModel
         [DataMember]
         public DateTime Time
         {
-            get { return GridRow != null ? GridRow.Time.Value : _time; }
+            get { return GridRow != null && GridRow.Time.HasValue ? GridRow.Time.Value : _time; }
             set
             {
                 if (GridRow != null)
@@ -768,6 +768,8 @@ namespace Dorvolor.DataTypes.DataModel
                     ChangeTracker.State = ObjectState.Deleted;
                 else if (!value && ChangeTracker.State == ObjectState.Deleted)
                     ChangeTracker.State = Id > 0 ? ObjectState.Modified : ObjectState.Added;
+                if (!value)
+                    _isDeletedOverride = false;
                 OnPropertyChanged("IsDeleted");
             }
         }

@@ -413,6 +413,8 @@ namespace Dorvolor.DataTypes.DataModel
                     this.ChangeTracker.State = ObjectState.Deleted;
                 else if (!value && this.ChangeTracker.State == ObjectState.Deleted)
                     this.ChangeTracker.State = this.Id > 0 ? ObjectState.Modified : ObjectState.Added;
+                if (!value)
+                    _isDeletedOverride = false;
                 this.OnPropertyChanged("IsDeleted");
             }
         }

@@ -126,16 +126,46 @@ namespace Dorvolor.DataTypes.DataModel
         }
         private System.DateTime _importDate;
         /// <summary>
-        /// As an auto-property, Exam raises no PropertyChanged and does not mark the object
-        /// Modified, so a change here is not recorded as an edit.
+        /// Exam raises PropertyChanged and marks the object Modified, so a change here is
+        /// recorded as an edit.
         /// </summary>
         [DataMember]
-        public byte[] Exam { get; set; }
+        public byte[] Exam
+        {
+            get
+            {
+                return _exam;
+            }
+            set
+            {
+                if (_exam != value)
+                {
+                    _exam = value;
+                    OnPropertyChanged("Exam");
+                }
+            }
+        }
+        private byte[] _exam;
         /// <summary>
-        /// Like Exam, REWARD1 bypasses PropertyChanged and the Modified state.
+        /// Like Exam, REWARD1 raises PropertyChanged and marks the object Modified.
         /// </summary>
         [DataMember]
-        public int REWARD1 { get; set; } 
+        public int REWARD1
+        {
+            get
+            {
+                return _rEWARD1;
+            }
+            set
+            {
+                if (_rEWARD1 != value)
+                {
+                    _rEWARD1 = value;
+                    OnPropertyChanged("REWARD1");
+                }
+            }
+        }
+        private int _rEWARD1;
         #endregion
     
         #region Navigation Properties

@@ -932,9 +932,9 @@ namespace Dorvolor.DataTypes.DataModel
                     ErrorMessages.Remove(columnName);
                 }
 
-                // Raising the change lets bound views re-read Error after each check. Through
-                // OnPropertyChanged, it also moves an Unchanged entity to Modified.
-                OnPropertyChanged("Error");
+                // Raising the change lets bound views re-read Error after each check. It leaves
+                // the tracked state as it is.
+                OnNavigationPropertyChanged("Error");
 
                 return error;
             }

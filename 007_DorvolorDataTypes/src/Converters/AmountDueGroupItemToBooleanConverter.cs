@@ -36,9 +36,12 @@ namespace Dorvolor.DataTypes.Converters
             {
                 if (item is CollectionViewGroup)
                 {
-                    // Returns the result of the first subgroup only, so later sibling subgroups
-                    // are never examined.
-                    return HasAmountDue(item as CollectionViewGroup);
+                    // Returns true as soon as any subgroup has an amount due; otherwise later
+                    // sibling subgroups are examined too.
+                    if (HasAmountDue(item as CollectionViewGroup))
+                    {
+                        return true;
+                    }
                 }
                 else if ((item as LedgerAccount).AmountDue.Amount > 0)
                 {

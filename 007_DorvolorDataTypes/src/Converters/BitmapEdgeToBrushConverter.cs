@@ -18,6 +18,9 @@ namespace Dorvolor.DataTypes.Converters
             if (bitmap == null)
                 return Brushes.Transparent;
 
+            if (bitmap.Format != PixelFormats.Bgra32)
+                bitmap = new FormatConvertedBitmap(bitmap, PixelFormats.Bgra32, null, 0);
+
             // Get Edges of Image and calculate the most common color
             int stride = bitmap.PixelWidth * 4; // 32 bpp
             // The buffer assumes 4 bytes per pixel. For example, a 100x50 image uses a stride of

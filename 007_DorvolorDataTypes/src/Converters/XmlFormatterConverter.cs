@@ -24,7 +24,7 @@ namespace Dorvolor.DataTypes.Converters
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
             // Format the xml string
-            var text = value.ToString();
+            var text = value == null ? null : value.ToString();
             // Any failure in parsing or writing falls back to the unformatted value, so invalid
             // xml still shows as typed.
             try

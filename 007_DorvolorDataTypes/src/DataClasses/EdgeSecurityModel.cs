@@ -1889,7 +1889,8 @@ namespace Dorvolor.DataTypes.DataClasses
 
         #region Helpers
 
-        private static EdgeSecurityModel _noAccessToken;
+        private static volatile EdgeSecurityModel _noAccessToken;
+        private static readonly object _noAccessTokenLock = new object();
         /// <summary>
         /// One shared instance, created on first use, with every group set to NoAccess. No group is
         /// Custom, so every member also reads NoAccess, whatever its field default. All callers
@@ -1901,14 +1902,21 @@ namespace Dorvolor.DataTypes.DataClasses
             {
                 if (_noAccessToken == null)
                 {
-                    _noAccessToken = new EdgeSecurityModel();
-                    var groups = SecurityPropertyAttributes.Where(kvp => kvp.Value.IsSecurityGroup);
-                    foreach (var group in groups)
+                    lock (_noAccessTokenLock)
                     {
-                        // Only the groups are set. Members keep their field defaults and are
-                        // masked by their groups, so the byte form of this instance would store
-                        // NoAccess for the groups but each member's own default.
-                        group.Key.SetValue(_noAccessToken, EdgeSecurityMode.NoAccess, null);
+                        if (_noAccessToken == null)
+                        {
+                            var token = new EdgeSecurityModel();
+                            var groups = SecurityPropertyAttributes.Where(kvp => kvp.Value.IsSecurityGroup);
+                            foreach (var group in groups)
+                            {
+                                // Only the groups are set. Members keep their field defaults and are
+                                // masked by their groups, so the byte form of this instance would store
+                                // NoAccess for the groups but each member's own default.
+                                group.Key.SetValue(token, EdgeSecurityMode.NoAccess, null);
+                            }
+                            _noAccessToken = token;
+                        }
                     }
                 }
                 return _noAccessToken;

@@ -143,5 +143,20 @@ namespace Dorvolor.DataTypes.DataClasses
 					 aResult.TemplateId == this.TemplateId &&
 					 aResult.Time == this.Time );
 		}
+
+		/// <summary>
+		/// Built from the same fields as Equals, so equal results share a hash code.
+		/// </summary>
+		public override int GetHashCode()
+		{
+			unchecked
+			{
+				int hash = ChainResultDepth;
+				hash = hash * 31 + ( Chair == null ? 0 : Chair.Id.GetHashCode() );
+				hash = hash * 31 + TemplateId;
+				hash = hash * 31 + Time.GetHashCode();
+				return hash;
+			}
+		}
 	}
 }

@@ -234,6 +234,11 @@ namespace Dorvolor.DataTypes.DataClasses
             return false;
         }
 
+        public override int GetHashCode()
+        {
+            return InvisalignId.GetHashCode();
+        }
+
         /// <summary>
         /// Copies every field except ChangeDate and ChangeOperator, which start at
         /// DateTime.MinValue and 0. Event subscribers are not copied. The initializer's setters

@@ -82,5 +82,44 @@ namespace Dorvolor.DataTypes.Tests
                 Assert.Equal(-150m, account.AdjustmentAmount.Amount);
             }
         }
+
+        [Fact]
+        public void UnsavedCopiesGetDistinctIds()
+        {
+            using (new CultureScope())
+            {
+                var account = Account();
+                var adjustment = account.TreatmentFeeAdjustments.Single();
+
+                using (account.BeginChangeTransactions())
+                {
+                    account.ChangeContractTransactionAmount(adjustment, 20m);
+                }
+                var changedIds = account.Transactions.Where(t => t.TransactionId < 1).Select(t => t.TransactionId).ToList();
+                var clonedIds = account.CloneAccount().Transactions.Select(t => t.TransactionId).ToList();
+
+                Assert.Equal(2, changedIds.Distinct().Count());
+                Assert.Equal(account.Transactions.Count, clonedIds.Distinct().Count());
+            }
+        }
+
+        [Fact]
+        public void ChangingAnAdjustmentWithoutOffsetChangesTheAdjustmentAlone()
+        {
+            using (new CultureScope())
+            {
+                var account = Account();
+                var adjustment = account.TreatmentFeeAdjustments.Single();
+                account.Transactions.Single(t => t.ContractFeeType == TreatmentFeeType.AdjustmentOffset).Description = "Other";
+
+                using (account.BeginChangeTransactions())
+                {
+                    account.ChangeContractTransactionAmount(adjustment, 20m);
+                }
+
+                Assert.Equal(-170m, account.AdjustmentAmount.Amount);
+                Assert.Equal(150m, account.Transactions.Single(t => t.ContractFeeType == TreatmentFeeType.AdjustmentOffset).Amount.Amount);
+            }
+        }
     }
 }

@@ -626,6 +626,7 @@ namespace Dorvolor.DataTypes.DataClasses
 			LedgerTransaction offsetFee, offsetClone;
 
 			var newFeeClone = CloneTransaction(fee);
+			AddTransaction(newFeeClone);
 
 			fee.IsDeleted = true;
 
@@ -637,18 +638,19 @@ namespace Dorvolor.DataTypes.DataClasses
 				// The offset is matched on the negated amount, so it has to be found before either
 				// amount changes.
 				offsetFee = FindAdjustmentOffsetTransaction(fee);
-				offsetClone = CloneTransaction(offsetFee);
-				offsetFee.IsDeleted = true;
-				offsetClone.Amount += amount;
+				if (offsetFee != null)
+				{
+					offsetClone = CloneTransaction(offsetFee);
+					offsetFee.IsDeleted = true;
+					offsetClone.Amount += amount;
+					AddTransaction(offsetClone);
+				}
 				newFeeClone.Amount -= amount;
-				AddTransaction(offsetClone);
 			}
 			else
 			{
 				newFeeClone.Amount = newFeeClone.Amount + amount;
 			}			
-
-			AddTransaction(newFeeClone);
 		}
 		/// <summary>
 		/// After the property copy, the clone gets its own transaction copies with new non-positive
@@ -741,8 +743,8 @@ namespace Dorvolor.DataTypes.DataClasses
 		{
 			//	Returns the next negative transaction id that this account does not already have
 			var id = -1;
-			if ((Transactions == null) || (Transactions.Count == 0)) return id;
-			var minId = Transactions.Min(tran => tran.TransactionId);
+			if ((_transactions == null) || (_transactions.Count == 0)) return id;
+			var minId = _transactions.Min(tran => tran.TransactionId);
 			return Math.Min(id, minId - 1);
 		}
 		private void RaiseTransactionsChangedEvent()
@@ -757,7 +759,12 @@ namespace Dorvolor.DataTypes.DataClasses
 				return;
 			}
 			var clonedTransactions = new List<LedgerTransaction>();
-			_transactions.ForEach(tran => clonedTransactions.Add(CloneTransaction(tran)));
+			_transactions.ForEach(tran =>
+			{
+				var clonedTran = CloneTransaction(tran);
+				clonedTran.TransactionId -= clonedTransactions.Count;
+				clonedTransactions.Add(clonedTran);
+			});
 			cloneAccount.Transactions = clonedTransactions;
 		}
 		/// <summary>

@@ -44,6 +44,20 @@ namespace Dorvolor.DataTypes.Tests
         }
 
         [Fact]
+        public void SingleQueueNumbersEachOfficeOnItsOwn()
+        {
+            var otherOffice = Waiting(3, 1);
+            otherOffice.Office = new GenericDbItem { Id = 2 };
+            var requesting = Waiting(4, 0);
+            requesting.Office = new GenericDbItem { Id = 2 };
+            var queue = new List<OperatoryPatient> { Waiting(1, 1), Waiting(2, 2), otherOffice, requesting };
+
+            OperatoryPatient.InsertIntoQueue(requesting, queue, true);
+
+            Assert.Equal(new[] { 1, 2, 1, 2 }, queue.Select(p => p.DrQueueNumber));
+        }
+
+        [Fact]
         public void SeparateQueuesPerOrthodontistMarkTheFirstOnTheWay()
         {
             var queue = new List<OperatoryPatient> { Waiting(1, 4, 1), Waiting(2, 9, 1), Waiting(3, 7, 2) };

@@ -1018,7 +1018,8 @@ namespace Dorvolor.DataTypes.DataClasses
 
             if (isSingleQueue)
             {
-                availablePatients = patients.Where(pt => pt.IsDrNeeded && pt.DrQueueNumber > 0).OrderBy(pt => pt.DrQueueNumber).ToList();
+                availablePatients = patients.Where(pt => pt.Office != null && patient.Office != null && pt.Office.Id == patient.Office.Id &&
+                                                    pt.IsDrNeeded && pt.DrQueueNumber > 0).OrderBy(pt => pt.DrQueueNumber).ToList();
             }
             else
             {

@@ -415,7 +415,7 @@ namespace Dorvolor.DataTypes.DataClasses
 				FullName == otherContact.FullName &&
 				Employer == otherContact.Employer &&
 				Greeting == otherContact.Greeting &&
-				ResPartyUserDef1 == otherContact.ResPartyUserDef1 &&
+				Equals(ResPartyUserDef1, otherContact.ResPartyUserDef1) &&
 				UserDefTextValue == otherContact.UserDefTextValue;
 		}
 

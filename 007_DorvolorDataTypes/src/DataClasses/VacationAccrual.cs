@@ -262,6 +262,26 @@ namespace Dorvolor.DataTypes.DataClasses
                 && this.MaxTime == valueToCompare.MaxTime);
         }
 
+        /// <summary>
+        /// Hash over a subset of the properties compared in Equals, so equal rows hash alike.
+        /// </summary>
+        public override int GetHashCode()
+        {
+            unchecked
+            {
+                int hash = 17;
+                hash = hash * 31 + this.Id.GetHashCode();
+                hash = hash * 31 + this.OperatorId.GetHashCode();
+                hash = hash * 31 + this.VacationType.GetHashCode();
+                hash = hash * 31 + this.VacationAccrualTimeFrame.GetHashCode();
+                hash = hash * 31 + this.StartDate.GetHashCode();
+                hash = hash * 31 + this.EntryDate.GetHashCode();
+                hash = hash * 31 + this.EntryOperatorId.GetHashCode();
+                hash = hash * 31 + this.IsInactive.GetHashCode();
+                return hash;
+            }
+        }
+
         #endregion
     }
 }

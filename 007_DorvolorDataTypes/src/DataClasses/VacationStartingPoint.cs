@@ -208,6 +208,22 @@ namespace Dorvolor.DataTypes.DataClasses
                 && this.IsInactive == valueToCompare.IsInactive );
         }
 
+        /// <summary>
+        /// Hash built from fields that Equals compares, so equal objects share a hash code.
+        /// </summary>
+        public override int GetHashCode()
+        {
+            unchecked
+            {
+                int hash = 17;
+                hash = hash * 31 + this.Id.GetHashCode();
+                hash = hash * 31 + this.OperatorId.GetHashCode();
+                hash = hash * 31 + this.Type.GetHashCode();
+                hash = hash * 31 + this.StartDate.GetHashCode();
+                return hash;
+            }
+        }
+
         #endregion
     }
 }

@@ -31,5 +31,10 @@ namespace Dorvolor.DataTypes.DataClasses
 
             return Id == obj2.Id;
         }
+
+        public override int GetHashCode()
+        {
+            return Id.GetHashCode();
+        }
     }
 }

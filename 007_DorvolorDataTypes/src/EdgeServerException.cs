@@ -15,11 +15,11 @@ namespace Dorvolor.DataTypes
         public EdgeServerException() { }
 
         /// <summary>
-        /// ex must not be null; its message and inner exception are used, but ex itself is not kept
+        /// ex must not be null; its message is used, and ex itself is kept
         /// as the inner exception.
         /// </summary>
         public EdgeServerException(Exception ex, ClientToken token, SqlCommand command = null, string additionalMessage = null)
-            : base(GetMessage(ex, token, additionalMessage), ex.InnerException)
+            : base(GetMessage(ex, token, additionalMessage), ex)
         {
             ClientToken = token;
             // Empty string when no command was given.

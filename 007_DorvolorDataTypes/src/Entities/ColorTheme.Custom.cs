@@ -147,9 +147,9 @@ namespace Dorvolor.DataTypes.Entities
         public System.Data.EntityState EntityStateTracker
         {
             get { return _entityState; }
-            // Unlike ChairGroup and Class, this setter raises change events, so changing the
-            // tracked state also counts as a property change on this entity.
-            set { this.ReportPropertyChanging("EntityStateTracker"); _entityState = value; this.ReportPropertyChanged("EntityStateTracker"); }
+            // Raises change notification events around the assignment, without reporting the
+            // property to change tracking.
+            set { this.OnPropertyChanging("EntityStateTracker"); _entityState = value; this.OnPropertyChanged("EntityStateTracker"); }
         }
 
         /// <summary>

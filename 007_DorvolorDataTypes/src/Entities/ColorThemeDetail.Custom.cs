@@ -171,9 +171,9 @@ namespace Dorvolor.DataTypes.Entities
         public System.Data.EntityState EntityStateTracker
         {
             get { return _entityState; }
-            // Raises change events around the assignment, so setting the state also marks the
-            // property as changed.
-            set { this.ReportPropertyChanging("EntityStateTracker"); _entityState = value; this.ReportPropertyChanged("EntityStateTracker"); }
+            // Raises change notification events around the assignment, without reporting the
+            // property to change tracking.
+            set { this.OnPropertyChanging("EntityStateTracker"); _entityState = value; this.OnPropertyChanged("EntityStateTracker"); }
         }
 
         /// <summary>

@@ -26,10 +26,10 @@ namespace Dorvolor.DataTypes.Entities
             }
             set
             {
-                // Change events wrap the write so the change tracker sees it.
-                this.ReportPropertyChanging("EntityStateTracker");
+                // Change events wrap the write so property change listeners see it.
+                this.OnPropertyChanging("EntityStateTracker");
                 this._entityState = value;
-                this.ReportPropertyChanged("EntityStateTracker");
+                this.OnPropertyChanged("EntityStateTracker");
             }
         }
         /// <summary>

@@ -402,9 +402,9 @@ namespace Dorvolor.DataTypes.Entities
             }
             set
             {
-                ReportPropertyChanging("EntityStateTracker");
+                OnPropertyChanging("EntityStateTracker");
                 _entityState = value;
-                ReportPropertyChanged("EntityStateTracker");
+                OnPropertyChanged("EntityStateTracker");
             }
         }
 

@@ -14,8 +14,8 @@ namespace Dorvolor.DataTypes.Entities
     {
     	/// <summary>
     	/// Serialized with the entity so its change state travels over the service, since the
-    	/// context's own tracking does not. The setter raises the same change notifications as a
-    	/// mapped property.
+    	/// context's own tracking does not. The setter raises change notifications but does not
+    	/// report this unmapped member to the context's change tracking.
     	/// </summary>
     	[System.Runtime.Serialization.DataMemberAttribute()]
     	public System.Data.EntityState EntityStateTracker
@@ -23,9 +23,9 @@ namespace Dorvolor.DataTypes.Entities
     		get { return _entityState; }
     		set 
     		{ 
-    			this.ReportPropertyChanging("EntityStateTracker");
+    			this.OnPropertyChanging("EntityStateTracker");
     			_entityState = value;
-    			this.ReportPropertyChanged("EntityStateTracker");
+    			this.OnPropertyChanged("EntityStateTracker");
     		}
     	}
     	/// <summary>
@@ -255,9 +255,9 @@ namespace Dorvolor.DataTypes.Entities
     		get { return _entityState; }
     		set 
     		{ 
-    			this.ReportPropertyChanging("EntityStateTracker");
+    			this.OnPropertyChanging("EntityStateTracker");
     			_entityState = value;
-    			this.ReportPropertyChanged("EntityStateTracker");
+    			this.OnPropertyChanged("EntityStateTracker");
     		}
     	}
     	private System.Data.EntityState _entityState = System.Data.EntityState.Unchanged;
@@ -849,9 +849,9 @@ namespace Dorvolor.DataTypes.Entities
     		get { return _entityState; }
     		set 
     		{ 
-    			this.ReportPropertyChanging("EntityStateTracker");
+    			this.OnPropertyChanging("EntityStateTracker");
     			_entityState = value;
-    			this.ReportPropertyChanged("EntityStateTracker");
+    			this.OnPropertyChanged("EntityStateTracker");
     		}
     	}
     	private System.Data.EntityState _entityState = System.Data.EntityState.Unchanged;

@@ -300,7 +300,7 @@ namespace Dorvolor.DataTypes.Entities
         /// </summary>
         private EntityState _entityState = EntityState.Unchanged;
         [DataMember]
-        public EntityState EntityStateTracker { get { return _entityState; } set { ReportPropertyChanging("EntityStateTracker"); _entityState = value; ReportPropertyChanged("EntityStateTracker"); } }
+        public EntityState EntityStateTracker { get { return _entityState; } set { OnPropertyChanging("EntityStateTracker"); _entityState = value; OnPropertyChanged("EntityStateTracker"); } }
 
         /// <summary>
         /// Null until something assigns it, because nothing here creates the list. Readers must

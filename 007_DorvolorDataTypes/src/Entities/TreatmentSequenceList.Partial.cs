@@ -186,7 +186,7 @@ namespace Dorvolor.DataTypes.Entities
         /// </summary>
         private EntityState _entityState = EntityState.Unchanged;
         [DataMember]
-        public EntityState EntityStateTracker { get { return _entityState; } set { ReportPropertyChanging("EntityStateTracker"); _entityState = value; ReportPropertyChanged("EntityStateTracker"); } }
+        public EntityState EntityStateTracker { get { return _entityState; } set { OnPropertyChanging("EntityStateTracker"); _entityState = value; OnPropertyChanged("EntityStateTracker"); } }
 
         /// <summary>
         /// Null until assigned, so callers must check it before use.
@@ -354,7 +354,7 @@ namespace Dorvolor.DataTypes.Entities
         /// </summary>
         private EntityState _entityState = EntityState.Unchanged;
         [DataMember]
-        public EntityState EntityStateTracker { get { return _entityState; } set { ReportPropertyChanging("EntityStateTracker"); _entityState = value; ReportPropertyChanged("EntityStateTracker"); } }
+        public EntityState EntityStateTracker { get { return _entityState; } set { OnPropertyChanging("EntityStateTracker"); _entityState = value; OnPropertyChanged("EntityStateTracker"); } }
 
         /// <summary>
         /// Null until something assigns it.

@@ -462,12 +462,11 @@ namespace Dorvolor.DataTypes.Entities
             }
             set
             {
-                // With a template linked, the new value is written into that template's gtaid, not
-                // stored on the cell; the local _templateId is then left unchanged and comes back
-                // into use if the link is removed.
-                if (GridTemplateApplied != null)
-                    GridTemplateApplied.gtaid = value;
-                else
+                // With a template linked, a different value unlinks it and is kept locally; the
+                // template's own key is never changed.
+                if (GridTemplateApplied != null && GridTemplateApplied.gtaid != value)
+                    GridTemplateApplied = null;
+                if (GridTemplateApplied == null)
                     _templateId = value;
             }
         }

@@ -427,10 +427,9 @@ namespace Dorvolor.DataTypes.Entities
         {
             get
             {
-                // When a row is linked, the time always comes from that row, and the local _time
-                // is only a fallback for an unlinked cell. If the linked row has a null grTime,
-                // .Value throws InvalidOperationException.
-                return GridRow != null ? GridRow.grTime.Value : _time;
+                // When a row is linked and has a time, the time comes from that row, and the local
+                // _time is the fallback for an unlinked cell or a row with a null grTime.
+                return GridRow != null && GridRow.grTime.HasValue ? GridRow.grTime.Value : _time;
             }
             set
             {
@@ -448,15 +447,15 @@ namespace Dorvolor.DataTypes.Entities
         {
             get
             {
-                // When a template is linked, setting TemplateId changes the template's own key
-                // rather than which template this cell points to.
+                // When a template is linked, setting a different TemplateId unlinks it and keeps
+                // the new id locally; the template's own key is never changed.
                 return GridTemplate != null ? GridTemplate.gtid : _templateId;
             }
             set
             {
-                if (GridTemplate != null)
-                    GridTemplate.gtid = value;
-                else
+                if (GridTemplate != null && GridTemplate.gtid != value)
+                    GridTemplate = null;
+                if (GridTemplate == null)
                     _templateId = value;
             }
         }

@@ -349,9 +349,9 @@ namespace Dorvolor.DataTypes.Entities
             {
                 // Unlike the tracker in GridTemplateStructureDetails, this one raises change
                 // notifications around the assignment.
-                ReportPropertyChanging("EntityStateTracker");
+                OnPropertyChanging("EntityStateTracker");
                 _entityState = value;
-                ReportPropertyChanged("EntityStateTracker");
+                OnPropertyChanged("EntityStateTracker");
             }
         }
         

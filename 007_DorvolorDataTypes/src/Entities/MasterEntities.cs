@@ -818,9 +818,9 @@ namespace Dorvolor.DataTypes.Entities
                 // Marks the style Modified before any check, so even assigning null or the current
                 // theme flags it for saving.
                 this.EntityStateTracker = System.Data.EntityState.Modified;
-                // Null and crid 0 both clear the link. The placeholder from the getter has crid 1,
-                // so assigning it back stores it as the real reference rather than clearing it.
-                if (value == null || value.crid == 0) {
+                // Null, crid 0 and the placeholder from the getter all clear the link, so the
+                // placeholder is never stored as the real reference.
+                if (value == null || value.crid == 0 || object.ReferenceEquals(value, _blankColorTheme)) {
                     this.ColorThemes = null;
                     return;
                 }

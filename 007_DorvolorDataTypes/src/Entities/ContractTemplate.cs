@@ -336,11 +336,11 @@ namespace Dorvolor.DataTypes.Entities
             get { return (ctmInactive == 1); }
             set
             {
-                ReportPropertyChanging("IsInactive");
+                OnPropertyChanging("IsInactive");
                 // Null is stored as 0, so clearing the value marks the template active. The
                 // ctmInactive notifications are raised inside the IsInactive pair.
                 this.ctmInactive = (value ?? false) ? (byte)1 : (byte)0;
-                ReportPropertyChanged("IsInactive");
+                OnPropertyChanged("IsInactive");
             }
         }
 

@@ -145,7 +145,7 @@ namespace Dorvolor.DataTypes.Entities
                 // Notifications for ActiveStatus wrap the update because its displayed text is
                 // derived from ovInactive. The inner ovInactive setter also reports its own
                 // change.
-                ReportPropertyChanging("ActiveStatus");
+                OnPropertyChanging("ActiveStatus");
                 // The setter writes only 0 or 1, which keeps IsInactive consistent with the stored
                 // byte.
                 if (value)
@@ -156,7 +156,7 @@ namespace Dorvolor.DataTypes.Entities
                 {
                     ovInactive = 0;
                 }
-                ReportPropertyChanged("ActiveStatus");
+                OnPropertyChanged("ActiveStatus");
             }
         }
         public string ActiveStatus

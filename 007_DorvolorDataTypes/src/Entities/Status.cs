@@ -286,9 +286,9 @@ namespace Dorvolor.DataTypes.Entities
             {
                 // Unlike the other entities, a state change here raises property-change
                 // notifications under the name EntityStateTracker.
-                ReportPropertyChanging("EntityStateTracker");
+                OnPropertyChanging("EntityStateTracker");
                 _entityState = value;
-                ReportPropertyChanged("EntityStateTracker");
+                OnPropertyChanged("EntityStateTracker");
             }
         }
 
@@ -319,6 +319,14 @@ namespace Dorvolor.DataTypes.Entities
             // Equality uses stid only. Two statuses with the same key but different text or state
             // compare as equal.
             return stid == ((Status)obj).stid;
+        }
+
+        /// <summary>
+        /// Hash code based on stid, matching Equals.
+        /// </summary>
+        public override int GetHashCode()
+        {
+            return stid.GetHashCode();
         }
 
         #endregion

@@ -360,15 +360,15 @@ namespace Dorvolor.DataTypes.Entities
             }
             set
             {
-                ReportPropertyChanging("ContractClassWrapper");
-                ReportPropertyChanging("ContractClass");
+                OnPropertyChanging("ContractClassWrapper");
+                OnPropertyChanging("ContractClass");
                 // Null and any class with ccid 0 both clear the relation. Writing back the value
                 // the getter returned therefore never relates an object whose id is 0. The wrapper
                 // notifications enclose the ContractClass ones.
                 ContractClass = value == null || value.ccid == 0 ? null : value;
 
-                ReportPropertyChanged("ContractClass");
-                ReportPropertyChanged("ContractClassWrapper");
+                OnPropertyChanged("ContractClass");
+                OnPropertyChanged("ContractClassWrapper");
             }
         }
         /// <summary>
@@ -386,14 +386,14 @@ namespace Dorvolor.DataTypes.Entities
             }
             set
             {
-                ReportPropertyChanging("LateFeeWrapper");
-                ReportPropertyChanging("LateFee");
+                OnPropertyChanging("LateFeeWrapper");
+                OnPropertyChanging("LateFee");
                 // Null and any late fee with lfid 0 both clear the relation, mirroring
                 // ContractClassWrapper.
                 LateFee = value == null || value.lfid == 0 ? null : value;
 
-                ReportPropertyChanged("LateFee");
-                ReportPropertyChanged("LateFeeWrapper");
+                OnPropertyChanged("LateFee");
+                OnPropertyChanged("LateFeeWrapper");
             }
         }
 

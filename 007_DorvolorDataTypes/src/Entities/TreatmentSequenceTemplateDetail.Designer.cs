@@ -218,9 +218,9 @@ namespace Dorvolor.DataTypes.Entities
             }
             set
             {
-                this.ReportPropertyChanging("EntityStateTracker");
+                this.OnPropertyChanging("EntityStateTracker");
                 _entityState = value;
-                this.ReportPropertyChanged("EntityStateTracker");
+                this.OnPropertyChanged("EntityStateTracker");
             }
         }
 

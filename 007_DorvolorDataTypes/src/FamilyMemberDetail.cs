@@ -88,7 +88,7 @@ namespace Dorvolor.DataTypes
         }
         protected DateTime? _birthdate;
         [DataMember]
-        [FieldMapping("siBirthdate", SqlDbType.NVarChar)]
+        [FieldMapping("siBirthdate", SqlDbType.DateTime)]
         public DateTime? Birthdate
         {
             get { return _birthdate; }

@@ -143,9 +143,9 @@ namespace Dorvolor.DataTypes
                             break;
                     }
 
-                    //max log length is 32k
-                    if (logMessage.Length > 32766)
-                        logMessage = logMessage.Substring(0, 32766);
+                    //max log length is 31839 characters
+                    if (logMessage.Length > 31839)
+                        logMessage = logMessage.Substring(0, 31839);
 
                     logger.WriteEntry(logMessage, type);
                 }

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
@@ -38,6 +39,38 @@ namespace Dorvolor.DataTypes.Tests
             Assert.Equal(3, appliance.Office.Id);
             Assert.Equal("Lab", appliance.Destination.Description);
             Assert.Null(appliance.Appliance);
+        }
+
+        [Fact]
+        public void ANullBooleanColumnReadsAsFalse()
+        {
+            var table = new DataTable();
+            table.Columns.Add("atid", typeof(int));
+            table.Columns.Add("atDeleted", typeof(byte));
+            table.Rows.Add(7, DBNull.Value);
+
+            Assert.False(DataHelper.CreateObject<PatientAppliance>(table.Rows[0]).IsInactive);
+        }
+
+        [Fact]
+        public void TableDiffsReportOnlyChangedRowsAsUpdated()
+        {
+            var oldTable = NewKeyedTable((1, "A"), (2, "B"));
+            var newTable = NewKeyedTable((1, "A"), (2, "B2"));
+
+            Assert.Equal(new object[] { 2 }, DataHelper.GetUpdatedRows(newTable, oldTable).Select(r => r["id"]));
+            Assert.Equal(2, DataHelper.GetAddedRows(newTable, null).Count);
+        }
+
+        private static DataTable NewKeyedTable(params (int Id, string Name)[] rows)
+        {
+            var table = new DataTable();
+            table.Columns.Add("id", typeof(int));
+            table.Columns.Add("name", typeof(string));
+            table.PrimaryKey = new[] { table.Columns["id"] };
+            foreach (var row in rows)
+                table.Rows.Add(row.Id, row.Name);
+            return table;
         }
     }
 }

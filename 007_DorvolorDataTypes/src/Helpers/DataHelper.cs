@@ -71,7 +71,7 @@ namespace Dorvolor.DataTypes.Helpers
                 if (newRow != null)
                 {
                     // row exists ... compare
-                    if (!oldRow.Equals(newRow))
+                    if (!oldRow.ItemArray.SequenceEqual(newRow.ItemArray))
                     {
                         updatedRows.Add(newRow);
                     }
@@ -86,7 +86,7 @@ namespace Dorvolor.DataTypes.Helpers
         {
             List<DataRow> addedRows = new List<DataRow>();
 
-            if (oldTable == null) return addedRows;
+            if (oldTable == null) return newTable == null ? addedRows : newTable.Rows.Cast<DataRow>().ToList();
 
             DataColumn[] pks = newTable.PrimaryKey;
             object[] keyValues;
@@ -404,7 +404,7 @@ namespace Dorvolor.DataTypes.Helpers
             }
             catch (Exception)
             {
-                return returnData;
+                throw;
             }
 
             return returnData;
@@ -533,7 +533,7 @@ namespace Dorvolor.DataTypes.Helpers
                             joinbase = " LEFT OUTER JOIN " + tableMappingLink.TableName + " AS " + tableMappingLink.TableName + val + " ON " + tableMappingLink.TableName + val + "." + primaryKey.FieldName;
                         }
 
-                        joins.Add(joinbase + " = " + tableMapping.TableName + "." + ((FieldMapping)attributes[0]).FieldName);
+                        joins.Add(joinbase + " = " + tableMapping.TableName + identifier + "." + ((FieldMapping)attributes[0]).FieldName);
 
                         // need to make sure this next table doesn't double join the same table
                         if (!isParentLink)
@@ -676,6 +676,15 @@ namespace Dorvolor.DataTypes.Helpers
 
                             MethodInfo getMethod = saveMethod.MakeGenericMethod(new Type[] { type });
                             object[] parameters = new object[] { newItemChildren, oldItemChildren, sqlCommand };
+                            getMethod.Invoke(null, parameters);
+                        }
+
+                        foreach (T deletedItem in GetDeletedItems(newItems, oldItems))
+                        {
+                            // children of removed items have no new children
+                            object emptyChildren = Activator.CreateInstance(typeof(List<>).MakeGenericType(new Type[] { type }));
+                            MethodInfo getMethod = saveMethod.MakeGenericMethod(new Type[] { type });
+                            object[] parameters = new object[] { emptyChildren, childProperty.GetValue(deletedItem, null), sqlCommand };
                             getMethod.Invoke(null, parameters);
                         }
                     }
@@ -1013,7 +1022,7 @@ namespace Dorvolor.DataTypes.Helpers
                         {
                             if (propInfo.PropertyType == typeof(bool))
                             {
-                                val = Convert.ToBoolean(dataRow[attrib.FieldName]);
+                                val = dataRow[attrib.FieldName] is DBNull ? false : Convert.ToBoolean(dataRow[attrib.FieldName]);
                             }
                             else
                             {

@@ -300,7 +300,7 @@ namespace Dorvolor.DataTypes.Helpers.DragDropManager
                 Point p = MouseUtilities.GetMousePosition(_parentScrollViewer);
 
                 // In a 300 px high viewer, scrolling starts when Y < 25 or Y > 275. The timer then
-                // runs until drop or Cleanup, and each tick rechecks the position.
+                // runs until the drag ends or Cleanup, and each tick rechecks the position.
                 if (p.Y < _dragMargin // top of visible list? 
                     || p.Y > (_parentScrollViewer.RenderSize.Height * 1) - _dragMargin // bottom of visible list?
                     || p.X < _dragMargin
@@ -528,6 +528,7 @@ namespace Dorvolor.DataTypes.Helpers.DragDropManager
             // resulting effect.
             DragDropEffects resultEffect = DragDrop.DoDragDrop(_draggedElement, data, supportedEffects);
             advisor.FinishDrag(_draggedElement, resultEffect);
+            StopDragScroll();
 
             RemovePreviewAdorner();
             RemoveInsertionAdorner();

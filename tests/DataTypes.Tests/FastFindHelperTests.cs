@@ -48,6 +48,17 @@ namespace Dorvolor.DataTypes.Tests
         }
 
         [Fact]
+        public void ASearchThatFitsNoSelectedFieldMatchesNothing()
+        {
+            var fields = new List<FastFindParameter> { FastFindParameter.PatientPhoneNumber, FastFindParameter.PatientEmailAddress };
+
+            var items = FastFindHelper.ConvertSearchParametersToQueryItems("anna", fields, ReportTableType.Patient, ".");
+            var command = FastFindHelper.GetSqlCommand(ReportTableType.Patient, ReportTableType.Patient, items, PatientSql, 0, null);
+
+            Assert.Equal(PatientSql + " WHERE (1 = 0)", command.CommandText);
+        }
+
+        [Fact]
         public void ASwipedRewardCardReplacesEveryOtherCondition()
         {
             var items = FastFindHelper.ConvertSearchParametersToQueryItems(";123456789?", FastFindHelper.GetPatientSearchFields(), ReportTableType.Patient, ".");

@@ -302,8 +302,11 @@ namespace Dorvolor.DataTypes.Helpers
                 }
 
                 // This closes the search group opened with " AND (" or " WHERE (". If every item
-                // was skipped the group stays empty, and the SQL reads "WHERE ()", which does not
-                // run.
+                // was skipped the group holds "1 = 0", so the search returns no rows.
+                if (paramCount == 1)
+                {
+                    sql += "1 = 0";
+                }
                 sql += ")";
 
                 string appointmentStatus = null;

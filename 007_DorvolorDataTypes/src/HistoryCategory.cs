@@ -52,6 +52,15 @@ namespace Dorvolor.DataTypes
         }
 
         /// <summary>
+        /// Equal categories share their Id. Only Id is hashed, so renaming a filter in place keeps
+        /// its hash.
+        /// </summary>
+        public override int GetHashCode()
+        {
+            return Id;
+        }
+
+        /// <summary>
         /// Copies IsDisplayed as well, so the copy keeps state that Equals ignores. The new object
         /// has no subscribers yet, so setting its properties raises nothing.
         /// </summary>

@@ -159,6 +159,9 @@ namespace Dorvolor.DataTypes.ImagingClasses
                 }
             }
 
+            if (jpegEncoder.Frames.Count == 0)
+                return;
+
             // Runs after the reading stream is closed; the OnLoad cache lets the file be
             // overwritten. FileMode.Create truncates the original first.
             using (Stream outFileStream = File.Open(imagePath, FileMode.Create, FileAccess.ReadWrite))

@@ -456,7 +456,7 @@ namespace Dorvolor.DataTypes.ImagingClasses
             {
                 try
                 {
-                    if (File.Exists(filepath) && File.GetAttributes(filepath) == FileAttributes.ReadOnly)
+                    if (File.Exists(filepath) && (File.GetAttributes(filepath) & FileAttributes.ReadOnly) == FileAttributes.ReadOnly)
                     {
                         File.SetAttributes(filepath, FileAttributes.Normal);
                     }
@@ -506,7 +506,7 @@ namespace Dorvolor.DataTypes.ImagingClasses
             }
             string extension = Path.GetExtension(image.FileName);
             string filepath = GetImageWritePath(image.PrimaryCode, image.TimePoint, image.ImageType, image.ImageFormat, extension);
-            SaveImageInternal(image, filepath, isInvalidPathIgnored);
+            SaveImageInternal(image, filepath, GetImageChangeDate(image, false), isInvalidPathIgnored);
         }
 
         public void SaveDefaultImage(OurImage image, bool isInvalidPathIgnored = true)
@@ -525,10 +525,10 @@ namespace Dorvolor.DataTypes.ImagingClasses
                 return;
             }
             string filepath = GetDefaultImagePath(image.PrimaryCode, image.ImageType);
-            SaveImageInternal(image, filepath, isInvalidPathIgnored);
+            SaveImageInternal(image, filepath, GetDefaultImageChangeDate(image.PrimaryCode, image.ImageType), isInvalidPathIgnored);
         }
 
-        private void SaveImageInternal(OurImage image, string filepath, bool isInvalidPathIgnored)
+        private void SaveImageInternal(OurImage image, string filepath, DateTimeOffset existingChangeDate, bool isInvalidPathIgnored)
         {
             if (filepath == null)
             {
@@ -538,7 +538,7 @@ namespace Dorvolor.DataTypes.ImagingClasses
                 }
             }
 
-            if (!IsServerNewer(image.ChangeDate, GetImageChangeDate(image, false)))
+            if (!IsServerNewer(image.ChangeDate, existingChangeDate))
             {
                 return;
             }
@@ -895,7 +895,10 @@ namespace Dorvolor.DataTypes.ImagingClasses
             {
                 try
                 {
-                    Directory.Move(_imagingPath + oldPrimaryCode, _imagingPath + newPrimaryCode);
+                    if (Directory.Exists(_imagingPath + oldPrimaryCode))
+                    {
+                        Directory.Move(_imagingPath + oldPrimaryCode, _imagingPath + newPrimaryCode);
+                    }
 
                     DirectoryInfo dir = new DirectoryInfo(_imagingPath + newPrimaryCode);
                     foreach (FileInfo fi in dir.GetFiles(oldPrimaryCode + "-*"))

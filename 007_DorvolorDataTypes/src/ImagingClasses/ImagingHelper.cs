@@ -84,8 +84,8 @@ namespace Dorvolor.DataTypes.ImagingClasses
         }
 
         /// <summary>
-        /// If the stored default is stale it is rebuilt and the lookup repeats; the repeat ends
-        /// only once IsDefaultImageValid returns true after the rebuild.
+        /// If the stored default is stale it is rebuilt once and then read without checking its
+        /// validity again.
         /// </summary>
         public DateTimeOffset GetDefaultImageChangeDate(int patientId, string primaryCode)
         {
@@ -94,11 +94,11 @@ namespace Dorvolor.DataTypes.ImagingClasses
                 return this._imagingFileAccess.GetDefaultImageChangeDate(primaryCode, this.DefaultImageType);
             }
             this.UpdateDefaultImage(patientId, primaryCode);
-            return this.GetDefaultImageChangeDate(patientId, primaryCode);
+            return this._imagingFileAccess.GetDefaultImageChangeDate(primaryCode, this.DefaultImageType);
         }
 
         /// <summary>
-        /// Same rebuild-and-retry pattern as GetDefaultImageChangeDate.
+        /// Same rebuild-once pattern as GetDefaultImageChangeDate.
         /// </summary>
         public OurImage GetDefaultImage(int patientId, string primaryCode)
         {
@@ -110,7 +110,7 @@ namespace Dorvolor.DataTypes.ImagingClasses
             else
             {
                 this.UpdateDefaultImage(patientId, primaryCode);
-                result = this.GetDefaultImage(patientId, primaryCode);
+                result = this._imagingFileAccess.GetDefaultImage(patientId, primaryCode, this.DefaultImageType);
             }
             return result;
         }
@@ -325,6 +325,7 @@ namespace Dorvolor.DataTypes.ImagingClasses
             this._imagingSqlAccess.SaveImageTypes(newImageTypes);
 
             ImageType newDefaultImageType = this.GetDefaultImageType();
+            this._defaultImageType = newDefaultImageType;
 
             // if new default image type is null, don't update everything.
             if (newDefaultImageType == null)

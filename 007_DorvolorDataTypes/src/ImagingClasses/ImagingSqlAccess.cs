@@ -1114,9 +1114,9 @@ namespace Dorvolor.DataTypes.ImagingClasses
                             cmd.Parameters.Clear();
                             cmd.Parameters.Add("@groupRowId", SqlDbType.Int).Value = dynRowId;
                             cmd.Parameters.Add("@imageTypeId", SqlDbType.Int).Value = dynItemRow["idiITid"];
-                            // A new item's order is its position within its own group, starting at
-                            // 0.
-                            cmd.Parameters.Add("@order", SqlDbType.Int).Value = i;
+                            // A new item's order is its position in the whole ImageDynamicItem
+                            // table, the same numbering UpdateImageLayouts gives existing items.
+                            cmd.Parameters.Add("@order", SqlDbType.Int).Value = dataset.Tables["ImageDynamicItem"].Rows.IndexOf(dynItemRow);
                             cmd.Parameters.Add("@isLogoCaptionDisabled", SqlDbType.Bit).Value = dynItemRow["idiLogoCaptionDisabled"];
                             cmd.Parameters.Add("@fontName", SqlDbType.NVarChar).Value = dynItemRow["idiFontName"];
 
@@ -1455,11 +1455,11 @@ namespace Dorvolor.DataTypes.ImagingClasses
             // that turns it back off. An id of 0 or below lets the database assign one.
             if (imageType.Id > 0)
             {
-                cmd.CommandText = "SET IDENTITY_INSERT [dbo].[ImageType] ON\r\nINSERT INTO ImageType (itid, itName, itSmallWidth, itSmallHeight, itLargeWidth, itLargeHeight, itIsFacial, itIsXray, itIsImportMirrored, itIsImportFlipped, \r\n                         itImportRotation, itIsDefaultImage, itIsInactive, itOrder, itIsHidden, itIsExternal) \r\n        VALUES(@id, @name, @smallWidth, @smallHeight, @largeWidth, @largeHeight, @isFacial, @isXray, @isImportMirrored, @isImportFlipped,\r\n                         @importRotation, @isDefaultImage, @isInactive, @indexOrder, @isHidden, @isExternal)\r\nSET IDENTITY_INSERT [dbo].[ImageType] OFF";
+                cmd.CommandText = "SET IDENTITY_INSERT [dbo].[ImageType] ON\r\nINSERT INTO ImageType (itid, itName, itSmallWidth, itSmallHeight, itLargeWidth, itLargeHeight, itIsFacial, itIsXray, itIsImportMirrored, itIsImportFlipped, \r\n                         itImportRotation, itIsLogo, itLogoBytes, itIsDefaultImage, itIsInactive, itOrder, itIsHidden, itIsExternal) \r\n        VALUES(@id, @name, @smallWidth, @smallHeight, @largeWidth, @largeHeight, @isFacial, @isXray, @isImportMirrored, @isImportFlipped,\r\n                         @importRotation, @isLogo, @logoBytes, @isDefaultImage, @isInactive, @indexOrder, @isHidden, @isExternal)\r\nSET IDENTITY_INSERT [dbo].[ImageType] OFF";
             }
             else
             {
-                cmd.CommandText = "INSERT INTO ImageType (itName, itSmallWidth, itSmallHeight, itLargeWidth, itLargeHeight, itIsFacial, itIsXray, itIsImportMirrored, itIsImportFlipped, \r\n                         itImportRotation, itIsDefaultImage, itIsInactive, itOrder, itIsHidden, itIsExternal) \r\n        VALUES(@name, @smallWidth, @smallHeight, @largeWidth, @largeHeight, @isFacial, @isXray, @isImportMirrored, @isImportFlipped,\r\n                         @importRotation, @isDefaultImage, @isInactive, @indexOrder, @isHidden, @isExternal)";
+                cmd.CommandText = "INSERT INTO ImageType (itName, itSmallWidth, itSmallHeight, itLargeWidth, itLargeHeight, itIsFacial, itIsXray, itIsImportMirrored, itIsImportFlipped, \r\n                         itImportRotation, itIsLogo, itLogoBytes, itIsDefaultImage, itIsInactive, itOrder, itIsHidden, itIsExternal) \r\n        VALUES(@name, @smallWidth, @smallHeight, @largeWidth, @largeHeight, @isFacial, @isXray, @isImportMirrored, @isImportFlipped,\r\n                         @importRotation, @isLogo, @logoBytes, @isDefaultImage, @isInactive, @indexOrder, @isHidden, @isExternal)";
             }
             cmd.CommandTimeout = _sqlTimeout;
             cmd.Parameters.Add("@id", SqlDbType.Int).Value = imageType.Id;

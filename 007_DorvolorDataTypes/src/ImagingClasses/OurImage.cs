@@ -469,9 +469,9 @@ namespace Dorvolor.DataTypes.ImagingClasses
             }
             // Compares the frame's shape with the type's AspectRatio to choose which bound sets
             // the scale. With a ratio of 1.5, a 400-high frame that is wider than 600 is scaled by
-            // height, so 400 becomes maxHeight.
+            // width, so its width becomes maxWidth.
             var visibleHeight = bitmapFrame.Height * ImageType.AspectRatio;
-            var bIsHeightRatioMax = visibleHeight < bitmapFrame.Width;
+            var bIsHeightRatioMax = visibleHeight > bitmapFrame.Width;
 
             double ratio;
             if (bIsHeightRatioMax)

@@ -229,7 +229,7 @@ namespace Dorvolor.DataTypes.ImagingClasses
         }
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return Id ^ (Name == null ? 0 : Name.GetHashCode());
         }
         #endregion
     }

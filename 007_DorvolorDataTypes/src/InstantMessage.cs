@@ -3,6 +3,7 @@ namespace Dorvolor.DataTypes
     using System;
     using System.Collections.Generic;
     using System.ComponentModel;
+    using System.Linq;
     using System.Runtime.Serialization;
     using System.Text.RegularExpressions;
 
@@ -277,8 +278,8 @@ namespace Dorvolor.DataTypes
             // Check member values
             return (
                 Id == message.Id &&
-                Sender == message.Sender &&
-                Recipients == message.Recipients &&
+                object.Equals(Sender, message.Sender) &&
+                (Recipients == message.Recipients || (Recipients != null && message.Recipients != null && Recipients.SequenceEqual(message.Recipients))) &&
                 Text == message.Text &&
                 Timestamp == message.Timestamp &&
                 IsViewed == message.IsViewed &&

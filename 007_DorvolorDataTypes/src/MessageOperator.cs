@@ -113,6 +113,24 @@ namespace Dorvolor.DataTypes
         }
 
         /// <summary>
+        /// Hash code built from the same fields that Equals compares
+        /// </summary>
+        /// <returns> Hash code </returns>
+        public override int GetHashCode()
+        {
+            unchecked
+            {
+                int hash = 17;
+                hash = (hash * 31) + Id;
+                hash = (hash * 31) + (Name == null ? 0 : Name.GetHashCode());
+                hash = (hash * 31) + IsProfessional.GetHashCode();
+                hash = (hash * 31) + (ProfessionalEmail == null ? 0 : ProfessionalEmail.GetHashCode());
+                hash = (hash * 31) + IsGroup.GetHashCode();
+                return hash;
+            }
+        }
+
+        /// <summary>
         /// Compare to another one of the same type
         /// </summary>
         /// <param name="obj"> The other one </param>

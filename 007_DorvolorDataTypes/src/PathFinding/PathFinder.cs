@@ -179,6 +179,8 @@ namespace Dorvolor.DataTypes.PathFinding
             // table as being parallel arrays where the distance
             // table has costs to various nodes and the route table 
             // has the path to them represented as going backwards. 
+            dist.Clear();
+            route.Clear();
             // The distance along the route is the number of 
             // nodes along the route. The route to a node
             // is represented as "backwards" in that the destination node
@@ -186,8 +188,8 @@ namespace Dorvolor.DataTypes.PathFinding
             // you have to backtrack through.
             foreach (Node n in graph.Nodes)
             {
-                // Hashtable.Add throws on a key already present, so both tables must be empty on
-                // entry and node keys must be unique. ShortestPath clears them before it returns.
+                // Hashtable.Add throws on a key already present, so both tables are emptied first
+                // and node keys must be unique. ShortestPath clears them before it returns.
                 dist.Add(n.Key, int.MaxValue);
                 // Equivilant to a None or Null reference.
                 route.Add(n.Key, null);
@@ -294,12 +296,18 @@ namespace Dorvolor.DataTypes.PathFinding
             Node key1 = new Node(end.Key, end.Description);
 
             Node value1 = null;
-            // Walks route backwards from end and stops only on reaching start, so end must be
-            // reachable from start. The stack then yields the hops start-first.
+            // Walks route backwards from end and stops on reaching start. An unreachable end
+            // clears the tables and returns. The stack then yields the hops start-first.
             while (true)
             {
                 value1 = key1;
                 key1 = (Node)route[key1.Key];
+                if (key1 == null)
+                {
+                    dist.Clear();
+                    route.Clear();
+                    return;
+                }
                 s = key1.Key + " to " + value1.Key + "\r\n";
                 displayStack.Push(s);
                 if (key1.Key == start.Key)

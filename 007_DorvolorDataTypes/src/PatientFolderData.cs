@@ -160,6 +160,7 @@ namespace Dorvolor.DataTypes {
             set {
                 if (_correspondenceXml != value) {
                     _correspondenceXml = value;
+                    _correspondenceDetails = null;
                     RaisePropertyChanged("CorrespondenceXml");
                     // Bound views of the parsed list need telling too, since it comes from this
                     // XML.
@@ -200,6 +201,7 @@ namespace Dorvolor.DataTypes {
             set {
                 if (_dataFrameXml != value) {
                     _dataFrameXml = value;
+                    _dataFrames = null;
                     RaisePropertyChanged("DataFrameXml");
                     RaisePropertyChanged("DataFrames");
                 }
@@ -254,6 +256,7 @@ namespace Dorvolor.DataTypes {
             set {
                 if(_financialDataCompressed != value) {
                     _financialDataCompressed = value;
+                    _financialData = null;
                     RaisePropertyChanged("FinancialDataCompressed");
                     RaisePropertyChanged("FinancialData");
                 }
@@ -305,6 +308,7 @@ namespace Dorvolor.DataTypes {
             set {
                 if (_findingsXml != value) {
                     _findingsXml = value;
+                    _findings = null;
                     RaisePropertyChanged("FindingsXml");
                     RaisePropertyChanged("Findings");
                 }
@@ -389,6 +393,7 @@ namespace Dorvolor.DataTypes {
             set {
                 if (_notepadXml != value) {
                     _notepadXml = value;
+                    _notepadDetails = null;
                     RaisePropertyChanged("NotepadXml");
                     RaisePropertyChanged("NotepadDetails");
                 }

@@ -30,5 +30,16 @@ namespace Dorvolor.DataTypes.Tests
             Assert.False(folder.IsDataLoadingOrLoaded(PatientFolderDataType.Alerts | PatientFolderDataType.Milestones));
             Assert.Throws<NotImplementedException>(() => folder.ClearData(PatientFolderDataType.Alerts | PatientFolderDataType.Family));
         }
+
+        [Fact]
+        public void NewNotepadXmlIsDecodedAfresh()
+        {
+            var folder = new PatientFolderData { NotepadXml = Compression.Compress(Notepad, CompressionType.GZip) };
+            Assert.Equal(5, folder.NotepadDetails.Single().noId);
+
+            folder.NotepadXml = Compression.Compress(Notepad.Replace("<noid>5</noid>", "<noid>6</noid>"), CompressionType.GZip);
+
+            Assert.Equal(6, folder.NotepadDetails.Single().noId);
+        }
     }
 }

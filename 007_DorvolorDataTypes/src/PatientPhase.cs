@@ -187,7 +187,7 @@ public class PatientPhase : INotifyPropertyChanged
         if (compareTo == null)
             return false;
         else
-            return (Id == compareTo.Id) && (PatientId == compareTo.PatientId) && Phase.Equals(compareTo.Phase)
+            return (Id == compareTo.Id) && (PatientId == compareTo.PatientId) && object.Equals(Phase, compareTo.Phase)
                 && (StartDate == compareTo.StartDate) && (ExpectedApplianceRemoval == compareTo.ExpectedApplianceRemoval)
                 && (ActualApplianceRemoval == compareTo.ActualApplianceRemoval) && (Notes == compareTo.Notes);
     }

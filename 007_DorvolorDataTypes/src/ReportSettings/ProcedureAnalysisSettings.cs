@@ -329,8 +329,8 @@ public class ProcedureAnalysisSettings : DoctorOfficeSettings
 					IsPriorYear = false;
 					StartDate2 = new DateTime(DateTime.Now.Year, DateTime.Now.Month, 1).AddMonths(-2);
 					// This range is the month before last. Example: on 17 March it is 1 January to
-					// 31 January, with the day clamped if the earlier month is shorter.
-					EndDate2 = new DateTime(DateTime.Now.Year, DateTime.Now.Month, 1).AddDays(-1.0).AddMonths(-1);
+					// 31 January, ending on the last day of that month.
+					EndDate2 = new DateTime(DateTime.Now.Year, DateTime.Now.Month, 1).AddMonths(-1).AddDays(-1.0);
 				}
 				IsLastMonth = value;
 				NotifyPropertyChanged("IsPriorMonth");

@@ -37,5 +37,16 @@ namespace Dorvolor.DataTypes.Tests
             var addresses = new InsuranceSettings { InsuranceReportType = "Detail" };
             Assert.Equal("InsuranceAddress-Detailed.rdlx", addresses.ReportFileName);
         }
+
+        [Fact]
+        public void FixedLayoutReceiptsKeepTheirFileNameWhateverTheFormType()
+        {
+            var receipt = new ReceiptSettings1795 { FormType = ReceiptType.Portrait };
+            Assert.Equal("Receipt-ThirdHeight-1795.rdlx", receipt.ReportFileName);
+            Assert.Equal(ReceiptType.Portrait, receipt.FormType);
+            Assert.Equal("Receipt-ThirdHeight-1795.rdlx", receipt.ReportFileName);
+
+            Assert.Equal("Receipt3131.rdlx", new ReceiptSettings3131 { FormType = ReceiptType.FullSheet }.ReportFileName);
+        }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using Dorvolor.DataTypes.DataModel;
+using Dorvolor.DataTypes.Enumerations;
 using System.Data.Entity;
 using System.Data.Objects;
 using System.Runtime.Serialization;
@@ -142,6 +143,12 @@ public class ReceiptSettings3131 : ReceiptSettings
 	{
 		// Always this layout, whatever argument is passed.
 		ReportFileName = "Receipt3131.rdlx";
+	}
+
+	public override void SetReportFileName(ReceiptType formType)
+	{
+		// FormType takes no part either.
+		SetReportFileName(string.Empty);
 	}
 }
 }

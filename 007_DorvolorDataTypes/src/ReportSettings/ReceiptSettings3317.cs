@@ -36,5 +36,13 @@ namespace Dorvolor.DataTypes.ReportSettings
         {
             ReportFileName = "Receipt-3317.rdlx";
         }
+
+        /// <summary>
+        /// The argument is ignored. The file name is always the same, whatever FormType holds.
+        /// </summary>
+        public override void SetReportFileName(ReceiptType formType)
+        {
+            SetReportFileName(string.Empty);
+        }
     }
 }

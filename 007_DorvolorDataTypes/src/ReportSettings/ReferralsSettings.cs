@@ -186,7 +186,7 @@ namespace Dorvolor.DataTypes.ReportSettings
                 if (_isPreviousMonth)
                 {
                     StartDate2 = Convert.ToDateTime((DateTime.Now.AddMonths(-2).Month) + "/01/" + (DateTime.Now.AddMonths(-2).Year), CultureInfo.GetCultureInfo("en-US"));
-                    EndDate2 = (Convert.ToDateTime((DateTime.Now.Month) + "/01/" + DateTime.Now.Year, CultureInfo.GetCultureInfo("en-US")).AddDays(-1)).AddMonths(-1);
+                    EndDate2 = Convert.ToDateTime((DateTime.Now.AddMonths(-1).Month) + "/01/" + (DateTime.Now.AddMonths(-1).Year), CultureInfo.GetCultureInfo("en-US")).AddDays(-1);
                 }
                 return _isPreviousMonth;
             }
@@ -198,7 +198,7 @@ namespace Dorvolor.DataTypes.ReportSettings
                     if (_isPreviousMonth)
                     {
                         StartDate2 = Convert.ToDateTime((DateTime.Now.AddMonths(-2).Month) + "/01/" + (DateTime.Now.AddMonths(-2).Year), CultureInfo.GetCultureInfo("en-US"));
-                        EndDate2 = (Convert.ToDateTime((DateTime.Now.Month) + "/01/" + DateTime.Now.Year, CultureInfo.GetCultureInfo("en-US")).AddDays(-1)).AddMonths(-1);
+                        EndDate2 = Convert.ToDateTime((DateTime.Now.AddMonths(-1).Month) + "/01/" + (DateTime.Now.AddMonths(-1).Year), CultureInfo.GetCultureInfo("en-US")).AddDays(-1);
                         IsLastMonthToDate = false;
                         IsLastYearToDate = false;
                         IsPreviousYear = false;

@@ -550,6 +550,15 @@ namespace Dorvolor.DataTypes.ReportSettings
             }
         }
 
+        public override ReportSettings Clone()
+        {
+            FilteredAppointmentSettings clone = (FilteredAppointmentSettings)base.Clone();
+            // deep copy
+            if (this._appointmentStatus != null)
+                clone.AppointmentStatus = new List<int>(this._appointmentStatus);
+            return clone;
+        }
+
     }
 
     /// <summary>

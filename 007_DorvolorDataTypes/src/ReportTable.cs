@@ -133,7 +133,7 @@ namespace Dorvolor.DataTypes
         {
             ReportTable o = obj as ReportTable;
             if (Description == null || o.Description == null)
-                return (Description == null ? -1 : 0) + (o.Description == null ? 0 : 1);
+                return (Description == null ? -1 : 0) + (o.Description == null ? 1 : 0);
             return Description.CompareTo(o.Description);
         }
     }

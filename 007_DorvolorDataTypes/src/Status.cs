@@ -146,5 +146,17 @@ namespace Dorvolor.DataTypes
             // flag compare equal.
             return (Id == status.Id && Abbreviation == status.Abbreviation && Description == status.Description && Color == status.Color);
         }
+
+        public override int GetHashCode()
+        {
+            unchecked
+            {
+                int hash = Id;
+                hash = (hash * 397) ^ (Abbreviation != null ? Abbreviation.GetHashCode() : 0);
+                hash = (hash * 397) ^ (Description != null ? Description.GetHashCode() : 0);
+                hash = (hash * 397) ^ Color.GetHashCode();
+                return hash;
+            }
+        }
     }
 }

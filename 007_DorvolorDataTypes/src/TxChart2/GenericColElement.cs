@@ -36,7 +36,7 @@ namespace Dorvolor.DataTypes.TxChart2
             DependencyProperty.Register("TextColor",
                                         typeof(int),
                                         typeof(GenericColElement),
-                                        new UIPropertyMetadata(null));
+                                        new UIPropertyMetadata(0));
 
         public int TextColor
         {
@@ -48,7 +48,7 @@ namespace Dorvolor.DataTypes.TxChart2
             DependencyProperty.Register("BackColor",
                                         typeof(int),
                                         typeof(GenericColElement),
-                                        new UIPropertyMetadata(null));
+                                        new UIPropertyMetadata(0));
 
         public int BackColor
         {
@@ -60,7 +60,7 @@ namespace Dorvolor.DataTypes.TxChart2
             DependencyProperty.Register("Width",
                                         typeof(double),
                                         typeof(GenericColElement),
-                                        new UIPropertyMetadata(null));
+                                        new UIPropertyMetadata(0.0));
 
         public double Width
         {
@@ -89,14 +89,14 @@ namespace Dorvolor.DataTypes.TxChart2
         }
 
         /// <summary>
-        /// Type and SelectedId are registered with GenericListElement2 as the owner type, while the
+        /// Type and SelectedId are registered with this class as the owner type, and the
         /// wrappers below read them through this class.
         /// </summary>
         public static readonly DependencyProperty TypeProperty =
   DependencyProperty.Register("Type",
                               typeof(CellType),
-                              typeof(GenericListElement2),
-                              new UIPropertyMetadata(null));
+                              typeof(GenericColElement),
+                              new UIPropertyMetadata(default(CellType)));
 
         /// <summary>
         /// Unboxes the stored value to CellType, so the stored object must be a CellType.
@@ -110,8 +110,8 @@ namespace Dorvolor.DataTypes.TxChart2
         public static readonly DependencyProperty SelectedIdProperty =
             DependencyProperty.Register("SelectedId",
                                         typeof(int),
-                                        typeof(GenericListElement2),
-                                        new UIPropertyMetadata(null));
+                                        typeof(GenericColElement),
+                                        new UIPropertyMetadata(0));
 
         public int SelectedId
         {

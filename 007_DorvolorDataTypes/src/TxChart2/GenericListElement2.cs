@@ -42,7 +42,7 @@ namespace Dorvolor.DataTypes.TxChart2
 
     public static readonly DependencyProperty TextColorProperty = DependencyProperty.Register(
         "TextColor", typeof(int), typeof(GenericListElement2),
-        new UIPropertyMetadata(null));
+        new UIPropertyMetadata(0));
 
     public int TextColor
     {
@@ -53,7 +53,7 @@ namespace Dorvolor.DataTypes.TxChart2
 
     public static readonly DependencyProperty BackColorProperty = DependencyProperty.Register(
         "BackColor", typeof(int), typeof(GenericListElement2),
-        new UIPropertyMetadata(null));
+        new UIPropertyMetadata(0));
 
     public int BackColor
     {

@@ -269,9 +269,9 @@ namespace Dorvolor.DataTypes
                 // gives ".15". Substring drops the dot.
                 string s = Path.GetExtension(Path.GetFileNameWithoutExtension(filename));
                 s = s.Substring(1);
-                // This throws for text that is not a whole number in int range. The exception is
-                // not caught here.
-                return Convert.ToInt32(s);
+                // Text that is not a whole number in int range gives Id 0.
+                int id;
+                return int.TryParse(s, out id) ? id : 0;
             }
             // Files without an id part get Id 0.
             return 0;

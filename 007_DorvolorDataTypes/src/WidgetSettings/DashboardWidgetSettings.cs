@@ -113,14 +113,14 @@ namespace Dorvolor.DataTypes.WidgetSettings
             }
 
             bool isNewWidget = false;
-            // Ids 4, 5, 8 and 23 start out visible, but only when the goal list was null on entry.
+            // Ids 4, 5, 8 and 23 start out visible, but only when the goal list was null or empty on entry.
             int[] visibleTypes = { 4, 5, 8, 23 };
 
             // Make sure the Goals list exists
-            if (_goals == null)
+            if (_goals == null || _goals.Count == 0)
             {
                 isNewWidget = true;
-                _goals = new List<DashboardGoal>();
+                _goals = _goals ?? new List<DashboardGoal>();
             }
 
             // The loop walks backwards so that RemoveAt does not shift the indexes still to be

@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Runtime.Serialization;
+using System.Security;
 using System.Xml;
 
 namespace Dorvolor.DataTypes.DataClasses
@@ -34,7 +35,7 @@ namespace Dorvolor.DataTypes.DataClasses
         if (value == base.Message)
           return;
 
-        var innerText = value;
+        var innerText = SecurityElement.Escape(value);
 
         // Wraps the text in one element per path part, innermost first, so "Hi" becomes
         // <Response><Email>Hi</Email></Response>.

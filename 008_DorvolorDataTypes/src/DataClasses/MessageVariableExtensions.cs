@@ -19,15 +19,17 @@ namespace Dorvolor.DataTypes.DataClasses
             {
                 // The dictionary is sized to the number of enum values. Every enum member must
                 // carry VariableNameAttribute, or attributes[0] throws.
-                _nameLookup = new Dictionary<MessageVariable, string>(System.Enum.GetValues(MessageVariableType).Length);
+                var nameLookup = new Dictionary<MessageVariable, string>(System.Enum.GetValues(MessageVariableType).Length);
 
                 foreach (MessageVariable value in System.Enum.GetValues(MessageVariableType))
                 {
                     MemberInfo[] mems = MessageVariableType.GetMember(value.ToString());
                     object[] attributes = mems[0].GetCustomAttributes(typeof(VariableNameAttribute), false);
                     // ToString on the attribute returns its Name.
-                    _nameLookup.Add(value, attributes[0].ToString());
+                    nameLookup.Add(value, attributes[0].ToString());
                 }
+
+                _nameLookup = nameLookup;
             }
 
             // A value outside the defined enum members throws KeyNotFoundException.
@@ -38,7 +40,7 @@ namespace Dorvolor.DataTypes.DataClasses
         {
             if (_descriptionLookup == null)
             {
-                _descriptionLookup = new Dictionary<MessageVariable, string>(System.Enum.GetValues(MessageVariableType).Length);
+                var descriptionLookup = new Dictionary<MessageVariable, string>(System.Enum.GetValues(MessageVariableType).Length);
 
                 foreach (MessageVariable value in System.Enum.GetValues(MessageVariableType))
                 {
@@ -46,8 +48,10 @@ namespace Dorvolor.DataTypes.DataClasses
                     object[] attributes = mems[0].GetCustomAttributes(typeof(VariableNameAttribute), false);
                     // Description comes from the same attribute and is null when only the
                     // one-argument constructor was used.
-                    _descriptionLookup.Add(value, ((VariableNameAttribute)attributes[0]).Description);
+                    descriptionLookup.Add(value, ((VariableNameAttribute)attributes[0]).Description);
                 }
+
+                _descriptionLookup = descriptionLookup;
             }
 
             return _descriptionLookup[messageVariable];

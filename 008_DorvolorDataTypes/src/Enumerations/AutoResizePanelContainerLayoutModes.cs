@@ -8,7 +8,9 @@ namespace Dorvolor.DataTypes.Enumerations
     [DataContract]
     public enum AutoResizePanelContainerLayoutModes
     {
+        [EnumMember]
         Normal,
+        [EnumMember]
         Expanded
     }
 }

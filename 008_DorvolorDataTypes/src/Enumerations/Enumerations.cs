@@ -1083,6 +1083,7 @@ namespace Dorvolor.DataTypes.Enumerations
         ResponsibleParty = 3,
         [EnumMember]
         Professional = 4,
+        [EnumMember]
         TemporaryPassword = 5
     }
 

@@ -25,7 +25,7 @@ namespace Dorvolor.DataTypes.ExtensionMethods
                 int ticks = Environment.TickCount;
                 // Int subtraction stays correct across the wrap of TickCount from int.MaxValue to
                 // int.MinValue.
-                if (ticks - _lastTicks < UpdateIntervalMilliseconds)
+                if (_lastDateTime != DateTime.MinValue && ticks - _lastTicks < UpdateIntervalMilliseconds)
                     return _lastDateTime;
 
                 DateTime now = DateTime.Now;

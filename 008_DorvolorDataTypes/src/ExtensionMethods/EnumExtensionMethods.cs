@@ -18,6 +18,9 @@ namespace Dorvolor.DataTypes.ExtensionMethods {
             var type = value.GetType();
             //Get the field info
             var fieldInfo = type.GetField(value.ToString());
+            if (fieldInfo == null) {
+                return null;
+            }
             //Get the stringValue attributes.
             var attribs = fieldInfo.GetCustomAttributes(typeof(StringValueAttribute), false) as StringValueAttribute[];
             //Return the first if there was a match.

@@ -51,7 +51,7 @@ namespace Dorvolor.DataTypes.ExtensionMethods
             }
 
 
-            return csvString.ToString();
+            return csvString;
 
         }
 

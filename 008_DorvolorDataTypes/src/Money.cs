@@ -122,9 +122,9 @@ namespace Dorvolor.DataTypes
 
             // Spaces are stripped first, so "1 234.50" is read as "1234.50". NumberStyles.Currency
             // accepts a currency symbol, group separators, a decimal point, parentheses and a
-            // sign. No format provider is passed, so symbols and separators are read with the
-            // current culture's format. Unparsable text throws FormatException.
-            var largeAmount = decimal.Parse(amount.Replace(" ", ""), NumberStyles.Currency);
+            // sign. The given culture is passed as the format provider, so symbols and separators
+            // are read with that culture's format. Unparsable text throws FormatException.
+            var largeAmount = decimal.Parse(amount.Replace(" ", ""), NumberStyles.Currency, _culture);
 
             // Convert.ToInt64 rounds halves to even. With 2 digits, 12.345 becomes 1234.5 and then
             // 1234, and 12.355 becomes 1235.5 and then 1236. A result outside the long range
@@ -571,9 +571,9 @@ namespace Dorvolor.DataTypes
                 throw new DivideByZeroException(
                     "Money Divide - Amount cannot be zero");
 
-            // The divisor is built with CurrentUICulture's digits, not this instance's. With 2
-            // digits there, 250 means 2.50, and 10.00 divided by it gives 4.00.
-            _amount = (this / MoneyFromBaseCurrency(amount))._amount;
+            // The divisor is built with this instance's digits. With 2 digits, 250 means 2.50,
+            // and 10.00 divided by it gives 4.00.
+            _amount = (this / MoneyFromBaseCurrency(amount, Culture))._amount;
         }
 
         /// <summary>

@@ -32,5 +32,18 @@ namespace Dorvolor.DataTypes.Tests
                 Assert.Equal(0m, new Money("  ", CultureInfo.GetCultureInfo("en-US")).Amount);
             }
         }
+
+        [Fact]
+        public void ReadsTextAndBaseAmountsWithItsOwnCulture()
+        {
+            using (new CultureScope())
+            {
+                Assert.Equal(1234.50m, new Money("1.234,50", CultureInfo.GetCultureInfo("de-DE")).Amount);
+
+                var yen = new Money(10m, CultureInfo.GetCultureInfo("ja-JP"));
+                yen.DivideBaseCurrency(2);
+                Assert.Equal(5m, yen.Amount);
+            }
+        }
     }
 }

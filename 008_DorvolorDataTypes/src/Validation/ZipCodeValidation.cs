@@ -11,7 +11,7 @@ namespace Dorvolor.DataTypes.Validation {
 
         public override System.Windows.Controls.ValidationResult Validate(object value, System.Globalization.CultureInfo cultureInfo) {
             var valid = new ValidationResult(true, null);
-            var result = Validate(value.ToString(), AllowBlankEntries);
+            var result = Validate(value == null ? string.Empty : value.ToString(), AllowBlankEntries);
             return !result.HasContent() ? valid : new ValidationResult(false, result);
         }
 

@@ -34,8 +34,8 @@ namespace DevComponents.WpfSchedule
 
             // Double-click routed events are raised from the button-down handlers below, using
             // ClickCount.
-            MouseDoubleClickEvent = EventManager.RegisterRoutedEvent("MouseDoubleClick", RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(AppointmentSelectionAdorner));
-            PreviewMouseDoubleClickEvent = EventManager.RegisterRoutedEvent("PreviewMouseDoubleClick", RoutingStrategy.Tunnel, typeof(RoutedEventHandler), typeof(AppointmentSelectionAdorner));
+            MouseDoubleClickEvent = EventManager.RegisterRoutedEvent("MouseDoubleClick", RoutingStrategy.Bubble, typeof(MouseButtonEventHandler), typeof(AppointmentSelectionAdorner));
+            PreviewMouseDoubleClickEvent = EventManager.RegisterRoutedEvent("PreviewMouseDoubleClick", RoutingStrategy.Tunnel, typeof(MouseButtonEventHandler), typeof(AppointmentSelectionAdorner));
             // Registered with handledEventsToo so double clicks are seen even when a button-down
             // has already been marked handled, as OnMouseLeftButtonDown does.
             EventManager.RegisterClassHandler(typeof(AppointmentSelectionAdorner), UIElement.PreviewMouseLeftButtonDownEvent, new MouseButtonEventHandler(HandleDoubleClick), true);
@@ -917,7 +917,7 @@ namespace DevComponents.WpfSchedule
                                             // of the day column moves the appointment one day. The
                                             // move stays within the week view's date range.
                                             HourViewPanel panel = app.Parent as HourViewPanel;
-                                            Point mousePos = panel.PointFromScreen(this.PointToScreen(pt));
+                                            Point mousePos = panel != null ? panel.PointFromScreen(this.PointToScreen(pt)) : new Point();
                                             if (panel != null && (mousePos.X < 0 || mousePos.X > panel.ActualWidth))
                                             {
                                                 // Move one day earlier, only while the start date is
@@ -1386,15 +1386,15 @@ namespace DevComponents.WpfSchedule
 
         protected override void OnKeyDown(System.Windows.Input.KeyEventArgs e)
         {
-            // Escape during a move puts back only the start time. Moving the start keeps the end
-            // in step in the model, so only the start needs restoring.
+            // Escape during a move puts back the start time. The appointment is moved as a whole,
+            // so the end returns with it and the duration is kept.
             if (_IsMoving && e.Key == Key.Escape)
             {
                 // Restore 
                 AppointmentView app = this.AdornedElement as AppointmentView;
                 if (app != null && _InitialMoveStartTime != DateTime.MinValue)
                 {
-                    app.StartTime = _InitialMoveStartTime;
+                    app.Appointment.MoveTo(_InitialMoveStartTime);
                 }
                 this.SetIsMoving(false);
                 e.Handled = true;

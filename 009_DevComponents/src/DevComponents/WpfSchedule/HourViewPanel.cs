@@ -473,7 +473,7 @@ namespace DevComponents.WpfSchedule
             // bound is not midnight.
             if (!BusyTimeStart.IsEmpty || !BusyTimeEnd.IsEmpty)
             {
-                if (hour >= BusyTimeStart.Hour && hour < BusyTimeEnd.Hour && minute >= BusyTimeStart.Minute && (minute <= BusyTimeEnd.Minute || hour < BusyTimeEnd.Hour))
+                if (hour >= BusyTimeStart.Hour && hour <= BusyTimeEnd.Hour && minute >= BusyTimeStart.Minute && (minute < BusyTimeEnd.Minute || hour < BusyTimeEnd.Hour))
                     return new SliceDrawing(BusyTimeBackground, null);
             }
 

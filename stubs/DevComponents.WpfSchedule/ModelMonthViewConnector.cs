@@ -109,7 +109,7 @@ namespace DevComponents.WpfSchedule
         private void ModelSubPropertyChanged(object sender, SubPropertyChangedEventArgs e)
         {
             Owner owner = e.Source as Owner;
-            if (owner != null && e.PropertyChangedArgs.PropertyName == Owner.DisplayNamePropertyName)
+            if (owner != null && owner.Key == _MonthView.DisplayedOwnerKey && e.PropertyChangedArgs.PropertyName == Owner.DisplayNamePropertyName)
                 _MonthView.OwnerName = String.IsNullOrEmpty(owner.DisplayName) ? owner.Key : owner.DisplayName;
             else if (e.Source is Appointment && _MonthView.IsViewSelected &&
                 (e.PropertyChangedArgs.PropertyName == Appointment.OwnerKeyPropertyName || e.PropertyChangedArgs.PropertyName == Appointment.VisiblePropertyName))

@@ -171,7 +171,8 @@ namespace DevComponents.WpfSchedule
                 // Keyed by date only. Two panels showing the same date would make Add throw.
                 hourPanels.Add(hourPanel.DisplayedDate.Date, hourPanel);
             }
-            RemoveCustomItemsFromPanel(multiDayViewPanel);
+            if (multiDayViewPanel != null)
+                RemoveCustomItemsFromPanel(multiDayViewPanel);
 
             // With no displayed dates there is no range to test against, so the items stay
             // removed.
@@ -209,6 +210,9 @@ namespace DevComponents.WpfSchedule
                     // Add to new parent
                     if (CalendarView.GetIsAllDayEvent(element))
                     {
+                        // Without a multi-day strip, all-day items are left out.
+                        if (multiDayViewPanel == null)
+                            continue;
                         multiDayViewPanel.Children.Add(element);
                         CalendarView.SetParentView(element, calendarView);
                     }
@@ -253,6 +257,8 @@ namespace DevComponents.WpfSchedule
                             // Add to parent
                             if (CalendarView.GetIsAllDayEvent(element))
                             {
+                                if (multiDayViewPanel == null)
+                                    continue;
                                 multiDayViewPanel.Children.Add(element);
                                 CalendarView.SetParentView(element, calendarView);
                             }
@@ -284,6 +290,8 @@ namespace DevComponents.WpfSchedule
 
                         if (CalendarView.GetIsAllDayEvent(element))
                         {
+                            if (multiDayViewPanel == null)
+                                continue;
                             multiDayViewPanel.Children.Add(element);
                             CalendarView.SetParentView(element, calendarView);
                         }
@@ -460,7 +468,8 @@ namespace DevComponents.WpfSchedule
             {
                 Owner owner = (Owner)e.Source;
                 // Falls back to the owner key when no display name is set.
-                _WeekView.OwnerName = String.IsNullOrEmpty(owner.DisplayName) ? owner.Key : owner.DisplayName;
+                if (owner.Key == _WeekView.DisplayedOwnerKey)
+                    _WeekView.OwnerName = String.IsNullOrEmpty(owner.DisplayName) ? owner.Key : owner.DisplayName;
                 return;
             }
 
@@ -476,7 +485,7 @@ namespace DevComponents.WpfSchedule
                 if (appointment.OwnerKey == _WeekView.DisplayedOwnerKey)
                 {
                     // Moved to this view, show it
-                    AppointmentView view = _WeekView.ParentView.GetAppointmentView(appointment);
+                    AppointmentView view = FindAppointmentView(appointment);
                     if (view != null && view.Parent is Panel)
                     {
                         // Remove from Parent
@@ -544,7 +553,7 @@ namespace DevComponents.WpfSchedule
                     else
                     {
                         // Remove it
-                        AppointmentView view = _WeekView.ParentView.GetAppointmentView(appointment);
+                        AppointmentView view = FindAppointmentView(appointment);
                         if (view != null && view.Parent is Panel)
                         {
                             // Remove from Parent
@@ -758,6 +767,17 @@ namespace DevComponents.WpfSchedule
             }
         }
         #endregion
+
+        /// <summary>
+        /// Finds the appointment's view through the parent view, or in this view's own panels when
+        /// the week view is shown on its own.
+        /// </summary>
+        private AppointmentView FindAppointmentView(Appointment appointment)
+        {
+            if (_WeekView.ParentView != null)
+                return _WeekView.ParentView.GetAppointmentView(appointment);
+            return _WeekView.GetAppointmentView(appointment);
+        }
 
         private void VerifyModel()
         {

@@ -352,14 +352,20 @@ namespace DevComponents.WpfSchedule
         /// </summary>
         public override void OnApplyTemplate()
         {
-            // The week parts were added to the previous template's grid. They are removed from it
-            // before the new template parts are fetched.
+            // The week parts were added to the previous template's grid. Their views are let go,
+            // then they are removed from it and new ones are built for the new grid.
             if(_WeekGrid!=null && _WeekParts.Count>0)
             {
+                if (_Connector != null)
+                {
+                    _Connector.Disconnect();
+                    _Connector = null;
+                }
                 foreach (MonthWeekPart part in _WeekParts)
                 {
                     _WeekGrid.Children.Remove(part);
                 }
+                _WeekParts.Clear();
             }
             _WeekGrid = GetTemplateChild("PART_WeekViewGrid") as Grid;
             _DaysHeader = GetTemplateChild("PART_Days") as MonthWeekPartHeader;

@@ -219,7 +219,7 @@ namespace DevComponents.WpfSchedule
 
         public static readonly DependencyProperty PeriodDurationMinutesProperty =
         DependencyProperty.Register("PeriodDurationMinutes", typeof(int), typeof(TimelinePanel),
-        new FrameworkPropertyMetadata(30, FrameworkPropertyMetadataOptions.AffectsArrange | FrameworkPropertyMetadataOptions.AffectsRender,
+        new FrameworkPropertyMetadata(30, FrameworkPropertyMetadataOptions.AffectsMeasure | FrameworkPropertyMetadataOptions.AffectsArrange | FrameworkPropertyMetadataOptions.AffectsRender,
             OnPeriodDurationMinutesChanged, OnCoercePeriodDurationMinutes));
 
         private static object OnCoercePeriodDurationMinutes(DependencyObject o, object value)
@@ -254,6 +254,7 @@ namespace DevComponents.WpfSchedule
 
         protected virtual void OnPeriodDurationMinutesChanged(int oldValue, int newValue)
         {
+            this.CoerceValue(TimelinePanel.ActualViewEndDateProperty);
         }
 
 
@@ -265,7 +266,7 @@ namespace DevComponents.WpfSchedule
 
         public static readonly DependencyProperty PeriodWidthProperty = DependencyProperty.Register(
                                 "PeriodWidth", typeof(double), typeof(TimelinePanel),
-                                new FrameworkPropertyMetadata(48.0, FrameworkPropertyMetadataOptions.AffectsArrange | FrameworkPropertyMetadataOptions.AffectsRender,
+                                new FrameworkPropertyMetadata(48.0, FrameworkPropertyMetadataOptions.AffectsMeasure | FrameworkPropertyMetadataOptions.AffectsArrange | FrameworkPropertyMetadataOptions.AffectsRender,
                                     OnPeriodWidthChanged, OnCoercePeriodWidth));
 
         private static object OnCoercePeriodWidth(DependencyObject o, object value)
@@ -300,6 +301,7 @@ namespace DevComponents.WpfSchedule
 
         protected virtual void OnPeriodWidthChanged(double oldValue, double newValue)
         {
+            this.CoerceValue(TimelinePanel.ActualViewEndDateProperty);
         }
 
         #endregion

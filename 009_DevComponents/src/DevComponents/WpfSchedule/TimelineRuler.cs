@@ -381,8 +381,9 @@ namespace DevComponents.WpfSchedule
                     if (position > renderSize.Width)
                         position = renderSize.Width;
 
-                    // Rounding up adds a group for the partly visible day at the right edge.
-                    numUnits = (int)Math.Ceiling((renderSize.Width) / groupSize);
+                    // One group ends at the first divider; rounding up the rest adds a group for
+                    // the partly visible day at the right edge.
+                    numUnits = (int)Math.Ceiling((renderSize.Width - position) / groupSize) + 1;
                 }
                 else
                 {

@@ -271,7 +271,8 @@ namespace DevComponents.WpfSchedule
             {
                 Owner o = (Owner)e.Source;
                 // The owner's Key is shown when its display name is null or empty.
-                _TimelineView.OwnerName = String.IsNullOrEmpty(o.DisplayName) ? o.Key : o.DisplayName;
+                if (o.Key == _TimelineView.DisplayedOwnerKey)
+                    _TimelineView.OwnerName = String.IsNullOrEmpty(o.DisplayName) ? o.Key : o.DisplayName;
             }
             // Either a new Appointment has a valid OwnerKey, or an old
             // Appointment has moved to another owner
@@ -297,6 +298,14 @@ namespace DevComponents.WpfSchedule
                         if (IsAppointmentVisible(appointment) && DateHelper.TimePeriodsOverlap(viewStart, viewEnd, appointment.LocalStartTime, appointment.LocalEndTime))
                             _TimelineView.TimelinePanel.Children.Add(view);
                     }
+                }
+                else if (!String.IsNullOrEmpty(_TimelineView.DisplayedOwnerKey) && !IsOwnerShownByParentView(appointment.OwnerKey))
+                {
+                    // Moved away from the displayed owner: taken off this timeline. When a column
+                    // of the multi-calendar shows the new owner, its connector moves the view over.
+                    AppointmentView view = _TimelineView.GetAppointmentView(appointment);
+                    if (view != null)
+                        _TimelineView.TimelinePanel.Children.Remove(view);
                 }
             }
             else if (e.PropertyChangedArgs.PropertyName == Appointment.VisiblePropertyName)
@@ -337,6 +346,15 @@ namespace DevComponents.WpfSchedule
                     }
                 }
             }
+        }
+
+        /// <summary>
+        /// Whether a column of the parent multi-calendar shows the owner.
+        /// </summary>
+        private bool IsOwnerShownByParentView(string ownerKey)
+        {
+            CalendarView parentView = _TimelineView.ParentView;
+            return parentView != null && parentView.IsMultiCalendar && parentView.DisplayedOwners.Contains(ownerKey);
         }
 
         private void ModelPropertyChanged(object sender, PropertyChangedEventArgs e)

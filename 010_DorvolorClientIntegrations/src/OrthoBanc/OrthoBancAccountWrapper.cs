@@ -26,6 +26,10 @@ namespace Dorvolor.Client.Integrations.OrthoBanc
             {
                 _accountFromEdge = value;
                 RaisePropertyChanged("AccountFromEdge");
+                RaisePropertyChanged("CreditCheckStatus");
+                RaisePropertyChanged("ContractBalance");
+                RaisePropertyChanged("ContractDescription");
+                RaisePropertyChanged("IsTranzactionAccountLinked");
             }
         }
 
@@ -106,6 +110,8 @@ namespace Dorvolor.Client.Integrations.OrthoBanc
                 RaisePropertyChanged("ResponsibleFromOrthoBanc");
                 RaisePropertyChanged("ResponsibleStatus");
                 RaisePropertyChanged("CreditCheckStatus");
+                RaisePropertyChanged("OrthoBancResponsibleAddress");
+                RaisePropertyChanged("OrthoBancResponsibleFullName");
             }
         }
 

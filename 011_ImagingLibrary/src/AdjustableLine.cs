@@ -174,9 +174,9 @@ namespace ImagingLibrary
         {
             if (IsSelected)
             {
-                // This compares against -1, so SizeAll is returned when the mouse is not over a
-                // handle, and the ScrollAll branch is checked only when it is over one.
-                if (GetHandleIndexByLocation(position) == -1)
+                // SizeAll is returned when the mouse is over a handle, and the ScrollAll branch is
+                // checked only when it is not over one.
+                if (GetHandleIndexByLocation(position) != -1)
                     return Cursors.SizeAll;
                 else if (IsWithinShape(position, false))
                     return Cursors.ScrollAll;

@@ -78,11 +78,14 @@ namespace ImagingLibrary {
         public void ApplyFilter2(WriteableBitmap bitmap) {
             Int32Rect rect = new Int32Rect ( 0, 0, bitmap.PixelWidth, bitmap.PixelHeight );
             int bytesPerPixel = bitmap.Format.BitsPerPixel / 8;
+            int greenOffset = Math.Min(1, bytesPerPixel - 1);
+            int blueOffset = Math.Min(2, bytesPerPixel - 1);
             int stride = rect.Width * bytesPerPixel;
 
             // Extract image pixel and store it in temporary array
             byte[] pixels = new byte[ rect.Width * rect.Height * bytesPerPixel ];
             byte[] tempPixels = new byte[ rect.Width * rect.Height * bytesPerPixel ];
+            bitmap.CopyPixels(rect, pixels, stride, 0);
             bitmap.CopyPixels(rect, tempPixels, stride, 0);
 
             // Analyze images pixel by pixel
@@ -107,8 +110,8 @@ namespace ImagingLibrary {
                                     int index = ((matrixXStart + x) + ((matrixYStart + y) * rect.Width)) * bytesPerPixel;
 
                                     redValue += Matrix[matrixX, matrixY] * tempPixels[index];
-                                    greenValue += Matrix[matrixX, matrixY] * tempPixels[index + 1];
-                                    blueValue += Matrix[matrixX, matrixY] * tempPixels[index + 2];
+                                    greenValue += Matrix[matrixX, matrixY] * tempPixels[index + greenOffset];
+                                    blueValue += Matrix[matrixX, matrixY] * tempPixels[index + blueOffset];
 
                                     matrixValue += Matrix[matrixX, matrixY];
                                 }
@@ -147,8 +150,8 @@ namespace ImagingLibrary {
                     // Set new color on the temporary array
                     int matrixIndex = (x + (y * rect.Width)) * bytesPerPixel;
                     pixels[matrixIndex] = (byte)redValue;
-                    pixels[matrixIndex + 1] = (byte)greenValue;
-                    pixels[matrixIndex + 2] = (byte)blueValue;
+                    pixels[matrixIndex + greenOffset] = (byte)greenValue;
+                    pixels[matrixIndex + blueOffset] = (byte)blueValue;
                 }
             }
 

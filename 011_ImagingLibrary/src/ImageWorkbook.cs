@@ -21,7 +21,7 @@ namespace ImagingLibrary
     /// Only the [DataMember] properties are serialized. The working image, annotations, overlay,
     /// cursor, menu and edit flags are not. DataContractSerializer does not run constructors or
     /// field initializers, so after deserialization the fields that are not members hold their type
-    /// defaults.
+    /// defaults, apart from the annotations and history subscription set up by OnDeserialized.
     /// </summary>
     [DataContract]
     public class ImageWorkbook : INotifyPropertyChanged
@@ -805,6 +805,20 @@ namespace ImagingLibrary
             EditingHistory.HistoryIndexChanged += new EventHandler<HistoryIndexChangedArgs<ImageHistoryItem>>(EditingHistory_HistoryIndexChanged);
         }
 
+        [OnDeserialized]
+        private void OnDeserialized(StreamingContext context)
+        {
+            if (Annotations == null)
+            {
+                Annotations = new Annotations();
+            }
+            if (EditingHistory == null)
+            {
+                EditingHistory = new EditingHistory<ImageHistoryItem>();
+            }
+            EditingHistory.HistoryIndexChanged += new EventHandler<HistoryIndexChangedArgs<ImageHistoryItem>>(EditingHistory_HistoryIndexChanged);
+        }
+
         public ImageWorkbook(bool isStandAloneImaging, Dorvolor.DataTypes.ImagingClasses.OurImage ourImage, Patient patient, bool isMetadataSet = true) : this()
         {
             IsStandAloneImaging = isStandAloneImaging;
@@ -816,7 +830,7 @@ namespace ImagingLibrary
         /// Builds a workbook for an image type's logo, or with no image when the type has no logo
         /// bytes. For a logo, Calculate only forces IsMatchedToHeight.
         /// </summary>
-        public ImageWorkbook(ImageType imageType, Dorvolor.DataTypes.ImagingClasses.TimePoint timePoint, Patient patient)
+        public ImageWorkbook(ImageType imageType, Dorvolor.DataTypes.ImagingClasses.TimePoint timePoint, Patient patient) : this()
         {
             BitmapFrame image = null;
             if (imageType != null && imageType.LogoBytes != null)
@@ -919,6 +933,7 @@ namespace ImagingLibrary
         public ImageWorkbook CreateWorkbookForFormat(ImageFormat imageFormat)
         {
             ImageWorkbook iw = Clone(false);
+            iw.IsMatchedToHeight = IsMatchedToHeight;
             iw.ImageFormat = imageFormat;
             // Must run after ImageFormat is set, because ResizeImage picks the target size from
             // it. Formats other than small and large keep their pixel size.
@@ -1594,9 +1609,9 @@ namespace ImagingLibrary
             }
             else
             {
-                // Leaves out DateTimeOriginal when the local date is DateTime.MinValue. The date
-                // is written in the current culture's format.
-                if(ImageDate.LocalDateTime != DateTime.MinValue)
+                // Leaves out DateTimeOriginal when there is no date (DateTime.MinValue, whatever
+                // the offset). The date is written in the current culture's format.
+                if(ImageDate.DateTime != DateTime.MinValue)
                 { 
                     metaList.Add(ExifPropertyType.DateTaken, ImageDate.LocalDateTime.ToString());
                 }
@@ -1634,8 +1649,9 @@ namespace ImagingLibrary
             }
             catch { }
 
-            // The implicit conversion to DateTimeOffset uses the local offset.
-            ImageDate = dt;
+            // The implicit conversion to DateTimeOffset uses the local offset. DateTime.MinValue
+            // maps to DateTimeOffset.MinValue.
+            ImageDate = dt == DateTime.MinValue ? DateTimeOffset.MinValue : dt;
 
             // Each field is read in its own try, so that one unreadable field does not stop the
             // others.

@@ -219,11 +219,13 @@ namespace ImagingLibrary
         }
 
         /// <summary>
-        /// IsPanorexOrientationBurned and IsPanorexOrientationMirrored are not written here.
+        /// Writes every setting property to storage under its property name.
         /// </summary>
         public void Save()
         {
             SetSystemData("IsImageBurnEnabled", IsImageBurnEnabled.ToString());
+            SetSystemData("IsPanorexOrientationBurned", IsPanorexOrientationBurned.ToString());
+            SetSystemData("IsPanorexOrientationMirrored", IsPanorexOrientationMirrored.ToString());
             SetSystemData("CornerRadius", CornerRadius.ToString());
             SetSystemData("ImageSpacing", ImageSpacing.ToString());
             SetSystemData("LayoutExportSize", LayoutExportSize.ToString());

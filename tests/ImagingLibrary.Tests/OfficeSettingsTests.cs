@@ -15,6 +15,7 @@ public class OfficeSettingsTests
         public override void Load()
         {
             IsImageBurnEnabled = GetSystemDataBool("IsImageBurnEnabled", true);
+            IsPanorexOrientationMirrored = GetSystemDataBool("IsPanorexOrientationMirrored", false);
             CornerRadius = GetSystemDataInt("CornerRadius", 5);
             LayoutExportSize = GetLayoutExportSize("LayoutExportSize", LayoutExportSize.NoSize);
             ImagingDateFormat = GetImagingDateFormat("ImagingDateFormat", ImagingDateFormat.Mdyyyy);
@@ -38,6 +39,7 @@ public class OfficeSettingsTests
         var saved = new OfficeSettings(store)
         {
             IsImageBurnEnabled = false,
+            IsPanorexOrientationMirrored = true,
             CornerRadius = 12,
             ImagingDateFormat = ImagingDateFormat.ddMMMyyyy,
             ZoomType = ImagingZoomType.DragBoxZoom,
@@ -48,6 +50,7 @@ public class OfficeSettingsTests
         var loaded = new OfficeSettings(store);
         loaded.Load();
         Assert.False(loaded.IsImageBurnEnabled);
+        Assert.True(loaded.IsPanorexOrientationMirrored);
         Assert.Equal(12, loaded.CornerRadius);
         Assert.Equal(ImagingDateFormat.ddMMMyyyy, loaded.ImagingDateFormat);
         Assert.Equal(ImagingZoomType.DragBoxZoom, loaded.ZoomType);

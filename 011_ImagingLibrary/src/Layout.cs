@@ -15,6 +15,7 @@ namespace ImagingLibrary
     [KnownType(typeof(CardFlowLayout))]
     [KnownType(typeof(ComparisonLayout))]
     [KnownType(typeof(CardFlipLayout))]
+    [KnownType(typeof(IndexLayout))]
 	public abstract class Layout : INotifyPropertyChanged
     {
         #region Fields

@@ -396,7 +396,7 @@ namespace ImagingLibrary
                             itemRow["idiid"] = item.Id;
                             // Items refer to the group's id after renumbering.
                             itemRow["idiIDGid"] = group.Id;
-                            itemRow["idiITid"] = item.ImageType.Id;
+                            itemRow["idiITid"] = item.ImageType == null ? -1 : item.ImageType.Id;
                             itemRow["idiLogoCaptionDisabled"] = item.IsLogoCaptionDisabled;
 
                             if (item.FontFamilyName == null || item.FontFamilyName == "")
@@ -447,7 +447,7 @@ namespace ImagingLibrary
 
                             itemRow["idiid"] = item.Id;
                             itemRow["idiIDGid"] = group.Id;
-                            itemRow["idiITid"] = item.ImageType.Id;
+                            itemRow["idiITid"] = item.ImageType == null ? -1 : item.ImageType.Id;
                             itemRow["idiLogoCaptionDisabled"] = item.IsLogoCaptionDisabled;
 
                             if (item.FontFamilyName == null || item.FontFamilyName == "")
@@ -498,7 +498,7 @@ namespace ImagingLibrary
 
                             itemRow["idiid"] = item.Id;
                             itemRow["idiIDGid"] = group.Id;
-                            itemRow["idiITid"] = item.ImageType.Id;
+                            itemRow["idiITid"] = item.ImageType == null ? -1 : item.ImageType.Id;
                             itemRow["idiLogoCaptionDisabled"] = item.IsLogoCaptionDisabled;
 
                             if (item.FontFamilyName == null || item.FontFamilyName == "")

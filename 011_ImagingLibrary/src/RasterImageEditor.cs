@@ -601,6 +601,7 @@ namespace ImagingLibrary
                         combineRectangle.X = 0;
                         combineRectangle.Width = rasterImage.Width;
                         combineRectangle.Height = (int)(((double)textImage.Height * (double)rasterImage.Width) / textImage.Width);
+                        new SizeCommand(combineRectangle.Width, combineRectangle.Height, RasterSizeFlags.Bicubic).Run(textImage);
                     }
                     else if (horizontalAlignment == HorizontalAlignment.Center)
                     {

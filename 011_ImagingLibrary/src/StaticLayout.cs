@@ -80,9 +80,9 @@ namespace ImagingLibrary
         public int GetTypeIdFromRowColumn(int row, int column)
         {
             StaticLayoutItem item = this.GetItemFromRowColumn(row, column);
-            // Returns -1 when no item starts at that cell; an item found with a null ImageType
-            // throws.
-            if (item != null) return item.ImageType.Id;
+            // Returns -1 when no item starts at that cell or the item found has a null
+            // ImageType.
+            if (item != null && item.ImageType != null) return item.ImageType.Id;
             else return -1;
         }
 
@@ -240,8 +240,8 @@ namespace ImagingLibrary
         public StaticLayoutItem GetLayoutItemByImageType(Dorvolor.DataTypes.ImagingClasses.ImageType imageType)
         {
             if (this.LayoutItems == null) return null;
-            // Returns the first match by Id; any item in the list with a null ImageType throws.
-            StaticLayoutItem item = LayoutItems.Find(delegate (StaticLayoutItem li) { return li.ImageType.Id == imageType.Id; });
+            // Returns the first match by Id; items in the list with a null ImageType are skipped.
+            StaticLayoutItem item = LayoutItems.Find(delegate (StaticLayoutItem li) { return li.ImageType != null && li.ImageType.Id == imageType.Id; });
             return item;
         }
 

@@ -128,14 +128,14 @@ namespace Dorvolor.Client.Login
                 int portStartIndex = loginServer.LoginLayerBaseAddress.LastIndexOf(':') + 1;
                 if (portStartIndex >= 0)
                 {
-                    int portEndIndex = loginServer.LoginLayerBaseAddress.LastIndexOf('/');
+                    int portEndIndex = loginServer.LoginLayerBaseAddress.IndexOf('/', portStartIndex);
                     if (portEndIndex >= portStartIndex)
                     {
                         int port = loginServer.Port;
-                        // If the text between the last ':' and the last '/' does not parse,
-                        // TryParse sets port to 0.
-                        int.TryParse(loginServer.LoginLayerBaseAddress.Substring(portStartIndex, portEndIndex - portStartIndex), out port);
-                        loginServer.Port = port;
+                        // If the text between the last ':' and the next '/' does not parse,
+                        // the stored port is kept.
+                        if (int.TryParse(loginServer.LoginLayerBaseAddress.Substring(portStartIndex, portEndIndex - portStartIndex), out port))
+                            loginServer.Port = port;
                     }
                 }
 

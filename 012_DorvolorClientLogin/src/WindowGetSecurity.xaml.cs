@@ -105,8 +105,15 @@ namespace Dorvolor.Client.Login
 
         private void FingerprintScannerStatusMessage(object sender, ScannerStatusMessageEventArgs e)
         {
-            if (this.Resources["sbFingerPrintNotRecognized"] is System.Windows.Media.Animation.Storyboard sb)
-                sb.Begin();
+            if (Dispatcher.Thread == System.Threading.Thread.CurrentThread)
+            {
+                if (this.Resources["sbFingerPrintNotRecognized"] is System.Windows.Media.Animation.Storyboard sb)
+                    sb.Begin();
+            }
+            else
+            {
+                Dispatcher.Invoke(new EventHandler<ScannerStatusMessageEventArgs>(FingerprintScannerStatusMessage), sender, e);
+            }
         }
 
         private void FingerprintScanComplete(object sender, ScanCompleteEventArgs e)

@@ -202,7 +202,14 @@ namespace Dorvolor.Client.Login
 
 		void FingerprintScannerStatusMessage(object sender, ScannerStatusMessageEventArgs e)
 		{
-			ShowFingerprintScanFailedAnimation(e.Message);
+			if (this.Dispatcher.Thread == System.Threading.Thread.CurrentThread)
+			{
+				ShowFingerprintScanFailedAnimation(e.Message);
+			}
+			else
+			{
+				this.Dispatcher.Invoke(new EventHandler<ScannerStatusMessageEventArgs>(FingerprintScannerStatusMessage), sender, e);
+			}
 		}
 
 		void ShowFingerprintScanFailedAnimation(string message)
@@ -374,6 +381,7 @@ namespace Dorvolor.Client.Login
 				return;
 			}
 
+			string baseAddress = OurEndpointAddress.LoginLayerBaseAddress;
 			ILogin client = LoginHelper.CreateLoginChannel();
 
 			try
@@ -385,8 +393,11 @@ namespace Dorvolor.Client.Login
 				{
 					this.Dispatcher.BeginInvoke((Action<List<DbInfo>>)((List<DbInfo> dbs) =>
 					{
-						_databases[OurEndpointAddress.LoginLayerBaseAddress] = dbs;
-						SetDatabaseDataSource(dbs);
+						_databases[baseAddress] = dbs;
+						if (!worker.CancellationPending)
+						{
+							SetDatabaseDataSource(dbs);
+						}
 					}), databases);
 				}
 			}
@@ -409,6 +420,7 @@ namespace Dorvolor.Client.Login
 					// current load reports connection errors.
 					if (!worker.CancellationPending)
 					{
+						string title = (string)this.Dispatcher.Invoke(new Func<string>(() => this.FindResource("CantConnectToLoginServer").ToString()));
 						string message = string.Empty;
 
 						if (exception is EndpointNotFoundException)
@@ -417,9 +429,9 @@ namespace Dorvolor.Client.Login
 						}
 						else
 						{
-							message = this.FindResource("CantConnectToLoginServer").ToString() + Environment.NewLine + Environment.NewLine + exception.GetType().ToString() + Environment.NewLine + Environment.NewLine + exception.Message;
+							message = title + Environment.NewLine + Environment.NewLine + exception.GetType().ToString() + Environment.NewLine + Environment.NewLine + exception.Message;
 						}
-						MessageBox.Show(message, this.FindResource("CantConnectToLoginServer").ToString(), MessageBoxButton.OK, MessageBoxImage.Error);
+						this.Dispatcher.Invoke(new Action(() => MessageBox.Show(message, title, MessageBoxButton.OK, MessageBoxImage.Error)));
 					}
 				}
 			}
@@ -792,7 +804,7 @@ namespace Dorvolor.Client.Login
 				cmdLogin.IsEnabled = true;
 				cmdCancel.IsEnabled = true;
 
-				if (credentials.BiometricData != null)
+				if (credentials.BiometricData != null && result != null)
 				{
 					ShowFingerprintScanFailedAnimation(result.ErrorMessage);
 				}

@@ -621,6 +621,10 @@ namespace OurDataAccess
                 var service = channelFactory.CreateChannel();
                 ((IClientChannel)service).Open();
 
+                (service as IDisposable).Dispose();
+
+                channelFactory.Close();
+
                 return true;
             }
             catch (Exception)

@@ -415,14 +415,15 @@ namespace MelsaFen
                             double ycord = p2p1.Y;
                             double xcord = p2p1.X;
 
-                            // point3 lies on x = 0 on the line through the landmark perpendicular
-                            // to the plane. The plane has slope dy/dx and the perpendicular
-                            // -dx/dy, so y at x = 0 is ycord + (dx/dy)·xcord.
+                            // point3 lies on the line through the landmark perpendicular to the
+                            // plane: straight below the landmark when the plane is level, else on
+                            // x = 0. The plane has slope dy/dx and the perpendicular -dx/dy, so y at
+                            // x = 0 is ycord + (dx/dy)·xcord.
                             Point point3 = new Point();
                             if ((p1p1.Y - p1p2.Y) == 0)
                             {
-                                point3.Y = xcord;
-                                point3.X = 0;
+                                point3.Y = ycord + 1;
+                                point3.X = xcord;
                             }
                             else
                             {
@@ -509,7 +510,8 @@ namespace MelsaFen
                             }
                             else if (Math.Abs(p2p1.Y - p2p2.Y) < Epsilon)
                             {
-                                l2p2 = l1p2 = LineIntersection(l1p1, l1p2, l2p1, l2p2);
+                                l1p2 = new Point(l1p1.X, l1p1.Y + 1);
+                                l2p2 = new Point(l2p1.X, l2p1.Y + 1);
                             }
                             else
                             {
@@ -632,11 +634,16 @@ namespace MelsaFen
 
                             // Get the slope of the line of the plane
                             double slope = ExecuteSlopeCalc(p2p2, ref p2p1, measurement.Planes[0].SlopeCalc);
-                            if (Double.IsNaN(slope))
+                            if (Double.IsNaN(slope) || Double.IsInfinity(slope))
                             {
-                                // A NaN slope is replaced by 1e11, which treats the plane as
-                                // nearly vertical and keeps the divisions below finite.
+                                // A NaN or infinite (vertical) slope is replaced by 1e11, which
+                                // treats the plane as nearly vertical, and a level plane's 0 by
+                                // 1e-11. Both keep the divisions below finite.
                                 slope = 100000000000;
+                            }
+                            else if (slope == 0)
+                            {
+                                slope = 0.00000000001;
                             }
 
                             // Find the intersection of the vertical
@@ -1202,7 +1209,7 @@ namespace MelsaFen
             // Without both an operator and a number, p1 is left untouched.
             if (CalcArray.Length < 2)
             {
-                return ((p2.Y - p2.Y) / (p1.X - p1.X));
+                return ((p2.Y - p1.Y) / (p2.X - p1.X));
             }
 
             double angle = FindAngle(p2, p1);

@@ -54,16 +54,13 @@ namespace MelsaFen
             }
             set
             {
-                if (_changed != value)
+                _changed = value;
+                // Clearing the flag also clears every measurement's flag, so after a save
+                // Changed reads false. Setting it to true leaves the measurements alone.
+                if (!value)
                 {
-                    _changed = value;
-                    // Clearing the flag also clears every measurement's flag, so after a save
-                    // Changed reads false. Setting it to true leaves the measurements alone.
-                    if (!_changed)
-                    {
-                        foreach (Measurement m in Measurements)
-                            m.Changed = false;
-                    }
+                    foreach (Measurement m in Measurements)
+                        m.Changed = false;
                 }
             }
         }

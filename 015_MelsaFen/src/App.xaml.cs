@@ -385,7 +385,7 @@ namespace MelsaFen
             regKey = Registry.CurrentUser.OpenSubKey("Software\\TorvaVex");
             if (regKey != null)
             {
-                CustomerID = (string)regKey.GetValue("CustomerID");
+                CustomerID = (string)regKey.GetValue("CustomerID", "0");
             }
             else
             {
@@ -1053,7 +1053,7 @@ namespace MelsaFen
             var theRatioX = theClientWidth / (element.ActualWidth);
             var theRatioY = theClientHeight / (element.ActualHeight);
 
-            theZoom = double.MaxValue;
+            theZoom = theRatioX;
 
             if (theRatioX > theRatioY)
                 theZoom = theRatioX;
@@ -1164,6 +1164,10 @@ namespace MelsaFen
             catch (FileNotFoundException)
             {
                 return (false); //couldn't find the file
+            }
+            catch (XmlException)
+            {
+                return (false);
             }
 
             // Load the name of the last analysis used

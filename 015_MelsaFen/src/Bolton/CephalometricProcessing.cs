@@ -282,7 +282,7 @@ namespace MelsaFen.Bolton
             if (_pList == null)
                 return;
 
-            ptlist tmp = _pList.next;
+            ptlist tmp = _pList;
             int i = 0;
 
             while (tmp != null)

@@ -17,7 +17,6 @@ namespace Dorvolor.Client.Controls.ClientControls
     {
         private ListBox AssistListBox = new ListBox();
         private string compareString = string.Empty;
-        private bool isAssistListAdded = false;
         public SpellCheckAutoCompleteTextBox()
             : base()
         {
@@ -55,7 +54,7 @@ namespace Dorvolor.Client.Controls.ClientControls
 
         void SpellCheckAutoCompleteTextBox_Loaded(object sender, RoutedEventArgs e)
         {
-            if (IsAutoComplete && !isAssistListAdded)
+            if (IsAutoComplete && AssistListBox.Parent == null)
             {
                 // The suggestion list is added to the parent Grid and positioned by margin, so any
                 // other parent type throws on load.
@@ -70,7 +69,6 @@ namespace Dorvolor.Client.Controls.ClientControls
                     InitTextBoxIntellisenseTrigger();
                 }
                 ((Grid)this.Parent).Children.Add(AssistListBox);
-                isAssistListAdded = true;
                 AssistListBox.MaxHeight = 200;
                 AssistListBox.MinWidth = 100;
                 AssistListBox.HorizontalAlignment = HorizontalAlignment.Left;

@@ -132,30 +132,27 @@ namespace Dorvolor.Client
         /// </summary>
         internal static void CheckChannelFactory<T>(string serviceName, string serviceNamespace, bool streamed)
         {
-            // This check and the read below happen under the _channelFactoryStore lock, so the
-            // close methods cannot empty the store in between.
-            lock (_channelFactoryStore)
+            // GetFactory runs this under the _channelFactoryStore lock, so the close methods cannot
+            // empty the store between this check and the read below.
+            if (!_channelFactoryStore.ContainsKey(typeof(T)))
             {
-                if (!_channelFactoryStore.ContainsKey(typeof(T)))
-                {
-                    // When no address or binding can be built, nothing is stored, and GetFactory then
-                    // returns null.
-                    if (!CreateChannelFactory<T>(serviceName, serviceNamespace, streamed))
-                        return;
-                }
+                // When no address or binding can be built, nothing is stored, and GetFactory then
+                // returns null.
+                if (!CreateChannelFactory<T>(serviceName, serviceNamespace, streamed))
+                    return;
+            }
 
-                IChannelFactory factory = _channelFactoryStore[typeof(T)];
-                // CommunicationState is a plain enum, not flags. These bitwise tests therefore also
-                // match other states whose values share bits; for example Closing (3) has the Faulted
-                // (5) bit 1 in common.
-                if ((factory.State & CommunicationState.Faulted) == CommunicationState.Faulted ||
-                    (factory.State & CommunicationState.Closed) == CommunicationState.Closed)
-                {
-                    // The cached instance is removed and closed before the replacement is stored under
-                    // the same type key.
-                    CloseFactory(typeof(T));
-                    CreateChannelFactory<T>(serviceName, serviceNamespace,streamed);
-                }
+            IChannelFactory factory = _channelFactoryStore[typeof(T)];
+            // CommunicationState is a plain enum, not flags. These bitwise tests therefore also
+            // match other states whose values share bits; for example Closing (3) has the Faulted
+            // (5) bit 1 in common.
+            if ((factory.State & CommunicationState.Faulted) == CommunicationState.Faulted ||
+                (factory.State & CommunicationState.Closed) == CommunicationState.Closed)
+            {
+                // The cached instance is removed and closed before the replacement is stored under
+                // the same type key.
+                CloseFactory(typeof(T));
+                CreateChannelFactory<T>(serviceName, serviceNamespace,streamed);
             }
         }
 

@@ -275,7 +275,7 @@ namespace Dorvolor.Client.Controls.ClientControls.ContractControls
             }
 
             var account = cboSourceContract.SelectedItem as LedgerAccount;
-            // An insurer, or a responsible party sending to its own insurer, can give up only its
+            // An insurer, or a responsible party sending to an insurer, can give up only its
             // allocation. A responsible party can give another its whole contract portion.
             Money maxAmount = account.IsInsurance || ( cboDestinationContract.SelectedItem as LedgerAccount ).IsInsurance ? 
                 account.AllocatedAmount : account.TotalAmount;

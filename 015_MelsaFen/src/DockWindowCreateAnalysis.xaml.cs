@@ -253,6 +253,7 @@ namespace MelsaFen
                     XmlWriterSettings xmlWriterSettings = new XmlWriterSettings();
                     xmlWriterSettings.Indent = true;
 
+                    Directory.CreateDirectory(App.CustomAnalysisPath);
                     XmlWriter xmlWriter = XmlWriter.Create(Path.Combine(App.CustomAnalysisPath, analysis.Name + ".xml"), xmlWriterSettings);
 
                     xmlWriter.WriteStartElement("Analysis");

@@ -96,13 +96,17 @@ namespace MelsaFen {
         }
 
         private void DockWindowSuperImposition_Closing(object sender, CancelSourceRoutedEventArgs e) {
-            // Cancel keeps the window open. Yes saves before the window is removed from its group
-            // and the first tab is focused.
+            // Cancel, or a Yes whose save fails or is cancelled, keeps the window open. Otherwise
+            // the window is removed from its group and the first tab is focused.
             if (Dirty) {
                 MessageBoxResult messageBoxResult = MessageBox.Show("Do you want to save changes to the Superimpositions?", "MelsaFen", MessageBoxButton.YesNoCancel);
-                if (messageBoxResult == MessageBoxResult.Yes)
+                if (messageBoxResult == MessageBoxResult.Yes) {
                     SaveSuperimpositions();
-                else if (messageBoxResult == MessageBoxResult.Cancel) {
+                    if (Dirty) {
+                        e.Cancel = true;
+                        return;
+                    }
+                } else if (messageBoxResult == MessageBoxResult.Cancel) {
                     e.Cancel = true;
                     return;
                 }
@@ -206,7 +210,7 @@ namespace MelsaFen {
                 // Ceph blend mode: only the traces at the floor and ceiling of the value are
                 // visible. An integer value shows just that trace, and a value past the last index
                 // shows the last one.
-                if (lower == higher || AddedTraces.Count == 1) {
+                if (lower == higher || AddedTraces.Count == 1 || higher > AddedTraces.Count - 1) {
                     if (lower > AddedTraces.Count - 1) {
                         AddedTraces[AddedTraces.Count - 1].TheCanvas.Opacity = 1;
                         return;
@@ -985,10 +989,10 @@ namespace MelsaFen {
         }
 
         public void SaveImages() {
-            // Images are written only when an image id is configured. Both files hold the same
-            // bitmap, use the most recent timepoint in their name, and overwrite any existing
-            // file.
-            if (string.IsNullOrWhiteSpace(App.ImageIdSuperimposition))
+            // Images are written only when an image id is configured and a trace is loaded. Both
+            // files hold the same bitmap, use the most recent timepoint in their name, and
+            // overwrite any existing file.
+            if (string.IsNullOrWhiteSpace(App.ImageIdSuperimposition) || AddedTraces.Count == 0)
                 return;
 
             var recentTimepoint = string.Empty;

@@ -196,6 +196,11 @@ namespace MelsaFen
                         if (result == MessageBoxResult.Yes)
                         {
                             tmp.SaveSuperimpositions();
+                            if (tmp.Dirty)
+                            {
+                                e.Cancel = true;
+                                return;
+                            }
                         }
                         else if (result == MessageBoxResult.Cancel)
                         {

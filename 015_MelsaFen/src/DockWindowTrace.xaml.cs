@@ -575,6 +575,7 @@ namespace MelsaFen
 		private void Trace_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
 		{
 			if (ModeLateral) return;
+			if (!trace.Structures.ContainsKey(_currentStructure)) return;
 			NextLandmark();
 		}
 
@@ -637,7 +638,7 @@ namespace MelsaFen
 					newlandmark = "";
 				}
 
-				if (skiplandmark)
+				if (skiplandmark && newlandmark != "")
 				{
 					// remove this point from the locking point lists
 					List<int> LockPoints = trace.Structures[_currentStructure].Landmarks[newlandmark].LockPoints;
@@ -1464,12 +1465,13 @@ namespace MelsaFen
 				TransformGroup rendertransform = (TransformGroup)trace.BoltonStandard.BoltonGrid.RenderTransform;
 				Point p1 = (Point)e.MouseDevice.GetPosition(trace.BoltonStandard.BoltonGrid);
 				TranslateTransform tt = rendertransform.Children[2] as TranslateTransform;
+				ScaleTransform st = rendertransform.Children[0] as ScaleTransform;
 				Point p2 = new Point(tt.X, tt.Y);  // point displaced by mouse from last up point
 				double X1 = 1;
 
-				// The move delta is multiplied by the zoom slider value; X1 is a fixed factor of
+				// The move delta is multiplied by the grid's scale; X1 is a fixed factor of
 				// 1.
-				trace.BoltonOffset = new Point((p1.X - MouseLeftDownPosition.X) * slider.Value * X1 + p2.X, (p1.Y - MouseLeftDownPosition.Y) * slider.Value * X1 + p2.Y);
+				trace.BoltonOffset = new Point((p1.X - MouseLeftDownPosition.X) * st.ScaleX * X1 + p2.X, (p1.Y - MouseLeftDownPosition.Y) * st.ScaleX * X1 + p2.Y);
 				rendertransform.Children[2] = (Transform)new TranslateTransform(trace.BoltonOffset.X, trace.BoltonOffset.Y);
 				OnRaiseImageChanged(EventArgs.Empty);
 			}

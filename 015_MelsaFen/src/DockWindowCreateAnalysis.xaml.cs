@@ -93,7 +93,22 @@ namespace MelsaFen
                     // No resolver, so DTDs or external entities referenced by a file are not
                     // fetched during Load.
                     doc.XmlResolver = null;
-                    doc.Load(filename);
+                    try
+                    {
+                        doc.Load(filename);
+                    }
+                    catch (XmlException)
+                    {
+                        continue;
+                    }
+                    catch (IOException)
+                    {
+                        continue;
+                    }
+                    catch (UnauthorizedAccessException)
+                    {
+                        continue;
+                    }
 
                     // Files without an Analysis/Name element are ignored.
                     XmlNode node = doc.SelectSingleNode("Analysis/Name");

@@ -368,7 +368,15 @@ namespace MelsaFen
                 foreach (string analysisFile in Directory.GetFiles(App.CustomAnalysisPath, "*.xml")) {
                     var analysisXml = new XmlDocument();
                     analysisXml.XmlResolver = null;
-                    analysisXml.Load(analysisFile);
+                    try {
+                        analysisXml.Load(analysisFile);
+                    } catch (XmlException) {
+                        continue;
+                    } catch (IOException) {
+                        continue;
+                    } catch (UnauthorizedAccessException) {
+                        continue;
+                    }
                     var s = AddAnalysis(analysisXml);
 
                     if (!string.IsNullOrWhiteSpace(s) && !tempAvailableAnalysis.Contains(s)) {

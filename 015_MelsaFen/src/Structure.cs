@@ -466,7 +466,7 @@ namespace MelsaFen
 							angleNormalize2 = angleNormalize2 * -1;
 						double angle = (angleNormalize2 - angleNormalize) * 180 / Math.PI;
 						if (double.IsNaN(angle)) return;
-						_spline.TransformMe(theLandmark.LockPoints[theLandmark.LockPoints.Count - 1], new RotateTransform(angle, centerpoint.X, centerpoint.Y));
+						_spline.TransformMe(theLandmark.LockPoints.Count > 0 ? theLandmark.LockPoints[theLandmark.LockPoints.Count - 1] : theLandmark.PointIndex, new RotateTransform(angle, centerpoint.X, centerpoint.Y));
 						ResetAllTextboxes();
 						ResetAllMarkers();
 					}
@@ -791,6 +791,7 @@ namespace MelsaFen
 					markerPhantomPoint.Stroke = App.MarkerStrokeLandmark;
 				}
 				Ellipse marker2 = (Ellipse)sender;
+				tvlPointMoving = thlPointMoving = false;
 				if (IsPointLandmark((int)marker2.Tag) != null || (int)marker2.Tag == -1)
 				{
 					marker2.Fill = App.MarkerStrokeLandmark;
@@ -880,8 +881,9 @@ namespace MelsaFen
 
 		/// <summary>
 		/// Returns the first landmark at this spline index whose name does not start with
-		/// "CONNECTOR:", compared case-insensitively. As a side effect, passing over a non-matching
-		/// TVL1/TVL21 entry sets tvlPointMoving and a THL1 entry sets thlPointMoving. Only
+		/// "CONNECTOR:", compared case-insensitively. As a side effect, returning a
+		/// TVL1/TVL21 entry sets tvlPointMoving and a THL1 entry sets thlPointMoving.
+		/// Marker_MouseLeftButtonDown clears them before looking up the pressed point, and
 		/// Marker_MouseLeftButtonUp clears them.
 		/// </summary>
 		private Landmark IsPointLandmark(int index)
@@ -889,14 +891,11 @@ namespace MelsaFen
 			foreach (KeyValuePair<String, Landmark> keyval in Landmarks)
 				if (keyval.Value.PointIndex == index && !keyval.Value.Name.ToUpper().StartsWith("CONNECTOR:"))
 				{
-					return keyval.Value;
-				}
-				else
-				{
 					if (keyval.Key == "TVL1" || keyval.Key == "TVL21")
 						tvlPointMoving = true;
 					if (keyval.Key == "THL1")
 						thlPointMoving = true;
+					return keyval.Value;
 				}
 			return null;
 		}

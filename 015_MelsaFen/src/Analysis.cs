@@ -176,7 +176,7 @@ namespace MelsaFen
                 if (namesplit[2].ToUpper() == "GENDER")
                 {
                     // The row is named after the patient's Gender in upper case.
-                    namesplit[2] = Gender.ToUpper();
+                    namesplit[2] = Gender?.ToUpper();
                 }
                 else if(namesplit[2].ToUpper().Substring(0, 3) == "AGE")
                 {

@@ -188,6 +188,7 @@ namespace MelsaFen
             // The two connector names swap numbering, compared without regard to case. The new
             // names match neither test, so later opens leave them unchanged.
             XmlNodeList tmpnodelist = tmpDoc.SelectNodes("//Name");
+            bool tmpsaved = true;
             if (tmpnodelist != null)
             {
                 foreach (XmlElement tmpElement in tmpnodelist)
@@ -202,15 +203,24 @@ namespace MelsaFen
                     }
                 }
 
-                // The trace file is rewritten on every open that gets this far, and the rewrite
-                // carries the spelling fix above. This happens before the version check.
-                tmpDoc.Save(FilenameTrace);
+                // The trace file is rewritten, when writable, on every open that gets this far, and
+                // the rewrite carries the spelling fix above. This happens before the version check.
+                // A file that cannot be written keeps the fixes in memory only.
+                try
+                {
+                    tmpDoc.Save(FilenameTrace);
+                }
+                catch (Exception exc) when (exc is UnauthorizedAccessException || exc is IOException)
+                {
+                    tmpsaved = false;
+                }
             }
 
             try
             {
-                // All reads below use this reloaded copy of what was just saved.
-                tmpDoc.Load(FilenameTrace);  // this is the actual trace file now
+                // All reads below use this reloaded copy of what was just saved, or the document in
+                // memory when the save failed.
+                if (tmpsaved) tmpDoc.Load(FilenameTrace);  // this is the actual trace file now
             }
             catch (FileNotFoundException exc)
             {
@@ -317,7 +327,7 @@ namespace MelsaFen
                 {
                     string[] tmparray = tmpNode.InnerXml.Split(new[] { ',', ';' });
                     // The template offset lives in ceph space, so it takes the ceph factors.
-                    tmpNode.InnerText = new Point(Convert.ToDouble(tmparray[0], CultureInfo.InvariantCulture) * ceppixelwidth, Convert.ToDouble(tmparray[1], CultureInfo.InvariantCulture) * cepppixelheight).ToString();
+                    tmpNode.InnerText = new Point(Convert.ToDouble(tmparray[0], CultureInfo.InvariantCulture) * ceppixelwidth, Convert.ToDouble(tmparray[1], CultureInfo.InvariantCulture) * cepppixelheight).ToString(CultureInfo.InvariantCulture);
                 }
             }
              #endregion 
@@ -439,11 +449,11 @@ namespace MelsaFen
             {
                 BoltonGender = tmpNode.InnerXml;
             }
-            else if (Gender.ToUpper() == "M")
+            else if (Gender?.ToUpper() == "M")
             {
                 BoltonGender = "Male";
             }
-            else if (Gender.ToUpper() == "F")
+            else if (Gender?.ToUpper() == "F")
             {
                 BoltonGender = "Female";
             }
@@ -529,18 +539,24 @@ namespace MelsaFen
             try
             {
                 // descendant:: matches Structure elements at any depth. Calibration must already
-                // be read, because each structure receives it. An exception ends the loop
-                // silently, and structures added before it stay.
+                // be read, because each structure receives it. A structure that throws is skipped
+                // silently, and the other structures still load.
                 var tmpStructureIterator = tmpNav.Select("descendant::Structure");
                 while (tmpStructureIterator.MoveNext() && tmpStructureIterator.Current != null)
                 {
-                    Structure tmpStruct = new Structure(tmpStructureIterator.Current.OuterXml, theBrush, Calibration, false);
-                    Structures.Add(tmpStruct.StructureType, tmpStruct);
-
-                    // Exact, case-sensitive name match.
-                    if (tmpStruct.Name == "Mid Forehead")
+                    try
                     {
-                        tmpStruct.ShowMarkers = true;
+                        Structure tmpStruct = new Structure(tmpStructureIterator.Current.OuterXml, theBrush, Calibration, false);
+                        Structures.Add(tmpStruct.StructureType, tmpStruct);
+
+                        // Exact, case-sensitive name match.
+                        if (tmpStruct.Name == "Mid Forehead")
+                        {
+                            tmpStruct.ShowMarkers = true;
+                        }
+                    }
+                    catch (Exception)
+                    {
                     }
                 }
             }

@@ -1257,6 +1257,7 @@ namespace MelsaFen
 
         private void StartSuperImpositionCommandExecute(object sender, ExecutedRoutedEventArgs e)
         {
+            if (cmbSuperimpositionLibrary.SelectedValue == null) return;
             this.lstAnalysis.Visibility = System.Windows.Visibility.Hidden;
             GridSuperimposition.Visibility = System.Windows.Visibility.Hidden;
             sampleImage.Visibility = Visibility.Hidden;
@@ -1684,7 +1685,15 @@ namespace MelsaFen
                         tmpPath = file;
                         XmlDocument tmpXml = new XmlDocument();
                         tmpXml.XmlResolver = null;
-                        tmpXml.Load(file);
+                        try
+                        {
+                            tmpXml.Load(file);
+                        }
+                        catch (Exception loadEx) when (loadEx is XmlException || loadEx is IOException || loadEx is UnauthorizedAccessException)
+                        {
+                            MessageBox.Show("Error loading '" + tmpPath + "'. " + loadEx.Message, "MelsaFen - Loading Analysis");
+                            continue;
+                        }
                         XmlNode tmpAnalysisName = tmpXml.SelectSingleNode("Analysis/Name");
                         if (tmpAnalysisName != null)
                         {

@@ -97,15 +97,7 @@ namespace MelsaFen
                     {
                         doc.Load(filename);
                     }
-                    catch (XmlException)
-                    {
-                        continue;
-                    }
-                    catch (IOException)
-                    {
-                        continue;
-                    }
-                    catch (UnauthorizedAccessException)
+                    catch (Exception loadEx) when (loadEx is XmlException || loadEx is IOException || loadEx is UnauthorizedAccessException)
                     {
                         continue;
                     }

@@ -370,11 +370,7 @@ namespace MelsaFen
                     analysisXml.XmlResolver = null;
                     try {
                         analysisXml.Load(analysisFile);
-                    } catch (XmlException) {
-                        continue;
-                    } catch (IOException) {
-                        continue;
-                    } catch (UnauthorizedAccessException) {
+                    } catch (Exception loadEx) when (loadEx is XmlException || loadEx is IOException || loadEx is UnauthorizedAccessException) {
                         continue;
                     }
                     var s = AddAnalysis(analysisXml);

@@ -1,5 +1,5 @@
 // Stand-in for the DigitalPersona fingerprint reader SDK's capture API (DPFP.Capture), written
-// from its callers in 001 (Biometrics). The reader is a device: this plain stand-in behaves as a
+// from its callers in Biometrics. The reader is a device: this plain stand-in behaves as a
 // machine with no reader attached, so capturing starts and stops but no reader ever connects and
 // no sample arrives.
 using System;

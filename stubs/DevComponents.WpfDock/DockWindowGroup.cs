@@ -1,5 +1,5 @@
 // Stand-ins for the vendor's dock layout (not served by any registry), written from their callers
-// (015 MelsaFen): a DockSite docks SplitPanels to its sides (the last one fills the rest), a
+// (MelsaFen): a DockSite docks SplitPanels to its sides (the last one fills the rest), a
 // SplitPanel shares its room among its DockWindowGroups, and a DockWindowGroup shows its
 // DockWindows as tabs.
 using System.Windows;

@@ -1,5 +1,5 @@
 // Stand-in for the vendor's integer editor (not served by any registry), written from its callers
-// (015 MelsaFen): a text box whose Value is an integer kept within MinValue..MaxValue, or null when
+// (MelsaFen): a text box whose Value is an integer kept within MinValue..MaxValue, or null when
 // the box is empty; ValueChanged is raised when Value changes.
 using System;
 using System.Globalization;

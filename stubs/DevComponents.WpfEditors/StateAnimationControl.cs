@@ -1,5 +1,5 @@
 // Stand-in for the vendor's state transition animator (not served by any registry), written from
-// its callers (002 ContractSummaryContainer): StartStateTransition takes a picture of the content,
+// its callers (ClientControls' ContractSummaryContainer): StartStateTransition takes a picture of the content,
 // the caller changes the content, and AnimateStateTransition fades the picture out over the new state.
 using System;
 using System.Windows;

@@ -1,5 +1,5 @@
 // Stand-ins for the vendor's ribbon button (not served by any registry), written from its callers
-// (002 ClientControls, 015 MelsaFen): a menu item that runs its Click and Command, can be checked,
+// (ClientControls, MelsaFen): a menu item that runs its Click and Command, can be checked,
 // drops down its Items, and shows an Image; RibbonCommandManager gives the buttons of a command the
 // header and image registered for it.
 using System;

@@ -1,5 +1,5 @@
 // Stand-in for the vendor's appointment visual (absent from this commit), written from the calls in
-// part 009: the element the connectors place in the day, week, month and timeline panels. Its times
+// DevComponents.WpfSchedule: the element the connectors place in the day, week, month and timeline panels. Its times
 // are bound to the appointment; selecting it raises Selector.Selected/Unselected and shows the
 // AppointmentSelectionAdorner, which moves and resizes it; its tool tip is an AppointmentCallout.
 using System;

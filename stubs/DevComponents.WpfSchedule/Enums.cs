@@ -1,5 +1,5 @@
 // Stand-ins for the vendor's schedule enumerations (absent from this commit), with the members the
-// code of part 009 names.
+// code of DevComponents.WpfSchedule names.
 namespace DevComponents.WpfSchedule
 {
     public enum eCalendarView

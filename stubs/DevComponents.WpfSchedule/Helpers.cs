@@ -1,5 +1,5 @@
 // Stand-ins for the vendor's layout and drawing helpers (absent from this commit), written from the
-// calls in part 009: the time span of a laid out item, the slots of HourViewPanel and TimelinePanel
+// calls in DevComponents.WpfSchedule: the time span of a laid out item, the slots of HourViewPanel and TimelinePanel
 // with their overlap rules, hit testing of panel children, rounded outlines and the screen bounds.
 using System;
 using System.Collections.Generic;

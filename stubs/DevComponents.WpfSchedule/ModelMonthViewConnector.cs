@@ -1,5 +1,5 @@
 // Stand-in for the vendor's connector between the model and a MonthCalendarView (absent from this
-// commit), written from MonthCalendarView's calls in part 009 and after the pattern of part 009's
+// commit), written from MonthCalendarView's calls in DevComponents.WpfSchedule and after the pattern of DevComponents.WpfSchedule's
 // ModelWeekViewConnector: each week part of the month view gets one AppointmentView per visible
 // appointment of its week, and custom items go to the week they start in.
 using System;

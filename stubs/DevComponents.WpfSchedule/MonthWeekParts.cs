@@ -1,5 +1,5 @@
 // Stand-ins for the vendor's month view parts (absent from this commit), written from the calls in
-// part 009's MonthCalendarView and MonthWeekPart: the header with the seven day captions, the side
+// DevComponents.WpfSchedule's MonthCalendarView and MonthWeekPart: the header with the seven day captions, the side
 // bar with the week's dates, and the child collection that makes appointment views logical children.
 using System.Windows;
 using System.Windows.Controls;

@@ -1,5 +1,5 @@
 // Stand-ins for the vendor's schedule event data and handler types (absent from this commit),
-// written from the calls in part 009.
+// written from the calls in DevComponents.WpfSchedule.
 using System;
 using System.Windows;
 using System.Windows.Controls;

@@ -1,5 +1,5 @@
 // Stand-in for the vendor's schedule colour table (absent from this commit), written from the calls
-// in part 009: the resource key names of Themes/Generic.xaml (ComponentResourceKey with
+// in DevComponents.WpfSchedule: the resource key names of Themes/Generic.xaml (ComponentResourceKey with
 // typeof(ScheduleColors)) and the style shared by all views, whose change is announced through a
 // weak event so that views are not kept alive by it.
 using System;

@@ -1,5 +1,5 @@
 // Stand-in for the vendor's schedule settings (absent from this commit), written from the calls in
-// part 009: the height of one time slot and the culture that dates are shown in.
+// DevComponents.WpfSchedule: the height of one time slot and the culture that dates are shown in.
 using System.Globalization;
 
 namespace DevComponents.WpfSchedule

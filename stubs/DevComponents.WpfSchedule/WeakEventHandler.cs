@@ -1,5 +1,5 @@
 // Stand-ins for the vendor's weak event helpers (absent from this commit), written from the calls in
-// part 009: a handler that holds its target weakly, and the event that calls such handlers.
+// DevComponents.WpfSchedule: a handler that holds its target weakly, and the event that calls such handlers.
 using System;
 using System.Collections.Generic;
 using System.Reflection;

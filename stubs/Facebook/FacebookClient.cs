@@ -1,4 +1,4 @@
-// Stand-in for the Facebook C# SDK's FacebookClient, written from its caller in 002
+// Stand-in for the Facebook C# SDK's FacebookClient, written from its caller in ClientControls
 // (FacebookIntegration). Facebook is a remote service that this build can't reach: this plain
 // stand-in posts nothing, and every PostAsync completes with an error that says so.
 using System;

@@ -1,5 +1,5 @@
 // Stand-in for the Facebook C# SDK's event arguments, media objects and OAuth result, written
-// from their callers in 002 (FacebookIntegration). A plain stand-in: see FacebookClient.
+// from their callers in ClientControls (FacebookIntegration). A plain stand-in: see FacebookClient.
 using System;
 using System.ComponentModel;
 using System.IO;

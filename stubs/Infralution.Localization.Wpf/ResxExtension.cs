@@ -1,5 +1,5 @@
 // Stand-in for Infralution.Localization.Wpf's Resx markup extension, written from its callers in
-// 002's XAML ({resx:Resx ResxName=..., Key=...}): it looks the key up in the named .resx
+// ClientControls' XAML ({resx:Resx ResxName=..., Key=...}): it looks the key up in the named .resx
 // resources of whichever loaded assembly embeds them, in the current UI culture, and gives
 // bitmaps to WPF as image sources. That XAML's xmlns names no assembly, so WPF looks for the
 // type in ClientControls itself: this file is compiled into ClientControls (a link in its

@@ -1,5 +1,5 @@
 // Stand-in for LEADTOOLS' RasterThumbnailBrowser (Leadtools.WinForms), written from its caller in
-// 015 (MelsaFen's frmImageSelector): a Windows Forms list view that shows a thumbnail for each
+// MelsaFen (frmImageSelector): a Windows Forms list view that shows a thumbnail for each
 // file of a folder that matches a pattern, read through its RasterCodecs, and raises
 // LoadThumbnail as each one is added.
 using System;

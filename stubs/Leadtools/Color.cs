@@ -1,5 +1,5 @@
 // Stand-in for the LEADTOOLS color commands (Leadtools.ImageProcessing.Color), written from their
-// callers in 011 (RasterImageEditor) and 015 (MelsaFen's image adjustments): each Run changes
+// callers in ImagingLibrary (RasterImageEditor) and MelsaFen (image adjustments): each Run changes
 // the pixels of the image's region, or of the whole image when it has none. Changes are given
 // in thousandths (-1000..1000, 0 leaves the image as it is), gamma in hundredths (100 is 1.0),
 // hue in degrees.

@@ -1,5 +1,5 @@
 // Stand-in for the LEADTOOLS filters (Leadtools.ImageProcessing.Core: median;
-// Leadtools.ImageProcessing.Effects: sharpen, emboss), written from their caller in 015
+// Leadtools.ImageProcessing.Effects: sharpen, emboss), written from their caller in MelsaFen
 // (MelsaFen's image enhancements): each Run changes the image's pixels from their neighbours.
 using System;
 

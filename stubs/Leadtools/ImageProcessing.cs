@@ -1,5 +1,5 @@
 // Stand-in for the LEADTOOLS geometry and combine commands (Leadtools.ImageProcessing), written
-// from their callers in 011 (RasterImageEditor) and 015 (MelsaFen): each Run changes the image's
+// from their callers in ImagingLibrary (RasterImageEditor) and MelsaFen: each Run changes the image's
 // pixels, resizing and turning through System.Drawing.
 using System;
 using System.Drawing;

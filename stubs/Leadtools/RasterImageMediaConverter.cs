@@ -1,5 +1,5 @@
 // Stand-in for the LEADTOOLS WPF converter (Leadtools.Windows.Media), written from its callers in
-// 011 (RasterImageEditor) and 015 (MelsaFen): it copies a WPF bitmap's pixels into a RasterImage
+// ImagingLibrary (RasterImageEditor) and MelsaFen: it copies a WPF bitmap's pixels into a RasterImage
 // and back, keeping the resolution.
 using System;
 using System.Windows.Media;

@@ -1,5 +1,5 @@
 // Stand-in for Outlook's interop types (Microsoft.Office.Interop.Outlook), written from their
-// caller in 015 (MelsaFen's Email). Outlook is a host program that isn't here: this plain
+// caller in MelsaFen (Email). Outlook is a host program that isn't here: this plain
 // stand-in keeps a mail item's recipients, attachments and properties in memory, and Display
 // shows nothing.
 using System.Collections.Generic;

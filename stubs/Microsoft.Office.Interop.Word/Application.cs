@@ -1,5 +1,5 @@
 // Stand-in for Word's interop types (Microsoft.Office.Interop.Word), written from their callers
-// in 004 (WordManager). Word is a host program that isn't here: this plain stand-in keeps its
+// in Dorvolor.Client (WordManager). Word is a host program that isn't here: this plain stand-in keeps its
 // documents in memory with their variables, bookmarks and plain text. It reads and renders no
 // file format: opening keeps the file as it is, Save leaves it so, SaveAs copies it (or writes
 // the text of a new document), and exports write the exported text.

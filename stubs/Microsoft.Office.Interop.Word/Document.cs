@@ -1,4 +1,4 @@
-// Stand-in for Word's Document (Microsoft.Office.Interop.Word), written from its callers in 004
+// Stand-in for Word's Document (Microsoft.Office.Interop.Word), written from its callers in Dorvolor.Client
 // (WordManager). A plain stand-in for a host program: see Application.cs.
 using System.Collections;
 using System.IO;

@@ -1,5 +1,5 @@
 // Stand-in for the old Twilio REST client (TwilioRestClient.SendMessage), written from its
-// caller in 005 (CommonServerHelpers.SendSMS). Twilio is a remote service that this build can't
+// caller in Dorvolor.Server (CommonServerHelpers.SendSMS). Twilio is a remote service that this build can't
 // reach: this plain stand-in sends nothing.
 namespace Twilio
 {

@@ -1,4 +1,4 @@
-// Stand-in for WpfAnimatedGif's ImageBehavior, written from its callers in 012 (the login
+// Stand-in for WpfAnimatedGif's ImageBehavior, written from its callers in Dorvolor.Client.Login (the login
 // windows' animated logo): SetAnimatedSource shows an image and, when it is a GIF with several
 // frames, plays them in a loop with each frame's own delay.
 using System;

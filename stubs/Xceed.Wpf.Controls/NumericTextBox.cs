@@ -1,4 +1,4 @@
-// Stand-in for Xceed's NumericTextBox (Xceed.Wpf.Controls), written from its callers in 002 (the
+// Stand-in for Xceed's NumericTextBox (Xceed.Wpf.Controls), written from its callers in ClientControls (the
 // contract fee and allocation editors): a WPF TextBox that parses its text as a number in the
 // current culture into Value, as a ValueDataType (decimal unless set), and shows a Value that is
 // set from code or a binding.

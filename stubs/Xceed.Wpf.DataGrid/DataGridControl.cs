@@ -1,4 +1,4 @@
-// Stand-in for Xceed's DataGridControl (Xceed.Wpf.DataGrid), written from its callers in 002
+// Stand-in for Xceed's DataGridControl (Xceed.Wpf.DataGrid), written from its callers in ClientControls
 // (patient, contact, insurance and contract editors): a grid over WPF's DataGrid with Xceed's
 // names for its columns, read-only switch, editing and selection.
 using System;

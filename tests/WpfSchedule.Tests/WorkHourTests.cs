@@ -3,7 +3,7 @@ using Xunit;
 
 namespace WpfSchedule.Tests
 {
-    // Only WorkHour of part 009 loads without PresentationFramework: the views, panels and the
+    // Only WorkHour of DevComponents.WpfSchedule loads without PresentationFramework: the views, panels and the
     // converter derive from or implement PresentationFramework types.
     public class WorkHourTests
     {

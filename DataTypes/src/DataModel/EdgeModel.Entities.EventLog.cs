@@ -3,7 +3,7 @@ using Dorvolor.DataTypes.Enumerations;
 
 namespace Dorvolor.DataTypes.DataModel
 {
-    // Scalar properties of the EventLog entity that the login windows (012) fill: the other half
+    // Scalar properties of the EventLog entity that the login windows (Dorvolor.Client.Login) fill: the other half
     // of the partial class in EdgeModel.Entities.cs.
     public partial class EventLog
     {

@@ -1,5 +1,5 @@
 // Stand-in for the vendor's dependency property helpers (absent from this commit), written from the
-// calls in part 009.
+// calls in DevComponents.WpfSchedule.
 using System.Windows;
 using System.Windows.Data;
 

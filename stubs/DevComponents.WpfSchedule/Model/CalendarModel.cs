@@ -1,5 +1,5 @@
 // Stand-in for the vendor's schedule data model (absent from this commit): a small working
-// replacement written from the calls in part 009. It holds appointments, owners and work days,
+// replacement written from the calls in DevComponents.WpfSchedule. It holds appointments, owners and work days,
 // raises PropertyChanged / SubPropertyChanged when they change, and a clock raises the start-time
 // and reminder notifications.
 using System;

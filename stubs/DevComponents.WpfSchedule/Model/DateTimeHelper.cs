@@ -1,5 +1,5 @@
 // Stand-in for the vendor's day arithmetic (absent from this commit), written from the calls in
-// part 009.
+// DevComponents.WpfSchedule.
 using System;
 
 namespace DevComponents.WpfSchedule.Model

@@ -1,5 +1,5 @@
 // Stand-ins for the vendor's model event data (absent from this commit), written from the calls in
-// part 009.
+// DevComponents.WpfSchedule.
 using System;
 using System.ComponentModel;
 

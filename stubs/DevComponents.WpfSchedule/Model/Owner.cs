@@ -1,5 +1,5 @@
 // Stand-in for the vendor's calendar owner (absent from this commit): a small working replacement
-// written from the calls in part 009. An owner is a user or resource whose appointments carry its
+// written from the calls in DevComponents.WpfSchedule. An owner is a user or resource whose appointments carry its
 // key; it may have its own work days and colour.
 using System.ComponentModel;
 

@@ -1,5 +1,5 @@
 // Stand-ins for the vendor's work day types (absent from this commit): weekly work days, work days
-// for single dates, and their collections, written from the calls in part 009.
+// for single dates, and their collections, written from the calls in DevComponents.WpfSchedule.
 using System;
 using System.ComponentModel;
 

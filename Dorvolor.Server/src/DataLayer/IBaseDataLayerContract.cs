@@ -1,4 +1,6 @@
+using Dorvolor.DataTypes.Enumerations;
 using System.ServiceModel;
+using Dorvolor.DataTypes;
 
 namespace Dorvolor.Server.DataLayer
 {
@@ -7,7 +9,7 @@ namespace Dorvolor.Server.DataLayer
     /// own operation.
     /// </summary>
     [ServiceContract]
-    public partial interface IBaseDataLayerContract : IBaseServiceContract
+    public interface IBaseDataLayerContract : IBaseServiceContract
     {
         /// <summary>
         /// The byte[] argument is bounded by the binding's maximum array length and message size

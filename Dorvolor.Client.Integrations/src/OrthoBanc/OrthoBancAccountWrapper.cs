@@ -49,9 +49,9 @@ namespace Dorvolor.Client.Integrations.OrthoBanc
             {
                 // DateTime.MinValue means no date on either side, so the later real date wins.
                 // When only one source has a date, that one is shown.
-                var keepAlive = ResponsibleFromOrthoBanc != null ? ResponsibleFromOrthoBanc.CreditScoreDate : DateTime.MinValue;
+                var fromResponsible = ResponsibleFromOrthoBanc != null ? ResponsibleFromOrthoBanc.CreditScoreDate : DateTime.MinValue;
                 var linked = AccountFromEdge != null ? AccountFromEdge.LastCreditCheckDate ?? DateTime.MinValue : DateTime.MinValue;
-                var mostRecent = keepAlive > linked ? keepAlive : linked;
+                var mostRecent = fromResponsible > linked ? fromResponsible : linked;
 
                 if (mostRecent != DateTime.MinValue)
                     return mostRecent.ToShortDateString();

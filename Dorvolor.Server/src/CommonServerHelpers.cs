@@ -393,9 +393,9 @@ namespace Dorvolor.Server
                     cmd.Parameters.AddWithValue("@Code", code);
 
                     conn.Open();
-                    int reader = cmd.ExecuteNonQuery();
+                    int rowsAffected = cmd.ExecuteNonQuery();
                     conn.Close();
-                    return reader;
+                    return rowsAffected;
                 }
             }
         }

@@ -69,8 +69,7 @@ namespace Dorvolor.DataTypes
             if (!_integratorList.ContainsKey(integratorName))
                 return string.Empty;
 
-            var integratorToken = _integratorList[integratorName];
-            return integratorToken;
+            return _integratorList[integratorName];
         }
 
         private static void CreateIntegratorList()

@@ -444,9 +444,8 @@ namespace Dorvolor.DataTypes.DataClasses
             {
                 var converter = TypeDescriptor.GetConverter(typeof(T));
                 var convertedValue = converter.ConvertFromString(item.SettingValue);
-                var returnValue = (T)convertedValue;
 
-                return returnValue;
+                return (T)convertedValue;
             }
             catch
             {

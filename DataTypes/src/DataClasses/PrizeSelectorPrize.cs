@@ -85,8 +85,7 @@ namespace Dorvolor.DataTypes.DataClasses
                 // attempt.
                 if (_image != null || DataAdpater == null) return;
 
-                var image = DataAdpater.LoadPrizeImage(Id);
-                _image = image != null ? image : null;
+                _image = DataAdpater.LoadPrizeImage(Id);
                 // Raised on a thread-pool thread, so handlers must not assume the UI thread.
                 OnPropertyChanged(() => Image);
             }

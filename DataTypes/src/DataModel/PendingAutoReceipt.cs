@@ -769,8 +769,7 @@ namespace Dorvolor.DataTypes.DataModel
                 // and Trim drops it. For a 10-character name with its last space at index 5,
                 // Substring(5, 5) keeps the final four letters. A trailing space makes that
                 // substring a lone space, so the result is empty.
-                string lastName = this.PatientFullName.Substring(lastSpace, this.PatientFullName.Length - lastSpace).Trim();
-                return lastName; 
+                return this.PatientFullName.Substring(lastSpace, this.PatientFullName.Length - lastSpace).Trim();
             }
         }
 

@@ -124,8 +124,7 @@ namespace Dorvolor.DataTypes.ExtensionMethods
         {
             var firstDate = date.FirstDateInQuarter();
             // AddMonths from the 1st never clamps, so the day before is the quarter's last day.
-            var lastDate = firstDate.AddMonths(3).AddDays(-1);
-            return lastDate;
+            return firstDate.AddMonths(3).AddDays(-1);
         }
 
         public static DateTime LastDateInWeek(this DateTime date)

@@ -40,8 +40,7 @@ namespace Dorvolor.DataTypes.ExtensionMethods
                 }
             }
 
-            var csvString = string.Empty;
-            csvString = csvText.ToString();
+            var csvString = csvText.ToString();
 
             // A list whose items all render as whitespace also returns defaultValue, and so does
             // an empty list. Null items append nothing.

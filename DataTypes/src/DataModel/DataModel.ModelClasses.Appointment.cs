@@ -1355,7 +1355,7 @@ namespace Dorvolor.DataTypes.DataModel {
 					if (MinutesInChair >= Length.Value) {
 						return 0;
 					}
-					return (int)Length.Value - MinutesInChair;
+					return Length.Value - MinutesInChair;
 				}
 				return 0;
 			}

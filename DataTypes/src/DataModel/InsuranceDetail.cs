@@ -3239,7 +3239,7 @@ namespace Dorvolor.DataTypes.DataModel {
                 // Forms already sent divided by the total. Example: FormCount 4 with
                 // NextFormNumber 3 gives (3 - 1) / 4 = 0.5. The result stays below 1 while forms
                 // are pending.
-                return (double)((NextFormNumber - 1) / (double)(FormCount));
+                return (NextFormNumber - 1) / (double)(FormCount);
             }
         }
     

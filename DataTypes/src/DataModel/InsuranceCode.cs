@@ -913,7 +913,7 @@ namespace Dorvolor.DataTypes.DataModel
                 // the getter writes 1 through the setter. That raises a change notice and, unless
                 // the state is Added or Deleted, marks the object Modified, so merely displaying
                 // the type can flag an unchanged record for saving.
-                if (icINCTid == 0) { icINCTid = 1; }
+                if (icINCTid == 0) { icINCTid = (int)InsuranceCodeType.Ada; }
                 // The cast does not check that the stored id is a defined InsuranceCodeType
                 // member; any integer comes back as an enum value.
                 return (InsuranceCodeType) icINCTid;

@@ -2708,17 +2708,17 @@ namespace Dorvolor.DataTypes.DataModel
                 // end with one. Trim removes the trailing space left when the middle initial is
                 // empty, as in "Bob " → "Bob". If both names are blank but the initial is "J",
                 // this yields "J.".
-                string iTemp = string.Format("{0} {1}{2}", string.IsNullOrWhiteSpace(this.NickName) ? this.FirstName : this.NickName, this.MiddleInitial, string.IsNullOrWhiteSpace(this.MiddleInitial) || this.MiddleInitial.EndsWith(".") ? string.Empty : ".").Trim();
+                string givenNamePart = string.Format("{0} {1}{2}", string.IsNullOrWhiteSpace(this.NickName) ? this.FirstName : this.NickName, this.MiddleInitial, string.IsNullOrWhiteSpace(this.MiddleInitial) || this.MiddleInitial.EndsWith(".") ? string.Empty : ".").Trim();
 
                 // Whitespace-only names count as missing. With no last name the given-name part
                 // stands alone; with no given-name part, no comma is added.
                 if (string.IsNullOrWhiteSpace(Result))
                 {
-                    Result = iTemp;
+                    Result = givenNamePart;
                 }
-                else if (!string.IsNullOrWhiteSpace(iTemp))
+                else if (!string.IsNullOrWhiteSpace(givenNamePart))
                 {
-                    Result = string.Format("{0}, {1}", Result, iTemp);
+                    Result = string.Format("{0}, {1}", Result, givenNamePart);
                 }
 
                 return Result;

@@ -38,16 +38,16 @@ namespace Dorvolor.DataTypes.Validation {
                 else
                     return string.Empty;
 
-            var simp = phoneNumber.Trim();
+            var trimmed = phoneNumber.Trim();
             // FirstOrDefault yields the char '\0' when every character is allowed, which is why
             // the check compares against 0.
-            var badCharacter = simp.Where(ch => !AllowedPhoneNumberCharacters.Contains(ch)).FirstOrDefault();
+            var badCharacter = trimmed.Where(ch => !AllowedPhoneNumberCharacters.Contains(ch)).FirstOrDefault();
             if (badCharacter != 0)
                 return "Invalid character in phone number: " + badCharacter;
 
             // Only the digits are counted. For example "(555) 123-4567" gives 10 digits and
             // passes; 7 to 9 digits asks for an area code; 12 or more is too many.
-            var cleansed = new string(simp.Where(ch => ch >= '0' && ch <= '9').ToArray());
+            var cleansed = new string(trimmed.Where(ch => ch >= '0' && ch <= '9').ToArray());
             if (cleansed.Length < 7)
                 return "Invalid phone number";
 

@@ -28,14 +28,14 @@ namespace Dorvolor.DataTypes.Validation {
                 else
                     return string.Empty;
 
-            var simp = zipCode.Trim();
-            var badCharacter = simp.Where(ch => !AllowedZipCodeCharacters.Contains(ch)).FirstOrDefault();
+            var trimmed = zipCode.Trim();
+            var badCharacter = trimmed.Where(ch => !AllowedZipCodeCharacters.Contains(ch)).FirstOrDefault();
             if (badCharacter != 0)
                 return "Invalid character in zip code: " + badCharacter;
 
             // Only digits are counted, so "12345-6789" gives 9 digits and passes, as does "12345";
             // any other count fails.
-            var cleansed = new string(simp.Where(ch => ch >= '0' && ch <= '9').ToArray());
+            var cleansed = new string(trimmed.Where(ch => ch >= '0' && ch <= '9').ToArray());
             if (cleansed.Length != 5 && cleansed.Length != 9)
                 return "Invalid zip code format";
 

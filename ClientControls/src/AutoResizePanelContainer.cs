@@ -1155,8 +1155,7 @@ namespace Dorvolor.Client.Controls.ClientControls
                     continue;
                 }
 
-                AutoResizePanel panel = (AutoResizePanel)item;
-                transferItems.Add(panel);
+                transferItems.Add(item);
             }
 
             // Items are copied into a list first, because removing from Items while enumerating it

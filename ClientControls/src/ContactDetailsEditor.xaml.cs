@@ -91,7 +91,7 @@ namespace Dorvolor.Client.Controls.ClientControls
             container.ContactDetails.Add(newDetail);
             container.NotifyPropertyChanged("ContactDetails");
 
-            ((FrameworkElement)this).RefreshCollectionViewSource("ContactDetailViewSource");
+            this.RefreshCollectionViewSource("ContactDetailViewSource");
 
             dgContactDetails.SelectedItem = newDetail;
 
@@ -104,7 +104,7 @@ namespace Dorvolor.Client.Controls.ClientControls
                         dgContactDetails.CurrentItem = newDetail;
                     }
                 ), System.Windows.Threading.DispatcherPriority.Background);
-            ((FrameworkElement)this).RefreshCollectionViewSource("ContactDetailViewSource");
+            this.RefreshCollectionViewSource("ContactDetailViewSource");
         }
 
         /// <summary>

@@ -791,7 +791,7 @@ namespace Dorvolor.Client.Controls.ClientControls
                             Id = System.Convert.ToInt32(messages.Element("asid").Value),
                             Name = messages.Element("asAbbr").Value
                         };
-            var ex = items.Cast<GenericDbItem>().ToList();
+            var ex = items.ToList();
             // A blank assistant with Id 0 goes first so that a patient with no assistant has an
             // item to bind to.
             ex.Insert(0, new GenericDbItem() { Id = 0, Name = string.Empty });

@@ -144,7 +144,7 @@ namespace Dorvolor.Client.Controls.ClientControls.VariableNameEditor
 
             if (original is TextBlock)
             {
-                ((TextBlock)(object)clone).Text = ((TextBlock)(object)original).Text;
+                ((TextBlock)clone).Text = ((TextBlock)original).Text;
             }
 
             return clone;

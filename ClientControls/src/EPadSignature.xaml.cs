@@ -225,8 +225,7 @@ namespace Dorvolor.Client.Controls.ClientControls
                 process.StartInfo.Arguments = "DeviceCheck";
                 process.Start();
                 process.WaitForExit();
-                var output = process.ExitCode;
-                return output == 1;
+                return process.ExitCode == 1;
             }
             catch (Exception ex)
             {

@@ -73,8 +73,7 @@ namespace Dorvolor.Client.Controls.ClientControls
       {
         contentElement.Measure(arrangeBounds);
       }
-      Size finalSize = base.ArrangeOverride(arrangeBounds);
-      return finalSize;
+      return base.ArrangeOverride(arrangeBounds);
     }
 
     /// <summary>

@@ -343,9 +343,7 @@ namespace Dorvolor.Client.Controls.ClientControls
         {
             if (Globals.IsLoggedIn)
             {
-                // Copied into a local before the lambda captures it.
-                bool tmpPlan = plan;
-                CommManager<IEditors>.InvokeAsync("Editors", client => client.GetTxStylesEntities(tmpPlan), this.ReturnTxStylesEntities, this.Dispatcher);
+                CommManager<IEditors>.InvokeAsync("Editors", client => client.GetTxStylesEntities(plan), this.ReturnTxStylesEntities, this.Dispatcher);
             }
         }
 

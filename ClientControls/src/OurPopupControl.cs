@@ -157,8 +157,7 @@ namespace Dorvolor.Client.Controls.ClientControls
         /// </summary>
         protected virtual void OnModeChanged(DependencyPropertyChangedEventArgs e)
         {
-            PopupMode mode = Mode;
-            switch (mode)
+            switch (Mode)
             {
                 case PopupMode.Manual:
                     SetupManualMode();
@@ -433,8 +432,7 @@ namespace Dorvolor.Client.Controls.ClientControls
         /// </summary>
         internal void SetAnchorPosition(PopupPlacementPosition placement)
         {
-            PopupPlacementPosition p = placement;
-            switch (p)
+            switch (placement)
             {
                 case PopupPlacementPosition.Left:
                     base.Placement = PlacementMode.Left;

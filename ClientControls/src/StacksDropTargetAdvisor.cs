@@ -61,8 +61,7 @@ namespace Dorvolor.Client.Controls.ClientControls
         /// </summary>
         public System.Windows.UIElement GetVisualFeedback(IDataObject obj)
         {
-            var element = ExtractElement(obj);
-            return element;
+            return ExtractElement(obj);
         }
 
         private UIElement ExtractElement(IDataObject obj)
@@ -99,8 +98,7 @@ namespace Dorvolor.Client.Controls.ClientControls
         public Point GetOffsetPoint(IDataObject obj)
         {
             // Unboxing needs a Point stored under "Offset"; a missing value throws here.
-            Point point = (Point)obj.GetData("Offset");
-            return point;
+            return (Point)obj.GetData("Offset");
         }
 
         public bool UpdateAdornerPosition(DropPreviewAdorner previewAdorner, Point position, Point offsetPoint, Point dragStartPoint)

@@ -6,6 +6,7 @@ using System.Windows.Controls;
 using System.Windows.Data;
 using static Dorvolor.Client.Globals;
 using Dorvolor.DataTypes.DataClasses;
+using Dorvolor.DataTypes.Enumerations;
 using ContactCategory = Dorvolor.DataTypes.DataModel.ContactCategory;
 using Dorvolor.DataTypes.ExtensionMethods;
 using Dorvolor.DataTypes.Interfaces;
@@ -256,11 +257,11 @@ namespace Dorvolor.Client.Controls.ClientControls
                 return;
             }
 
-            // Category type Ids 1, 2 and 4 get phone-number reformatting; other types are left
-            // untouched.
-            if (contactDetail.Category.Type.Id == 1 ||
-                contactDetail.Category.Type.Id == 2 ||
-                contactDetail.Category.Type.Id == 4)
+            // Cell phone, phone number and fax categories get phone-number reformatting; other
+            // types are left untouched.
+            if (contactDetail.Category.Type.Id == (int)ContactTypeEnumeration.CellPhone ||
+                contactDetail.Category.Type.Id == (int)ContactTypeEnumeration.PhoneNumber ||
+                contactDetail.Category.Type.Id == (int)ContactTypeEnumeration.Fax)
             {
                 var inputString = contactDetail.Description;
                 string outputString = string.Empty;

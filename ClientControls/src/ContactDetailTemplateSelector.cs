@@ -44,18 +44,18 @@ namespace Dorvolor.Client.Controls.ClientControls
                 return null;
             }
 
-            var frameworkElement = (container as FrameworkElement).DataContext as ContactDetail;
+            var contactDetail = (container as FrameworkElement).DataContext as ContactDetail;
 
-            if (frameworkElement != null)
+            if (contactDetail != null)
             {
-                if (frameworkElement.Category == null || frameworkElement.Category.Type == null)
+                if (contactDetail.Category == null || contactDetail.Category.Type == null)
                 {
                     return TextBoxTemplate;
                 }
 
                 // The match is on exact description text; a type whose wording differs gets the
                 // plain text box.
-                switch (frameworkElement.Category.Type.Description)
+                switch (contactDetail.Category.Type.Description)
                 {
                     case "Cell Phone":
                     case "Phone Number":

@@ -357,17 +357,17 @@ namespace Dorvolor.Client.Controls.ClientControls
 				return;
 			}
 
-			int cntTrueClients = 0;
+			int primaryCount = 0;
 			foreach (Referrer referrer in patInfo.Referrers)
 			{
 				if (referrer.Primary)
 				{
-					cntTrueClients++;
+					primaryCount++;
 				}
 			}
 			// If the user unchecks the only primary, the first referrer becomes primary again, so
 			// whenever referrers exist one of them is primary.
-			if (cntTrueClients == 0)
+			if (primaryCount == 0)
 			{
 				patInfo.Referrers[0].Primary = true;
 			}
@@ -591,17 +591,17 @@ namespace Dorvolor.Client.Controls.ClientControls
 			{
 				patInfo.Referrers.Remove(dgReferrers.SelectedItem as Referrer);
 
-				int cntTrueClients = 0;
+				int primaryCount = 0;
 				foreach (Referrer referrer in patInfo.Referrers)
 				{
 					if (referrer.Primary)
 					{
-						cntTrueClients++;
+						primaryCount++;
 					}
 				}
 				// If the removed referrer was the primary, the first remaining one takes its
 				// place.
-				if (patInfo.Referrers.Count > 0 && cntTrueClients == 0)	//was the one removing
+				if (patInfo.Referrers.Count > 0 && primaryCount == 0)	//was the one removing
 				{
 					patInfo.Referrers[0].Primary = true;
 				}
@@ -785,17 +785,17 @@ namespace Dorvolor.Client.Controls.ClientControls
 
             //This section creates our drop down list for Assistants
             var assistants = XDocument.Load(new StringReader(Globals.Data.AssistantXml));
-            var items = from messages in assistants.Element("Assistants").Descendants("Assistant")
+            var items = from assistant in assistants.Element("Assistants").Descendants("Assistant")
                         select new GenericDbItem
                         {
-                            Id = System.Convert.ToInt32(messages.Element("asid").Value),
-                            Name = messages.Element("asAbbr").Value
+                            Id = System.Convert.ToInt32(assistant.Element("asid").Value),
+                            Name = assistant.Element("asAbbr").Value
                         };
-            var ex = items.ToList();
+            var assistantItems = items.ToList();
             // A blank assistant with Id 0 goes first so that a patient with no assistant has an
             // item to bind to.
-            ex.Insert(0, new GenericDbItem() { Id = 0, Name = string.Empty });
-            this.cboAssistant.ItemsSource = ex;
+            assistantItems.Insert(0, new GenericDbItem() { Id = 0, Name = string.Empty });
+            this.cboAssistant.ItemsSource = assistantItems;
 
 
 			// Status, phase, office and orthodontist fall back to the saved new-patient defaults

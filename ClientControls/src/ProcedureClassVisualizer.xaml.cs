@@ -160,9 +160,9 @@ namespace Dorvolor.Client.Controls.ClientControls
                 classGrid.ColumnDefinitions.RemoveAt(0);
             }
             while (classGrid.RowDefinitions.Count < numberOfTimeIntervals) {
-                var colDef = new RowDefinition();
-                colDef.MinHeight = _minCellSize;
-                classGrid.RowDefinitions.Add(colDef);
+                var rowDef = new RowDefinition();
+                rowDef.MinHeight = _minCellSize;
+                classGrid.RowDefinitions.Add(rowDef);
             }
             while (classGrid.ColumnDefinitions.Count < numberOfChairs) {
                 var colDef = new ColumnDefinition();

@@ -45,8 +45,8 @@ namespace Dorvolor.Client.Controls.ClientControls
         }
         private static void OnSelectedFieldsChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            ReportFieldSelector samples = (ReportFieldSelector)d;
-            samples.OnSelectedFieldsChanged(e);
+            ReportFieldSelector selector = (ReportFieldSelector)d;
+            selector.OnSelectedFieldsChanged(e);
         }
         /// <summary>
         /// Runs only when the list object is replaced, not when items are added to or removed from
@@ -71,8 +71,8 @@ namespace Dorvolor.Client.Controls.ClientControls
         }
         private static void OnIsMultiSelectChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            ReportFieldSelector samples = (ReportFieldSelector)d;
-            samples.OnIsMultiSelectChanged(e);
+            ReportFieldSelector selector = (ReportFieldSelector)d;
+            selector.OnIsMultiSelectChanged(e);
         }
         protected virtual void OnIsMultiSelectChanged(DependencyPropertyChangedEventArgs e)
         {
@@ -93,8 +93,8 @@ namespace Dorvolor.Client.Controls.ClientControls
         }
         private static void OnReportFieldTypeChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            ReportFieldSelector samples = (ReportFieldSelector)d;
-            samples.OnReportFieldTypeChanged(e);
+            ReportFieldSelector selector = (ReportFieldSelector)d;
+            selector.OnReportFieldTypeChanged(e);
         }
         protected virtual void OnReportFieldTypeChanged(DependencyPropertyChangedEventArgs e)
         {
@@ -128,8 +128,8 @@ namespace Dorvolor.Client.Controls.ClientControls
         }
         private static void OnSearchTextChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            ReportFieldSelector samples = (ReportFieldSelector)d;
-            samples.OnSearchTextChanged(e);
+            ReportFieldSelector selector = (ReportFieldSelector)d;
+            selector.OnSearchTextChanged(e);
         }
 
         public static readonly DependencyProperty IsSelectedVisibleOnlyProperty = DependencyProperty.Register("IsSelectedVisibleOnly", typeof(bool), typeof(ReportFieldSelector), new FrameworkPropertyMetadata(false, OnIsSelectedVisibleOnlyChanged));
@@ -146,8 +146,8 @@ namespace Dorvolor.Client.Controls.ClientControls
         }
         private static void OnIsSelectedVisibleOnlyChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            ReportFieldSelector samples = (ReportFieldSelector)d;
-            samples.OnIsSelectedVisibleOnlyChanged(e);
+            ReportFieldSelector selector = (ReportFieldSelector)d;
+            selector.OnIsSelectedVisibleOnlyChanged(e);
         }
         protected virtual void OnIsSelectedVisibleOnlyChanged(DependencyPropertyChangedEventArgs e)
         {

@@ -165,10 +165,10 @@ namespace Dorvolor.Client.Controls.ClientControls.ContractControls
 		}
 
 		private static object CoerceAmountValue(DependencyObject d, object value) {
-			var percentValue = (Money)value;
+			var amountValue = (Money)value;
 			// A negative fee becomes zero. This runs before OnAmountChanged, so the percent never
 			// goes below zero through Amount.
-			return percentValue < 0m ? new Money() : percentValue;
+			return amountValue < 0m ? new Money() : amountValue;
 		}
 
 		private static object CoercePercentValue(DependencyObject d, object value) {

@@ -85,7 +85,7 @@ namespace Dorvolor.Client.Controls.ClientControls.ResponsiblePartyControls
 
         private void txtMemberName_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
         {
-            int familyId = Convert.ToInt32(((DataRowView)(sender as TextBlock).DataContext)["PrimaryKey"]);
+            int memberId = Convert.ToInt32(((DataRowView)(sender as TextBlock).DataContext)["PrimaryKey"]);
             // Every row needs a value in each flag column, because Convert.ToBoolean can't convert
             // DBNull.
             bool isPatient = Convert.ToBoolean(((DataRowView)(sender as TextBlock).DataContext)["IsPatient"]);
@@ -96,11 +96,11 @@ namespace Dorvolor.Client.Controls.ClientControls.ResponsiblePartyControls
             // nothing.
             if (isPatient == true)
             {
-                OurRoutedEventManager.RaiseOpenPatientEvent(this, familyId, PatientFolderSubPageType.Home);
+                OurRoutedEventManager.RaiseOpenPatientEvent(this, memberId, PatientFolderSubPageType.Home);
             }
             else if (isRP == true)
             {
-                OurRoutedEventManager.RaiseOpenResponsiblePartyEvent(this, familyId);
+                OurRoutedEventManager.RaiseOpenResponsiblePartyEvent(this, memberId);
             }
         }
     }

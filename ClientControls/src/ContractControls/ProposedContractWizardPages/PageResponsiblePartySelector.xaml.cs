@@ -46,10 +46,10 @@ namespace Dorvolor.Client.Controls.ClientControls.ContractControls.ProposedContr
                 //internal make sure that the parent resp party is selected
                 if (member.InsuranceId > 0)
                 {
-                    ProposalMember insurance = _members.Where(In=>In.ResponsiblePartyId == member.ResponsiblePartyId && In.InsuranceId == 0).FirstOrDefault();
-                    if (insurance!=null)
+                    ProposalMember parentResParty = _members.Where(rp=>rp.ResponsiblePartyId == member.ResponsiblePartyId && rp.InsuranceId == 0).FirstOrDefault();
+                    if (parentResParty!=null)
                     {
-                        insurance.IncludeInProposal = true;
+                        parentResParty.IncludeInProposal = true;
                     }
                 }
             }

@@ -76,24 +76,24 @@ namespace Dorvolor.Client.Controls.ClientControls
         {
             // Class bindings can be reached with other targets; for any target that is not this
             // window, CanExecute is left untouched, so the command stays disabled.
-            WindowNewResponsibleParty windowNewPatientUnknownRP = target as WindowNewResponsibleParty;
-            if (windowNewPatientUnknownRP == null)
+            WindowNewResponsibleParty window = target as WindowNewResponsibleParty;
+            if (window == null)
             {
                 return;
             }
 
-            args.CanExecute = windowNewPatientUnknownRP.CanSaveNewResponsiblePartyCommandExecute(args);
+            args.CanExecute = window.CanSaveNewResponsiblePartyCommandExecute(args);
         }
 
         private static void OnExecuteSaveNewResponsiblePartyCommand(object target, ExecutedRoutedEventArgs args)
         { 
-            WindowNewResponsibleParty windowNewPatientUnknownRP = target as WindowNewResponsibleParty;
-            if (windowNewPatientUnknownRP == null)
+            WindowNewResponsibleParty window = target as WindowNewResponsibleParty;
+            if (window == null)
             {
                 return;
             }
             
-            windowNewPatientUnknownRP.OnSaveNewResponsiblePartyCommandExecute(target, args);
+            window.OnSaveNewResponsiblePartyCommandExecute(target, args);
         }
 
         /// <summary>Provides a handler for the SaveNewResponsiblePartyCommand command.</summary>

@@ -221,26 +221,26 @@ namespace Dorvolor.Client.Controls.ClientControls.ContractControls
 
         private static void OnQuerySaveContractDetailsCommand(object target, CanExecuteRoutedEventArgs args)
         {
-            ContractDetailEditor targetILB = target as ContractDetailEditor;
+            ContractDetailEditor editor = target as ContractDetailEditor;
 
-            if (targetILB == null)
+            if (editor == null)
             {
                 return;
             }
 
-            args.CanExecute = targetILB.CanSaveContractDetailsCommandExecute(args);
+            args.CanExecute = editor.CanSaveContractDetailsCommandExecute(args);
         }
 
         private static void OnExecuteSaveContractDetailsCommand(object target, ExecutedRoutedEventArgs args)
         {
-            ContractDetailEditor targetILB = target as ContractDetailEditor;
+            ContractDetailEditor editor = target as ContractDetailEditor;
 
-            if (targetILB == null)
+            if (editor == null)
             {
                 return;
             }
 
-            targetILB.OnSaveContractDetailsCommandExecute(target, args);
+            editor.OnSaveContractDetailsCommandExecute(target, args);
         }
 
 

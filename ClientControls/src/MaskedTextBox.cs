@@ -13,8 +13,8 @@ namespace Dorvolor.Client.Controls.ClientControls
 	public class MaskedTextBox : System.Windows.Controls.TextBox
 	{
 		#region Public Properties
-		public static readonly DependencyProperty MyPropertyProperty =
-			DependencyProperty.Register("MyProperty", typeof(MaskedTextBoxType), typeof(MaskedTextBox),
+		public static readonly DependencyProperty TypeProperty =
+			DependencyProperty.Register("Type", typeof(MaskedTextBoxType), typeof(MaskedTextBox),
 			new UIPropertyMetadata(MaskedTextBoxType.PhoneNumberWithAreaCode)
 			);
 
@@ -22,11 +22,11 @@ namespace Dorvolor.Client.Controls.ClientControls
 		{
 			get
 			{
-				return (MaskedTextBoxType)GetValue(MyPropertyProperty);
+				return (MaskedTextBoxType)GetValue(TypeProperty);
 			}
 			set
 			{
-				SetValue(MyPropertyProperty, value);
+				SetValue(TypeProperty, value);
 			}
 		}
 		#endregion

@@ -25,10 +25,10 @@ namespace Dorvolor.Client.Controls.ClientControls.ContractControls
 
         public BindingList<LedgerAccount> ContractBindingList
         {
-            get { return (BindingList<LedgerAccount>) GetValue( ContractBindingLidtProperty ); }
-            set { SetValue( ContractBindingLidtProperty, value ); }
+            get { return (BindingList<LedgerAccount>) GetValue( ContractBindingListProperty ); }
+            set { SetValue( ContractBindingListProperty, value ); }
         }
-        public static readonly DependencyProperty ContractBindingLidtProperty =
+        public static readonly DependencyProperty ContractBindingListProperty =
             DependencyProperty.Register( "ContractBindingList", typeof( BindingList<LedgerAccount> ),
             typeof( ContractAllocationViewer ),
             new FrameworkPropertyMetadata( null ) );

@@ -12,7 +12,7 @@ namespace Dorvolor.Client.Controls.ClientControls
 		/// True while an edit in a box pushes its value into Guid. This stops OnGuidChanged from
 		/// rewriting the boxes under the user's caret.
 		/// </summary>
-		private bool _usChanging = false;
+		private bool _isChanging = false;
 		#endregion
 
 		#region Constructor
@@ -110,7 +110,7 @@ namespace Dorvolor.Client.Controls.ClientControls
 
 		protected virtual void OnGuidChanged(DependencyPropertyChangedEventArgs e) 
 		{
-			if (_usChanging == false)
+			if (_isChanging == false)
 			{
 				// Guid.ToString() gives five hyphen-separated groups of 8, 4, 4, 4 and 12 hex
 				// digits, which match each box's MaxLength.
@@ -164,14 +164,14 @@ namespace Dorvolor.Client.Controls.ClientControls
 
 			if (Guid.TryParse(temp, out g))
 			{
-				_usChanging = true;
+				_isChanging = true;
 				this.Guid = g;
-				_usChanging = false;
+				_isChanging = false;
 			}else
 			{
-				_usChanging = true;
+				_isChanging = true;
 				this.Guid = new Guid();
-				_usChanging = false;
+				_isChanging = false;
 			}
 		}
 

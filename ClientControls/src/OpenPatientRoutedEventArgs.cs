@@ -7,8 +7,8 @@ namespace Dorvolor.Client.Controls.ClientControls
     {
         public OpenPatientRoutedEventArgs()
         {
-            // Details is the default tab, so a raiser that sets only PatientId or PrimaryCode
-            // opens the folder on Details.
+            // Home is the default tab, so a raiser that sets only PatientId or PrimaryCode
+            // opens the folder on Home.
             this.InitialTab = PatientFolderSubPageType.Home;
         }
 

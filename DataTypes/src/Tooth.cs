@@ -79,7 +79,7 @@ namespace Dorvolor.DataTypes
                     {
                         // If missing, remove all other traits (appliances and conditions)
                         case ToothType.Missing:
-                            this.Appliance = 0;
+                            this.Appliance = ToothAppliance.None;
                             this.Condition = 0;
                             break;
                         case ToothType.Adult:
@@ -161,12 +161,12 @@ namespace Dorvolor.DataTypes
                         if (cond == ToothCondition.Implant)
                         {
                             // If the implant flag was set, remove all other selections
-                            Condition = 0x40; //64
+                            Condition = (int)ToothCondition.Implant;
                         }
                         else if (cond == ToothCondition.Pontics)
                         {
                             // If the pontics flag was set, remove all other selections
-                            Condition = 0x80; //128
+                            Condition = (int)ToothCondition.Pontics;
                         }
                         else
                         {

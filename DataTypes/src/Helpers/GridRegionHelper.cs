@@ -79,7 +79,7 @@ namespace Dorvolor.DataTypes.Helpers
                     currentRegion.ClassId = currentCell.ClassId;
                     // Status -1 is stored as 0 here. Open-start status is emitted only by
                     // CreateOpenStartRegions.
-                    currentRegion.Status = (int)currentCell.CellStatus == -1 ? 0 : (int)currentCell.CellStatus;
+                    currentRegion.Status = currentCell.CellStatus == GridCellStatus.OpenStart ? 0 : (int)currentCell.CellStatus;
                     regions.Add(currentRegion);
                     currentRegion = null;
                 }
@@ -103,8 +103,8 @@ namespace Dorvolor.DataTypes.Helpers
             GridCellStatus status2 = cell2.CellStatus;
             if (ignoreOpenStart)
             {
-                status1 = (int)status1 == -1 ? 0 : status1;
-                status2 = (int)status2 == -1 ? 0 : status2;
+                status1 = status1 == GridCellStatus.OpenStart ? GridCellStatus.None : status1;
+                status2 = status2 == GridCellStatus.OpenStart ? GridCellStatus.None : status2;
             }
 
             if (status1 != status2)
@@ -127,7 +127,7 @@ namespace Dorvolor.DataTypes.Helpers
             {
                 var cells = column.GridCells.Where(cell => !cell.IsDeleted).OrderBy(cell => cell.Time.TimeOfDay).ToList();
 
-                var openStartCells = cells.FindAll(cell => (int)cell.CellStatus == -1);
+                var openStartCells = cells.FindAll(cell => cell.CellStatus == GridCellStatus.OpenStart);
                 // Columns without open-start cells add nothing.
                 if (openStartCells.Count == 0)
                 {
@@ -191,7 +191,7 @@ namespace Dorvolor.DataTypes.Helpers
                         currentRegion.ClassId = currentCell.ClassId;
                         // The region keeps status -1 regardless of the status of the last merged
                         // cell.
-                        currentRegion.Status = -1;
+                        currentRegion.Status = (int)GridCellStatus.OpenStart;
                         regions.Add(currentRegion);
                         // Only the first run after each open-start cell is taken.
                         break;

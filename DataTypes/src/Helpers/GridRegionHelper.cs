@@ -20,15 +20,15 @@ namespace Dorvolor.DataTypes.Helpers
             {
                 // Deleted cells are excluded. Sorting by time of day ignores the date part.
                 var cells = column.GridCells.Where(cell => !cell.IsDeleted).OrderBy(cell => cell.Time.TimeOfDay).ToList();
-                IGridCell previousCell = null;
+                IGridCell nextCell = null;
                 IGridCell currentCell = null;
                 IGridTemplateRegion currentRegion = null;
                 for (int i = 0; i < cells.Count; i++)
                 {
                     currentCell = cells[i];
-                    // previousCell holds the cell after the current one in time order, or null for
+                    // nextCell holds the cell after the current one in time order, or null for
                     // the last cell.
-                    previousCell = i < cells.Count - 1 ? cells[i + 1] : null;
+                    nextCell = i < cells.Count - 1 ? cells[i + 1] : null;
 
                     // A new region starts one TimeUnits long at the first cell of each run.
                     if (currentRegion == null)
@@ -60,14 +60,14 @@ namespace Dorvolor.DataTypes.Helpers
                         }
                     }
 
-                    if (previousCell != null)
+                    if (nextCell != null)
                     {
                         // The run continues only if the next cell starts exactly TimeUnits minutes
                         // later and matches in class and status. With TimeUnits 15 and same-class
                         // cells at 08:00, 08:15 and 08:30, the result is one region at 08:00 with
                         // length 45.
-                        if (currentCell.Time.TimeOfDay + TimeSpan.FromMinutes(template.TimeUnits) == previousCell.Time.TimeOfDay
-                        && CompareCellDetails(currentCell, previousCell, true))
+                        if (currentCell.Time.TimeOfDay + TimeSpan.FromMinutes(template.TimeUnits) == nextCell.Time.TimeOfDay
+                        && CompareCellDetails(currentCell, nextCell, true))
                         {
                             currentRegion.Length += template.TimeUnits;
                             continue;
@@ -136,19 +136,19 @@ namespace Dorvolor.DataTypes.Helpers
 
                 foreach (var openStartCell in openStartCells)
                 {
-                    IGridCell previousCell = null;
+                    IGridCell nextCell = null;
                     IGridCell currentCell = null;
                     IGridTemplateRegion currentRegion = null;
 
                     int curIndex = cells.IndexOf(openStartCell);
                     // Only the cells from the open-start cell onward are scanned. Two open-start
                     // cells in one run give overlapping regions.
-                    var cells1 = cells.GetRange(curIndex, cells.Count - curIndex);
+                    var remainingCells = cells.GetRange(curIndex, cells.Count - curIndex);
 
-                    for (int i = 0; i < cells1.Count; i++)
+                    for (int i = 0; i < remainingCells.Count; i++)
                     {
-                        currentCell = cells1[i];
-                        previousCell = i < cells1.Count - 1 ? cells1[i + 1] : null;
+                        currentCell = remainingCells[i];
+                        nextCell = i < remainingCells.Count - 1 ? remainingCells[i + 1] : null;
 
                         if (currentRegion == null)
                         {
@@ -178,10 +178,10 @@ namespace Dorvolor.DataTypes.Helpers
                             }
                         }
 
-                        if (previousCell != null)
+                        if (nextCell != null)
                         {
-                            if (currentCell.Time.TimeOfDay + TimeSpan.FromMinutes(template.TimeUnits) == previousCell.Time.TimeOfDay
-                            && CompareCellDetails(currentCell, previousCell, true))
+                            if (currentCell.Time.TimeOfDay + TimeSpan.FromMinutes(template.TimeUnits) == nextCell.Time.TimeOfDay
+                            && CompareCellDetails(currentCell, nextCell, true))
                             {
                                 currentRegion.Length += template.TimeUnits;
                                 continue;

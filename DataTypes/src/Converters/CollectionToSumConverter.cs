@@ -29,7 +29,7 @@ namespace Dorvolor.DataTypes.Converters
             // The property is looked up on the first item only, so every item is expected to share
             // its type.
             PropertyInfo propertyData = list[0].GetType().GetProperty(propertyName);
-            if(propertyData == (PropertyInfo)null)
+            if(propertyData == null)
                 return default(Money);
 
             decimal result = 0;

@@ -15,20 +15,20 @@ namespace Dorvolor.DataTypes.DataClasses
 		/// Each registered name must match its CLR wrapper's name exactly. Bindings and XAML
 		/// resolve the property by that string.
 		/// </summary>
-		public static readonly DependencyProperty chIdProperty = DependencyProperty.Register("chId", typeof(Int32), typeof(CorrespondenceHistoryDetail), new FrameworkPropertyMetadata((Int32)0));
-		public static readonly DependencyProperty chDocNameProperty = DependencyProperty.Register("chDocName", typeof(string), typeof(CorrespondenceHistoryDetail), new FrameworkPropertyMetadata((string)String.Empty));
+		public static readonly DependencyProperty chIdProperty = DependencyProperty.Register("chId", typeof(Int32), typeof(CorrespondenceHistoryDetail), new FrameworkPropertyMetadata(0));
+		public static readonly DependencyProperty chDocNameProperty = DependencyProperty.Register("chDocName", typeof(string), typeof(CorrespondenceHistoryDetail), new FrameworkPropertyMetadata(String.Empty));
 		/// <summary>
 		/// DateTime.MinValue is the default when no date has been set. Displays should treat it as
 		/// empty rather than as a real date.
 		/// </summary>
-		public static readonly DependencyProperty chDateTimeProperty = DependencyProperty.Register("chDateTime", typeof(DateTime), typeof(CorrespondenceHistoryDetail), new FrameworkPropertyMetadata((DateTime)DateTime.MinValue));
-		public static readonly DependencyProperty chTOProperty = DependencyProperty.Register("chTO", typeof(string), typeof(CorrespondenceHistoryDetail), new FrameworkPropertyMetadata((string)String.Empty));
-		public static readonly DependencyProperty chInactiveProperty = DependencyProperty.Register("chInactive", typeof(bool), typeof(CorrespondenceHistoryDetail), new FrameworkPropertyMetadata((bool)false));
-		public static readonly DependencyProperty daIdProperty = DependencyProperty.Register("daId", typeof(Int32), typeof(CorrespondenceHistoryDetail), new FrameworkPropertyMetadata((Int32)0));
-		public static readonly DependencyProperty daTypeProperty = DependencyProperty.Register("daType", typeof(string), typeof(CorrespondenceHistoryDetail), new FrameworkPropertyMetadata((string)String.Empty));
-		public static readonly DependencyProperty opNameProperty = DependencyProperty.Register("opName", typeof(string), typeof(CorrespondenceHistoryDetail), new FrameworkPropertyMetadata((string)String.Empty));
-		public static readonly DependencyProperty hcDescrProperty = DependencyProperty.Register("hcDescr", typeof(string), typeof(CorrespondenceHistoryDetail), new FrameworkPropertyMetadata((string)String.Empty));
-		public static readonly DependencyProperty hcIdProperty = DependencyProperty.Register("hcId", typeof(Int32), typeof(CorrespondenceHistoryDetail), new FrameworkPropertyMetadata((Int32)0));
+		public static readonly DependencyProperty chDateTimeProperty = DependencyProperty.Register("chDateTime", typeof(DateTime), typeof(CorrespondenceHistoryDetail), new FrameworkPropertyMetadata(DateTime.MinValue));
+		public static readonly DependencyProperty chTOProperty = DependencyProperty.Register("chTO", typeof(string), typeof(CorrespondenceHistoryDetail), new FrameworkPropertyMetadata(String.Empty));
+		public static readonly DependencyProperty chInactiveProperty = DependencyProperty.Register("chInactive", typeof(bool), typeof(CorrespondenceHistoryDetail), new FrameworkPropertyMetadata(false));
+		public static readonly DependencyProperty daIdProperty = DependencyProperty.Register("daId", typeof(Int32), typeof(CorrespondenceHistoryDetail), new FrameworkPropertyMetadata(0));
+		public static readonly DependencyProperty daTypeProperty = DependencyProperty.Register("daType", typeof(string), typeof(CorrespondenceHistoryDetail), new FrameworkPropertyMetadata(String.Empty));
+		public static readonly DependencyProperty opNameProperty = DependencyProperty.Register("opName", typeof(string), typeof(CorrespondenceHistoryDetail), new FrameworkPropertyMetadata(String.Empty));
+		public static readonly DependencyProperty hcDescrProperty = DependencyProperty.Register("hcDescr", typeof(string), typeof(CorrespondenceHistoryDetail), new FrameworkPropertyMetadata(String.Empty));
+		public static readonly DependencyProperty hcIdProperty = DependencyProperty.Register("hcId", typeof(Int32), typeof(CorrespondenceHistoryDetail), new FrameworkPropertyMetadata(0));
 		
 
 		/// <summary>
@@ -43,7 +43,7 @@ namespace Dorvolor.DataTypes.DataClasses
 		public static readonly DependencyProperty chExcludeFromWebProperty = DependencyProperty.Register("chExcludeFromWeb", 
 									typeof(bool), 
 									typeof(CorrespondenceHistoryDetail), 
-									new FrameworkPropertyMetadata((bool)false));
+									new FrameworkPropertyMetadata(false));
 
 		public Int32 chId
 		{

@@ -362,7 +362,7 @@ namespace Dorvolor.DataTypes.ImagingClasses
             if (defaultImageFileObject != null)
             {
                 if (defaultImageFileObject != DBNull.Value)
-                    defaultImageFile = (String)defaultImageFileObject.ToString();
+                    defaultImageFile = defaultImageFileObject.ToString();
             }
             
             cmd.Connection.Close();

@@ -31,10 +31,10 @@ namespace Dorvolor.DataTypes.Converters {
             // XmlElement.ToString gives its type name, not its content, so the parses above fail
             // for it and its InnerText is parsed here instead.
             if (value.GetType() == typeof(XmlElement)) {
-                string stringDateTime = ((XmlElement)value).InnerText.ToString();
-                if (DateTime.TryParse(stringDateTime.ToString(), out parsedDate)) {
+                string stringDateTime = ((XmlElement)value).InnerText;
+                if (DateTime.TryParse(stringDateTime, out parsedDate)) {
                     return parsedDate.ToString(culture.DateTimeFormat.ShortDatePattern);
-                } if (DateTimeOffset.TryParse(stringDateTime.ToString(), out parsedOffsetDate)) {
+                } if (DateTimeOffset.TryParse(stringDateTime, out parsedOffsetDate)) {
                     return parsedOffsetDate.ToString(culture.DateTimeFormat.ShortDatePattern);
                 }
             }

@@ -18,8 +18,8 @@ namespace Dorvolor.DataTypes.Converters {
                 return parsedDate.ToString(culture.DateTimeFormat.ShortTimePattern);
             }
             if (value.GetType() == typeof(XmlElement)) {
-                string stringDateTime = ((XmlElement)value).InnerText.ToString();
-                if (DateTime.TryParse(stringDateTime.ToString(), out parsedDate)) {
+                string stringDateTime = ((XmlElement)value).InnerText;
+                if (DateTime.TryParse(stringDateTime, out parsedDate)) {
                     return parsedDate.ToString(culture.DateTimeFormat.ShortTimePattern);
                 }
             }

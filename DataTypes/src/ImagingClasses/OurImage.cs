@@ -401,15 +401,15 @@ namespace Dorvolor.DataTypes.ImagingClasses
                         // If WPF decoding throws an IOException, the code rewinds and decodes with
                         // GDI+, then converts the HBITMAP to a WPF source.
                         stream.Position = 0;
-                        var imagetest = new System.Drawing.Bitmap(stream);
-                        var yourHbitmap = imagetest.GetHbitmap();
-                        var bitmapSource1 = System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(
-                                            yourHbitmap, IntPtr.Zero, System.Windows.Int32Rect.Empty,
+                        var gdiBitmap = new System.Drawing.Bitmap(stream);
+                        var hBitmap = gdiBitmap.GetHbitmap();
+                        var bitmapSource = System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(
+                                            hBitmap, IntPtr.Zero, System.Windows.Int32Rect.Empty,
                                             BitmapSizeOptions.FromEmptyOptions());
                         // The HBITMAP from GetHbitmap is unmanaged and has to be freed here, after
                         // the source copies it.
-                        DeleteObject(yourHbitmap);
-                        bitmapFrame = BitmapFrame.Create(bitmapSource1, null, null, null);
+                        DeleteObject(hBitmap);
+                        bitmapFrame = BitmapFrame.Create(bitmapSource, null, null, null);
                     }
                     stream.Position = 0;
                 }

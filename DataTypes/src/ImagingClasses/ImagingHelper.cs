@@ -513,9 +513,9 @@ namespace Dorvolor.DataTypes.ImagingClasses
                 throw new ArgumentException("The primary code does not name a folder inside the imaging folder.", "primaryCode");
             }
             Dictionary<string, byte[]> dictionary = new Dictionary<string, byte[]>();
-            foreach (string text in Directory.GetFiles(patientFolder, "*.xml"))
+            foreach (string filePath in Directory.GetFiles(patientFolder, "*.xml"))
             {
-                dictionary.Add(Path.GetFileName(text), Compression.Compress(text.ReadFromFile(), CompressionType.GZip));
+                dictionary.Add(Path.GetFileName(filePath), Compression.Compress(filePath.ReadFromFile(), CompressionType.GZip));
             }
             return dictionary;
         }
@@ -531,18 +531,18 @@ namespace Dorvolor.DataTypes.ImagingClasses
             {
                 throw new ArgumentException("The primary code does not name a folder inside the imaging folder.", "primaryCode");
             }
-            string text = patientFolder + filename;
+            string filePath = patientFolder + filename;
             // The file name is checked against the patient folder separately, so a name like
             // "..\x.xml" cannot escape it.
-            if (!IsInsideFolder(text, patientFolder))
+            if (!IsInsideFolder(filePath, patientFolder))
             {
                 throw new ArgumentException("The file name does not name a file inside the patient folder.", "filename");
             }
-            if (File.Exists(text))
+            if (File.Exists(filePath))
             {
-                File.Delete(text);
+                File.Delete(filePath);
             }
-            Compression.Decompress(compressedBytes).WriteToFile(text);
+            Compression.Decompress(compressedBytes).WriteToFile(filePath);
         }
 
         /// <summary>

@@ -687,14 +687,14 @@ namespace Dorvolor.DataTypes
         {
             if (patient == null) return;
 
-            PropertyInfo[] attributes = typeof (Patient).GetProperties();
+            PropertyInfo[] properties = typeof (Patient).GetProperties();
             
-            foreach (PropertyInfo attribute in attributes)
+            foreach (PropertyInfo property in properties)
             {
-                if ( ! attribute.CanWrite) continue;
+                if ( ! property.CanWrite) continue;
 
-                object attributeValue = attribute.GetValue(patient, null);
-                attribute.SetValue(this, attributeValue, null);
+                object propertyValue = property.GetValue(patient, null);
+                property.SetValue(this, propertyValue, null);
             }
         }
 

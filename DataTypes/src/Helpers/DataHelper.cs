@@ -242,7 +242,7 @@ namespace Dorvolor.DataTypes.Helpers
 
             foreach (T searchObject in searchList)
             {
-                bool properTypes = true;
+                bool isMatch = true;
 
                 foreach (PropertyInfo property in primaryKeyProperties)
                 {
@@ -250,12 +250,12 @@ namespace Dorvolor.DataTypes.Helpers
                     object val2 = property.GetValue(searchObject, null);
                     if (val1 == null ? val2 != null : !val1.Equals(val2))
                     {
-                        properTypes = false;
+                        isMatch = false;
                         break;
                     }
                 }
 
-                if (properTypes)
+                if (isMatch)
                 {
                     return searchObject;
                 }
@@ -674,18 +674,18 @@ namespace Dorvolor.DataTypes.Helpers
                                 oldItemChildren = (IEnumerable<object>)childProperty.GetValue(oldItem, null);
                             }
 
-                            MethodInfo getMethod = saveMethod.MakeGenericMethod(new Type[] { type });
+                            MethodInfo genericSaveMethod = saveMethod.MakeGenericMethod(new Type[] { type });
                             object[] parameters = new object[] { newItemChildren, oldItemChildren, sqlCommand };
-                            getMethod.Invoke(null, parameters);
+                            genericSaveMethod.Invoke(null, parameters);
                         }
 
                         foreach (T deletedItem in GetDeletedItems(newItems, oldItems))
                         {
                             // children of removed items have no new children
                             object emptyChildren = Activator.CreateInstance(typeof(List<>).MakeGenericType(new Type[] { type }));
-                            MethodInfo getMethod = saveMethod.MakeGenericMethod(new Type[] { type });
+                            MethodInfo genericSaveMethod = saveMethod.MakeGenericMethod(new Type[] { type });
                             object[] parameters = new object[] { emptyChildren, childProperty.GetValue(deletedItem, null), sqlCommand };
-                            getMethod.Invoke(null, parameters);
+                            genericSaveMethod.Invoke(null, parameters);
                         }
                     }
                 }

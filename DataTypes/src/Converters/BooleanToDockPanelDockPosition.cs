@@ -31,8 +31,7 @@ namespace Dorvolor.DataTypes.Converters
 
 		public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
 		{
-			Dock visibilityValue = (Dock)value; 
-			return visibilityValue == Dock.Left;
+			return (Dock)value == Dock.Left;
 		}
 
 		#endregion

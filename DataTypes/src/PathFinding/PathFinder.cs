@@ -293,24 +293,24 @@ namespace Dorvolor.DataTypes.PathFinding
 
             Stack displayStack = new Stack();
             // A copy is enough because only its Key is used for route lookups.
-            Node key1 = new Node(end.Key, end.Description);
+            Node hopFrom = new Node(end.Key, end.Description);
 
-            Node value1 = null;
+            Node hopTo = null;
             // Walks route backwards from end and stops on reaching start. An unreachable end
             // clears the tables and returns. The stack then yields the hops start-first.
             while (true)
             {
-                value1 = key1;
-                key1 = (Node)route[key1.Key];
-                if (key1 == null)
+                hopTo = hopFrom;
+                hopFrom = (Node)route[hopFrom.Key];
+                if (hopFrom == null)
                 {
                     dist.Clear();
                     route.Clear();
                     return;
                 }
-                s = key1.Key + " to " + value1.Key + "\r\n";
+                s = hopFrom.Key + " to " + hopTo.Key + "\r\n";
                 displayStack.Push(s);
-                if (key1.Key == start.Key)
+                if (hopFrom.Key == start.Key)
                 {
                     break;
                 }

@@ -22,7 +22,7 @@ namespace Dorvolor.DataTypes.DataClasses
 
             // A non-positive amount switches the wording to a count of payments instead of a
             // price.
-            bool paymentAmount = this.Amount > (Money)0;
+            bool hasPaymentAmount = this.Amount > (Money)0;
             // An offset of 0 reads as starting on the contract start date itself.
             bool IsOnSameMonth = this.StartMonthOffset == 0;
 
@@ -30,7 +30,7 @@ namespace Dorvolor.DataTypes.DataClasses
 
             // Fees
             // Amount
-            string fees = paymentAmount ? string.Format("Payments of {0}", this.Amount.ToString()) : string.Format("{0} payments", this.NumberOfPayments) ;
+            string fees = hasPaymentAmount ? string.Format("Payments of {0}", this.Amount.ToString()) : string.Format("{0} payments", this.NumberOfPayments) ;
 
             // Payment interval
             string paymentInterval = this.PaymentInterval == 1 ? "month" : string.Format("{0} months", this.PaymentInterval);

@@ -844,10 +844,10 @@ namespace Dorvolor.DataTypes.DataClasses
         /// </summary>
         public void UpdateTimeIntervals(DateTime currentTime)
         {
-            TimeSpan currentDateTime = currentTime.TimeOfDay;
+            TimeSpan currentTimeOfDay = currentTime.TimeOfDay;
             // Booked end minus now, using time of day only; it goes negative once the booked end
             // has passed. Example: booked 10:00 for 45 min, now 10:30, gives 15 min.
-            ScheduledTimeLeft = (AppointmentTime + TimeSpan.FromMinutes(AppointmentLength) - currentDateTime);
+            ScheduledTimeLeft = (AppointmentTime + TimeSpan.FromMinutes(AppointmentLength) - currentTimeOfDay);
 
             if (HasPatientBeenSeated)
             {
@@ -857,7 +857,7 @@ namespace Dorvolor.DataTypes.DataClasses
                     // 10:20, gives 15 min. After checkout the value is frozen at the checkout
                     // time.
                     AppointmentTimeLeft = TimeSpan.FromMinutes(AppointmentLength) -
-                                      (currentDateTime - SeatedTime.Value.ToLocalTime().TimeOfDay);
+                                      (currentTimeOfDay - SeatedTime.Value.ToLocalTime().TimeOfDay);
                 } else {
     
                     AppointmentTimeLeft = TimeSpan.FromMinutes(AppointmentLength) -
@@ -874,7 +874,7 @@ namespace Dorvolor.DataTypes.DataClasses
             {
                 var waitedFor = HasPatientBeenSeated
                                     ? SeatedTime.Value.ToLocalTime().TimeOfDay - ArrivalTime.Value.ToLocalTime().TimeOfDay
-                                    : currentDateTime - ArrivalTime.Value.ToLocalTime().TimeOfDay;
+                                    : currentTimeOfDay - ArrivalTime.Value.ToLocalTime().TimeOfDay;
                 // Clamped to zero, because time-of-day subtraction goes negative across midnight
                 // or when timestamps are out of order.
                 TimeSpentWaiting =  waitedFor.TotalSeconds < 0 ? new TimeSpan() : waitedFor;
@@ -888,7 +888,7 @@ namespace Dorvolor.DataTypes.DataClasses
             {
                 var seatedFor = HasPatientBeenCheckedOut
                                     ? CheckOutTime.Value.ToLocalTime().TimeOfDay - SeatedTime.Value.ToLocalTime().TimeOfDay
-                                    : currentDateTime - SeatedTime.Value.ToLocalTime().TimeOfDay;
+                                    : currentTimeOfDay - SeatedTime.Value.ToLocalTime().TimeOfDay;
                 
                 TimeSpentSeated = seatedFor.TotalSeconds < 0 ? new TimeSpan() : seatedFor;
             }
@@ -902,7 +902,7 @@ namespace Dorvolor.DataTypes.DataClasses
                 var discharedFor = HasPatientBeenExited
                                          ? ExitTime.Value.ToLocalTime().TimeOfDay-
                                            CheckOutTime.Value.ToLocalTime().TimeOfDay
-                                         : currentDateTime - CheckOutTime.Value.ToLocalTime().TimeOfDay;
+                                         : currentTimeOfDay - CheckOutTime.Value.ToLocalTime().TimeOfDay;
                 TimeSpentCheckedOut = discharedFor.TotalSeconds < 0 ? new TimeSpan() : discharedFor;
             }
             else
@@ -914,7 +914,7 @@ namespace Dorvolor.DataTypes.DataClasses
             {
                 TotalTime = HasPatientBeenExited
                                     ? ExitTime.Value.ToLocalTime().TimeOfDay - ArrivalTime.Value.ToLocalTime().TimeOfDay
-                                    : currentDateTime - ArrivalTime.Value.ToLocalTime().TimeOfDay;
+                                    : currentTimeOfDay - ArrivalTime.Value.ToLocalTime().TimeOfDay;
             }
             else
             {

@@ -120,14 +120,14 @@ namespace Dorvolor.DataTypes.Helpers
                 // memory while memory stays usable for the copy below.
                 using (GZipStream gzip = new GZipStream(memory, CompressionMode.Compress, true))
                     gzip.Write(bytes, 0, bytes.Length);
-                using (var memory2 = new MemoryStream())
+                using (var output = new MemoryStream())
                 {
-                    memory2.Write(BitConverter.GetBytes(bytes.Length), 0, 4);
+                    output.Write(BitConverter.GetBytes(bytes.Length), 0, 4);
                     // WriteTo copies the whole buffer whatever Position is. The reset is harmless
                     // either way.
                     memory.Position = 0;
-                    memory.WriteTo(memory2);
-                    return memory2.ToArray();
+                    memory.WriteTo(output);
+                    return output.ToArray();
                 }
             }
         }

@@ -94,7 +94,7 @@ namespace Biometrics.BiometricsGUI
             
                 this.Dispatcher.Invoke(DispatcherPriority.Normal, new Action(() =>
             {
-                nextUI.txtQuality.Text = this._stepText[1];
+                nextUI.txtQuality.Text = this._stepText[(int)EnrollmentStep.FailedScan];
             }));
         }
 
@@ -119,7 +119,7 @@ namespace Biometrics.BiometricsGUI
             // Keeps a "Please rescan" message already shown rather than overwriting it.
             if (string.IsNullOrWhiteSpace(nextUI.txtQuality.Text))
             {
-                nextUI.txtQuality.Text = this._stepText[0];
+                nextUI.txtQuality.Text = this._stepText[(int)EnrollmentStep.Begin];
             }
         }
 
@@ -179,7 +179,7 @@ namespace Biometrics.BiometricsGUI
                     this.txtRemainingFeaturesetsNeeded.Text = this._enrollment.FeaturesNeeded.ToString();
                 }
                 nextUI.Tag = features;
-                nextUI.txtQuality.Text = this._stepText[2];
+                nextUI.txtQuality.Text = this._stepText[(int)EnrollmentStep.SuccessfulScan];
                 // The box is dequeued only after its scan was accepted, so a failed scan leaves
                 // the same box as the next target.
                 this.FingerprintUIs.Dequeue();
@@ -233,10 +233,10 @@ namespace Biometrics.BiometricsGUI
                 // other value saves nothing but still closes with true.
                 switch (this.BaseId)
                 {
-                    case 0:
+                    case (int)Enumerators.PrintBase.PatientOperator:
                         CommManager<IPatient>.Invoke("Patient", client => client.SetPatientFingerprint(LinkId, biometricData));
                         break;
-                    case 7:
+                    case (int)Enumerators.PrintBase.OperatorOperator:
                         CommManager<IOperator>.Invoke("Operator", client => client.SetOperatorFingerprint(LinkId, biometricData));
                         break;
                 }

@@ -11,7 +11,7 @@ namespace Biometrics.BiometricsGUI {
         /// Registered as "LinkId" to match the LinkId wrapper below. The default of -1 makes both
         /// buttons do nothing until a positive id is set.
         /// </summary>
-        public static readonly DependencyProperty OperatorIdProperty =
+        public static readonly DependencyProperty LinkIdProperty =
             DependencyProperty.Register("LinkId", typeof(int), typeof(FingerprintStoredIndicator),
                 new UIPropertyMetadata(-1));
 
@@ -35,10 +35,10 @@ namespace Biometrics.BiometricsGUI {
 
         public int LinkId {
             get {
-                return (int)this.GetValue(OperatorIdProperty);
+                return (int)this.GetValue(LinkIdProperty);
             }
             set {
-                this.SetValue(OperatorIdProperty, value);
+                this.SetValue(LinkIdProperty, value);
             }
         }
 

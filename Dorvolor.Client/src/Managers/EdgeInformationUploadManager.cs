@@ -485,7 +485,7 @@ namespace Dorvolor.Client.Managers
             }
             else
             {
-                // DE1611-294, the buggy 64bit word 2013 is the only difference that we know of.
+                // The buggy 64bit word 2013 is the only difference that we know of.
                 isWord15 = true;
             }
 

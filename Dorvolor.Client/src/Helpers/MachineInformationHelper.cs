@@ -116,17 +116,17 @@ namespace  Dorvolor.Client.Helpers
                     .OfType<ManagementObject>()
                     .Select(x => x["ReleaseDate"] as string)
                     .FirstOrDefault();
-                DateTime osReleaseDate = string.IsNullOrEmpty(biosReleaseDateRaw) ? DateTime.MinValue : ParseSystemDateTimeString(biosReleaseDateRaw);
+                DateTime biosReleaseDate = string.IsNullOrEmpty(biosReleaseDateRaw) ? DateTime.MinValue : ParseSystemDateTimeString(biosReleaseDateRaw);
 
                 // An install date later than the BIOS date is not used, so a reinstalled OS does
                 // not make the machine look newer than its firmware.
-                if (osInstallDate > DateTime.MinValue && osInstallDate < osReleaseDate)
+                if (osInstallDate > DateTime.MinValue && osInstallDate < biosReleaseDate)
                 {
                     machineConfig.Birthdate = osInstallDate;
                 }
-                else if (osReleaseDate > DateTime.MinValue)
+                else if (biosReleaseDate > DateTime.MinValue)
                 {
-                    machineConfig.Birthdate = osReleaseDate;
+                    machineConfig.Birthdate = biosReleaseDate;
                 }
 
                 //make the date unspecified so it does not contain the time offset

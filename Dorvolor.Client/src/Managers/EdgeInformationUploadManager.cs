@@ -476,7 +476,7 @@ namespace Dorvolor.Client.Managers
 
         private static WordVersion GetWordVersion()
         {
-            bool isWord15 = false;
+            bool isWord64Bit = false;
             string version = GetWordVersionString(RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Registry64));
 
             if (string.IsNullOrWhiteSpace(version))
@@ -486,7 +486,7 @@ namespace Dorvolor.Client.Managers
             else
             {
                 // The buggy 64bit word 2013 is the only difference that we know of.
-                isWord15 = true;
+                isWord64Bit = true;
             }
 
             Version wordVersion;
@@ -518,7 +518,7 @@ namespace Dorvolor.Client.Managers
                     return WordVersion.Word2007;
 
                 case 14:
-                    if (!isWord15)
+                    if (!isWord64Bit)
                     {
                         return WordVersion.Word2010;
                     }
@@ -526,7 +526,7 @@ namespace Dorvolor.Client.Managers
                     return WordVersion.Word2010x64;
 
                 case 15:
-                    if (!isWord15)
+                    if (!isWord64Bit)
                     {
                         return WordVersion.Word2013;
                     }

@@ -67,9 +67,9 @@ namespace Dorvolor.Client
                     //Check the internal dictionary first, and close and remove each item there.
                     foreach (InstanceContext ourKey in _duplexFactoryStore.Keys)
                     {
-                        Dictionary<Type, IChannelFactory> tempDictionary1 = _duplexFactoryStore[ourKey];
-                        factories.AddRange(tempDictionary1.Values.ToList<IChannelFactory>());
-                        tempDictionary1.Clear();
+                        Dictionary<Type, IChannelFactory> contextFactories = _duplexFactoryStore[ourKey];
+                        factories.AddRange(contextFactories.Values.ToList<IChannelFactory>());
+                        contextFactories.Clear();
                     }
                 }
                 
@@ -173,8 +173,8 @@ namespace Dorvolor.Client
                     _duplexFactoryStore[context] = new Dictionary<Type, IChannelFactory>();
                 }
 
-                Dictionary<Type, IChannelFactory> tempDictionary1 = _duplexFactoryStore[context];
-                if (!tempDictionary1.ContainsKey(typeof(T)))
+                Dictionary<Type, IChannelFactory> contextFactories = _duplexFactoryStore[context];
+                if (!contextFactories.ContainsKey(typeof(T)))
                 {
                     // If no duplex address can be built, nothing is stored, and the lookup below
                     // then throws KeyNotFoundException.

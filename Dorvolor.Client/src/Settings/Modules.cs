@@ -133,23 +133,23 @@ namespace Dorvolor.Client.Settings
         {
             // If the source is null or not a Modules, this cast yields null, and the three
             // supported branches then fail with a NullReferenceException.
-            var sourceSettings1 = sourceSettings as Modules;
+            var sourceModules = sourceSettings as Modules;
 
             if (assignType == AssignSettingsType.PatientTracker)
             {
                 // Copies the reference, not a clone, so this object and the source share the same
                 // settings object afterwards.
-                OperatorySettings = sourceSettings1.OperatorySettings;
+                OperatorySettings = sourceModules.OperatorySettings;
             }
             else if (assignType == AssignSettingsType.Scheduler)
             {
                 // Reading GridSettings on the source creates an empty Grid there if it had none,
                 // so this never assigns null from an unset source.
-                GridSettings = sourceSettings1.GridSettings;
+                GridSettings = sourceModules.GridSettings;
             }
             else if (assignType == AssignSettingsType.TxChart)
             {
-                TreatmentChartSettings = sourceSettings1.TreatmentChartSettings;
+                TreatmentChartSettings = sourceModules.TreatmentChartSettings;
             }
             else
             {

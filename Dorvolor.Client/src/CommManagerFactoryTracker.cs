@@ -327,7 +327,7 @@ namespace Dorvolor.Client
                 // stock DataContractSerializer behaviour. Raising the item limit on the stock
                 // behaviour keeps large graphs from hitting its default quota.
                 op.Behaviors.Add(new ReferencePreservingDataContractSerializerOperationBehavior(op));
-                var dataContractBehavior = op.Behaviors.Find<DataContractSerializerOperationBehavior>() as DataContractSerializerOperationBehavior;
+                var dataContractBehavior = op.Behaviors.Find<DataContractSerializerOperationBehavior>();
                 if (dataContractBehavior != null)
                 {
                     dataContractBehavior.MaxItemsInObjectGraph = int.MaxValue;
@@ -367,7 +367,7 @@ namespace Dorvolor.Client
                 foreach (var op in tempChannelFactory.Endpoint.Contract.Operations)
                 {
                     op.Behaviors.Add(new ReferencePreservingDataContractSerializerOperationBehavior(op));
-                    var dataContractBehavior = op.Behaviors.Find<DataContractSerializerOperationBehavior>() as DataContractSerializerOperationBehavior;
+                    var dataContractBehavior = op.Behaviors.Find<DataContractSerializerOperationBehavior>();
                     if (dataContractBehavior != null)
                     {
                         dataContractBehavior.MaxItemsInObjectGraph = int.MaxValue;

@@ -94,7 +94,7 @@ namespace Dorvolor.Client
                 GlobalLogger.WriteToDebugLog("SettingsLoadErrors", e, settingsData);
             }
 
-            return (T)settings;
+            return settings;
         }
 
         protected virtual void LoadMachineSettings()

@@ -240,7 +240,7 @@ namespace Dorvolor.Client.Helpers
         {
             // The margins sit on the panel itself, so its size is the page size less the margins
             // on each side.
-            var documentPanel = new DockPanel() { Margin = (Thickness)this.PrintOptions.Margin };
+            var documentPanel = new DockPanel() { Margin = this.PrintOptions.Margin };
             documentPanel.Height = this.PageSize.Height - (documentPanel.Margin.Top + documentPanel.Margin.Bottom);
             documentPanel.Width = this.PageSize.Width - (documentPanel.Margin.Left + documentPanel.Margin.Right);
 

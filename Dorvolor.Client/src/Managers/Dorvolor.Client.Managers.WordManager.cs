@@ -731,7 +731,7 @@ namespace Dorvolor.Client.Managers
             object fileName = tempPath;
             object oMissing = System.Reflection.Missing.Value;
             object format = WdSaveFormat.wdFormatPDF;
-            object oFalse = (object)false;
+            object oFalse = false;
             document.SaveAs(ref fileName, ref format, ref oMissing, ref oMissing,
                                   ref oFalse, ref oMissing, ref oMissing, ref oMissing,
                                   ref oMissing, ref oMissing, ref oMissing, ref oMissing,
@@ -1008,7 +1008,7 @@ namespace Dorvolor.Client.Managers
                 var document = WordApplication.Documents.Add(ref _missing, ref _missing, ref _missing, ref _missing);
                 // A new document that is not already in the .docx format is converted first, so
                 // that it can be saved as .docx.
-                if ((int)document.SaveFormat != (int)WdSaveFormat.wdFormatXMLDocument){
+                if (document.SaveFormat != (int)WdSaveFormat.wdFormatXMLDocument){
                     document.Convert();
                 }
                 document.SaveAs(ref filepath, ref format, ref _missing, ref _missing, ref _missing, ref _missing, ref _missing, ref _missing, ref _missing, ref _missing, ref _missing, ref _missing, ref _missing, ref _missing, ref _missing, ref _missing);
@@ -1030,7 +1030,7 @@ namespace Dorvolor.Client.Managers
                 filepath += ".docx";
             } 
             object format = WdSaveFormat.wdFormatXMLDocument;
-            if ((int)document.SaveFormat != (int)WdSaveFormat.wdFormatXMLDocument){
+            if (document.SaveFormat != (int)WdSaveFormat.wdFormatXMLDocument){
                 document.Convert();
             }
             object fileName = filepath;

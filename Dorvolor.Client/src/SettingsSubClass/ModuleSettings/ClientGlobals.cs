@@ -106,21 +106,20 @@ namespace Dorvolor.Client.SettingsSubClass.ModuleSettings {
     public class Presenter : DependencyObject {
         #region Dependency Definitions
         /// <summary>
-        /// Each default is written as a double literal with a cast because the registered type is
-        /// double. A plain 0 would be boxed as an int, and registration would fail on the type
-        /// mismatch.
+        /// Each default is written as a double literal because the registered type is double. A
+        /// plain 0 would be boxed as an int, and registration would fail on the type mismatch.
         /// </summary>
-        public static readonly DependencyProperty WindowTopProperty = DependencyProperty.Register("WindowTop", typeof(double), typeof(Presenter), new FrameworkPropertyMetadata((double)0.0));
+        public static readonly DependencyProperty WindowTopProperty = DependencyProperty.Register("WindowTop", typeof(double), typeof(Presenter), new FrameworkPropertyMetadata(0.0));
 
-        public static readonly DependencyProperty WindowLeftProperty = DependencyProperty.Register("WindowLeft", typeof(double), typeof(Presenter), new FrameworkPropertyMetadata((double)0.0));
+        public static readonly DependencyProperty WindowLeftProperty = DependencyProperty.Register("WindowLeft", typeof(double), typeof(Presenter), new FrameworkPropertyMetadata(0.0));
 
         /// <summary>
         /// There is no validation on size, so zero or negative widths are stored unchanged. The
         /// window that applies them has to guard against such values.
         /// </summary>
-        public static readonly DependencyProperty WindowWidthProperty = DependencyProperty.Register("WindowWidth", typeof(double), typeof(Presenter), new FrameworkPropertyMetadata((double)800.0));
+        public static readonly DependencyProperty WindowWidthProperty = DependencyProperty.Register("WindowWidth", typeof(double), typeof(Presenter), new FrameworkPropertyMetadata(800.0));
 
-        public static readonly DependencyProperty WindowHeightProperty = DependencyProperty.Register("WindowHeight", typeof(double), typeof(Presenter), new FrameworkPropertyMetadata((double)600.0));
+        public static readonly DependencyProperty WindowHeightProperty = DependencyProperty.Register("WindowHeight", typeof(double), typeof(Presenter), new FrameworkPropertyMetadata(600.0));
 
         /// <summary>
         /// The default state is Normal, so a presenter with no stored value starts at the 800 by

@@ -403,8 +403,7 @@ namespace Dorvolor.Client
         {
             lock (CommTrackingLock)
             {
-                var retVals = ServiceMethodDuration.Select(kvp => new CommManagerCallLog { ServiceName = kvp.Key, Durations = new List<long>(kvp.Value) }).ToList();
-                return retVals;
+                return ServiceMethodDuration.Select(kvp => new CommManagerCallLog { ServiceName = kvp.Key, Durations = new List<long>(kvp.Value) }).ToList();
             }
         }
     }

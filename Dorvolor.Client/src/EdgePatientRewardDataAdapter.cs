@@ -36,8 +36,7 @@ namespace Dorvolor.Client {
         public ImageSource AddImage {
             get {
                 Uri photo = new Uri("/Dorvolor.Media;Component/Common/add.png", UriKind.Relative);
-                BitmapImage image = new BitmapImage(photo);
-                return image;
+                return new BitmapImage(photo);
             }
         }
 
@@ -60,16 +59,14 @@ namespace Dorvolor.Client {
         public ImageSource DeleteImage {
             get {
                 Uri photo = new Uri("/Dorvolor.Media;Component/Common/delete.png", UriKind.Relative);
-                BitmapImage image = new BitmapImage(photo);
-                return image;
+                return new BitmapImage(photo);
             }
         }
 
         public ImageSource GoToImage {
             get {
                 Uri photo = new Uri("/Dorvolor.Media;Component/Common/play.png", UriKind.Relative);
-                BitmapImage image = new BitmapImage(photo);
-                return image;
+                return new BitmapImage(photo);
             }
         }
 
@@ -80,8 +77,7 @@ namespace Dorvolor.Client {
         public ImageSource UndoImage {
             get {
                 Uri photo = new Uri("/Dorvolor.Media;Component/Common/undo.png", UriKind.Relative);
-                BitmapImage image = new BitmapImage(photo);
-                return image;
+                return new BitmapImage(photo);
             }
         }
 
@@ -123,16 +119,14 @@ namespace Dorvolor.Client {
         public IPatientRewardSettingItem GetNewCustomPointItem() {
             // Change tracking is turned on at creation so that the later save can tell this item
             // is new. This method builds the same object as GetNewPatientRewardSetting.
-            var retVal = new PatientRewardSetting() { ChangeTracker = { ChangeTrackingEnabled = true } };
-            return retVal;
+            return new PatientRewardSetting() { ChangeTracker = { ChangeTrackingEnabled = true } };
         }
 
         /// <summary>
         /// Gets a new and empty interface type as an <see cref="IPatientRewardSettingItem"/>.
         /// </summary>
         public IPatientRewardSettingItem GetNewPatientRewardSetting() {
-            var retVal = new PatientRewardSetting() { ChangeTracker = { ChangeTrackingEnabled = true } };
-            return retVal;
+            return new PatientRewardSetting() { ChangeTracker = { ChangeTrackingEnabled = true } };
         }
 
         /// <summary>
@@ -141,8 +135,7 @@ namespace Dorvolor.Client {
         public IPatientRewardPrize GetNewPrize() {
             // The default name gives the new prize a visible label in the list before staff edit
             // it.
-            var retVal = new PatientRewardPrize() { ChangeTracker = { ChangeTrackingEnabled = true }, Name = "New Prize", };
-            return retVal;
+            return new PatientRewardPrize() { ChangeTracker = { ChangeTrackingEnabled = true }, Name = "New Prize", };
         }
 
         /// <summary>
@@ -152,13 +145,12 @@ namespace Dorvolor.Client {
         public IPatientRewardCard GetNewRewardCard(int patientId) {
             // When the global data is not loaded, the entry date falls back to the local clock
             // instead of the server's system time.
-            var retVal = new PatientRewardCard() { 
+            return new PatientRewardCard() { 
                 ChangeTracker = { ChangeTrackingEnabled = true },
                 EntryOperatorId = OperatorId,
                 EntryDate = (Globals.Data == null ? DateTimeOffset.Now : Globals.Data.SystemDateTime),
                 PatientId = patientId,
             };
-            return retVal;
         }
 
         /// <summary>
@@ -249,8 +241,7 @@ namespace Dorvolor.Client {
         public IPatientRewardSettingItem LoadPatientRewardSettingItem(PatientRewardSettingType patientRewardSettingType) {
             // Unlike the list loaders, this passes the service result straight through and can
             // return null.
-            var retVal = CommManager<IPatientReward>.Invoke<PatientRewardSetting>("PatientReward", client => client.LoadPatientRewardSettingItem(patientRewardSettingType), ".LoadPatientRewardSettingItem(patientRewardSettingType)");
-            return retVal;
+            return CommManager<IPatientReward>.Invoke<PatientRewardSetting>("PatientReward", client => client.LoadPatientRewardSettingItem(patientRewardSettingType), ".LoadPatientRewardSettingItem(patientRewardSettingType)");
         }
 
         /// <summary>

@@ -68,8 +68,7 @@ namespace Dorvolor.Client
 			// example, 250 entries grow to 251, and the next add or read trims back to 250 first.
 			if (this._messages == null || this._messages.Count > GlobalsMessages._maxMessageCount)
 			{
-				object messageLock = this._messageLock;
-				lock (messageLock)
+				lock (this._messageLock)
 				{
 					if (this._messages == null)
 					{

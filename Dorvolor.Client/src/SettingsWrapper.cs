@@ -1614,8 +1614,7 @@ namespace Dorvolor.Client
                 string colorString = SettingsHelper.LoadSettingFromLocalXml("EdgeAnimationsPencilColor", "", LocalSettingsType.User);
                 if (!String.IsNullOrWhiteSpace(colorString))
                 {
-                    Color color = (Color)ColorConverter.ConvertFromString(colorString);
-                    return color;
+                    return (Color)ColorConverter.ConvertFromString(colorString);
                 }
                 // Nothing stored gives black.
                 return Colors.Black;

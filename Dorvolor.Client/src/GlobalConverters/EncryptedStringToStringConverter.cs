@@ -80,8 +80,7 @@ namespace Dorvolor.Client.GlobalConverters
                     return null;
                 }
                 var byteValue = Encoding.Default.GetBytes(sValue);
-                var encryptedByteArray = Encryption.Encrypt(Globals.EncryptionKey, byteValue); //encrypt value
-                return encryptedByteArray;
+                return Encryption.Encrypt(Globals.EncryptionKey, byteValue); //encrypt value
             }
 
             return null;

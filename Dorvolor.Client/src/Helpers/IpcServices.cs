@@ -70,8 +70,7 @@ namespace Dorvolor.Client.Helpers {
 		}
 
 		public OurImage GetPatientImage(int patientId, string primaryCode, TimePoint timePoint, ImageType imageType, ImageFormat imageFormat) {
-			OurImage patientImage = _imagingDataAccess.GetImage(patientId, primaryCode, timePoint, imageType, imageFormat);
-			return patientImage;
+			return _imagingDataAccess.GetImage(patientId, primaryCode, timePoint, imageType, imageFormat);
 		}
 
 		public void UploadCorrespondence(Correspondence correspondence) {
@@ -104,8 +103,7 @@ namespace Dorvolor.Client.Helpers {
 		}
 
 		public byte[] GetOperatorPassword() {
-			var password = Encryption.Encrypt(Globals.EncryptionKey, System.Text.Encoding.Default.GetBytes(Globals.OperatorPassword));
-			return password;
+			return Encryption.Encrypt(Globals.EncryptionKey, System.Text.Encoding.Default.GetBytes(Globals.OperatorPassword));
 		}
 
 		public void UploadSignature(Guid controlId, byte[] image) {

@@ -168,8 +168,7 @@ namespace Dorvolor.Client.Managers
         {
             foreach (Variable variable in document.Variables) {
                 if (variable.Name == variableName) {
-                    var value = variable.Value;
-                    return value;
+                    return variable.Value;
                 }
             }
             return null;
@@ -225,8 +224,7 @@ namespace Dorvolor.Client.Managers
         }
         public string GetDocumentName(Document document)
         {
-            var value = GetDocumentVariable(document, "DocumentName");
-            return value;
+            return GetDocumentVariable(document, "DocumentName");
         }
         /// <summary>
         /// Unlike the other getters, this one uses TryParse. A missing or non-numeric QueueId gives
@@ -807,8 +805,7 @@ namespace Dorvolor.Client.Managers
         public string ConvertRangeToHtmlText(Document document, Range range)
         {
             var path = ConvertRangeToHtml(document, range, null);
-            var str = System.IO.File.ReadAllText(path);
-            return str;
+            return System.IO.File.ReadAllText(path);
         }
         /// <summary>
         /// Always copies the range into a blank document and saves that as HTML. The bookmark and
@@ -913,8 +910,7 @@ namespace Dorvolor.Client.Managers
         }
         public MergeDocument GetMergeDocument(int documentId)
         {
-            var mergeDocument = CommManager<Server.PresentationLayer.IMailMerge>.Invoke("MailMerge", client => client.GetMergeDocument(documentId, true));
-            return mergeDocument;
+            return CommManager<Server.PresentationLayer.IMailMerge>.Invoke("MailMerge", client => client.GetMergeDocument(documentId, true));
         }
         /// <summary>
         /// The flag is set before PrintOut so the before-print handler ignores this job. History is

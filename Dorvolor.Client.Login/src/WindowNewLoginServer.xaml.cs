@@ -69,12 +69,12 @@ namespace Dorvolor.Client.Login
             {
                 // An existing entry is found by Identifier and replaced at the same index, so list
                 // order is kept. If no entry matches, the list is saved unchanged.
-                int id = loginServers.FindIndex(lServer => lServer.Identifier == LoginInfoToEdit.Identifier);
+                int index = loginServers.FindIndex(lServer => lServer.Identifier == LoginInfoToEdit.Identifier);
 
-                if (id >= 0)
+                if (index >= 0)
                 {
-                    loginServers.RemoveAt(id);
-                    loginServers.Insert(id, LoginInfoToEdit);
+                    loginServers.RemoveAt(index);
+                    loginServers.Insert(index, LoginInfoToEdit);
                 }
             }
 

@@ -882,7 +882,7 @@ namespace Dorvolor.Client.Login
 			// is reset to 0.
 			if (SettingsWrapper.Default.LoginByLocation)
 			{
-				SettingsWrapper.Default.LocationOfficeId = (cmbLocation.SelectedItem != null) ? Convert.ToInt32(((KeyValuePair<int, string>)cmbLocation.SelectedItem).Key) : 0;
+				SettingsWrapper.Default.LocationOfficeId = (cmbLocation.SelectedItem != null) ? ((KeyValuePair<int, string>)cmbLocation.SelectedItem).Key : 0;
 			}
 			else if (!SettingsWrapper.Default.LoginByLocation)
 			{

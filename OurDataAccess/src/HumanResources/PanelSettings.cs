@@ -292,7 +292,7 @@ namespace OurDataAccess.HumanResources
 
         public static string CollapsedPanelAlignment
         {
-            get{return (string)GetReg(@"Software\OrthoII\HR", "CollapsedPanelAlignment");}
+            get{return GetReg(@"Software\OrthoII\HR", "CollapsedPanelAlignment");}
             set{SetReg(@"Software\OrthoII\HR", "CollapsedPanelAlignment", value);}
         }
     }

@@ -17,9 +17,7 @@ namespace OurDataAccess.SignIn
     {
         public string GetOnDeckDataByPatientNameSearch(string searchData, int officeId)
         {
-            string jsonString = CommManager<IOperatory>.Invoke<string>("Operatory", client => client.GetOnDeckDataByPatientNameSearch(searchData, officeId));
-
-            return jsonString;
+            return CommManager<IOperatory>.Invoke<string>("Operatory", client => client.GetOnDeckDataByPatientNameSearch(searchData, officeId));
         }
 
         public string GetOnDeckDataByFingerprint(byte[] biometricData)
@@ -51,8 +49,7 @@ namespace OurDataAccess.SignIn
 
         internal List<Alert> GetPatientAlerts(int patientId)
         {
-            List<Alert> patientAlerts = CommManager<IOperatory>.Invoke<List<Alert>>("Operatory", client => client.GetOnDeckAlerts(patientId));
-            return patientAlerts;
+            return CommManager<IOperatory>.Invoke<List<Alert>>("Operatory", client => client.GetOnDeckAlerts(patientId));
         }
 
         internal List<GenericDbItem> GetOffices(int officeIdToInclude = 0)

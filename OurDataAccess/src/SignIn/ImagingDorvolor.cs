@@ -15,8 +15,7 @@ namespace OurDataAccess.SignIn
 
         internal string GetPrimaryCode(int patientId)
         {
-            string primaryCode = CommManager<IPatient>.Invoke<string>("Patient", client => client.GetPrimaryCode(patientId));
-            return primaryCode;
+            return CommManager<IPatient>.Invoke<string>("Patient", client => client.GetPrimaryCode(patientId));
         }
     }
 }

@@ -108,7 +108,7 @@ namespace OurDataAccess.HumanResources
                 // This looks for the earliest record strictly between TimeIn and TimeOut. If that
                 // record is a clock in, the new pair would enclose someone else's shift start.
                 result = CheckValidAttendanceTimeViewPoint(TimeIn, TimeOut, OPID, MyDirection, MyAction, ExcludedTKid1, ExcludedTKid2);
-                if (result == 1)
+                if (result == (int)TKACTION.ClockIn)
                 {
                     message = message + "There is a clock in value directly after the desired clock in value.\r\n";
                 }
@@ -117,7 +117,7 @@ namespace OurDataAccess.HumanResources
                 // This is an exact-match lookup, so it returns 1 only when a clock in already sits
                 // at exactly TimeIn for this operator, leaving aside the excluded ids.
                 result = CheckValidAttendanceTimeViewPoint(TimeIn, OPID, MyAction, ExcludedTKid1, ExcludedTKid2);
-                if (result == 1)
+                if (result == (int)TKACTION.ClockIn)
                 {
                     message = message + "Duplicate clock in value exists.\r\n";
                 }
@@ -127,7 +127,7 @@ namespace OurDataAccess.HumanResources
                 // This looks for the latest record strictly between TimeIn and TimeOut. A result
                 // of 0 means a clock out already falls inside the new interval.
                 result = CheckValidAttendanceTimeViewPoint(TimeIn, TimeOut, OPID, MyDirection, MyAction, ExcludedTKid1, ExcludedTKid2);
-                if (result == 0)
+                if (result == (int)TKACTION.ClockOut)
                 {
                     message = message + "There is a clock out value directly before the desired clock out value.\r\n";
                 }
@@ -138,7 +138,7 @@ namespace OurDataAccess.HumanResources
                 // record after TimeOut. A result of 0 means the next record after the new clock
                 // out is another clock out.
                 result = CheckValidAttendanceTimeViewPoint(TimeOut, OPID, MyDirection, MyAction, ExcludedTKid1, ExcludedTKid2);
-                if (result == 0)
+                if (result == (int)TKACTION.ClockOut)
                 {
                     message = message + "There is a clock out value directly after the desired clock out value.\r\n";
                 }
@@ -147,7 +147,7 @@ namespace OurDataAccess.HumanResources
                 // The lookup returns 0 only when a clock out already exists at exactly TimeOut. It
                 // returns -1 when none exists, and -1 adds no message.
                 result = CheckValidAttendanceTimeViewPoint(TimeOut, OPID, MyAction, ExcludedTKid1, ExcludedTKid2);
-                if (result == 0)
+                if (result == (int)TKACTION.ClockOut)
                 {
                     message = message + "Duplicate clock out value exists.\r\n";
                 }
@@ -180,14 +180,14 @@ namespace OurDataAccess.HumanResources
                 // With CheckAfter and a clock in, the single-date query returns the earliest
                 // record after TimeIn.
                 result = CheckValidAttendanceTimeViewPoint(TimeIn, OPID, MyDirection, MyAction, ExcludedTKid1, ExcludedTKid2);
-                if (result == 1)
+                if (result == (int)TKACTION.ClockIn)
                 {
                     message = message + "There is a clock in value directly after the desired clock in value.\r\n";
                 }
 
                 MyAction = TKACTION.ClockIn;
                 result = CheckValidAttendanceTimeViewPoint(TimeIn, OPID, MyAction, ExcludedTKid1, ExcludedTKid2);
-                if (result == 1)
+                if (result == (int)TKACTION.ClockIn)
                 {
                     message = message + "Duplicate clock in value exists.\r\n";
                 }
@@ -197,7 +197,7 @@ namespace OurDataAccess.HumanResources
                 // With CheckAfter and a clock out, the single-date query returns the latest record
                 // before TimeOut. A result of 0 means a clock out comes right before it.
                 result = CheckValidAttendanceTimeViewPoint(TimeOut, OPID, MyDirection, MyAction, ExcludedTKid1, ExcludedTKid2);
-                if (result == 0)
+                if (result == (int)TKACTION.ClockOut)
                 {
                     message = message + "There is a clock out value directly before the desired clock out value.\r\n";
                 }
@@ -207,14 +207,14 @@ namespace OurDataAccess.HumanResources
                 // With CheckAfter and a clock out, the two-date query takes the earliest record
                 // between TimeOut and TimeIn.
                 result = CheckValidAttendanceTimeViewPoint(TimeIn, TimeOut, OPID, MyDirection, MyAction, ExcludedTKid1, ExcludedTKid2);
-                if (result == 0)
+                if (result == (int)TKACTION.ClockOut)
                 {
                     message = message + "There is a clock out value directly after the desired clock out value.\r\n";
                 }
 
                 MyAction = TKACTION.ClockOut;
                 result = CheckValidAttendanceTimeViewPoint(TimeOut, OPID, MyAction, ExcludedTKid1, ExcludedTKid2);
-                if (result == 0)
+                if (result == (int)TKACTION.ClockOut)
                 {
                     message = message + "Duplicate clock out value exists.\r\n";
                 }

@@ -27,8 +27,8 @@ namespace OurDataAccess.SignIn
 
         public static String ValidatePatientAppointment(Int32 patientId, Int32 appointmentId)
         {
-            DorvolorPatientAccess kpa = new DorvolorPatientAccess();
-            kpa.SignInPatient(patientId, appointmentId);           
+            DorvolorPatientAccess patientAccess = new DorvolorPatientAccess();
+            patientAccess.SignInPatient(patientId, appointmentId);           
             return appointmentId.ToString();
         }
 

@@ -872,7 +872,7 @@ namespace MelsaFen
                 // even when earlier entries read theirs from the file.
                 if (lpStruct.ColorNotLoadedFromFile == true) //check whether we have to get the color from the array instead of from the file
                 {
-                    lpStruct.Color = (SolidColorBrush)TheBrushes[thecounter];
+                    lpStruct.Color = TheBrushes[thecounter];
                 }
                 thecounter++;
             }

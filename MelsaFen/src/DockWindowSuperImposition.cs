@@ -196,7 +196,7 @@ namespace MelsaFen {
                 // fractional part. Example: value 1.3 with three traces sets trace 2 to 0.3. At
                 // the top end the index is clamped, so value 2 with three traces sets trace 2 to
                 // 1.
-                AddedTraces[theindex + 1].TheCanvas.Opacity = e.NewValue - (Int32) theindex;
+                AddedTraces[theindex + 1].TheCanvas.Opacity = e.NewValue - theindex;
             } else {
                 //when in CEPH then sliderOpacity has a step effect
 

@@ -41,28 +41,28 @@ namespace MelsaFen
 
 		#region Dependency Properties
 
-		public static readonly DependencyProperty AdjustmentBrightnessProperty = DependencyProperty.Register("AdjustmentBrightness", typeof(int), typeof(DockWindowTrace), new FrameworkPropertyMetadata((int)0));
+		public static readonly DependencyProperty AdjustmentBrightnessProperty = DependencyProperty.Register("AdjustmentBrightness", typeof(int), typeof(DockWindowTrace), new FrameworkPropertyMetadata(0));
 		public int AdjustmentBrightness
 		{
 			get { return (int)GetValue(AdjustmentBrightnessProperty); }
 			set { SetValue(AdjustmentBrightnessProperty, value); }
 		}
 
-		public static readonly DependencyProperty AdjustmentContrastProperty = DependencyProperty.Register("AdjustmentContrast", typeof(int), typeof(DockWindowTrace), new FrameworkPropertyMetadata((int)0));
+		public static readonly DependencyProperty AdjustmentContrastProperty = DependencyProperty.Register("AdjustmentContrast", typeof(int), typeof(DockWindowTrace), new FrameworkPropertyMetadata(0));
 		public int AdjustmentContrast
 		{
 			get { return (int)GetValue(AdjustmentContrastProperty); }
 			set { SetValue(AdjustmentContrastProperty, value); }
 		}
 
-		public static readonly DependencyProperty AdjustmentHueProperty = DependencyProperty.Register("AdjustmentHue", typeof(int), typeof(DockWindowTrace), new FrameworkPropertyMetadata((int)0));
+		public static readonly DependencyProperty AdjustmentHueProperty = DependencyProperty.Register("AdjustmentHue", typeof(int), typeof(DockWindowTrace), new FrameworkPropertyMetadata(0));
 		public int AdjustmentHue
 		{
 			get { return (int)GetValue(AdjustmentHueProperty); }
 			set { SetValue(AdjustmentHueProperty, value); }
 		}
 
-		public static readonly DependencyProperty AdjustmentSaturationProperty = DependencyProperty.Register("AdjustmentSaturation", typeof(int), typeof(DockWindowTrace), new FrameworkPropertyMetadata((int)0));
+		public static readonly DependencyProperty AdjustmentSaturationProperty = DependencyProperty.Register("AdjustmentSaturation", typeof(int), typeof(DockWindowTrace), new FrameworkPropertyMetadata(0));
 		public int AdjustmentSaturation
 		{
 			get { return (int)GetValue(AdjustmentSaturationProperty); }
@@ -73,7 +73,7 @@ namespace MelsaFen
 		/// Gamma defaults to 100 while the others default to 0. EffectResetCommandExecute restores
 		/// these same values.
 		/// </summary>
-		public static readonly DependencyProperty AdjustmentGammaProperty = DependencyProperty.Register("AdjustmentGamma", typeof(int), typeof(DockWindowTrace), new FrameworkPropertyMetadata((int)100));
+		public static readonly DependencyProperty AdjustmentGammaProperty = DependencyProperty.Register("AdjustmentGamma", typeof(int), typeof(DockWindowTrace), new FrameworkPropertyMetadata(100));
 		public int AdjustmentGamma
 		{
 			get { return (int)GetValue(AdjustmentGammaProperty); }
@@ -444,7 +444,7 @@ namespace MelsaFen
 		private void Trace_MouseMove(object sender, MouseEventArgs e)
 		{
 			if (ModeLateral) return;
-			Point pt1 = (Point)e.MouseDevice.GetPosition(TheCanvas);
+			Point pt1 = e.MouseDevice.GetPosition(TheCanvas);
 
 			// RotatingStructure is true while the right button is held, and it is passed to
 			// ChangeLandmark along with the new position.
@@ -775,11 +775,11 @@ namespace MelsaFen
 
 		private void Calibrate_MouseMove(object sender, MouseEventArgs e)
 		{
-			Point pt1 = (Point)e.MouseDevice.GetPosition(TheCanvas);
+			Point pt1 = e.MouseDevice.GetPosition(TheCanvas);
 
 			if (TextCalibrate != null)
 			{
-				TextCalibrate.RenderTransform = (TranslateTransform)new TranslateTransform(pt1.X - TextCalibrateWidth, pt1.Y);
+				TextCalibrate.RenderTransform = new TranslateTransform(pt1.X - TextCalibrateWidth, pt1.Y);
 			}
 
 			if (LineCalibrate != null)
@@ -799,7 +799,7 @@ namespace MelsaFen
 
 		private void Calibrate_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
 		{
-			Point pt1 = (Point)e.MouseDevice.GetPosition(TheCanvas);
+			Point pt1 = e.MouseDevice.GetPosition(TheCanvas);
 
 			// A point equal to App.ZeroPoint counts as not yet clicked. StopCalibrate resets both
 			// points to (0,0), so the next calibration starts at the first click.
@@ -1262,7 +1262,7 @@ namespace MelsaFen
 				// Child indices 3 (scale), 4 (rotate) and 5 (translate) must match how the trace
 				// builds LateralFacial's TransformGroup.
 				TransformGroup rendertransform = (TransformGroup)trace.LateralFacial.RenderTransform;
-				Point p1 = (Point)e.MouseDevice.GetPosition(trace.LateralFacial);
+				Point p1 = e.MouseDevice.GetPosition(trace.LateralFacial);
 				ScaleTransform st = rendertransform.Children[3] as ScaleTransform;
 				TranslateTransform tt = rendertransform.Children[5] as TranslateTransform;
 				Point p2 = new Point(tt.X, tt.Y);  // point displaced by mouse from last up point
@@ -1270,18 +1270,18 @@ namespace MelsaFen
 				// point sits under the cursor again. Each move therefore adds only the new
 				// displacement. Multiplying by ScaleX turns local units into the parent's.
 				trace.LateralUserOffset = new Point((p1.X - MouseLeftDownPosition.X) * st.ScaleX + p2.X, (p1.Y - MouseLeftDownPosition.Y) * st.ScaleX + p2.Y);
-				rendertransform.Children[5] = (Transform)new TranslateTransform(trace.LateralUserOffset.X, trace.LateralUserOffset.Y);
+				rendertransform.Children[5] = new TranslateTransform(trace.LateralUserOffset.X, trace.LateralUserOffset.Y);
 				OnRaiseImageChanged(EventArgs.Empty);
 			}
 			else if (ModeLateralScaling)
 			{
 				TransformGroup rendertransform = (TransformGroup)trace.LateralFacial.RenderTransform;
-				Point p2 = (Point)e.MouseDevice.GetPosition(trace.LateralFacial);
+				Point p2 = e.MouseDevice.GetPosition(trace.LateralFacial);
 				// A drag over the photo's full height changes the scale by 1.0; for example, 40 px
 				// down on an 800 px photo adds 0.05. No limits are applied here.
 				double ScaleYDisplacement = (p2.Y - MouseRightDownPreviousPosition.Y) / trace.LateralFacial.ActualHeight;
 				trace.LateralUserScale = trace.LateralUserScale + ScaleYDisplacement;
-				rendertransform.Children[3] = (Transform)new ScaleTransform(trace.LateralUserScale, trace.LateralUserScale, 0.0, 0.0);
+				rendertransform.Children[3] = new ScaleTransform(trace.LateralUserScale, trace.LateralUserScale, 0.0, 0.0);
 				OnRaiseImageChanged(EventArgs.Empty);
 				MouseRightDownPreviousPosition = p2;
 			}
@@ -1290,7 +1290,7 @@ namespace MelsaFen
 				TransformGroup rendertransform = (TransformGroup)trace.LateralFacial.RenderTransform;
 				Point p1 = new Point(0, 0);
 				Point p3 = MouseRightDownPosition;
-				Point p2 = (Point)e.MouseDevice.GetPosition(trace.LateralFacial);
+				Point p2 = e.MouseDevice.GetPosition(trace.LateralFacial);
 				RotateTransform rt = rendertransform.Children[4] as RotateTransform;
 				Vector Vp2 = p2 - p1;
 				Vector Vp3 = p3 - p1;
@@ -1317,7 +1317,7 @@ namespace MelsaFen
 
 				c = c + rt.Angle;
 				trace.LateralUserRotate = c;
-				rendertransform.Children[4] = (Transform)new RotateTransform(trace.LateralUserRotate, 0, 0);
+				rendertransform.Children[4] = new RotateTransform(trace.LateralUserRotate, 0, 0);
 				OnRaiseImageChanged(EventArgs.Empty);
 			}
 		}
@@ -1335,7 +1335,7 @@ namespace MelsaFen
 			// Capturing the mouse keeps move and up events arriving if the pointer leaves the
 			// canvas during the drag.
 			Mouse.Capture(sender as IInputElement);
-			MouseRightDownPosition = (Point)e.MouseDevice.GetPosition(trace.LateralFacial);
+			MouseRightDownPosition = e.MouseDevice.GetPosition(trace.LateralFacial);
 			ModeLateralMoving = false;
 			ModeLateralRotating = false;
 			ModeLateralScaling = false;
@@ -1357,7 +1357,7 @@ namespace MelsaFen
 		private void LateralFacial_MouseLeftButtonDown(object sender, MouseEventArgs e)
 		{
 			Mouse.Capture(sender as IInputElement);
-			MouseLeftDownPosition = (Point)e.MouseDevice.GetPosition(trace.LateralFacial);
+			MouseLeftDownPosition = e.MouseDevice.GetPosition(trace.LateralFacial);
 			ModeLateralMoving = true;
 			ModeLateralRotating = false;
 			ModeLateralScaling = false;
@@ -1463,7 +1463,7 @@ namespace MelsaFen
 				// Children 0 (scale), 1 (rotate) and 2 (translate) must match the BoltonGrid's
 				// TransformGroup.
 				TransformGroup rendertransform = (TransformGroup)trace.BoltonStandard.BoltonGrid.RenderTransform;
-				Point p1 = (Point)e.MouseDevice.GetPosition(trace.BoltonStandard.BoltonGrid);
+				Point p1 = e.MouseDevice.GetPosition(trace.BoltonStandard.BoltonGrid);
 				TranslateTransform tt = rendertransform.Children[2] as TranslateTransform;
 				ScaleTransform st = rendertransform.Children[0] as ScaleTransform;
 				Point p2 = new Point(tt.X, tt.Y);  // point displaced by mouse from last up point
@@ -1472,13 +1472,13 @@ namespace MelsaFen
 				// The move delta is multiplied by the grid's scale; X1 is a fixed factor of
 				// 1.
 				trace.BoltonOffset = new Point((p1.X - MouseLeftDownPosition.X) * st.ScaleX * X1 + p2.X, (p1.Y - MouseLeftDownPosition.Y) * st.ScaleX * X1 + p2.Y);
-				rendertransform.Children[2] = (Transform)new TranslateTransform(trace.BoltonOffset.X, trace.BoltonOffset.Y);
+				rendertransform.Children[2] = new TranslateTransform(trace.BoltonOffset.X, trace.BoltonOffset.Y);
 				OnRaiseImageChanged(EventArgs.Empty);
 			}
 			else if (ModeBoltonScaling)
 			{
 				TransformGroup rendertransform = (TransformGroup)trace.BoltonStandard.BoltonGrid.RenderTransform;
-				Point p2 = (Point)e.MouseDevice.GetPosition(trace.BoltonStandard.BoltonGrid);
+				Point p2 = e.MouseDevice.GetPosition(trace.BoltonStandard.BoltonGrid);
 				// 400 local units of vertical drag change the scale by 1.0, clamped to 0.75–1.50.
 				// Dragging 40 down from 1.0 gives 1.1.
 				double ScaleYDisplacement = (p2.Y - MouseRightDownPreviousPosition.Y) / 400.0;
@@ -1493,7 +1493,7 @@ namespace MelsaFen
 					trace.BoltonScale = 1.50;
 				}
 
-				rendertransform.Children[0] = (Transform)new ScaleTransform(trace.BoltonScale, trace.BoltonScale, 0.0, 0.0);
+				rendertransform.Children[0] = new ScaleTransform(trace.BoltonScale, trace.BoltonScale, 0.0, 0.0);
 				OnRaiseImageChanged(EventArgs.Empty);
 				MouseRightDownPreviousPosition = p2;
 			}
@@ -1502,7 +1502,7 @@ namespace MelsaFen
 				TransformGroup rendertransform = (TransformGroup)trace.BoltonStandard.BoltonGrid.RenderTransform;
 				Point p1 = new Point(0, 0);
 				Point p3 = MouseRightDownPosition;
-				Point p2 = (Point)e.MouseDevice.GetPosition(trace.BoltonStandard.BoltonGrid);
+				Point p2 = e.MouseDevice.GetPosition(trace.BoltonStandard.BoltonGrid);
 				RotateTransform rt = rendertransform.Children[1] as RotateTransform;
 				Vector Vp2 = p2 - p1;
 				Vector Vp3 = p3 - p1;
@@ -1524,7 +1524,7 @@ namespace MelsaFen
 				double c = a12 * (180 / Math.PI); // convert from radians to degrees
 				c = c + rt.Angle;
 				trace.BoltonRotate = c;
-				rendertransform.Children[1] = (Transform)new RotateTransform(trace.BoltonRotate, 0, 0);
+				rendertransform.Children[1] = new RotateTransform(trace.BoltonRotate, 0, 0);
 				OnRaiseImageChanged(EventArgs.Empty);
 			}
 		}
@@ -1540,7 +1540,7 @@ namespace MelsaFen
 		private void BoltonStandard_MouseRightButtonDown(object sender, MouseButtonEventArgs e)
 		{
 			Mouse.Capture(sender as IInputElement);
-			MouseRightDownPosition = (Point)e.MouseDevice.GetPosition(trace.BoltonStandard.BoltonGrid);
+			MouseRightDownPosition = e.MouseDevice.GetPosition(trace.BoltonStandard.BoltonGrid);
 			ModeBoltonMoving = false;
 			ModeBoltonRotating = false;
 			ModeBoltonScaling = false;
@@ -1561,7 +1561,7 @@ namespace MelsaFen
 		private void BoltonStandard_MouseLeftButtonDown(object sender, MouseEventArgs e)
 		{
 			Mouse.Capture(sender as IInputElement);
-			MouseLeftDownPosition = (Point)e.MouseDevice.GetPosition(trace.BoltonStandard.BoltonGrid);
+			MouseLeftDownPosition = e.MouseDevice.GetPosition(trace.BoltonStandard.BoltonGrid);
 			ModeBoltonMoving = true;
 			ModeBoltonRotating = false;
 			ModeBoltonScaling = false;

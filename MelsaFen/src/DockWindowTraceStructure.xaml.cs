@@ -44,10 +44,10 @@ namespace MelsaFen {
 		/// selection is not left on the closing pane.
 		/// </summary>
 		void DockWindowTraceStructure_Closing(object sender, CancelSourceRoutedEventArgs e) {
-			Selector parent = (Selector)(DockWindowGroup)this.Parent;
+			Selector parent = (DockWindowGroup)this.Parent;
 			parent.SelectedIndex = 0;
-			((DockWindow)((Selector)(DockWindowGroup)this.Parent).SelectedItem).FocusContent();
-			ItemsControl theParent = (ItemsControl)(DockWindowGroup)this.Parent;
+			((DockWindow)((DockWindowGroup)this.Parent).SelectedItem).FocusContent();
+			ItemsControl theParent = (DockWindowGroup)this.Parent;
 			theParent.Items.Remove(this);
 		}
 

@@ -529,7 +529,7 @@ namespace MelsaFen
 					// "Occlusal Plane" gets a ManualPlane; every other type gets a
 					// CatmullRomSpline.
 					if (StructureType == "Occlusal Plane")
-						this._spline = (StructureShapeBase)new ManualPlane();
+						this._spline = new ManualPlane();
 					else
 						this._spline = new CatmullRomSpline();
 					_spline.StrokeThickness = App.strokethickness * App.structurecalibration / Calibration;
@@ -671,7 +671,7 @@ namespace MelsaFen
 			if (EditModePoint && editModePoint_MovingPoint)
 			{
 				Dirty = true;
-				Point marker = e.MouseDevice.GetPosition((IInputElement)thecanvas); ;
+				Point marker = e.MouseDevice.GetPosition(thecanvas); ;
 				_phantompoint.ChangePoint(0, marker);
 				ResetAllTextboxes();
 				ResetAllMarkers();
@@ -688,8 +688,8 @@ namespace MelsaFen
 			{
 				Dirty = true;
 				Point marker = new Point();
-				marker.X = tvlPointMoving ? _spline.GetPoint(editModePoint_pointIndex).X : e.MouseDevice.GetPosition((IInputElement)thecanvas).X;
-				marker.Y = thlPointMoving ? _spline.GetPoint(editModePoint_pointIndex).Y : e.MouseDevice.GetPosition((IInputElement)thecanvas).Y;
+				marker.X = tvlPointMoving ? _spline.GetPoint(editModePoint_pointIndex).X : e.MouseDevice.GetPosition(thecanvas).X;
+				marker.Y = thlPointMoving ? _spline.GetPoint(editModePoint_pointIndex).Y : e.MouseDevice.GetPosition(thecanvas).Y;
 				_spline.ChangePoint(editModePoint_pointIndex, marker);
 				ResetAllTextboxes();
 				ResetAllMarkers();

@@ -150,7 +150,7 @@ namespace MelsaFen
         #region Window and Application Code
         private void frmMain_Closed(object sender, EventArgs e)
         {
-            ((Application)DorvolorChildApplication.Current).Shutdown();
+            DorvolorChildApplication.Current.Shutdown();
         }
 
         private void frmMain_Closing(object sender, System.ComponentModel.CancelEventArgs e)
@@ -267,12 +267,12 @@ namespace MelsaFen
             if (SettingsWrapper.Default.MelsaFenSettings.DisplayStructures)
             {
                 zoomBrush.Visual = theDock.TheCanvas;
-                theOffset = (Vector)VisualTreeHelper.GetOffset(theDock.TheCanvas);
+                theOffset = VisualTreeHelper.GetOffset(theDock.TheCanvas);
             }
             else
             {
                 zoomBrush.Visual = theDock.TheImage;
-                theOffset = (Vector)VisualTreeHelper.GetOffset(theDock.TheImage);
+                theOffset = VisualTreeHelper.GetOffset(theDock.TheImage);
             }
 
             if (SettingsWrapper.Default.MelsaFenSettings.DisplayStructures)
@@ -310,7 +310,7 @@ namespace MelsaFen
         {
             // The superimposition dock always zooms its viewbox. zoomBrush.Visual is assigned to
             // it elsewhere, not in this overload.
-            var theOffset = (Vector)VisualTreeHelper.GetOffset(theDock.theViewBox);
+            var theOffset = VisualTreeHelper.GetOffset(theDock.theViewBox);
 
             if (SettingsWrapper.Default.MelsaFenSettings.DisplayStructures)
             {
@@ -632,7 +632,7 @@ namespace MelsaFen
                 xmlDocumentCopy.AppendChild(declaration);
 
                 // copying the analysis nodes, measurements without their children
-                var analysisNode = xmlDocumentCopy.AppendChild(xmlDocumentCopy.CreateElement("Analysis")) as XmlNode;
+                var analysisNode = xmlDocumentCopy.AppendChild(xmlDocumentCopy.CreateElement("Analysis"));
                 foreach (var domNode in analysisXml.SelectNodes("/Analysis/*").Cast<XmlNode>())
                 {
                     // Only Measurements is imported shallow, so the copy keeps the element and its

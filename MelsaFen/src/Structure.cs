@@ -584,32 +584,32 @@ namespace MelsaFen
 			{
 				if (tmpCount != 1 && _spline.GetPoint(1) == _spline.GetPoint(tmpCount))
 					continue;
-				IInputElement index = new Ellipse();
-				((Ellipse)index).Tag = tmpCount;
-				Landmark wo = IsPointLandmark(tmpCount);
-				if (wo != null)
+				Ellipse marker = new Ellipse();
+				marker.Tag = tmpCount;
+				Landmark landmark = IsPointLandmark(tmpCount);
+				if (landmark != null)
 				{
-					((Ellipse)index).Fill = App.MarkerFill;
-					((Ellipse)index).Stroke = App.MarkerStrokeLandmark;
-					((Ellipse)index).ToolTip = wo.Name;
+					marker.Fill = App.MarkerFill;
+					marker.Stroke = App.MarkerStrokeLandmark;
+					marker.ToolTip = landmark.Name;
 				}
 				else
 				{
-					((Ellipse)index).Fill = App.MarkerFill;
-					((Ellipse)index).Stroke = App.MarkerStroke;
+					marker.Fill = App.MarkerFill;
+					marker.Stroke = App.MarkerStroke;
 				}
-				((Ellipse)index).Width = App.markersize * App.structurecalibration / Calibration;
-				((Ellipse)index).Height = App.markersize * App.structurecalibration / Calibration;
-				((Ellipse)index).StrokeThickness = App.strokethickness * App.structurecalibration / Calibration;
-				((Ellipse)index).HorizontalAlignment = HorizontalAlignment.Center;
-				((Ellipse)index).VerticalAlignment = VerticalAlignment.Center;
-				((Ellipse)index).Visibility = showMarkers ? Visibility.Visible : Visibility.Hidden;
-				((Ellipse)index).MouseLeftButtonDown += Marker_MouseLeftButtonDown;
-				((Ellipse)index).MouseLeftButtonUp += Marker_MouseLeftButtonUp;
-				((Ellipse)index).MouseMove += Marker_MouseMove;
+				marker.Width = App.markersize * App.structurecalibration / Calibration;
+				marker.Height = App.markersize * App.structurecalibration / Calibration;
+				marker.StrokeThickness = App.strokethickness * App.structurecalibration / Calibration;
+				marker.HorizontalAlignment = HorizontalAlignment.Center;
+				marker.VerticalAlignment = VerticalAlignment.Center;
+				marker.Visibility = showMarkers ? Visibility.Visible : Visibility.Hidden;
+				marker.MouseLeftButtonDown += Marker_MouseLeftButtonDown;
+				marker.MouseLeftButtonUp += Marker_MouseLeftButtonUp;
+				marker.MouseMove += Marker_MouseMove;
 
-				((Ellipse)index).Tag = tmpCount;
-				this.markers.Add(tmpCount, (Ellipse)index);
+				marker.Tag = tmpCount;
+				this.markers.Add(tmpCount, marker);
 			}
 			if (this._phantompoint.GetPointCount() > 0)
 			{

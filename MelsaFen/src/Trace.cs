@@ -1268,12 +1268,12 @@ namespace MelsaFen
             Analysis = new Analysis(FrmAnalysisOptions.AnalysisNames[AnalysisName], App.XmlDocLookups, this,DataPath,FirstName,LastName,Gender,Timepoint,TimepointDate,DateOfBirth);
 
             // verify the loaded document is sufficient
-            var tmpopilast = "";
+            var missingLandmark = "";
             var Sufficient = true;
             // Each structure the analysis names must be in the static list. Every one of its
             // landmarks must be a plotted landmark of some traced structure, matched by exact key.
-            // The check stops at the first missing landmark of each structure, so tmpopilast names
-            // the last one found.
+            // The check stops at the first missing landmark of each structure, so missingLandmark
+            // names the last one found.
             foreach (string tmpString in Analysis.Structures)
             {
                 if (Structure.ByName(tmpString) == null)
@@ -1297,7 +1297,7 @@ namespace MelsaFen
                         }
                         if (!landmarkfound)
                         {
-                            tmpopilast = landmark.Value.Name;
+                            missingLandmark = landmark.Value.Name;
                             Sufficient = false;
                             break;
                         }
@@ -1314,7 +1314,7 @@ namespace MelsaFen
                 // flags.
                 if (displayWarning && !NewTrace)  // dont' display warning if this is a new trace, not displaying all aanlysis points for new traces should be normal 3.1.3
                 {
-                    MessageBox.Show("All the necessary landmarks have not been traced for the Analysis '" + AnalysisName + "'.  Missing landmark '" + tmpopilast + "'.","MelsaFen");
+                    MessageBox.Show("All the necessary landmarks have not been traced for the Analysis '" + AnalysisName + "'.  Missing landmark '" + missingLandmark + "'.","MelsaFen");
                 }
                 Analysis.AnalysisData.Clear(); // must call or the references will not get unlinked
                 Analysis.RemoveCanvas(TheCanvas);

@@ -392,17 +392,17 @@ namespace MelsaFen
                             ExecuteSlopeCalc(p1p2, ref p1p1, measurement.Planes[0].SlopeCalc);
 
                             //point set point followed by the end point for extending the line as a point
-                            Point day1 = GetPlanePoint(p1p1,p1p2,measurement.Planes[0].DrawExtend1);
-                            Point day2 = GetPlanePoint(p1p2, p1p1, measurement.Planes[0].DrawExtend2);
+                            Point p1d1 = GetPlanePoint(p1p1,p1p2,measurement.Planes[0].DrawExtend1);
+                            Point p1d2 = GetPlanePoint(p1p2, p1p1, measurement.Planes[0].DrawExtend2);
 
                             // Create the Line
                             Line myline = new Line();
                             myline.StrokeThickness = App.strokethickness * App.structurecalibration / thetrace.Calibration;
                             myline.Stroke = this.AnalysisColor;
-                            myline.X1 = day1.X;
-                            myline.Y1 = day1.Y;
-                            myline.X2 = day2.X;
-                            myline.Y2 = day2.Y;
+                            myline.X1 = p1d1.X;
+                            myline.Y1 = p1d1.Y;
+                            myline.X2 = p1d2.X;
+                            myline.Y2 = p1d2.Y;
                             DoubleCollection dashes = new DoubleCollection();
                             // Dash and gap are 0.5 mm each, converted to image pixels; with
                             // Calibration 0.1 mm per pixel that is 5 pixels. Stroke widths scale
@@ -657,17 +657,17 @@ namespace MelsaFen
                             {
                                 perpendicularslope = 100000000000;
                             }
-                            Point port = new Point(0, 0);
-                            // port lies at y = 0 on the perpendicular through p2p1. l1i and l2i
-                            // are where the parallels cross it, so the distance runs along that
-                            // perpendicular.
-                            port.X = (0 - p2p1.Y) / perpendicularslope + p2p1.X;
+                            Point perpendicularPoint = new Point(0, 0);
+                            // perpendicularPoint lies at y = 0 on the perpendicular through p2p1.
+                            // l1i and l2i are where the parallels cross it, so the distance runs along
+                            // that perpendicular.
+                            perpendicularPoint.X = (0 - p2p1.Y) / perpendicularslope + p2p1.X;
 
                             ExecuteSlopeCalc(l1p2, ref l1p1, "");
                             ExecuteSlopeCalc(l2p2, ref l2p1, "");
 
-                            Point l1i = LineIntersection(l1p1, l1p2, p2p1, port);
-                            Point l2i = LineIntersection(l2p1, l2p2, p2p1, port);
+                            Point l1i = LineIntersection(l1p1, l1p2, p2p1, perpendicularPoint);
+                            Point l2i = LineIntersection(l2p1, l2p2, p2p1, perpendicularPoint);
 
                             // Find the extensions of the plane
 
@@ -1464,8 +1464,8 @@ namespace MelsaFen
                         // through the landmark.
                         x_intercep = templandmark.X;
                     }
-                    Point trandparent = new Point(x_intercep, 0);
-                    Point finalx = LineIntersection(templandmark, trandparent, thepoint, thepoint2);
+                    Point xInterceptPoint = new Point(x_intercep, 0);
+                    Point finalx = LineIntersection(templandmark, xInterceptPoint, thepoint, thepoint2);
                     if (finalx != App.ZeroPoint)
                     {
                         return finalx;
@@ -1485,8 +1485,8 @@ namespace MelsaFen
                     {
                         y_intercep = templandmarky.Y;
                     }
-                    Point ytrangparent = new Point(0, y_intercep);
-                    Point finaly = LineIntersection(templandmarky, ytrangparent, thepoint, thepoint2);
+                    Point yInterceptPoint = new Point(0, y_intercep);
+                    Point finaly = LineIntersection(templandmarky, yInterceptPoint, thepoint, thepoint2);
                     if (finaly != App.ZeroPoint)
                     {
                         return finaly;

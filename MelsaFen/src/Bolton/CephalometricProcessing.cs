@@ -152,13 +152,13 @@ namespace MelsaFen.Bolton
                     FileStream fh = File.OpenRead(_filename);
                     if (fh != null)
                     {
-                        BinaryReader bw = new BinaryReader(fh);
+                        BinaryReader br = new BinaryReader(fh);
                         // A zero count means the outline format. Any other value is the count for
                         // the flat point format.
-                        _numPoints = bw.ReadInt64();
+                        _numPoints = br.ReadInt64();
                         if (_numPoints == 0)
                         {
-                            _numList = bw.ReadInt32();
+                            _numList = br.ReadInt32();
 
                             _pList = null;
 
@@ -168,12 +168,12 @@ namespace MelsaFen.Bolton
                             {
                                 // Point counts are stored as two bytes, matching the ushort
                                 // written on save.
-                                ushort np = bw.ReadUInt16();
+                                ushort np = br.ReadUInt16();
                                 Point[] points = new Point[np];
                                 for (int j = 0; j < np; j++)
                                 {
-                                    points[j].X = bw.ReadInt16();
-                                    points[j].Y = bw.ReadInt16();
+                                    points[j].X = br.ReadInt16();
+                                    points[j].Y = br.ReadInt16();
                                 }
                                 // Each new list is linked after the previous one, while pList
                                 // keeps the first list as the head.
@@ -188,17 +188,17 @@ namespace MelsaFen.Bolton
                         {
                             // The flat format stores the centre first, then every X, then every Y,
                             // rather than X,Y pairs.
-                            _xcenter = bw.ReadInt16();
-                            _ycenter = bw.ReadInt16();
+                            _xcenter = br.ReadInt16();
+                            _ycenter = br.ReadInt16();
                             _xcoords = new short[_numPoints];
                             _ycoords = new short[_numPoints];
                             for (int i = 0; i < _numPoints; i++)
                             {
-                                _xcoords[i] = bw.ReadInt16();
+                                _xcoords[i] = br.ReadInt16();
                             }
                             for (int i = 0; i < _numPoints; i++)
                             {
-                                _ycoords[i] = bw.ReadInt16();
+                                _ycoords[i] = br.ReadInt16();
                             }
                         }
                         fh.Close();
@@ -300,10 +300,10 @@ namespace MelsaFen.Bolton
                 System.Windows.Media.PointCollection pcol = new PointCollection();
                 for (int j = 0; j < tmp.numPts; j++)
                 {
-                    Point qqpoint = new Point();
-                    qqpoint.X = tmp.pts[j].X * ratio;
-                    qqpoint.Y = tmp.pts[j].Y * ratio;
-                    pcol.Add(qqpoint);
+                    Point point = new Point();
+                    point.X = tmp.pts[j].X * ratio;
+                    point.Y = tmp.pts[j].Y * ratio;
+                    pcol.Add(point);
                 }
                 nPolyline.Points = pcol;
                 BoltonGrid.Children.Add(nPolyline);

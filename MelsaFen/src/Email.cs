@@ -136,18 +136,18 @@ namespace MelsaFen
 				theMailItem.Body = "";
 
 				//create custom 'BASE' property
-				UserProperty proplocation = theMailItem.UserProperties.Add("VPBase", OlUserPropertyType.olText, Type.Missing, Type.Missing);
-				proplocation.Value = "0";
+				UserProperty propbase = theMailItem.UserProperties.Add("VPBase", OlUserPropertyType.olText, Type.Missing, Type.Missing);
+				propbase.Value = "0";
 
 				//create custom 'VPSQLSubgroup' property
-				UserProperty propslqsubgroup = theMailItem.UserProperties.Add("VPSQLSubgroup", OlUserPropertyType.olText, Type.Missing, Type.Missing);
+				UserProperty propsqlsubgroup = theMailItem.UserProperties.Add("VPSQLSubgroup", OlUserPropertyType.olText, Type.Missing, Type.Missing);
 				// These user properties tag the message for tracking. For example, a mPAID of 42
 				// gives VPSQLSubgroup "paid=42".
-				propslqsubgroup.Value = "paid=" + mPAID.ToString();
+				propsqlsubgroup.Value = "paid=" + mPAID.ToString();
 
 				//create custom 'VPUser' property
-				UserProperty propmasterpatientid = theMailItem.UserProperties.Add("VPUserID", OlUserPropertyType.olText, Type.Missing, Type.Missing);
-				propmasterpatientid.Value = mUserID.ToString();
+				UserProperty propuserid = theMailItem.UserProperties.Add("VPUserID", OlUserPropertyType.olText, Type.Missing, Type.Missing);
+				propuserid.Value = mUserID.ToString();
 
 				// Display(false) opens the message without blocking. Nothing is sent from here;
 				// the user sends it from Outlook.

@@ -347,7 +347,7 @@ namespace MelsaFen
         {
             
             string thePatData = "";
-            string theDataPath = "";
+            string theTracePath = "";
             string theiDataPath = "";
 
             // args[0] is the patient code and args[1] is the trace file within that patient's
@@ -363,7 +363,7 @@ namespace MelsaFen
                 App.PrimaryCode = App.args[0];
                 theiDataPath = Path.Combine(App.PathVpImaging, App.PrimaryCode);
                 thePatData = Path.Combine(theiDataPath, "patdata.xml");
-                theDataPath = Path.Combine(theiDataPath, App.args[1]);
+                theTracePath = Path.Combine(theiDataPath, App.args[1]);
             }
             // The folder path is given a trailing separator before it is passed to Load.
             if (!theiDataPath.EndsWith("\\")) theiDataPath += "\\";
@@ -383,7 +383,7 @@ namespace MelsaFen
             tmpDock.HideAnalysis += tmpDock_HideAnalysis;
             tmpDock.ResetToolbarButtons += tmpDock_ResetToolbarButtons;
 
-            tmpDock.Load(DockWindowGroupMain.ActualWidth, DockWindowGroupMain.ActualHeight, thePatData, theDataPath, theiDataPath);
+            tmpDock.Load(DockWindowGroupMain.ActualWidth, DockWindowGroupMain.ActualHeight, thePatData, theTracePath, theiDataPath);
 
             Lastname = tmpDock.trace.LastName;
             Firstname = tmpDock.trace.FirstName;
@@ -599,9 +599,9 @@ namespace MelsaFen
                 tmpDock.trace.SaveImages(App.AnalysisTempImageFilename, true, tmpDock.trace, AnalysisPath);
 
 
-                int numPages;
+                int lineCount;
                 int linesLeft;
-                int g;
+                int lastPage;
 
                 XmlDocument analysisXml = new XmlDocument();
                 // With no resolver, external DTDs and entities referenced by the analysis file are
@@ -643,7 +643,7 @@ namespace MelsaFen
                 }
 
 
-                g = 0;
+                lastPage = 0;
 
                 // collect the measurement nodes
                 var list = new List<object>();
@@ -668,33 +668,34 @@ namespace MelsaFen
                 }
 
                 // pre-processing before generating report
-                numPages = list.Count;
+                lineCount = list.Count;
 
-                // Forcing g = 0 and linesLeft = 0 yields exactly one page, holding the first 40
-                // lines, with no trace-overflow page added.
+                // Forcing lastPage = 0 and linesLeft = 0 yields exactly one page, holding the first
+                // 40 lines, with no trace-overflow page added.
                 if (onlyFirstPage)
                 {
-                    g = 0;
+                    lastPage = 0;
                     linesLeft = 0;
                 }
                 else
                 {
-                    // With numPages = 95 and 40 lines per page, g = 2 and linesLeft = 15, so the
-                    // loop below emits pages 0, 1 and 2. When the count is an exact multiple, for
-                    // example 80, g = 2 and linesLeft = 0, and page 2 gets no measurement lines.
-                    g = numPages / _linesPerPage;
-                    linesLeft = numPages - g * _linesPerPage;
+                    // With lineCount = 95 and 40 lines per page, lastPage = 2 and linesLeft = 15,
+                    // so the loop below emits pages 0, 1 and 2. When the count is an exact
+                    // multiple, for example 80, lastPage = 2 and linesLeft = 0, and page 2 gets no
+                    // measurement lines.
+                    lastPage = lineCount / _linesPerPage;
+                    linesLeft = lineCount - lastPage * _linesPerPage;
                 }
 
                 var factor = App.PrintTraceOnReport ? 0.6 : 1.0;
 
                 // When PrintTraceOnReport is set the threshold is 0.6 × 40 = 24 lines. With 70
-                // lines, g = 1 and linesLeft = 30, which is more than 24, so g becomes 2 and page
-                // 2 (Skip 80) carries only the trace. Without the trace the threshold is 40, which
-                // linesLeft (at most 39) never exceeds, so no page is added.
-                if (linesLeft > _linesPerPage * factor) g++; // not enough space left for printing the traces, print them on a new page
+                // lines, lastPage = 1 and linesLeft = 30, which is more than 24, so lastPage
+                // becomes 2 and page 2 (Skip 80) carries only the trace. Without the trace the
+                // threshold is 40, which linesLeft (at most 39) never exceeds, so no page is added.
+                if (linesLeft > _linesPerPage * factor) lastPage++; // not enough space left for printing the traces, print them on a new page
 
-                for (int i = 0; i <= g; i++)
+                for (int i = 0; i <= lastPage; i++)
                 {
                     var skipLines = i * _linesPerPage; // lines to skip for this page
                     var lines =
@@ -713,12 +714,12 @@ namespace MelsaFen
 
                     // The trace image goes only on the final page. This flag is set only on the
                     // last iteration, so earlier pages always get false.
-                    if (i == g && App.PrintTraceOnReport) printTraceOnLastPage = true;
+                    if (i == lastPage && App.PrintTraceOnReport) printTraceOnLastPage = true;
 
                     // IsLastPage marks the page whose DoneReport triggers CompileXpsDocs.
                     // Compilation therefore assumes the earlier pages have already added their
                     // files to App.xpsDocPaths by then.
-                    var reportWin = new frmReportAnalysis(xmlDocumentCopy, AnalysisPath, App.AnalysisTempImageFilename, printTraceOnLastPage) { IsLastPage = i == g };
+                    var reportWin = new frmReportAnalysis(xmlDocumentCopy, AnalysisPath, App.AnalysisTempImageFilename, printTraceOnLastPage) { IsLastPage = i == lastPage };
                     reportWin.DoneReport += ReportPage_Rendered;
                     reportWin.Show();                }
 
@@ -1860,15 +1861,15 @@ namespace MelsaFen
         private void lstAnalysisContextMenu_Copy(object sender, RoutedEventArgs e)
         {
             Mouse.OverrideCursor = Cursors.Wait;
-            String castToText = "";
+            String clipboardText = "";
             // Only the rows in the view are copied, which excludes the "None" rows. Each row
             // becomes one tab-separated line of abbreviation, value and range.
             foreach (AnalysisDataStruct data in lstAnalysis.Items)
             {
-                castToText += data.Abbr + "\t" + data.Value + "\t" + data.RangeOutput + Environment.NewLine;
+                clipboardText += data.Abbr + "\t" + data.Value + "\t" + data.RangeOutput + Environment.NewLine;
             }
 
-            Clipboard.SetText(castToText);
+            Clipboard.SetText(clipboardText);
             Mouse.OverrideCursor = Cursors.Arrow;
         }
 

@@ -74,11 +74,11 @@ namespace MelsaFen {
             this.Show();
             // The source pane's patient label, image toggles and structure selection are saved,
             // changed for capture and restored below. The label stays hidden until layout is done.
-            Visibility vTemp = windowSI.lblPatientInfo.Visibility;
+            Visibility savedLabelVisibility = windowSI.lblPatientInfo.Visibility;
             windowSI.lblPatientInfo.Visibility = Visibility.Hidden;
-            bool bTemp = windowSI.ShowCeph;
-            bool ftemp = windowSI.ShowLateralFacial;
-            DockWindowSuperImposition.showStructures showTemo = windowSI.ShowStructure;
+            bool savedShowCeph = windowSI.ShowCeph;
+            bool savedShowLateralFacial = windowSI.ShowLateralFacial;
+            DockWindowSuperImposition.showStructures savedShowStructure = windowSI.ShowStructure;
             windowSI.ShowCeph = false;
             windowSI.ShowLateralFacial = false;
             windowSI.UpdateDisplayedImages();
@@ -86,14 +86,14 @@ namespace MelsaFen {
             windowSI.ShowStructure = DockWindowSuperImposition.showStructures.All;
             // The three captures of the same grid differ only in structure selection. The flag is
             // true when neither the ceph nor the lateral facial image was shown.
-            BitmapSource bmpA=App.GetBitmap(windowSI.TheGrid, dpiX, dpiY, realPrintWidth, realPrintHeight, !(bTemp | ftemp),"Craniofacial");
+            BitmapSource bmpA=App.GetBitmap(windowSI.TheGrid, dpiX, dpiY, realPrintWidth, realPrintHeight, !(savedShowCeph | savedShowLateralFacial),"Craniofacial");
             windowSI.ShowStructure = DockWindowSuperImposition.showStructures.Mandible;
-            BitmapSource bmpM=App.GetBitmap(windowSI.TheGrid, dpiX, dpiY, realPrintWidth, realPrintHeight, !(bTemp | ftemp),"Mandible");
+            BitmapSource bmpM=App.GetBitmap(windowSI.TheGrid, dpiX, dpiY, realPrintWidth, realPrintHeight, !(savedShowCeph | savedShowLateralFacial),"Mandible");
             windowSI.ShowStructure = DockWindowSuperImposition.showStructures.Maxilla;
-            BitmapSource bmpx=App.GetBitmap(windowSI.TheGrid, dpiX, dpiY, realPrintWidth, realPrintHeight, !(bTemp | ftemp),"Maxillary");
-            windowSI.ShowCeph = bTemp;
-            windowSI.ShowLateralFacial = ftemp;
-            windowSI.ShowStructure = showTemo;
+            BitmapSource bmpx=App.GetBitmap(windowSI.TheGrid, dpiX, dpiY, realPrintWidth, realPrintHeight, !(savedShowCeph | savedShowLateralFacial),"Maxillary");
+            windowSI.ShowCeph = savedShowCeph;
+            windowSI.ShowLateralFacial = savedShowLateralFacial;
+            windowSI.ShowStructure = savedShowStructure;
             windowSI.UpdateDisplayedImages();
             this.Width = totalWidth;
             this.Height = totalHeight;
@@ -117,7 +117,7 @@ namespace MelsaFen {
             lblPatientInfo.Content = captionText;
             // Layout is forced so the sizes apply before the caller prints or renders the window.
             this.UpdateLayout();
-            windowSI.lblPatientInfo.Visibility = vTemp;
+            windowSI.lblPatientInfo.Visibility = savedLabelVisibility;
         }
     }
 }

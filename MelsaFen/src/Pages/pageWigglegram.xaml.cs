@@ -85,20 +85,20 @@ namespace MelsaFen.Pages
             double canvaswidth = canvasWiggleGram.ActualWidth;
             // Each row gets an equal share of the height, with half a row left over. For example,
             // 9 rows on 950 px gives 100 px per row.
-            double canvasheight = canvasWiggleGram.ActualHeight / (AnalysisDataStructs.Count + .5);
+            double rowheight = canvasWiggleGram.ActualHeight / (AnalysisDataStructs.Count + .5);
             AnalysisDataStruct prevstruct = null;
 
             foreach (var kvp in AnalysisDataStructs)
             {
                 AnalysisDataStruct theStruct = kvp.Value;
-                double roundingfactor, startpoint, endpoint;
+                double span, startpoint, endpoint;
 
                 //do things that relate to meanline, gridlines and observationline
                 if (theStruct.SD == 0.0)
                 {
                     // With no SD, the window is a fixed 100 units centred on the mean. Spacer rows
                     // (mean 0) therefore span -50 to 50.
-                    roundingfactor = 100;
+                    span = 100;
                     startpoint = theStruct.Mean - 50;
                     endpoint = theStruct.Mean + 50;
                 }
@@ -106,24 +106,24 @@ namespace MelsaFen.Pages
                 {
                     // Otherwise the window is ±5 SD. For example, mean 80 and SD 3 give 65 to 95,
                     // and a span of 30 units across the canvas width.
-                    roundingfactor = theStruct.SD * 10;
+                    span = theStruct.SD * 10;
                     startpoint = theStruct.Mean - theStruct.SD * 5;
                     endpoint = theStruct.Mean + theStruct.SD * 5;
                 }
-                double scalefactor = canvaswidth / roundingfactor;
+                double scalefactor = canvaswidth / span;
                 // If the span is so small that the scale overflows, the row falls back to a -1 to
                 // 1 window.
                 if (double.IsInfinity(scalefactor))
                 {
-                    roundingfactor = 2.0;
-                    scalefactor = canvaswidth / roundingfactor;
+                    span = 2.0;
+                    scalefactor = canvaswidth / span;
                     startpoint = -1.0;
                     endpoint = 1.0;
                 }
 
                 // The row's baseline sits 0.55 of a row below the top of its slot. With 100 px
                 // rows, row 1 is at 55 and row 2 at 155.
-                double baseline = (index - .45) * canvasheight;
+                double baseline = (index - .45) * rowheight;
 
                 // Spacer rows get no baseline, labels or ticks, but they still take a slot and
                 // take part in the connecting lines.
@@ -154,23 +154,23 @@ namespace MelsaFen.Pages
                     double gapfactor;
                     // Picks the largest step that still gives at least 5 ticks across the window.
                     // A span of 30 gives 5, and a span of 100 gives 20.
-                    if (roundingfactor / 100 >= 5)
+                    if (span / 100 >= 5)
                         gapfactor = 100;
-                    else if (roundingfactor / 80 >= 5)
+                    else if (span / 80 >= 5)
                         gapfactor = 80;
-                    else if (roundingfactor / 60 >= 5)
+                    else if (span / 60 >= 5)
                         gapfactor = 60;
-                    else if (roundingfactor / 40 >= 5)
+                    else if (span / 40 >= 5)
                         gapfactor = 40;
-                    else if (roundingfactor / 20 >= 5)
+                    else if (span / 20 >= 5)
                         gapfactor = 20;
-                    else if (roundingfactor / 10 >= 5)
+                    else if (span / 10 >= 5)
                         gapfactor = 10;
-                    else if (roundingfactor / 5 >= 5)
+                    else if (span / 5 >= 5)
                         gapfactor = 5;
-                    else if (roundingfactor / 2 >= 5)
+                    else if (span / 2 >= 5)
                         gapfactor = 2;
-                    else if (roundingfactor == 0.0)
+                    else if (span == 0.0)
                         gapfactor = 0;
                     else
                         gapfactor = 1;
@@ -188,8 +188,8 @@ namespace MelsaFen.Pages
                         intervalmarker.Text = interval.ToString();
                         // Skips ticks within half a step of the centre so they do not overlap the
                         // mean label.
-                        if (interval - startpoint <= roundingfactor / 2 - gapfactor / 2 ||
-                            interval - startpoint >= roundingfactor / 2 + gapfactor / 2)
+                        if (interval - startpoint <= span / 2 - gapfactor / 2 ||
+                            interval - startpoint >= span / 2 + gapfactor / 2)
                         {
                             canvasWiggleGram.Children.Add(intervalmarker);
                             double intervalposition = (interval - startpoint) * scalefactor - GetTextWidth(intervalmarker) / 2;
@@ -201,7 +201,7 @@ namespace MelsaFen.Pages
                             intervalline.X1 = (interval - startpoint) * scalefactor;
                             intervalline.X2 = (interval - startpoint) * scalefactor;
                             // Tick marks rise one eighth of a row above the baseline.
-                            intervalline.Y1 = baseline - canvasheight / 8;
+                            intervalline.Y1 = baseline - rowheight / 8;
                             intervalline.Y2 = baseline;
                             canvasWiggleGram.Children.Add(intervalline);
                         }
@@ -209,31 +209,31 @@ namespace MelsaFen.Pages
                 }
                 // Moves up to the previous row's baseline, so the lines below run from the
                 // previous row (Y1) down to this row (Y2).
-                baseline -= canvasheight;
+                baseline -= rowheight;
 
                 // Repeats the window calculation for the previous row, including the overflow
                 // fallback. Both rows must be scaled the same way they were drawn.
                 if (prevstruct != null)
                 {
-                    double prevstartpoint, prevendpoint, prevroundingfactor;
+                    double prevstartpoint, prevendpoint, prevspan;
                     //Draw direction line
                     if (prevstruct.SD == 0.0)
                     {
-                        prevroundingfactor = 100;
+                        prevspan = 100;
                         prevstartpoint = prevstruct.Mean - 50;
                         prevendpoint = prevstruct.Mean + 50;
                     }
                     else
                     {
-                        prevroundingfactor = prevstruct.SD * 10;
+                        prevspan = prevstruct.SD * 10;
                         prevstartpoint = prevstruct.Mean - prevstruct.SD * 5;
                         prevendpoint = prevstruct.Mean + prevstruct.SD * 5;
                     }
-                    double prevscalefactor = canvaswidth / prevroundingfactor;
+                    double prevscalefactor = canvaswidth / prevspan;
                     if (double.IsInfinity(prevscalefactor))
                     {
-                        prevroundingfactor = 2.0;
-                        prevscalefactor = canvaswidth / prevroundingfactor;
+                        prevspan = 2.0;
+                        prevscalefactor = canvaswidth / prevspan;
                         prevstartpoint = -1.0;
                         prevendpoint = 1.0;
                     }
@@ -244,7 +244,7 @@ namespace MelsaFen.Pages
                     unitline.X1 = canvaswidth/2;
                     unitline.X2 = canvaswidth / 2;
                     unitline.Y1 = baseline;
-                    unitline.Y2 = baseline + canvasheight;
+                    unitline.Y2 = baseline + rowheight;
                     canvasWiggleGram.Children.Add(unitline);
 
                     // The window centre is at half the span, so centre plus SD marks +1 SD. Where
@@ -252,19 +252,19 @@ namespace MelsaFen.Pages
                     unitline = new Line();
                     unitline.StrokeThickness = 1;
                     unitline.Stroke = System.Windows.Media.Brushes.Gray;
-                    unitline.X1 = (prevroundingfactor / 2 + prevstruct.SD) * prevscalefactor;
-                    unitline.X2 = (roundingfactor / 2 + theStruct.SD) * scalefactor;
+                    unitline.X1 = (prevspan / 2 + prevstruct.SD) * prevscalefactor;
+                    unitline.X2 = (span / 2 + theStruct.SD) * scalefactor;
                     unitline.Y1 = baseline;
-                    unitline.Y2 = baseline + canvasheight;
+                    unitline.Y2 = baseline + rowheight;
                     canvasWiggleGram.Children.Add(unitline);
 
                     unitline = new Line();
                     unitline.StrokeThickness = 1;
                     unitline.Stroke = System.Windows.Media.Brushes.Gray;
-                    unitline.X1 = (prevroundingfactor / 2 - prevstruct.SD) * prevscalefactor;
-                    unitline.X2 = (roundingfactor / 2 - theStruct.SD) * scalefactor;
+                    unitline.X1 = (prevspan / 2 - prevstruct.SD) * prevscalefactor;
+                    unitline.X2 = (span / 2 - theStruct.SD) * scalefactor;
                     unitline.Y1 = baseline;
-                    unitline.Y2 = baseline + canvasheight;
+                    unitline.Y2 = baseline + rowheight;
                     canvasWiggleGram.Children.Add(unitline);
                                         
                     // The red line joins the actual values. Values beyond the window land outside
@@ -275,7 +275,7 @@ namespace MelsaFen.Pages
                     unitline.X1 = (prevstruct.Value - prevstartpoint) * prevscalefactor;
                     unitline.X2 = (theStruct.Value - startpoint) * scalefactor; 
                     unitline.Y1 = baseline;
-                    unitline.Y2 = baseline + canvasheight;
+                    unitline.Y2 = baseline + rowheight;
                     canvasWiggleGram.Children.Add(unitline);
                 }
 

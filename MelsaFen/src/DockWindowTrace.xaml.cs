@@ -1666,7 +1666,7 @@ namespace MelsaFen
 			{
 				if (ImageViewed == "LateralCeph")
 				{
-					ShowLaterFacial();
+					ShowLateralFacial();
 					App.TheFrmMain.cmdMoveResize.IsEnabled = true;
 					App.TheFrmMain.cmdMoveResize.IsCheckable = true;
 					App.TheFrmMain.cmdMoveResize.IsChecked = false;
@@ -1720,7 +1720,7 @@ namespace MelsaFen
 			}
 		}
 
-		public void ShowLaterFacial()
+		public void ShowLateralFacial()
 		{
 			trace.DisplayLateralFacial();
 			ImageViewed = "LateralFacial";

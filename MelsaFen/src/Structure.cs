@@ -308,8 +308,7 @@ namespace MelsaFen
 			else if (LandmarksNonPlotted.ContainsKey(name))
 			{
 				int LPindex = LandmarksNonPlotted[name];
-				Point newpoint = _spline.GetPoint(LPindex);
-				return newpoint;
+				return _spline.GetPoint(LPindex);
 			}
 			return new Point(0, 0);
 		}

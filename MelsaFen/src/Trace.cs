@@ -105,8 +105,7 @@ namespace MelsaFen
 
             try
             {
-                BitmapImage tmpImage = App.GetBitmapImage(PathLateralCeph);
-                ImageLateralCeph = tmpImage;
+                ImageLateralCeph = App.GetBitmapImage(PathLateralCeph);
             }
             catch (Exception exc)
             {
@@ -119,8 +118,7 @@ namespace MelsaFen
      
             try
             {
-                BitmapImage tmpImage = App.GetBitmapImage(PathLateralFrontal);
-                ImageLateralFacial = tmpImage;
+                ImageLateralFacial = App.GetBitmapImage(PathLateralFrontal);
             }
             catch (Exception exc)
             {

@@ -1310,7 +1310,7 @@ namespace MelsaFen
             {
                 // An insufficient analysis is always discarded. Only the warning depends on the
                 // flags.
-                if (displayWarning && !NewTrace)  // dont' display warning if this is a new trace, not displaying all aanlysis points for new traces should be normal 3.1.3
+                if (displayWarning && !NewTrace)  // dont' display warning if this is a new trace, not displaying all aanlysis points for new traces should be normal
                 {
                     MessageBox.Show("All the necessary landmarks have not been traced for the Analysis '" + AnalysisName + "'.  Missing landmark '" + missingLandmark + "'.","MelsaFen");
                 }

@@ -250,7 +250,7 @@ namespace ImagingLibrary
             // trimmed, so it is the current item.
             if (!isPhysicalImageAltered && HistoryItems.Count > 0)
             {
-                var prev = (EditingHistoryItem)HistoryItems.Last();
+                var prev = HistoryItems.Last();
                 sharedTempImagePath = prev.TemporaryImagePath;
             }
 

@@ -81,7 +81,7 @@ namespace ImagingLibrary
             int angle = (int) (angleInDegrees * 100.0) % 36000;
             using (RasterImage rasterImage = RasterImageMediaConverter.ConvertTo(originalSource, RasterImageMediaConverterToFlags.None))
             {
-                RotateCommand command = new RotateCommand((int)((int) angle), RotateCommandFlags.Resize, Leadtools.RasterColor.FromGdiPlusColor(System.Drawing.Color.White));
+                RotateCommand command = new RotateCommand(angle, RotateCommandFlags.Resize, Leadtools.RasterColor.FromGdiPlusColor(System.Drawing.Color.White));
                 command.Run(rasterImage);
 
                 BitmapSource output = RasterImageMediaConverter.ConvertFrom(rasterImage, RasterImageMediaConverterFromFlags.None) as BitmapSource;

@@ -371,8 +371,7 @@ namespace ImagingLibrary
         {
             get
             {
-                Point o = CenterOffsetFactor;
-                return new Point(o.X + VirtualOffsetFactor.X + VisualOffsetFactor.X, CenterOffsetFactor.Y + VirtualOffsetFactor.Y + VisualOffsetFactor.Y);
+                return new Point(CenterOffsetFactor.X + VirtualOffsetFactor.X + VisualOffsetFactor.X, CenterOffsetFactor.Y + VirtualOffsetFactor.Y + VisualOffsetFactor.Y);
             }
         }
 

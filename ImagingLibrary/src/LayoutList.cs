@@ -550,10 +550,8 @@ namespace ImagingLibrary
             int order = Convert.ToInt32(row["itOrder"]);
             bool isExternal = Convert.ToBoolean(row["itIsExternal"]);
 
-            ImageType imageType = new ImageType(id, name, smWidth, smHeight, lgWidth, lgHeight, isFacial, isXray,
+            return new ImageType(id, name, smWidth, smHeight, lgWidth, lgHeight, isFacial, isXray,
                 isMirror, isFlip, rotation, isLogo, bytes, isDefault, isInactive, order, isExternal);
-
-            return imageType;
         }
 
         #region Gridlines

@@ -65,12 +65,10 @@ namespace ImagingLibrary
             {
                 RotateTransform transform = new RotateTransform(angleInDegrees, originalSource.PixelWidth / 2.0, originalSource.PixelHeight / 2.0);
                 TransformedBitmap b2 = new TransformedBitmap(originalSource, transform);
-                BitmapFrame bf = BitmapFrame.Create(b2, null, originalSource.Metadata as BitmapMetadata, originalSource.ColorContexts);
-                return bf;
+                return BitmapFrame.Create(b2, null, originalSource.Metadata as BitmapMetadata, originalSource.ColorContexts);
             }
 
-            BitmapFrame output = BitmapFrame.Create(Rotate((BitmapSource)originalSource, (double)angleInDegrees), null, originalSource.Metadata as BitmapMetadata, originalSource.ColorContexts);
-            return output;
+            return BitmapFrame.Create(Rotate((BitmapSource)originalSource, (double)angleInDegrees), null, originalSource.Metadata as BitmapMetadata, originalSource.ColorContexts);
         }
 
         public static BitmapSource Rotate(BitmapSource originalSource, double angleInDegrees)
@@ -90,8 +88,7 @@ namespace ImagingLibrary
                 // frame comes back as a frame.
                 if (originalSource is System.Windows.Media.Imaging.BitmapFrame)
                 {
-                    BitmapFrame newOutput = BitmapFrame.Create(output, null, originalSource.Metadata as BitmapMetadata, (originalSource as System.Windows.Media.Imaging.BitmapFrame).ColorContexts);
-                    return newOutput;
+                    return BitmapFrame.Create(output, null, originalSource.Metadata as BitmapMetadata, (originalSource as System.Windows.Media.Imaging.BitmapFrame).ColorContexts);
                 }
 
                 return output;
@@ -122,9 +119,7 @@ namespace ImagingLibrary
                     output = new ColorConvertedBitmap(output, new ColorContext(output.Format), new ColorContext(output.Format), PixelFormats.Bgr32);
                 }
 
-                BitmapFrame bf = BitmapFrame.Create(output, null, originalSource.Metadata as BitmapMetadata, originalSource.ColorContexts);
-
-                return bf;
+                return BitmapFrame.Create(output, null, originalSource.Metadata as BitmapMetadata, originalSource.ColorContexts);
             }
         }
 
@@ -153,8 +148,7 @@ namespace ImagingLibrary
 
                 BitmapSource output = RasterImageMediaConverter.ConvertFrom(rasterImage, RasterImageMediaConverterFromFlags.None) as BitmapSource;
 
-                BitmapFrame bf = BitmapFrame.Create(output, null, originalSource.Metadata as BitmapMetadata, originalSource.ColorContexts);
-                return bf;
+                return BitmapFrame.Create(output, null, originalSource.Metadata as BitmapMetadata, originalSource.ColorContexts);
             }
         } 
 
@@ -185,8 +179,7 @@ namespace ImagingLibrary
 
                         BitmapSource output = RasterImageMediaConverter.ConvertFrom(rasterImage, RasterImageMediaConverterFromFlags.None) as BitmapSource;
 
-                        BitmapFrame bf = BitmapFrame.Create(output, null, originalSource.Metadata as BitmapMetadata, originalSource.ColorContexts);
-                        return bf;
+                        return BitmapFrame.Create(output, null, originalSource.Metadata as BitmapMetadata, originalSource.ColorContexts);
                     }
                 }
                 catch (OutOfMemoryException)
@@ -220,8 +213,7 @@ namespace ImagingLibrary
 
                         BitmapSource output = RasterImageMediaConverter.ConvertFrom(rasterImage, RasterImageMediaConverterFromFlags.None) as BitmapSource;
 
-                        BitmapFrame bf = BitmapFrame.Create(output, null, originalSource.Metadata as BitmapMetadata, originalSource.ColorContexts);
-                        return bf;
+                        return BitmapFrame.Create(output, null, originalSource.Metadata as BitmapMetadata, originalSource.ColorContexts);
                     }
                 }
                 catch (OutOfMemoryException)
@@ -258,8 +250,7 @@ namespace ImagingLibrary
                     BitmapSource output = RasterImageMediaConverter.ConvertFrom(rasterImage, RasterImageMediaConverterFromFlags.None) as BitmapSource;
                     rasterImage.Dispose();
 
-                    BitmapFrame bf = BitmapFrame.Create(output, null, originalSource.Metadata as BitmapMetadata, originalSource.ColorContexts);
-                    return bf;
+                    return BitmapFrame.Create(output, null, originalSource.Metadata as BitmapMetadata, originalSource.ColorContexts);
                 }
                 catch (OutOfMemoryException)
                 {
@@ -292,8 +283,7 @@ namespace ImagingLibrary
 
                         BitmapSource output = RasterImageMediaConverter.ConvertFrom(rasterImage, RasterImageMediaConverterFromFlags.None) as BitmapSource;
 
-                        BitmapFrame bf = BitmapFrame.Create(output, null, originalSource.Metadata as BitmapMetadata, originalSource.ColorContexts);
-                        return bf;
+                        return BitmapFrame.Create(output, null, originalSource.Metadata as BitmapMetadata, originalSource.ColorContexts);
                     }
                 }
                 catch (OutOfMemoryException)
@@ -327,8 +317,7 @@ namespace ImagingLibrary
 
                         BitmapSource output = RasterImageMediaConverter.ConvertFrom(rasterImage, RasterImageMediaConverterFromFlags.None) as BitmapSource;
 
-                        BitmapFrame bf = BitmapFrame.Create(output, null, originalSource.Metadata as BitmapMetadata, originalSource.ColorContexts);
-                        return bf;
+                        return BitmapFrame.Create(output, null, originalSource.Metadata as BitmapMetadata, originalSource.ColorContexts);
                     }
                 }
                 catch (OutOfMemoryException)
@@ -396,8 +385,7 @@ namespace ImagingLibrary
 
                 output = RasterImageMediaConverter.ConvertFrom(rasterImage, RasterImageMediaConverterFromFlags.None) as BitmapSource;
 
-                BitmapFrame bf = BitmapFrame.Create(output, null, workbook.WorkingImage.Metadata as BitmapMetadata, workbook.WorkingImage.ColorContexts);
-                return bf;
+                return BitmapFrame.Create(output, null, workbook.WorkingImage.Metadata as BitmapMetadata, workbook.WorkingImage.ColorContexts);
                 
             }
         }
@@ -425,8 +413,7 @@ namespace ImagingLibrary
 
                 BitmapSource output = RasterImageMediaConverter.ConvertFrom(rasterImage, RasterImageMediaConverterFromFlags.None) as BitmapSource;
 
-                BitmapFrame bf = BitmapFrame.Create(output, null, originalSource.Metadata as BitmapMetadata, originalSource.ColorContexts);
-                return bf;
+                return BitmapFrame.Create(output, null, originalSource.Metadata as BitmapMetadata, originalSource.ColorContexts);
             }
         }
 
@@ -463,8 +450,7 @@ namespace ImagingLibrary
 
                 BitmapSource output = RasterImageMediaConverter.ConvertFrom(rasterImage, RasterImageMediaConverterFromFlags.None) as BitmapSource;
 
-                BitmapFrame bf = BitmapFrame.Create(output, null, originalSource.Metadata as BitmapMetadata, originalSource.ColorContexts);
-                return bf;
+                return BitmapFrame.Create(output, null, originalSource.Metadata as BitmapMetadata, originalSource.ColorContexts);
             }
         }
 
@@ -478,8 +464,7 @@ namespace ImagingLibrary
 
                 BitmapSource output = RasterImageMediaConverter.ConvertFrom(rasterImage, RasterImageMediaConverterFromFlags.None) as BitmapSource;
 
-                BitmapFrame bf = BitmapFrame.Create(output, null, originalSource.Metadata as BitmapMetadata, originalSource.ColorContexts);
-                return bf;
+                return BitmapFrame.Create(output, null, originalSource.Metadata as BitmapMetadata, originalSource.ColorContexts);
             }
         }
 
@@ -524,8 +509,7 @@ namespace ImagingLibrary
                 }
 
                 newImage.Dispose();
-                BitmapFrame bf = BitmapFrame.Create(output, null, originalSource.Metadata as BitmapMetadata, originalSource.ColorContexts);
-                return bf;
+                return BitmapFrame.Create(output, null, originalSource.Metadata as BitmapMetadata, originalSource.ColorContexts);
             }
         }
 
@@ -819,9 +803,7 @@ namespace ImagingLibrary
 
             // Directory, code, two-digit time point, ".I", then two-digit mapped type. For
             // example, code AB12 at time point 3 with mapped type 13 gives dir\AB1203.I13.
-            string path = dolphinDir + "\\" + primaryCode + timePoint.Id.ToString("00") + ".I" + dolphinImgTypeId.ToString("00");
-
-            return path;
+            return dolphinDir + "\\" + primaryCode + timePoint.Id.ToString("00") + ".I" + dolphinImgTypeId.ToString("00");
         }
 
         /// <summary>

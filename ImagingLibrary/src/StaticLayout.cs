@@ -241,8 +241,7 @@ namespace ImagingLibrary
         {
             if (this.LayoutItems == null) return null;
             // Returns the first match by Id; items in the list with a null ImageType are skipped.
-            StaticLayoutItem item = LayoutItems.Find(delegate (StaticLayoutItem li) { return li.ImageType != null && li.ImageType.Id == imageType.Id; });
-            return item;
+            return LayoutItems.Find(delegate (StaticLayoutItem li) { return li.ImageType != null && li.ImageType.Id == imageType.Id; });
         }
 
         public override List<Dorvolor.DataTypes.ImagingClasses.ImageType> GetImageTypes()

@@ -85,24 +85,24 @@ namespace ImagingLibrary
 
                         // The relation name must match the one in the XML schema.
                         var itemRows = row.GetChildRows("Layout2StaticItem");
-                        foreach (var koRow in itemRows)
+                        foreach (var itemRow in itemRows)
                         {
                             StaticLayoutItem item = new StaticLayoutItem();
-                            item.Id = (int)koRow["isiid"];
-                            item.Row = (int)koRow["isiRow"];
-                            item.Column = (int)koRow["isiColumn"];
-                            item.RowSpan = (int)koRow["isiRowSpan"];
-                            item.ColumnSpan = (int)koRow["isiColumnSpan"];
-                            item.ImportOrder = (int)koRow["isiImportOrder"];
+                            item.Id = (int)itemRow["isiid"];
+                            item.Row = (int)itemRow["isiRow"];
+                            item.Column = (int)itemRow["isiColumn"];
+                            item.RowSpan = (int)itemRow["isiRowSpan"];
+                            item.ColumnSpan = (int)itemRow["isiColumnSpan"];
+                            item.ImportOrder = (int)itemRow["isiImportOrder"];
                             // A missing default time point becomes 0.
-                            item.DefaultTimePointId = koRow["isiDefaultTimePoint"] is DBNull ? 0 : Convert.ToInt32(koRow["isiDefaultTimePoint"]);
-                            item.ItemType = (StaticLayoutItemType)(int)koRow["isiItemType"];
-                            item.StaticWidthPercent = (int)koRow["isiAbsoluteWidth"];
-                            item.StaticHeightPercent = (int)koRow["isiAbsoluteHeight"];
-                            item.IsLogoCaptionDisabled = Convert.ToBoolean(koRow["isiLogoCaptionDisabled"]);
+                            item.DefaultTimePointId = itemRow["isiDefaultTimePoint"] is DBNull ? 0 : Convert.ToInt32(itemRow["isiDefaultTimePoint"]);
+                            item.ItemType = (StaticLayoutItemType)(int)itemRow["isiItemType"];
+                            item.StaticWidthPercent = (int)itemRow["isiAbsoluteWidth"];
+                            item.StaticHeightPercent = (int)itemRow["isiAbsoluteHeight"];
+                            item.IsLogoCaptionDisabled = Convert.ToBoolean(itemRow["isiLogoCaptionDisabled"]);
 
                             // A missing image type becomes -1 before the lookup below.
-                            int imageTypeId = koRow["isiITid"]is DBNull ? -1 : Convert.ToInt32(koRow["isiITid"]);
+                            int imageTypeId = itemRow["isiITid"]is DBNull ? -1 : Convert.ToInt32(itemRow["isiITid"]);
                             // An image cell on a print layout keeps a blank ImageType rather than
                             // null, so the null test below does not catch it.
                             if (imageTypeId == -1 && item.ItemType == StaticLayoutItemType.Image && ((StaticLayout)layout).IsImagePrintLayout)
@@ -121,12 +121,12 @@ namespace ImagingLibrary
                             // The font name is kept only for non-image cells and logo images. A
                             // DBNull font reads here as an empty string, not null.
                             if (item.ItemType != StaticLayoutItemType.Image || (item.ImageType != null && item.ImageType.IsLogo == true))
-                                item.FontFamilyName = koRow["isiFontName"].ToString();
+                                item.FontFamilyName = itemRow["isiFontName"].ToString();
 
-                            item.TextAlignment = (TextAlignment)(int)koRow["isiTextAlignment"];
+                            item.TextAlignment = (TextAlignment)(int)itemRow["isiTextAlignment"];
                             // A DBNull caption also reads as an empty string; ToXml turns empty
                             // text back into DBNull.
-                            item.CustomText = koRow["isiCustomText"].ToString();
+                            item.CustomText = itemRow["isiCustomText"].ToString();
 
                             ((StaticLayout)layout).LayoutItems.Add(item);
                         }

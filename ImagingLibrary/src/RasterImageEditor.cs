@@ -729,14 +729,14 @@ namespace ImagingLibrary
             RasterImage rasterImage;
             if (imageFormat == ImageFormat.Small)
             {
-                CodecsThumbnailOptions chix = CodecsThumbnailOptions.Default;
+                CodecsThumbnailOptions thumbnailOptions = CodecsThumbnailOptions.Default;
                 // This is turned off so no stamp is added to the thumbnail; the thumbnail is
                 // resampled and keeps its aspect ratio.
-                chix.LoadStamp = false; //<--- This will automatically include a timestamp on the thumbnail if certain iptc headers exist (created via photoshop?)
-                chix.Resample = true;
-                chix.MaintainAspectRatio = true;
+                thumbnailOptions.LoadStamp = false; //<--- This will automatically include a timestamp on the thumbnail if certain iptc headers exist (created via photoshop?)
+                thumbnailOptions.Resample = true;
+                thumbnailOptions.MaintainAspectRatio = true;
 
-                rasterImage = RasterCodecs.ReadThumbnail(path, chix, 1);
+                rasterImage = RasterCodecs.ReadThumbnail(path, thumbnailOptions, 1);
             }
             else
             {

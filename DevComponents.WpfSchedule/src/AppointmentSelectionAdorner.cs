@@ -1163,8 +1163,7 @@ namespace DevComponents.WpfSchedule
             AppointmentView app = this.AdornedElement as AppointmentView;
             if (app == null)
                 return null;
-            TimelinePanel panel = app.Parent as TimelinePanel;
-            return panel;
+            return app.Parent as TimelinePanel;
         }
 
 
@@ -1173,8 +1172,7 @@ namespace DevComponents.WpfSchedule
             AppointmentView app = this.AdornedElement as AppointmentView;
             if (app == null) return null;
 
-            MonthWeekPart weekView = app.Parent as MonthWeekPart;
-            return weekView;
+            return app.Parent as MonthWeekPart;
         }
 
         private MonthCalendarView GetMonthCalendarView()

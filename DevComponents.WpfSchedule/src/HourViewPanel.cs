@@ -260,8 +260,7 @@ namespace DevComponents.WpfSchedule
 
         protected override UIElementCollection CreateUIElementCollection(FrameworkElement logicalParent)
         {
-            HourViewPanelUIElementCollection collection = new HourViewPanelUIElementCollection(this, logicalParent);
-            return collection;
+            return new HourViewPanelUIElementCollection(this, logicalParent);
         }
 
         /// <summary>

@@ -104,7 +104,7 @@ namespace MelsaFen {
 		/// Ends point entry first, then copies the current spline's serialized text. Does nothing
 		/// when no spline exists.
 		/// </summary>
-		private void cmdCopyPointDataToBuffera_Click(object sender, RoutedEventArgs e) {
+		private void cmdCopyPointDataToBuffer_Click(object sender, RoutedEventArgs e) {
 			if (DRAWINGQUAD) {
 				DRAWINGQUAD = false;
 				SETTINGPOINT = false;

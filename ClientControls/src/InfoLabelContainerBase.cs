@@ -388,7 +388,7 @@ namespace Dorvolor.Client.Controls.ClientControls
         /// <summary>
         /// Count drives IsEmpty through OnCountChanged. It starts at 0 with IsEmpty true.
         /// </summary>
-        public static readonly DependencyProperty CountProperty = DependencyProperty.Register("Count", typeof(int), typeof(InfoLabelContainerBase), new FrameworkPropertyMetadata((int)0, new PropertyChangedCallback(OnCountChanged)));
+        public static readonly DependencyProperty CountProperty = DependencyProperty.Register("Count", typeof(int), typeof(InfoLabelContainerBase), new FrameworkPropertyMetadata(0, new PropertyChangedCallback(OnCountChanged)));
 
         public int Count
         {

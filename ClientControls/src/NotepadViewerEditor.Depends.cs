@@ -59,7 +59,7 @@ namespace Dorvolor.Client.Controls.ClientControls {
                     "PrimaryKey",
                     typeof(int),
                     typeof(NotepadViewerEditor),
-                    new FrameworkPropertyMetadata((int)0, OnPrimaryKeyChanged)
+                    new FrameworkPropertyMetadata(0, OnPrimaryKeyChanged)
             );
 
             public int PrimaryKey {

@@ -186,7 +186,7 @@ namespace Dorvolor.Client.Controls.ClientControls
         /// </summary>
         public static readonly DependencyProperty DisplayInactiveItemsProperty =
             DependencyProperty.Register("DisplayInactiveItems", typeof(bool), typeof(OurBaseEditorPage),
-            new FrameworkPropertyMetadata((bool)false, FrameworkPropertyMetadataOptions.Inherits, OnDisplayInactiveItemsPropertyChanged));
+            new FrameworkPropertyMetadata(false, FrameworkPropertyMetadataOptions.Inherits, OnDisplayInactiveItemsPropertyChanged));
 
         private static void OnDisplayInactiveItemsPropertyChanged(DependencyObject obj, DependencyPropertyChangedEventArgs args)
         {

@@ -320,7 +320,7 @@ namespace Dorvolor.Client.Controls.ClientControls {
         #region Dependency Properties
 
         // Units: L
-        public static readonly DependencyProperty TimeLineMarkerWidthProperty = DependencyProperty.Register("TimeLineMarkerWidth", typeof(double), typeof(TimeLinePanel), new FrameworkPropertyMetadata((double)(2.0)));
+        public static readonly DependencyProperty TimeLineMarkerWidthProperty = DependencyProperty.Register("TimeLineMarkerWidth", typeof(double), typeof(TimeLinePanel), new FrameworkPropertyMetadata(2.0));
         /// <summary>
         /// The width of the rectangles that represent the markers on the timeline
         /// </summary>
@@ -377,7 +377,7 @@ namespace Dorvolor.Client.Controls.ClientControls {
             }
         }
 
-        public static readonly DependencyProperty BaseTimeLineHeightProperty = DependencyProperty.Register("BaseTimeLineHeight", typeof(double), typeof(TimeLinePanel), new FrameworkPropertyMetadata((double)(4.0), FrameworkPropertyMetadataOptions.None));
+        public static readonly DependencyProperty BaseTimeLineHeightProperty = DependencyProperty.Register("BaseTimeLineHeight", typeof(double), typeof(TimeLinePanel), new FrameworkPropertyMetadata(4.0, FrameworkPropertyMetadataOptions.None));
         /// <summary>
         ///     The height of the timeline base rectangle
         /// </summary>
@@ -421,7 +421,7 @@ namespace Dorvolor.Client.Controls.ClientControls {
         /// registered without Affects flags, so changes to them show up only at the next layout
         /// pass.
         /// </summary>
-        public static readonly DependencyProperty OverlapTimeLineMarkersProperty = DependencyProperty.Register("OverlapTimeLineMarkers", typeof(bool), typeof(TimeLinePanel), new FrameworkPropertyMetadata((bool)(false), FrameworkPropertyMetadataOptions.AffectsArrange));
+        public static readonly DependencyProperty OverlapTimeLineMarkersProperty = DependencyProperty.Register("OverlapTimeLineMarkers", typeof(bool), typeof(TimeLinePanel), new FrameworkPropertyMetadata(false, FrameworkPropertyMetadataOptions.AffectsArrange));
         /// <summary>
         /// If true, markers are layered on top of each other
         /// </summary>
@@ -473,7 +473,7 @@ namespace Dorvolor.Client.Controls.ClientControls {
         }
 
         // Units: L
-        public static readonly DependencyProperty ChildMarginProperty = DependencyProperty.Register("ChildMargin", typeof(double), typeof(TimeLinePanel), new FrameworkPropertyMetadata((double)(2.0), FrameworkPropertyMetadataOptions.None));
+        public static readonly DependencyProperty ChildMarginProperty = DependencyProperty.Register("ChildMargin", typeof(double), typeof(TimeLinePanel), new FrameworkPropertyMetadata(2.0, FrameworkPropertyMetadataOptions.None));
         /// <summary>
         /// Buffer zone around all child markers on the timeline
         /// </summary>
@@ -487,7 +487,7 @@ namespace Dorvolor.Client.Controls.ClientControls {
         /// Serves as both the gap between the bar and the first stacked child on each side and the
         /// stub height when markers do not overlap.
         /// </summary>
-        public static readonly DependencyProperty TimeLineMarkerDefaultHeightProperty = DependencyProperty.Register("TimeLineMarkerDefaultHeight", typeof(double), typeof(TimeLinePanel), new FrameworkPropertyMetadata((double)(20.0)));
+        public static readonly DependencyProperty TimeLineMarkerDefaultHeightProperty = DependencyProperty.Register("TimeLineMarkerDefaultHeight", typeof(double), typeof(TimeLinePanel), new FrameworkPropertyMetadata(20.0));
         public double TimeLineMarkerDefaultHeight {
             get { return (double)GetValue(TimeLineMarkerDefaultHeightProperty); }
             set { SetValue(TimeLineMarkerDefaultHeightProperty, value); }
@@ -501,7 +501,7 @@ namespace Dorvolor.Client.Controls.ClientControls {
             get { return (Brush)GetValue(TimeLineMarkerBrushProperty); }
             set { SetValue(TimeLineMarkerBrushProperty, value); }
         }
-        public static readonly DependencyProperty ShowTimeLineTextBarProperty = DependencyProperty.Register("ShowTimeLineTextBar", typeof(bool), typeof(TimeLinePanel), new FrameworkPropertyMetadata((bool)(true), FrameworkPropertyMetadataOptions.None));
+        public static readonly DependencyProperty ShowTimeLineTextBarProperty = DependencyProperty.Register("ShowTimeLineTextBar", typeof(bool), typeof(TimeLinePanel), new FrameworkPropertyMetadata(true, FrameworkPropertyMetadataOptions.None));
         /// <summary>
         /// Show or hide the text displaying dates ("2012, May, etc...")
         /// </summary>

@@ -168,7 +168,7 @@ namespace Dorvolor.Client.Controls.ClientControls
 
         /// <summary>Identifies the CanSelectSubgroupFolder <see cref="DependencyProperty"/>.</summary>
         public static readonly DependencyProperty CanSelectSubgroupFolderProperty = DependencyProperty.Register("CanSelectSubgroupFolder", typeof(bool), typeof(WindowSelectSubgroup),
-            new FrameworkPropertyMetadata((bool)false));
+            new FrameworkPropertyMetadata(false));
         #endregion
 
         #endregion	

@@ -108,7 +108,7 @@ namespace Dorvolor.Client.Controls.ClientControls.ContractControls
         }
 
         // Using a DependencyProperty as the backing store for FreezeDataLoad.  This enables animation, styling, binding, etc...
-        public static readonly DependencyProperty FreezeDataLoadProperty = DependencyProperty.Register("FreezeDataLoad", typeof(bool), typeof(ContractTimeLineViewer), new FrameworkPropertyMetadata(((bool)(false)), OnFreezeDataLoadChanged));
+        public static readonly DependencyProperty FreezeDataLoadProperty = DependencyProperty.Register("FreezeDataLoad", typeof(bool), typeof(ContractTimeLineViewer), new FrameworkPropertyMetadata(false, OnFreezeDataLoadChanged));
 
         /// <summary>
         /// Called when FreezeDataLoadChanged

@@ -37,7 +37,7 @@ namespace Dorvolor.Client.SettingsSubClass.IntegrationSettings.PatientReminders
         /// Defaults to 3 retries. Nothing here rejects zero or negative values, so callers should
         /// treat values below 1 as "no retries".
         /// </summary>
-        public static readonly DependencyProperty PhoneMaxRetriesProperty = DependencyProperty.Register("PhoneMaxRetries", typeof(int), typeof(EdgePatientReminder), new FrameworkPropertyMetadata(((int)(3))));
+        public static readonly DependencyProperty PhoneMaxRetriesProperty = DependencyProperty.Register("PhoneMaxRetries", typeof(int), typeof(EdgePatientReminder), new FrameworkPropertyMetadata(3));
         
         /// <summary>
         /// Determines the number of times to retry a patient message if we weren't able to leave a voice mail.
@@ -58,7 +58,7 @@ namespace Dorvolor.Client.SettingsSubClass.IntegrationSettings.PatientReminders
         /// Defaults to 10 minutes. With the default 3 retries, the last retry starts about 30
         /// minutes after the first failed call.
         /// </summary>
-        public static readonly DependencyProperty PhoneMinutesBetweenRetriesProperty = DependencyProperty.Register("PhoneMinutesBetweenRetries", typeof(int), typeof(EdgePatientReminder), new FrameworkPropertyMetadata(((int)(10))));
+        public static readonly DependencyProperty PhoneMinutesBetweenRetriesProperty = DependencyProperty.Register("PhoneMinutesBetweenRetries", typeof(int), typeof(EdgePatientReminder), new FrameworkPropertyMetadata(10));
         
         /// <summary>
         /// Determines the number of minutes to wait on a retry message if we weren't able to leave a voice mail.

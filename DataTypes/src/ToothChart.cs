@@ -433,14 +433,13 @@ namespace Dorvolor.DataTypes
             // entries. The list is changed in place, so no Elastics notification is raised.
             ToothType invalidType = this.ChartType == ToothChartType.PrimaryOnly ? ToothType.Adult : ToothType.Primary;
 
-            // CME-007 (1/2) The new toothchart needs
+            // The new toothchart needs
             // to have the elastic storage removed when the
             // teeth option is changed.
 
             // Find any teeth that do not match the chart type
             foreach (Tooth t in Teeth.Where(t => t.Type == invalidType))
             {
-                // _6186 CME-007 (2/2)
                 for (int i = Elastics.Count - 1; i >= 0; i--)
                 {
                     if (Elastics[i].Tooth1 == t.Id || Elastics[i].Tooth2 == t.Id)

@@ -1130,9 +1130,9 @@ namespace Dorvolor.Client.Controls.ClientControls
                 int currentColumn = (i % numberOfColumns);
                 // Column c starts at c panel widths plus c + 1 margins. Example: width 322.67 and
                 // column 2 gives 645.33 + 24 = 669.33.
-                panelLeft = (double)((currentColumn * panelSize.Width) + ((currentColumn + 1) * left));
+                panelLeft = (currentColumn * panelSize.Width) + ((currentColumn + 1) * left);
                 int currentRow = (i / numberOfColumns);
-                panelTop = (double)((currentRow * panelSize.Height) + ((currentRow + 1) * left));
+                panelTop = (currentRow * panelSize.Height) + ((currentRow + 1) * left);
                 panel.LayoutMode = OurBasePanelLayoutModes.Normal;
 
                 PlacePanel(panel, panelLeft, panelTop, panelSize.Width, panelSize.Height);

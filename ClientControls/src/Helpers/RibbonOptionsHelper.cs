@@ -192,7 +192,7 @@ namespace Dorvolor.Client.Controls.ClientControls.Helpers
             {
                 return GetRibbon(elem.Parent as FrameworkElement);
             }
-            return elem as Ribbon;
+            return ribbon;
         }
 
 
@@ -229,7 +229,7 @@ namespace Dorvolor.Client.Controls.ClientControls.Helpers
             // "ButtonDropDowns", and the control Name as the value.
             var headerTag = (KeyValuePair<string, string>) header.Tag;
             string elementName = headerTag.Key;
-            string controlName = ((KeyValuePair<string, string>)header.Tag).Value;
+            string controlName = headerTag.Value;
 
             StackPanel stack = header.Content as StackPanel;
             if (stack == null) return;

@@ -1333,7 +1333,7 @@ namespace Dorvolor.Client.Controls.ClientControls.RibbonOptions
 			ComboBoxItem selectedItem = e.AddedItems[0] as ComboBoxItem;
 
             this.SelectedRibbonTamplate = selectedItem.Content.ToString().Contains("Default") && string.IsNullOrWhiteSpace(selectedItem.Tag.ToString()) ?
-                RibbonOptionsHelper.DefaultRibbonSettings.ToString() : (e.AddedItems[0] as ComboBoxItem).Tag.ToString();
+                RibbonOptionsHelper.DefaultRibbonSettings.ToString() : selectedItem.Tag.ToString();
         }
 
         private void lvOptionPage_SelectionChanged(object sender, SelectionChangedEventArgs e)

@@ -1331,8 +1331,7 @@ namespace Dorvolor.Client.Controls.ClientControls
 
                 if (_isDragging)
                 {
-                    Point mousePos = e.GetPosition(_canvas);
-                    DragMoved(mousePos);
+                    DragMoved(e.GetPosition(_canvas));
                 }
             }
         }

@@ -67,8 +67,7 @@ namespace Dorvolor.Client.Controls.ClientControls {
             /// </summary>
             public string NotepadText {
             get {
-                    TextRange textRange = new TextRange(this.rtfNew.Document.ContentStart, this.rtfNew.Document.ContentEnd);
-                return textRange.Text;
+                return new TextRange(this.rtfNew.Document.ContentStart, this.rtfNew.Document.ContentEnd).Text;
             }
             }
 
@@ -490,8 +489,7 @@ namespace Dorvolor.Client.Controls.ClientControls {
                     return;
                 }
 
-                string returnedData = Compression.Decompress(returnArgs.Value);
-                this.CreateNotepadDetails(returnedData);
+                this.CreateNotepadDetails(Compression.Decompress(returnArgs.Value));
             }
 
             private void OurRichTextBox_LostFocus(object sender, RoutedEventArgs e) {

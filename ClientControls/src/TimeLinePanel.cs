@@ -236,11 +236,10 @@ namespace Dorvolor.Client.Controls.ClientControls {
             }
 
             // Width is whatever was offered. Only the height comes from the children.
-            Size constraint = new Size {
+            return new Size {
                 Height = maxTopMarginHeight + maxBottomMarginHeight,
                 Width = availableSize.Width
             };
-            return constraint;
         }
 
         /// <summary>

@@ -599,8 +599,7 @@ namespace Dorvolor.Client.Controls.ClientControls.ContractControls
 
             // The current transactions become template detail rows so the edit window can work on
             // them.
-            var detailRows = proposal.ConvertAppliedTemplateTransactionsToTemplateDetails();
-            editWindow.TemplateDetails = detailRows;
+            editWindow.TemplateDetails = proposal.ConvertAppliedTemplateTransactionsToTemplateDetails();
 
             var parentWindow = VisualWalker.FindTypedParentInVisualTree<Window>(this);
             if (parentWindow != null)
@@ -1253,9 +1252,8 @@ namespace Dorvolor.Client.Controls.ClientControls.ContractControls
 
         private void AllocatedAmount_GotKeyboardFocus(object sender, KeyboardFocusChangedEventArgs e)
         {
-            var typedSender = sender as TextBox;
             // The whole amount is selected so a new value replaces it.
-            typedSender.SelectAll();
+            (sender as TextBox).SelectAll();
         }
 
         private void AllocatedAmount_KeyDown(object sender, KeyEventArgs e)

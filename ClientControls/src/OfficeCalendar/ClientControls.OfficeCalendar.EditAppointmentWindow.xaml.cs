@@ -207,8 +207,7 @@ namespace Dorvolor.Client.Controls.ClientControls.OfficeCalendar
                 System.Threading.ThreadPool.QueueUserWorkItem(obj =>
                     {
                         System.Threading.Thread.Sleep(250);
-                        var o = (DateTime)obj;
-                        Dispatcher.Invoke(new Action<DateTime>(pVal => EndTime = pVal), o);
+                        Dispatcher.Invoke(new Action<DateTime>(pVal => EndTime = pVal), (DateTime)obj);
                     }, oldValue);
             }
         }

@@ -508,8 +508,7 @@ namespace Dorvolor.Client.Controls.ClientControls.ResponsiblePartyControls
             // Indexes 0 and 1 are the blank entry and "NEW..."; only a real employer (index 2 or
             // higher) gets the Edit link. Hidden rather than Collapsed keeps the column width
             // steady.
-            bool status = (int)value > 1;
-            return status ? Visibility.Visible : Visibility.Hidden;
+            return (int)value > 1 ? Visibility.Visible : Visibility.Hidden;
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)

@@ -345,9 +345,7 @@ namespace Dorvolor.Client.Controls.ClientControls.RibbonOptions
 				if(unsavedPages.Count > 1)
 				{
 					int index = pages.LastIndexOf(',');
-					string pagesUpdated = pages.Substring(0, index) + " and" + pages.Substring(index + 1);
-
-					pages = pagesUpdated;
+					pages = pages.Substring(0, index) + " and" + pages.Substring(index + 1);
 				}
 
 				MessageBoxResult result = OurMessageBox.Show(string.Format("There are unsaved changes for the {0} {1}. {2} Do you want to include these changes before extracting the settings to a file?", pages, (unsavedPages.Count > 1) ? "tabs" : "tab", Environment.NewLine + Environment.NewLine),
@@ -921,10 +919,9 @@ namespace Dorvolor.Client.Controls.ClientControls.RibbonOptions
 
                 ItemCollection items = tv.Items;
 
-                string printablePage = type;
                 // The Patient tab's nested panels have their own serialiser, so it is picked by
                 // the exact type string that PopulateProperties sets.
-                if (printablePage == "Dorvolor.Client.RibbonTabs.PatientRibbonTab")
+                if (type == "Dorvolor.Client.RibbonTabs.PatientRibbonTab")
                 {
                     RibbonOptionsHelper.PopulatePatientControlLists(items, ref xDoc);
                 }

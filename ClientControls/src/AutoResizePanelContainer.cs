@@ -867,8 +867,8 @@ namespace Dorvolor.Client.Controls.ClientControls
 
             // Every collapsed panel's height is taken from the first panel, and the stack is never
             // shorter than one minimum-height panel plus margins.
-            double collapsedTop = ChildPanels[0].CollapsedHeight;
-            double collapsedHeights = Math.Max((((ChildPanels.Count - 1) * (collapsedTop + _margin)) + _margin),
+            double collapsedHeight = ChildPanels[0].CollapsedHeight;
+            double collapsedHeights = Math.Max((((ChildPanels.Count - 1) * (collapsedHeight + _margin)) + _margin),
                                                (PanelMinHeight + (2 * _margin)));
 
             // A collapsed stack taller than the viewport will show a vertical scrollbar, so its
@@ -897,7 +897,7 @@ namespace Dorvolor.Client.Controls.ClientControls
 
             expandedPanelTop = _margin;
             double currentTop = _margin;
-            double collapsedRight = _margin;
+            double collapsedLeft = _margin;
             List<AutoResizePanel> basePanels = new List<AutoResizePanel>(ChildPanels);
             basePanels.Sort(new BasePanelPositionSorter());
 
@@ -907,7 +907,7 @@ namespace Dorvolor.Client.Controls.ClientControls
 
                 if (!object.ReferenceEquals(panel, ExpandedPanel))
                 {
-                    PlacePanel(panel, collapsedRight, currentTop, CollapsedPanelWidth, panel.CollapsedHeight);
+                    PlacePanel(panel, collapsedLeft, currentTop, CollapsedPanelWidth, panel.CollapsedHeight);
                     currentTop += panel.CollapsedHeight + _margin;
                 }
             }
@@ -940,8 +940,8 @@ namespace Dorvolor.Client.Controls.ClientControls
                 return;
             }
 
-            double collapsedTop = ChildPanels[0].CollapsedHeight;
-            double collapsedHeights = Math.Max((((ChildPanels.Count - 1) * (collapsedTop + _margin)) + _margin),
+            double collapsedHeight = ChildPanels[0].CollapsedHeight;
+            double collapsedHeights = Math.Max((((ChildPanels.Count - 1) * (collapsedHeight + _margin)) + _margin),
                                                (PanelMinHeight + (2 * _margin)));
 
             if (collapsedHeights > viewportSize.Height)
@@ -1113,7 +1113,7 @@ namespace Dorvolor.Client.Controls.ClientControls
             int numberOfRows;
             int numberOfColumns;
             Size panelSize;
-            double left = _margin;
+            double margin = _margin;
 
             CalculatePanelSize(viewportSize, out numberOfRows, out numberOfColumns, out panelSize);
 
@@ -1130,17 +1130,17 @@ namespace Dorvolor.Client.Controls.ClientControls
                 int currentColumn = (i % numberOfColumns);
                 // Column c starts at c panel widths plus c + 1 margins. Example: width 322.67 and
                 // column 2 gives 645.33 + 24 = 669.33.
-                panelLeft = (currentColumn * panelSize.Width) + ((currentColumn + 1) * left);
+                panelLeft = (currentColumn * panelSize.Width) + ((currentColumn + 1) * margin);
                 int currentRow = (i / numberOfColumns);
-                panelTop = (currentRow * panelSize.Height) + ((currentRow + 1) * left);
+                panelTop = (currentRow * panelSize.Height) + ((currentRow + 1) * margin);
                 panel.LayoutMode = OurBasePanelLayoutModes.Normal;
 
                 PlacePanel(panel, panelLeft, panelTop, panelSize.Width, panelSize.Height);
             }
 
             // The canvas is sized to the grid, so a grid larger than the viewport scrolls.
-            _canvas.Width = ((panelSize.Width + left) * numberOfColumns) + left;
-            _canvas.Height = ((panelSize.Height + left) * numberOfRows) + left;
+            _canvas.Width = ((panelSize.Width + margin) * numberOfColumns) + margin;
+            _canvas.Height = ((panelSize.Height + margin) * numberOfRows) + margin;
         }
         private void TransferItemsFromItemsControl()
         {

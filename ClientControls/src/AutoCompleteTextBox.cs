@@ -323,17 +323,17 @@ namespace Dorvolor.Client.Controls.ClientControls
             // Closing the popup for the base arrange and reopening it afterwards places it again
             // against the new layout. Each toggle also runs the Closed and Opened handlers, so
             // AcceptsTab and AcceptsReturn are restored and then forced true again.
-            bool flag = false;
+            bool wasPopupOpen = false;
             if (_popup != null)
             {
-                flag = _popup.IsOpen;
+                wasPopupOpen = _popup.IsOpen;
                 _popup.IsOpen = false;
             }
 
             var size = base.ArrangeOverride(arrangeBounds);
             if (_popup != null)
             {
-                _popup.IsOpen = flag;
+                _popup.IsOpen = wasPopupOpen;
             }
             return size;
         }

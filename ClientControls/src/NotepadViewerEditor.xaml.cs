@@ -155,13 +155,13 @@ namespace Dorvolor.Client.Controls.ClientControls {
                 // Runs adds, then edits, then deletes, each as a blocking server call. Each list
                 // is cleared only after its loop finishes, so an exception leaves that list, the
                 // later lists and _isChanged as they were.
-                foreach (Tuple<Int32, NotepadDetail> b in _addedNotepads) {
-                    int hcid = b.Item2.hcId;
+                foreach (Tuple<Int32, NotepadDetail> addedNotepad in _addedNotepads) {
+                    int hcid = addedNotepad.Item2.hcId;
                     NotepadViewerEditorMode mode = this.Mode;
                     // Uses the key stored when the entry was added, not the current PrimaryKey, so
                     // each entry goes to the record it was added to.
-                    int primarykey = b.Item1;
-                    String rtf = b.Item2.noDescr;
+                    int primarykey = addedNotepad.Item1;
+                    String rtf = addedNotepad.Item2.noDescr;
 
                     // Values are copied into locals declared inside the loop so each lambda
                     // captures its own copy.
@@ -172,7 +172,7 @@ namespace Dorvolor.Client.Controls.ClientControls {
 
                     // The server id replaces the -1 placeholder. Because adds run first, an entry
                     // added in this session already has its id when the edit loop reaches it.
-                    b.Item2.noId = id;
+                    addedNotepad.Item2.noId = id;
                 }
                 _addedNotepads.Clear();
 

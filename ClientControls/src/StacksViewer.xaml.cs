@@ -895,22 +895,22 @@ namespace Dorvolor.Client.Controls.ClientControls
         {
             // The cast assumes the DataView-backed default view. The method returns early when
             // there are no settings or no view.
-            var view1 = (System.Windows.Data.BindingListCollectionView)System.Windows.Data.CollectionViewSource.GetDefaultView(tvStacks.ItemsSource);
+            var view = (System.Windows.Data.BindingListCollectionView)System.Windows.Data.CollectionViewSource.GetDefaultView(tvStacks.ItemsSource);
             var settings = WidgetSettings;
 
-            if ((view1 == null) || (settings == null))
+            if ((view == null) || (settings == null))
             {
                 return;
             }
             if (settings.IsAllOperatorsVisible)
             {
-                view1.CustomFilter = null;
+                view.CustomFilter = null;
             }
             else
             {
                 // Operator rows with a null opid are always shown. Otherwise only the current
                 // operator's row passes the filter.
-                view1.CustomFilter = "opid is null OR opid = " + Dorvolor.Client.Globals.OperatorId;
+                view.CustomFilter = "opid is null OR opid = " + Dorvolor.Client.Globals.OperatorId;
             }
         }
         void SetTreeViewStateFields()

@@ -260,9 +260,9 @@ namespace Dorvolor.Client.Controls.ClientControls
                     prompt.SetValue(Grid.RowProperty, row);
                     prompt.SetValue(Grid.ColumnProperty, 0);
 
-                    var rd0 = new RowDefinition();
-                    rd0.Height = GridLength.Auto;
-                    grdPrompts.RowDefinitions.Add(rd0);
+                    var rowDefinition = new RowDefinition();
+                    rowDefinition.Height = GridLength.Auto;
+                    grdPrompts.RowDefinitions.Add(rowDefinition);
 
                     grdPrompts.Children.Add(prompt);
 
@@ -410,9 +410,9 @@ namespace Dorvolor.Client.Controls.ClientControls
                 }
             }
 
-            foreach (var subgroup2 in subgroup.Children)
+            foreach (var childSubgroup in subgroup.Children)
             {
-                SetSubgroupResponses(subgroup2, subgroupResponses);
+                SetSubgroupResponses(childSubgroup, subgroupResponses);
             }
         }
 

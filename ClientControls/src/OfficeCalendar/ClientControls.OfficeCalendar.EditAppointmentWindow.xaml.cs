@@ -188,8 +188,8 @@ namespace Dorvolor.Client.Controls.ClientControls.OfficeCalendar
             var oldValue = (DateTime)e.OldValue;
             // Validation checks the new date together with the current EndTime's hour and minute.
             // A rejected date is reset to the old value right away, which runs this handler again.
-            var sevenDayTime = new DateTime(newValue.Year, newValue.Month, newValue.Day, EndTime.Hour, EndTime.Minute, 0);
-            if (!IsValidEndDateTime(sevenDayTime)) EndDate = oldValue;
+            var newEndDateTime = new DateTime(newValue.Year, newValue.Month, newValue.Day, EndTime.Hour, EndTime.Minute, 0);
+            if (!IsValidEndDateTime(newEndDateTime)) EndDate = oldValue;
         }
         protected virtual void OnEndTimeChanged(DependencyPropertyChangedEventArgs e)
         {
@@ -197,8 +197,8 @@ namespace Dorvolor.Client.Controls.ClientControls.OfficeCalendar
             var newValue = (DateTime)e.NewValue;
             var oldValue = (DateTime)e.OldValue;
             // Validation checks the new hour and minute together with the current EndDate.
-            var sevenDayTime = new DateTime(EndDate.Year, EndDate.Month, EndDate.Day, newValue.Hour, newValue.Minute, 0);
-            if (!IsValidEndDateTime(sevenDayTime))
+            var newEndDateTime = new DateTime(EndDate.Year, EndDate.Month, EndDate.Day, newValue.Hour, newValue.Minute, 0);
+            if (!IsValidEndDateTime(newEndDateTime))
             {
                 // The revert is queued to a pool thread, delayed 250 ms and marshalled back with
                 // Dispatcher.Invoke, so EndTime is set back to the old value only after the

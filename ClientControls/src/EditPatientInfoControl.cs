@@ -833,8 +833,8 @@ namespace Dorvolor.Client.Controls.ClientControls
             // The patient's current custom value is inserted only when no list item has the same
             // name, compared case-insensitively, so a value missing from the list can still show
             // as selected.
-            bool foundCustom = patInfo.PatientUserDef1 != null && userDefList.FirstOrDefault(item => string.Compare(item.Name, patInfo.PatientUserDef1.Name, true) == 0) == null;
-            if (foundCustom)
+            bool isCustomValueMissing = patInfo.PatientUserDef1 != null && userDefList.FirstOrDefault(item => string.Compare(item.Name, patInfo.PatientUserDef1.Name, true) == 0) == null;
+            if (isCustomValueMissing)
             {
                 // Insert at index 1 expects the list to hold at least one item; on an empty list
                 // this throws ArgumentOutOfRangeException.

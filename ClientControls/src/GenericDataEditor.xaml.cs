@@ -136,10 +136,10 @@ namespace Dorvolor.Client.Controls.ClientControls
         /// Only properties carrying exactly one GenericDataInputAttribute become fields. Those with
         /// none, or with several, are skipped silently.
         /// </summary>
-        private static Dictionary<PropertyInfo, GenericDataInputAttribute> GetInputAttributeProperties(object accountTypeDetail)
+        private static Dictionary<PropertyInfo, GenericDataInputAttribute> GetInputAttributeProperties(object dataClass)
         {
             var propertyToAttributeMap = new Dictionary<PropertyInfo, GenericDataInputAttribute>();
-            var propertyInfos = accountTypeDetail.GetType().GetProperties();
+            var propertyInfos = dataClass.GetType().GetProperties();
             foreach (var propertyInfo in propertyInfos)
             {
                 var customAttributes = propertyInfo.GetCustomAttributes(typeof(GenericDataInputAttribute), false);

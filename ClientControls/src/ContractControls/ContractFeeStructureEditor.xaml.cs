@@ -567,9 +567,9 @@ namespace Dorvolor.Client.Controls.ClientControls.ContractControls
             _dateShifterPopup.IsOpen = false;
             // Deleted charges are skipped so that a charge that was already shifted is not cloned
             // again.
-            var adjustments = SelectedContract.ContractCharges.FindAll(tran => !tran.IsDeleted && tran.Date.Date >= e.StartDate.Date);
+            var chargesToShift = SelectedContract.ContractCharges.FindAll(tran => !tran.IsDeleted && tran.Date.Date >= e.StartDate.Date);
 
-            adjustments.ForEach(tran => {
+            chargesToShift.ForEach(tran => {
                 // Each charge is moved by adding a clone with the new date and flagging the
                 // original as deleted, rather than by editing its date. The original stays in the
                 // list with IsDeleted set.

@@ -209,14 +209,14 @@ namespace Dorvolor.Client.Controls.ClientControls.ResponsiblePartyControls
             // Check existing operations for changes and updates operations accordingly
             foreach (ContactDetail detail in responsibleParty.ContactDetails)
             {
-                var contactDetail = OriginalContactDetails.FirstOrDefault(tDetail => tDetail.ContactCategoryType == detail.Category.Id);
+                var tracker = OriginalContactDetails.FirstOrDefault(tDetail => tDetail.ContactCategoryType == detail.Category.Id);
 
                 // Only Unchanged trackers become Modified; Added trackers keep the value they had
                 // when added, and a value edited back to the original stays Modified.
-                if (contactDetail != null && contactDetail.State == ObjectState.Unchanged && contactDetail.CurrentValue != detail.Description)
+                if (tracker != null && tracker.State == ObjectState.Unchanged && tracker.CurrentValue != detail.Description)
                 {
-                    contactDetail.NewValue = detail.Description;
-                    contactDetail.State = ObjectState.Modified;
+                    tracker.NewValue = detail.Description;
+                    tracker.State = ObjectState.Modified;
                 }
             }
         }

@@ -226,9 +226,9 @@ namespace Dorvolor.Client.Controls.ClientControls.ContractControls
             if (selectedTemplate == null)
                 return;
 
-            var proposal = (sender as Button).DataContext as CollectionViewGroup;
+            var group = (sender as Button).DataContext as CollectionViewGroup;
             // The first proposal of the group carries the member's identity and allocation.
-            var baseProposal = proposal.Items[0] as ContractProposal;
+            var baseProposal = group.Items[0] as ContractProposal;
 
             var newProposal = CreateContractProposal(baseProposal);
             newProposal.ContractTemplateId = selectedTemplate.Id;
@@ -694,11 +694,11 @@ namespace Dorvolor.Client.Controls.ClientControls.ContractControls
         {
             // DataContext is the member group. The allocation is edited through Items[0] and then
             // copied to the rest of the group.
-            var proposal = (sender as TextBox).DataContext as CollectionViewGroup;
-            if (proposal == null || proposal.ItemCount == 0)
+            var group = (sender as TextBox).DataContext as CollectionViewGroup;
+            if (group == null || group.ItemCount == 0)
                 return;
 
-            var contractProposal = proposal.Items[0] as ContractProposal;
+            var contractProposal = group.Items[0] as ContractProposal;
             if (contractProposal == null)
                 return;
 

@@ -13,7 +13,6 @@ namespace Dorvolor.Client.Controls.ClientControls.ContractControls
 	using Dorvolor.Client.Helpers;
     using Dorvolor.DataTypes;
     using Dorvolor.DataTypes.ExtensionMethods;
-    using DataModel = Dorvolor.DataTypes;
     
 
     /// <summary>
@@ -127,11 +126,11 @@ namespace Dorvolor.Client.Controls.ClientControls.ContractControls
 		
 		
 
-        public static readonly DependencyProperty ContractProperty = DependencyProperty.Register("Contract", typeof(DataModel.DataClasses.LedgerAccount), typeof(ContractDetailEditor),
+        public static readonly DependencyProperty ContractProperty = DependencyProperty.Register("Contract", typeof(DataTypes.DataClasses.LedgerAccount), typeof(ContractDetailEditor),
             new FrameworkPropertyMetadata(null, OnContractChanged));
-        public DataModel.DataClasses.LedgerAccount Contract
+        public DataTypes.DataClasses.LedgerAccount Contract
         {
-            get { return (DataModel.DataClasses.LedgerAccount)GetValue(ContractProperty); }
+            get { return (DataTypes.DataClasses.LedgerAccount)GetValue(ContractProperty); }
             set { SetValue(ContractProperty, value); }
         }
 
@@ -141,12 +140,12 @@ namespace Dorvolor.Client.Controls.ClientControls.ContractControls
             ((ContractDetailEditor)d).OnContractChanged(e);
         }
 
-        public static readonly DependencyProperty AllContractsProperty = DependencyProperty.Register("AllContracts", typeof(List<DataModel.DataClasses.LedgerAccount>), typeof(ContractDetailEditor),
+        public static readonly DependencyProperty AllContractsProperty = DependencyProperty.Register("AllContracts", typeof(List<DataTypes.DataClasses.LedgerAccount>), typeof(ContractDetailEditor),
             new FrameworkPropertyMetadata(null));
 
-        public List<DataModel.DataClasses.LedgerAccount> AllContracts
+        public List<DataTypes.DataClasses.LedgerAccount> AllContracts
         {
-            get { return (List<DataModel.DataClasses.LedgerAccount>)GetValue(AllContractsProperty); }
+            get { return (List<DataTypes.DataClasses.LedgerAccount>)GetValue(AllContractsProperty); }
             set { SetValue(AllContractsProperty, value); }
         }
 
@@ -350,9 +349,9 @@ namespace Dorvolor.Client.Controls.ClientControls.ContractControls
             SetLateFees(new ObservableCollection<GenericDbItem>(items));
         }
 
-        private DataModel.DataClasses.LedgerAccount CreateProxyContractToSave()
+        private DataTypes.DataClasses.LedgerAccount CreateProxyContractToSave()
         {
-            DataModel.DataClasses.LedgerAccount tempContract = new DataModel.DataClasses.LedgerAccount
+            DataTypes.DataClasses.LedgerAccount tempContract = new DataTypes.DataClasses.LedgerAccount
             {
                 ContractId = this.Contract.ContractId, 
                 LateFee = this.cboLateFee.SelectedItem as GenericDbItem,
@@ -394,7 +393,7 @@ namespace Dorvolor.Client.Controls.ClientControls.ContractControls
             }
             // The contract's own group is excluded, so only another contract group with the same
             // phase counts as a match.
-            DataModel.DataClasses.LedgerAccount existingPhaseContract = AllContracts.Find(contract => contract.ContractGroupId != existingContractGroupId && contract.Phase != null && contract.Phase.Id == phaseId);
+            DataTypes.DataClasses.LedgerAccount existingPhaseContract = AllContracts.Find(contract => contract.ContractGroupId != existingContractGroupId && contract.Phase != null && contract.Phase.Id == phaseId);
 
             return existingPhaseContract != null;
         }
@@ -458,7 +457,7 @@ namespace Dorvolor.Client.Controls.ClientControls.ContractControls
 
             // The fallback to an empty Phase keeps the name comparison from dereferencing null
             // when the current phase id is not in Globals.Data.Phases, for example when it is 0.
-            DataModel.Phase currentPhaseObj = Globals.Data.Phases.FirstOrDefault(ph => ph.Id == currentPhase) ?? new DataModel.Phase();
+            DataTypes.Phase currentPhaseObj = Globals.Data.Phases.FirstOrDefault(ph => ph.Id == currentPhase) ?? new DataTypes.Phase();
             string currentPhaseName = currentPhaseObj.Description;
             if (selectedTreatmentId != currentPhase && selectedContractGroupName == currentPhaseName && OurMessageBox.Show("The treatment has changed for this contract but not the contract name.  Would you like to continue with the current contract name?", FindResource("TreatmentChangedCaption") as string, MessageBoxButton.YesNo, MessageBoxImage.Question, MessageBoxResult.No, VisualWalker.FindTypedParentInVisualTree<Window>(this)) == MessageBoxResult.No)
             {
@@ -467,7 +466,7 @@ namespace Dorvolor.Client.Controls.ClientControls.ContractControls
 
             // The service receives a separate object built from the current selections. The bound
             // Contract is updated only after the call returns.
-            DataModel.DataClasses.LedgerAccount tempContract = CreateProxyContractToSave();
+            DataTypes.DataClasses.LedgerAccount tempContract = CreateProxyContractToSave();
             CommManager<Server.PresentationLayer.IFinancial>.Invoke(
                 "Financial", client =>
                 {
@@ -538,7 +537,7 @@ namespace Dorvolor.Client.Controls.ClientControls.ContractControls
         {
             // The patient id comes from the first contract in AllContracts. When that list is null
             // or empty, it is 0.
-            int patientId = ((AllContracts == null ? null : AllContracts.FirstOrDefault()) ?? new DataModel.DataClasses.LedgerAccount()).PatientId;
+            int patientId = ((AllContracts == null ? null : AllContracts.FirstOrDefault()) ?? new DataTypes.DataClasses.LedgerAccount()).PatientId;
             CommManager<Server.PresentationLayer.IFinancial>.Invoke(
                 "Financial", client =>
                 {

@@ -960,48 +960,48 @@ namespace Dorvolor.Client.Controls.ClientControls.Helpers
 
         public static void ResetDialogDropDownContent(Ribbon ribbon)
         {
-            var bar = (ribbon.Items.OfType<RibbonTab>().Where(w => w.GetType().Name == "CompanyCalendarRibbonTab")).FirstOrDefault();
-            var panel = bar.Content as RibbonBarPanel;
+            var companyCalendarTab = (ribbon.Items.OfType<RibbonTab>().Where(w => w.GetType().Name == "CompanyCalendarRibbonTab")).FirstOrDefault();
+            var panel = companyCalendarTab.Content as RibbonBarPanel;
             foreach (var item in panel.Children.OfType<RibbonBar>())
             {
                 MoveControlsFromDialogToParent(item, item.DialogButton);
             }
 
             //Home
-            var homeBar = (ribbon.Items.OfType<RibbonTab>().Where(w => w.Header.ToString() == "Home")).FirstOrDefault();
-            var homePanel = homeBar.Content as RibbonBarPanel;
+            var homeTab = (ribbon.Items.OfType<RibbonTab>().Where(w => w.Header.ToString() == "Home")).FirstOrDefault();
+            var homePanel = homeTab.Content as RibbonBarPanel;
             foreach (var item in homePanel.Children.OfType<RibbonBar>())
             {
                 MoveControlsFromDialogToParent(item, item.DialogButton);
             }
 
             //Human Resources
-            var hrBar = (ribbon.Items.OfType<RibbonTab>().Where(w => w.GetType().Name == "HumanResourcesRibbonTab")).FirstOrDefault();
-            var hrPanel = hrBar.Content as RibbonBarPanel;
+            var hrTab = (ribbon.Items.OfType<RibbonTab>().Where(w => w.GetType().Name == "HumanResourcesRibbonTab")).FirstOrDefault();
+            var hrPanel = hrTab.Content as RibbonBarPanel;
             foreach (var item in hrPanel.Children.OfType<RibbonBar>())
             {
                 MoveControlsFromDialogToParent(item, item.DialogButton);
             }
 
             //Imaging
-            var imagingBar = (ribbon.Items.OfType<RibbonTab>().Where(w => w.GetType().Name == "ImagingRibbonTab")).FirstOrDefault();
-            var imagingPanel = imagingBar.Content as RibbonBarPanel;
+            var imagingTab = (ribbon.Items.OfType<RibbonTab>().Where(w => w.GetType().Name == "ImagingRibbonTab")).FirstOrDefault();
+            var imagingPanel = imagingTab.Content as RibbonBarPanel;
             foreach (var item in imagingPanel.Children.OfType<RibbonBar>())
             {
                 MoveControlsFromDialogToParent(item, item.DialogButton);
             }
 
             //Messaging
-            var messagingBar = (ribbon.Items.OfType<RibbonTab>().Where(w => w.GetType().Name == "MessagingRibbonTab")).FirstOrDefault();
-            var messagingPanel = messagingBar.Content as RibbonBarPanel;
+            var messagingTab = (ribbon.Items.OfType<RibbonTab>().Where(w => w.GetType().Name == "MessagingRibbonTab")).FirstOrDefault();
+            var messagingPanel = messagingTab.Content as RibbonBarPanel;
             foreach (var item in messagingPanel.Children.OfType<RibbonBar>())
             {
                 MoveControlsFromDialogToParent(item, item.DialogButton);
             }
 
             //Morph
-            var morphBar = (ribbon.Items.OfType<RibbonTab>().Where(w => w.GetType().Name == "MorphRibbonTab")).FirstOrDefault();
-            var morphPanel = morphBar.Content as RibbonBarPanel;
+            var morphTab = (ribbon.Items.OfType<RibbonTab>().Where(w => w.GetType().Name == "MorphRibbonTab")).FirstOrDefault();
+            var morphPanel = morphTab.Content as RibbonBarPanel;
             // The Tool Options bar keeps its dialog contents.
             foreach (var item in morphPanel.Children.OfType<RibbonBar>().Where(w => w.Header.ToString() != "Tool Options"))
             {
@@ -1009,8 +1009,8 @@ namespace Dorvolor.Client.Controls.ClientControls.Helpers
             }
 
             //Patient
-            var patientBar = (ribbon.Items.OfType<RibbonTab>().Where(w => w.GetType().Name == "PatientRibbonTab")).FirstOrDefault();
-            var patientPanel = patientBar.Content as RibbonBarPanel;
+            var patientTab = (ribbon.Items.OfType<RibbonTab>().Where(w => w.GetType().Name == "PatientRibbonTab")).FirstOrDefault();
+            var patientPanel = patientTab.Content as RibbonBarPanel;
             foreach (var item in patientPanel.Children.OfType<RibbonBar>())
             {
                 MoveControlsFromDialogToParent(item, item.DialogButton);
@@ -1025,54 +1025,54 @@ namespace Dorvolor.Client.Controls.ClientControls.Helpers
                     {
                         foreach (var barItem in barPanel.Children.OfType<RibbonBar>()) MoveControlsFromDialogToParent(barItem, barItem.DialogButton);
                     }
-                    if (patientBar == null) return;
+                    if (patientTab == null) return;
                     MoveControlsFromDialogToParent(patientSubBar, patientSubBar.DialogButton);
                 }
             }
 
             //Professional
-            var professionalBar = (ribbon.Items.OfType<RibbonTab>().Where(w => w.GetType().Name == "ProfessionalRibbonTab")).FirstOrDefault();
-            var professionalPanel = professionalBar.Content as RibbonBarPanel;
+            var professionalTab = (ribbon.Items.OfType<RibbonTab>().Where(w => w.GetType().Name == "ProfessionalRibbonTab")).FirstOrDefault();
+            var professionalPanel = professionalTab.Content as RibbonBarPanel;
             foreach (var item in professionalPanel.Children.OfType<RibbonBar>())
             {
                 MoveControlsFromDialogToParent(item, item.DialogButton);
             }
 
             //Real Morph
-            var realMorphBar = (ribbon.Items.OfType<RibbonTab>().Where(w => w.GetType().Name == "RealMorphRibbonTab")).FirstOrDefault();
-            var realMorphPanel = realMorphBar.Content as RibbonBarPanel;
+            var realMorphTab = (ribbon.Items.OfType<RibbonTab>().Where(w => w.GetType().Name == "RealMorphRibbonTab")).FirstOrDefault();
+            var realMorphPanel = realMorphTab.Content as RibbonBarPanel;
             foreach (var item in realMorphPanel.Children.OfType<RibbonBar>())
             {
                 MoveControlsFromDialogToParent(item, item.DialogButton);
             }
 
             //Reporting
-            var reportingBar = (ribbon.Items.OfType<RibbonTab>().Where(w => w.GetType().Name == "ReportingRibbonTab")).FirstOrDefault();
-            var reportingPanel = reportingBar.Content as RibbonBarPanel;
+            var reportingTab = (ribbon.Items.OfType<RibbonTab>().Where(w => w.GetType().Name == "ReportingRibbonTab")).FirstOrDefault();
+            var reportingPanel = reportingTab.Content as RibbonBarPanel;
             foreach (var item in reportingPanel.Children.OfType<RibbonBar>())
             {
                 MoveControlsFromDialogToParent(item, item.DialogButton);
             }
 
             //Responsible Party
-            var resPartyBar = (ribbon.Items.OfType<RibbonTab>().Where(w => w.GetType().Name == "ResPartyRibbonTab")).FirstOrDefault();
-            var resPartyPanel = resPartyBar.Content as RibbonBarPanel;
+            var resPartyTab = (ribbon.Items.OfType<RibbonTab>().Where(w => w.GetType().Name == "ResPartyRibbonTab")).FirstOrDefault();
+            var resPartyPanel = resPartyTab.Content as RibbonBarPanel;
             foreach (var item in resPartyPanel.Children.OfType<RibbonBar>())
             {
                 MoveControlsFromDialogToParent(item, item.DialogButton);
             }
 
             //Scheduler
-            var scheduler = (ribbon.Items.OfType<RibbonTab>().Where(w => w.GetType().Name == "GridSchedulerRibbonTab")).FirstOrDefault();
-            var schedulerPanel = scheduler.Content as RibbonBarPanel;
+            var schedulerTab = (ribbon.Items.OfType<RibbonTab>().Where(w => w.GetType().Name == "GridSchedulerRibbonTab")).FirstOrDefault();
+            var schedulerPanel = schedulerTab.Content as RibbonBarPanel;
             foreach (var item in schedulerPanel.Children.OfType<RibbonBar>())
             {
                 MoveControlsFromDialogToParent(item, item.DialogButton);
             }
 
             //Widget Library.
-            var widgetBar = (ribbon.Items.OfType<RibbonTab>().Where(w => w.Header.ToString() == "Widget Library")).FirstOrDefault();
-            var widgetPanel = widgetBar.Content as RibbonBarPanel;
+            var widgetTab = (ribbon.Items.OfType<RibbonTab>().Where(w => w.Header.ToString() == "Widget Library")).FirstOrDefault();
+            var widgetPanel = widgetTab.Content as RibbonBarPanel;
             foreach (var item in widgetPanel.Children.OfType<RibbonBar>())
             {
                 MoveControlsFromDialogToParent(item, item.DialogButton);

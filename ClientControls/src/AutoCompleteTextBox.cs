@@ -238,7 +238,7 @@ namespace Dorvolor.Client.Controls.ClientControls
         /// <param name="e">The <see cref="System.Windows.Controls.TextChangedEventArgs"/> instance containing the event data.</param>
         private void _textbox_TextChanged(object sender, TextChangedEventArgs e)
         {
-            string enteredString;
+            string prefixMatch;
             List<string> matching;
             // The old items are cleared first so that every early return below leaves the list
             // empty.
@@ -293,8 +293,8 @@ namespace Dorvolor.Client.Controls.ClientControls
             _listbox.ItemsSource = matching;
 
             // select the item that starts with the entered text
-            enteredString = matching.Find(item => item.ToLower().StartsWith(searchString.ToLower()));
-            if (enteredString == null)
+            prefixMatch = matching.Find(item => item.ToLower().StartsWith(searchString.ToLower()));
+            if (prefixMatch == null)
             {
                 // none of the items start with the entered text, so select the first in the list for now
                 _listbox.ScrollIntoView(_listbox.Items[0]);
@@ -309,8 +309,8 @@ namespace Dorvolor.Client.Controls.ClientControls
                 {
                     _listbox.ScrollIntoView(_listbox.Items[0]);
                 }
-                _listbox.SelectedItem = enteredString;
-                _listbox.ScrollIntoView(enteredString);
+                _listbox.SelectedItem = prefixMatch;
+                _listbox.ScrollIntoView(prefixMatch);
             }
         }
 

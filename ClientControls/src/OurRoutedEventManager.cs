@@ -126,7 +126,7 @@ namespace Dorvolor.Client.Controls.ClientControls
 		}
 
 		/// <summary>
-		/// Only patientId is required. initialTab defaults to Demographics, and state and
+		/// Only patientId is required. initialTab defaults to Home, and state and
 		/// primaryCode default to null. Handlers must therefore accept a null State and a null
 		/// PrimaryCode.
 		/// </summary>

@@ -1,8 +1,8 @@
-// Stand-in for the DigitalPersona fingerprint SDK's data and processing types (DPFP, DPFP.Processing,
-// DPFP.Error), written from their callers in Biometrics. The reader is a device that isn't
-// attached (see Capture.cs): a Sample carries no scan, so no features can be extracted from it.
-// Feature sets and templates keep their bytes; an enrollment is ready once it holds four feature
-// sets, and its template is made of them.
+// Stand-in for the DigitalPersona fingerprint SDK's data and processing types (DPFP,
+// DPFP.Processing, DPFP.Error), written from their callers in Biometrics. The reader is a device
+// that isn't attached (see Capture.cs): a Sample carries no scan, so no features can be extracted
+// from it. Feature sets and templates keep their bytes; an enrollment is ready once it holds four
+// feature sets, and its template is made of them.
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -1,7 +1,7 @@
 // Stand-in for the vendor's dock window (not served by any registry), written from its callers
-// (MelsaFen): a tab of a DockWindowGroup with a header and, while CanClose, a close button.
-// Closing may be cancelled; otherwise the window leaves its group and Closed follows. Selecting the
-// window raises Activated; an auto-hidden window hides its group while every window of it is hidden.
+// (MelsaFen): a tab of a DockWindowGroup with a header and, while CanClose, a close button. Closing
+// may be cancelled; otherwise the window leaves its group and Closed follows. Selecting the window
+// raises Activated; an auto-hidden window hides its group while every window of it is hidden.
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;

@@ -1,6 +1,7 @@
 // Stand-in for the vendor's state transition animator (not served by any registry), written from
-// its callers (ClientControls' ContractSummaryContainer): StartStateTransition takes a picture of the content,
-// the caller changes the content, and AnimateStateTransition fades the picture out over the new state.
+// its callers (ClientControls' ContractSummaryContainer): StartStateTransition takes a picture of
+// the content, the caller changes the content, and AnimateStateTransition fades the picture out
+// over the new state.
 using System;
 using System.Windows;
 using System.Windows.Controls;

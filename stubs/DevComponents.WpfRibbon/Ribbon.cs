@@ -1,5 +1,5 @@
-// Stand-ins for the vendor's ribbon (not served by any registry), written from their callers (002
-// ClientControls, MelsaFen): a ribbon is a row of tabs under a quick access toolbar whose
+// Stand-ins for the vendor's ribbon (not served by any registry), written from their callers
+// (ClientControls, MelsaFen): a ribbon is a row of tabs under a quick access toolbar whose
 // selected tab shows its content unless the ribbon is minimized; a tab holds a RibbonBarPanel of
 // RibbonBars; a RibbonBar is a titled group of controls with a dialog launcher button, whose drop
 // down PopulateDialog fills with the bar's hidden controls.

@@ -1,6 +1,7 @@
-// Stand-ins for the vendor's view display customizations (absent from this commit), written from the
-// calls in DevComponents.WpfSchedule: per date or weekday appearances of day view time slots, per date appearances
-// of month view days, and the appearance a month week part keeps for each of its days.
+// Stand-ins for the vendor's view display customizations (absent from this commit), written from
+// the calls in DevComponents.WpfSchedule: per date or weekday appearances of day view time slots,
+// per date appearances of month view days, and the appearance a month week part keeps for each of
+// its days.
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

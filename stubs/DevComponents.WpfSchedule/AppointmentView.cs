@@ -1,7 +1,8 @@
 // Stand-in for the vendor's appointment visual (absent from this commit), written from the calls in
-// DevComponents.WpfSchedule: the element the connectors place in the day, week, month and timeline panels. Its times
-// are bound to the appointment; selecting it raises Selector.Selected/Unselected and shows the
-// AppointmentSelectionAdorner, which moves and resizes it; its tool tip is an AppointmentCallout.
+// DevComponents.WpfSchedule: the element the connectors place in the day, week, month and timeline
+// panels. Its times are bound to the appointment; selecting it raises Selector.Selected/Unselected
+// and shows the AppointmentSelectionAdorner, which moves and resizes it; its tool tip is an
+// AppointmentCallout.
 using System;
 using System.Windows;
 using System.Windows.Controls;

@@ -1,6 +1,7 @@
 // Stand-in for the vendor's base of the calendar views (absent from this commit), written from its
-// subclasses and CalendarView in DevComponents.WpfSchedule: it keeps the list of selected AppointmentViews (one at a
-// time unless MultiSelectionEnabled) and the owner selection of a multi-calendar column.
+// subclasses and CalendarView in DevComponents.WpfSchedule: it keeps the list of selected
+// AppointmentViews (one at a time unless MultiSelectionEnabled) and the owner selection of a
+// multi-calendar column.
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

@@ -1,6 +1,7 @@
 // Stand-in for the vendor's connector of the condensed timeline (absent from this commit), written
-// from CalendarView's calls in DevComponents.WpfSchedule: it keeps the condensed range, whether it is grouped by owner
-// and whether updates are suspended. The stand-in templates place no condensed timeline to fill.
+// from CalendarView's calls in DevComponents.WpfSchedule: it keeps the condensed range, whether it
+// is grouped by owner and whether updates are suspended. The stand-in templates place no condensed
+// timeline to fill.
 using System;
 using DevComponents.WpfSchedule.Model;
 

@@ -1,7 +1,8 @@
 // Part of the stand-in for the vendor's schedule views (absent from this commit): the members that
 // the day/week view (WeekCalendarView) and the timeline view (TimelineCalendarView) share, written
-// from CalendarView's calls in DevComponents.WpfSchedule and after the pattern of DevComponents.WpfSchedule's MonthCalendarView. While
-// the view is selected and has a model, a connector fills its panels from the model.
+// from CalendarView's calls in DevComponents.WpfSchedule and after the pattern of its
+// MonthCalendarView. While the view is selected and has a model, a connector fills its panels from
+// the model.
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;

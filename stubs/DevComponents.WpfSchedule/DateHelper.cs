@@ -1,7 +1,7 @@
 // Stand-in for the vendor's calendar date arithmetic (absent from this commit), written from the
-// calls in DevComponents.WpfSchedule. Weeks follow the active schedule culture's first day of the week.
-// ValidateLicenseKey is the vendor's licence check: the stand-in accepts no key, so KeyValidated
-// stays false and the views keep drawing their "License not found" notice.
+// calls in DevComponents.WpfSchedule. Weeks follow the active schedule culture's first day of the
+// week. ValidateLicenseKey is the vendor's licence check: the stand-in accepts no key, so
+// KeyValidated stays false and the views keep drawing their "License not found" notice.
 using System;
 
 namespace DevComponents.WpfSchedule

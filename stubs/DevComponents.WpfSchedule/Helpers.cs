@@ -1,6 +1,7 @@
 // Stand-ins for the vendor's layout and drawing helpers (absent from this commit), written from the
-// calls in DevComponents.WpfSchedule: the time span of a laid out item, the slots of HourViewPanel and TimelinePanel
-// with their overlap rules, hit testing of panel children, rounded outlines and the screen bounds.
+// calls in DevComponents.WpfSchedule: the time span of a laid out item, the slots of HourViewPanel
+// and TimelinePanel with their overlap rules, hit testing of panel children, rounded outlines and
+// the screen bounds.
 using System;
 using System.Collections.Generic;
 using System.Windows;

@@ -1,7 +1,7 @@
 // Stand-in for the vendor's connector between the model and a MonthCalendarView (absent from this
-// commit), written from MonthCalendarView's calls in DevComponents.WpfSchedule and after the pattern of DevComponents.WpfSchedule's
-// ModelWeekViewConnector: each week part of the month view gets one AppointmentView per visible
-// appointment of its week, and custom items go to the week they start in.
+// commit), written from MonthCalendarView's calls in DevComponents.WpfSchedule and after the
+// pattern of its ModelWeekViewConnector: each week part of the month view gets one AppointmentView
+// per visible appointment of its week, and custom items go to the week they start in.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -1,6 +1,7 @@
 // Stand-in for the vendor's base of the model-to-view connectors (absent from this commit), written
-// from its subclasses in DevComponents.WpfSchedule (ModelWeekViewConnector, TimelineViewConnector): it filters the
-// model's appointments by the displayed owner and creates the bound AppointmentViews.
+// from its subclasses in DevComponents.WpfSchedule (ModelWeekViewConnector, TimelineViewConnector):
+// it filters the model's appointments by the displayed owner and creates the bound
+// AppointmentViews.
 using System;
 using System.Collections.Specialized;
 using System.Windows;

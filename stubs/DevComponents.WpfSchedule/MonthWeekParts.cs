@@ -1,6 +1,7 @@
 // Stand-ins for the vendor's month view parts (absent from this commit), written from the calls in
-// DevComponents.WpfSchedule's MonthCalendarView and MonthWeekPart: the header with the seven day captions, the side
-// bar with the week's dates, and the child collection that makes appointment views logical children.
+// DevComponents.WpfSchedule's MonthCalendarView and MonthWeekPart: the header with the seven day
+// captions, the side bar with the week's dates, and the child collection that makes appointment
+// views logical children.
 using System.Windows;
 using System.Windows.Controls;
 

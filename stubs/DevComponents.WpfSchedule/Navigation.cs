@@ -1,6 +1,6 @@
 // Stand-ins for the vendor's view switching and paging controls (absent from this commit), written
-// from CalendarView's calls in DevComponents.WpfSchedule: the strip of view tabs (Day, Week, Month, Timeline) and the
-// previous page / today / next page buttons of the timeline.
+// from CalendarView's calls in DevComponents.WpfSchedule: the strip of view tabs (Day, Week, Month,
+// Timeline) and the previous page / today / next page buttons of the timeline.
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;

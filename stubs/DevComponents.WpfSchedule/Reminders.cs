@@ -1,6 +1,6 @@
 // Stand-ins for the vendor's reminder dialog (absent from this commit), written from CalendarView's
-// calls in DevComponents.WpfSchedule: a window listing the due reminders, with Dismiss, Dismiss All, Snooze and Open
-// Item buttons whose commands the CalendarView binds.
+// calls in DevComponents.WpfSchedule: a window listing the due reminders, with Dismiss, Dismiss
+// All, Snooze and Open Item buttons whose commands the CalendarView binds.
 using System;
 using System.Collections.ObjectModel;
 using System.Collections.Specialized;

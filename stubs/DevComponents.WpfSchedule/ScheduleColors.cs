@@ -1,7 +1,7 @@
 // Stand-in for the vendor's schedule colour table (absent from this commit), written from the calls
-// in DevComponents.WpfSchedule: the resource key names of Themes/Generic.xaml (ComponentResourceKey with
-// typeof(ScheduleColors)) and the style shared by all views, whose change is announced through a
-// weak event so that views are not kept alive by it.
+// in DevComponents.WpfSchedule: the resource key names of Themes/Generic.xaml (ComponentResourceKey
+// with typeof(ScheduleColors)) and the style shared by all views, whose change is announced through
+// a weak event so that views are not kept alive by it.
 using System;
 
 namespace DevComponents.WpfSchedule

@@ -1,6 +1,6 @@
 // Stand-in for the vendor's hour item of the time ruler (absent from this commit), written from
-// DevComponents.WpfSchedule's TimeRuler: it shows its hour as "08:00", or in 12-hour format as "8" with the am/pm
-// designator on the first hour and on the hour the ruler marks.
+// DevComponents.WpfSchedule's TimeRuler: it shows its hour as "08:00", or in 12-hour format as "8"
+// with the am/pm designator on the first hour and on the hour the ruler marks.
 using System.Globalization;
 using System.Windows;
 using System.Windows.Controls;

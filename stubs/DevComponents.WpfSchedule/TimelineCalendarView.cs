@@ -1,6 +1,7 @@
 // Stand-in for the vendor's timeline view (absent from this commit), written from the calls in
-// DevComponents.WpfSchedule: a TimelineRuler above a TimelinePanel that shows the periods from ViewStartDate on. DevComponents.WpfSchedule's
-// TimelineViewConnector fills the panel from the model; dragging over the panel selects periods.
+// DevComponents.WpfSchedule: a TimelineRuler above a TimelinePanel that shows the periods from
+// ViewStartDate on. Its TimelineViewConnector fills the panel from the model; dragging over the
+// panel selects periods.
 using System;
 using System.Collections.Generic;
 using System.Windows;

@@ -1,5 +1,6 @@
-// Stand-ins for the vendor's weak event helpers (absent from this commit), written from the calls in
-// DevComponents.WpfSchedule: a handler that holds its target weakly, and the event that calls such handlers.
+// Stand-ins for the vendor's weak event helpers (absent from this commit), written from the calls
+// in DevComponents.WpfSchedule: a handler that holds its target weakly, and the event that calls
+// such handlers.
 using System;
 using System.Collections.Generic;
 using System.Reflection;

@@ -1,6 +1,6 @@
 // Stand-in for the vendor's day and week view (absent from this commit), written from the calls in
-// DevComponents.WpfSchedule: a time ruler beside one HourViewPanel per displayed date, and a strip (a TimelinePanel
-// of one-day periods) for all-day and multi-day appointments above them. DevComponents.WpfSchedule's
+// DevComponents.WpfSchedule: a time ruler beside one HourViewPanel per displayed date, and a strip
+// (a TimelinePanel of one-day periods) for all-day and multi-day appointments above them. Its
 // ModelWeekViewConnector fills the panels from the model; dragging over the hour panels selects a
 // time range.
 using System;

@@ -1,6 +1,6 @@
 // Stand-in for the LEADTOOLS filters (Leadtools.ImageProcessing.Core: median;
 // Leadtools.ImageProcessing.Effects: sharpen, emboss), written from their caller in MelsaFen
-// (MelsaFen's image enhancements): each Run changes the image's pixels from their neighbours.
+// (its image enhancements): each Run changes the image's pixels from their neighbours.
 using System;
 
 namespace Leadtools.ImageProcessing.Core

@@ -1,6 +1,6 @@
 // Stand-in for the LEADTOOLS geometry and combine commands (Leadtools.ImageProcessing), written
-// from their callers in ImagingLibrary (RasterImageEditor) and MelsaFen: each Run changes the image's
-// pixels, resizing and turning through System.Drawing.
+// from their callers in ImagingLibrary (RasterImageEditor) and MelsaFen: each Run changes the
+// image's pixels, resizing and turning through System.Drawing.
 using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;

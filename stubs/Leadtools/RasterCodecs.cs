@@ -1,6 +1,7 @@
-// Stand-in for the LEADTOOLS codecs (Leadtools.Codecs), written from their callers in ImagingLibrary
-// (RasterImageEditor) and MelsaFen: files are read and written through System.Drawing, so
-// the formats are those it knows (JPEG, PNG, BMP, GIF, TIFF), whatever a file's extension.
+// Stand-in for the LEADTOOLS codecs (Leadtools.Codecs), written from their callers in
+// ImagingLibrary (RasterImageEditor) and MelsaFen: files are read and written through
+// System.Drawing, so the formats are those it knows (JPEG, PNG, BMP, GIF, TIFF), whatever a file's
+// extension.
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;

@@ -1,8 +1,9 @@
 // Stand-in for the LEADTOOLS core types (Leadtools: RasterImage, RasterColor, RasterSupport and
-// their enumerations), written from their callers in ImagingLibrary (RasterImageEditor) and MelsaFen.
-// A RasterImage holds its pixels as 32-bit BGRA in memory, with the bit depth and resolution of
-// the image it came from, and an optional elliptic region that the color commands keep to.
-// RasterSupport.Unlock accepts no key: every feature stays locked, and no member here needs one.
+// their enumerations), written from their callers in ImagingLibrary (RasterImageEditor) and
+// MelsaFen. A RasterImage holds its pixels as 32-bit BGRA in memory, with the bit depth and
+// resolution of the image it came from, and an optional elliptic region that the color commands
+// keep to. RasterSupport.Unlock accepts no key: every feature stays locked, and no member here
+// needs one.
 using System;
 using System.Drawing;
 using System.Drawing.Imaging;

@@ -1,6 +1,6 @@
 // Stand-in for the LEADTOOLS WPF converter (Leadtools.Windows.Media), written from its callers in
-// ImagingLibrary (RasterImageEditor) and MelsaFen: it copies a WPF bitmap's pixels into a RasterImage
-// and back, keeping the resolution.
+// ImagingLibrary (RasterImageEditor) and MelsaFen: it copies a WPF bitmap's pixels into a
+// RasterImage and back, keeping the resolution.
 using System;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;

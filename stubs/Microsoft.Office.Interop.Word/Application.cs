@@ -1,8 +1,8 @@
-// Stand-in for Word's interop types (Microsoft.Office.Interop.Word), written from their callers
-// in Dorvolor.Client (WordManager). Word is a host program that isn't here: this plain stand-in keeps its
-// documents in memory with their variables, bookmarks and plain text. It reads and renders no
-// file format: opening keeps the file as it is, Save leaves it so, SaveAs copies it (or writes
-// the text of a new document), and exports write the exported text.
+// Stand-in for Word's interop types (Microsoft.Office.Interop.Word), written from their callers in
+// Dorvolor.Client (WordManager). Word is a host program that isn't here: this plain stand-in keeps
+// its documents in memory with their variables, bookmarks and plain text. It reads and renders no
+// file format: opening keeps the file as it is, Save leaves it so, SaveAs copies it (or writes the
+// text of a new document), and exports write the exported text.
 using System.Collections;
 using System.Collections.Generic;
 

@@ -1,5 +1,5 @@
-// Stand-in for Word's Document (Microsoft.Office.Interop.Word), written from its callers in Dorvolor.Client
-// (WordManager). A plain stand-in for a host program: see Application.cs.
+// Stand-in for Word's Document (Microsoft.Office.Interop.Word), written from its callers in
+// Dorvolor.Client (WordManager). A plain stand-in for a host program: see Application.cs.
 using System.Collections;
 using System.IO;
 using System.Runtime.InteropServices;

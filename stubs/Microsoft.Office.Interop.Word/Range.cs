@@ -1,6 +1,6 @@
 // Stand-in for Word's Range, Bookmarks, Sections, Paragraphs and Tables
-// (Microsoft.Office.Interop.Word), written from their callers in Dorvolor.Client (WordManager). A plain
-// stand-in for a host program: see Application.cs. A stand-in document has one section and no
+// (Microsoft.Office.Interop.Word), written from their callers in Dorvolor.Client (WordManager). A
+// plain stand-in for a host program: see Application.cs. A stand-in document has one section and no
 // tables.
 using System;
 using System.IO;

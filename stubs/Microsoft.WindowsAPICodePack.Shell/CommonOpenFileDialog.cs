@@ -1,6 +1,6 @@
-// Stand-in for the Windows API Code Pack's CommonOpenFileDialog, written from its caller in ClientControls
-// (FolderBrowser): it asks for a folder with the Windows Forms folder browser, or for a file with
-// WPF's open-file dialog.
+// Stand-in for the Windows API Code Pack's CommonOpenFileDialog, written from its caller in
+// ClientControls (FolderBrowser): it asks for a folder with the Windows Forms folder browser, or
+// for a file with WPF's open-file dialog.
 using System.Windows;
 using System.Windows.Interop;
 

@@ -1,6 +1,6 @@
-// Stand-in for the old Twilio REST client (TwilioRestClient.SendMessage), written from its
-// caller in Dorvolor.Server (CommonServerHelpers.SendSMS). Twilio is a remote service that this build can't
-// reach: this plain stand-in sends nothing.
+// Stand-in for the old Twilio REST client (TwilioRestClient.SendMessage), written from its caller
+// in Dorvolor.Server (CommonServerHelpers.SendSMS). Twilio is a remote service that this build
+// can't reach: this plain stand-in sends nothing.
 namespace Twilio
 {
     public class TwilioRestClient

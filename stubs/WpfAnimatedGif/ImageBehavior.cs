@@ -1,6 +1,6 @@
-// Stand-in for WpfAnimatedGif's ImageBehavior, written from its callers in Dorvolor.Client.Login (the login
-// windows' animated logo): SetAnimatedSource shows an image and, when it is a GIF with several
-// frames, plays them in a loop with each frame's own delay.
+// Stand-in for WpfAnimatedGif's ImageBehavior, written from its callers in Dorvolor.Client.Login
+// (the login windows' animated logo): SetAnimatedSource shows an image and, when it is a GIF with
+// several frames, plays them in a loop with each frame's own delay.
 using System;
 using System.Windows;
 using System.Windows.Controls;

@@ -1,7 +1,7 @@
-// Stand-in for Xceed's NumericTextBox (Xceed.Wpf.Controls), written from its callers in ClientControls (the
-// contract fee and allocation editors): a WPF TextBox that parses its text as a number in the
-// current culture into Value, as a ValueDataType (decimal unless set), and shows a Value that is
-// set from code or a binding.
+// Stand-in for Xceed's NumericTextBox (Xceed.Wpf.Controls), written from its callers in
+// ClientControls (the contract fee and allocation editors): a WPF TextBox that parses its text as a
+// number in the current culture into Value, as a ValueDataType (decimal unless set), and shows a
+// Value that is set from code or a binding.
 using System;
 using System.Globalization;
 using System.Windows;

@@ -1,6 +1,6 @@
-// Stand-in for Xceed's CellEditorBinding markup extension (Xceed.Wpf.DataGrid.Markup), written
-// from its callers in ClientControls (cell editor templates and ContactDetailTemplateSelector): it binds an
-// editor's property two-way to the value of the grid cell that holds the editor.
+// Stand-in for Xceed's CellEditorBinding markup extension (Xceed.Wpf.DataGrid.Markup), written from
+// its callers in ClientControls (cell editor templates and ContactDetailTemplateSelector): it binds
+// an editor's property two-way to the value of the grid cell that holds the editor.
 using System;
 using System.Windows.Data;
 using System.Windows.Markup;

@@ -1,7 +1,8 @@
 // Stand-in for Xceed's Column, Cell, DataCell and CellEditor (Xceed.Wpf.DataGrid), written from
-// their callers in ClientControls' XAML: a WPF DataGrid column bound to the row's FieldName. Its cells show
-// the value through CellContentTemplate (or as text, or a check box for a bool), and edit it
-// through CellEditor's EditTemplate (or a text box, or a check box), whose DataContext is the cell.
+// their callers in ClientControls' XAML: a WPF DataGrid column bound to the row's FieldName. Its
+// cells show the value through CellContentTemplate (or as text, or a check box for a bool), and
+// edit it through CellEditor's EditTemplate (or a text box, or a check box), whose DataContext is
+// the cell.
 using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;

@@ -1,6 +1,6 @@
-// Stand-in for Xceed's DataGridControl (Xceed.Wpf.DataGrid), written from its callers in ClientControls
-// (patient, contact, insurance and contract editors): a grid over WPF's DataGrid with Xceed's
-// names for its columns, read-only switch, editing and selection.
+// Stand-in for Xceed's DataGridControl (Xceed.Wpf.DataGrid), written from its callers in
+// ClientControls (patient, contact, insurance and contract editors): a grid over WPF's DataGrid
+// with Xceed's names for its columns, read-only switch, editing and selection.
 using System;
 using System.Collections.ObjectModel;
 using System.Collections.Specialized;

@@ -1,7 +1,8 @@
 /*
  * Stand-in for the maker's native "george" library (george.dll, george_x64.dll,
- * george_x64_2012.dll), written from its C# callers: DataTypes' Compression (LZ4) and Dorvolor.Server's
- * Encryption (enc_init/enc_crypt over enc_state). The LZ4 work is handed on to Debian's liblz4.
+ * george_x64_2012.dll), written from its C# callers: DataTypes' Compression (LZ4) and
+ * Dorvolor.Server's Encryption (enc_init/enc_crypt over enc_state). The LZ4 work is handed on to
+ * Debian's liblz4.
  */
 #include <stdlib.h>
 #include <string.h>

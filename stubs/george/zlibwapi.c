@@ -1,7 +1,8 @@
 /*
- * Stand-in for zlibwapi.dll / zlibwapi64.dll (zlib's Windows build), which Dorvolor.Server's ZLibCompression
- * calls with a 32-bit int destLen: zlib's own compress2/uncompress take a uLongf, which is 64 bits
- * wide here, so these two entry points hand the work on to Debian's zlib through its stream API.
+ * Stand-in for zlibwapi.dll / zlibwapi64.dll (zlib's Windows build), which Dorvolor.Server's
+ * ZLibCompression calls with a 32-bit int destLen: zlib's own compress2/uncompress take a uLongf,
+ * which is 64 bits wide here, so these two entry points hand the work on to Debian's zlib through
+ * its stream API.
  */
 /* zlib.h declares compress2 and uncompress with uLongf lengths; those names are kept out of it. */
 #define compress2 zlib_compress2

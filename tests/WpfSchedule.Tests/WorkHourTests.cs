@@ -3,8 +3,8 @@ using Xunit;
 
 namespace WpfSchedule.Tests
 {
-    // Only WorkHour of DevComponents.WpfSchedule loads without PresentationFramework: the views, panels and the
-    // converter derive from or implement PresentationFramework types.
+    // Only WorkHour of DevComponents.WpfSchedule loads without PresentationFramework: the views,
+    // panels and the converter derive from or implement PresentationFramework types.
     public class WorkHourTests
     {
         [Fact]

@@ -3,8 +3,9 @@ using System.Runtime.Serialization;
 
 namespace Dorvolor.DataTypes.DataModel
 {
-    // Scalar properties of EdgeModel entities that the contract screens (ClientControls' ContractControls,
-    // ResponsiblePartyControls, InsuranceControls) and the employer editor read: the other half of the partial classes in EdgeModel.Entities.cs.
+    // Scalar properties of EdgeModel entities that the contract screens (ClientControls'
+    // ContractControls, ResponsiblePartyControls, InsuranceControls) and the employer editor read:
+    // the other half of the partial classes in EdgeModel.Entities.cs.
 
     public partial class ContractClass
     {

@@ -3,8 +3,8 @@ using Dorvolor.DataTypes.Enumerations;
 
 namespace Dorvolor.DataTypes.DataModel
 {
-    // Scalar properties of the EventLog entity that the login windows (Dorvolor.Client.Login) fill: the other half
-    // of the partial class in EdgeModel.Entities.cs.
+    // Scalar properties of the EventLog entity that the login windows (Dorvolor.Client.Login) fill:
+    // the other half of the partial class in EdgeModel.Entities.cs.
     public partial class EventLog
     {
         [DataMember]

@@ -1,6 +1,7 @@
 // Stand-in for the vendor's condensed timeline (absent from this commit), written from
-// CalendarView's calls in DevComponents.WpfSchedule, which registers a class handler for its UserDateChanged event.
-// The stand-in templates place no condensed timeline, so nothing raises the event.
+// CalendarView's calls in DevComponents.WpfSchedule, which registers a class handler for its
+// UserDateChanged event. The stand-in templates place no condensed timeline, so nothing raises the
+// event.
 using System.Windows;
 using System.Windows.Controls;
 

@@ -1,6 +1,6 @@
 // Stand-in for the vendor's appointment (absent from this commit): a small working replacement
-// written from the calls in DevComponents.WpfSchedule and ClientControls. Each property change is reported through
-// PropertyChanged, which the CalendarModel passes on as SubPropertyChanged.
+// written from the calls in DevComponents.WpfSchedule and ClientControls. Each property change is
+// reported through PropertyChanged, which the CalendarModel passes on as SubPropertyChanged.
 using System;
 using System.Collections.ObjectModel;
 using System.ComponentModel;

@@ -1,7 +1,7 @@
 // Stand-in for the vendor's schedule data model (absent from this commit): a small working
-// replacement written from the calls in DevComponents.WpfSchedule. It holds appointments, owners and work days,
-// raises PropertyChanged / SubPropertyChanged when they change, and a clock raises the start-time
-// and reminder notifications.
+// replacement written from the calls in DevComponents.WpfSchedule. It holds appointments, owners
+// and work days, raises PropertyChanged / SubPropertyChanged when they change, and a clock raises
+// the start-time and reminder notifications.
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

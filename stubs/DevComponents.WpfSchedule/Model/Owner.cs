@@ -1,6 +1,6 @@
 // Stand-in for the vendor's calendar owner (absent from this commit): a small working replacement
-// written from the calls in DevComponents.WpfSchedule. An owner is a user or resource whose appointments carry its
-// key; it may have its own work days and colour.
+// written from the calls in DevComponents.WpfSchedule. An owner is a user or resource whose
+// appointments carry its key; it may have its own work days and colour.
 using System.ComponentModel;
 
 namespace DevComponents.WpfSchedule.Model

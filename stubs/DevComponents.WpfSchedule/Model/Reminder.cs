@@ -1,6 +1,6 @@
 // Stand-in for the vendor's appointment reminder (absent from this commit): a small working
-// replacement written from the calls in DevComponents.WpfSchedule. The model raises ReminderNotification when an
-// active reminder's time passes.
+// replacement written from the calls in DevComponents.WpfSchedule. The model raises
+// ReminderNotification when an active reminder's time passes.
 using System;
 using System.ComponentModel;
 

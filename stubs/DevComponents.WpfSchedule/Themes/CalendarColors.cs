@@ -1,6 +1,7 @@
 // Stand-ins for the vendor's calendar colour dictionaries and theme seed (absent from this commit),
-// written from the calls in DevComponents.WpfSchedule and Dorvolor.Client. Each colour dictionary recolours the brushes that the
-// stand-in templates (Themes/Generic.xaml) take from ScheduleColors keys.
+// written from the calls in DevComponents.WpfSchedule and Dorvolor.Client. Each colour dictionary
+// recolours the brushes that the stand-in templates (Themes/Generic.xaml) take from ScheduleColors
+// keys.
 using System.Windows;
 using System.Windows.Media;
 

@@ -1113,7 +1113,6 @@ namespace Dorvolor.Client.Controls.ClientControls
             int numberOfRows;
             int numberOfColumns;
             Size panelSize;
-            double margin = _margin;
 
             CalculatePanelSize(viewportSize, out numberOfRows, out numberOfColumns, out panelSize);
 
@@ -1130,17 +1129,17 @@ namespace Dorvolor.Client.Controls.ClientControls
                 int currentColumn = (i % numberOfColumns);
                 // Column c starts at c panel widths plus c + 1 margins. Example: width 322.67 and
                 // column 2 gives 645.33 + 24 = 669.33.
-                panelLeft = (currentColumn * panelSize.Width) + ((currentColumn + 1) * margin);
+                panelLeft = (currentColumn * panelSize.Width) + ((currentColumn + 1) * _margin);
                 int currentRow = (i / numberOfColumns);
-                panelTop = (currentRow * panelSize.Height) + ((currentRow + 1) * margin);
+                panelTop = (currentRow * panelSize.Height) + ((currentRow + 1) * _margin);
                 panel.LayoutMode = OurBasePanelLayoutModes.Normal;
 
                 PlacePanel(panel, panelLeft, panelTop, panelSize.Width, panelSize.Height);
             }
 
             // The canvas is sized to the grid, so a grid larger than the viewport scrolls.
-            _canvas.Width = ((panelSize.Width + margin) * numberOfColumns) + margin;
-            _canvas.Height = ((panelSize.Height + margin) * numberOfRows) + margin;
+            _canvas.Width = ((panelSize.Width + _margin) * numberOfColumns) + _margin;
+            _canvas.Height = ((panelSize.Height + _margin) * numberOfRows) + _margin;
         }
         private void TransferItemsFromItemsControl()
         {

@@ -424,7 +424,8 @@ namespace Dorvolor.Client.Controls.ClientControls
 		{
 			if (IsCollapsed)
 			{
-				_expandedWidth = !double.IsNaN(this.Width) ? this.Width : _expandedWidth;
+				if (!double.IsNaN(this.Width))
+					_expandedWidth = this.Width;
 				// NaN means auto width, so the collapsed control sizes to its header.
 				this.Width = double.NaN;
 			}

@@ -251,11 +251,6 @@ namespace Dorvolor.Client
 
                                     throw new FaultException<CommunicationException>(cex);
                                 }
-                                catch (TimeoutException)
-                                {
-                                    (channel as ICommunicationObject).Abort();
-                                    throw;
-                                }
                                 catch (Exception)
                                 {
                                     (channel as ICommunicationObject).Abort();
@@ -375,11 +370,6 @@ namespace Dorvolor.Client
                                     (channel as ICommunicationObject).Abort();
 
                                     throw new FaultException<CommunicationException>(cex);
-                                }
-                                catch (TimeoutException)
-                                {
-                                    (channel as ICommunicationObject).Abort();
-                                    throw;
                                 }
                                 catch (Exception)
                                 {

@@ -105,11 +105,6 @@ namespace Dorvolor.Client
                         (tempProxy as ICommunicationObject).Abort();
                         throw new FaultException<CommunicationException>(commEx);
                     }
-                    catch (TimeoutException)
-                    {
-                        (tempProxy as ICommunicationObject).Abort();
-                        throw;
-                    }
                     catch (Exception)
                     {
                         (tempProxy as ICommunicationObject).Abort();
@@ -187,11 +182,6 @@ namespace Dorvolor.Client
                     {
                         (tempProxy as ICommunicationObject).Abort();
                         throw new FaultException<CommunicationException>(commEx);
-                    }
-                    catch (TimeoutException)
-                    {
-                        (tempProxy as ICommunicationObject).Abort();
-                        throw;
                     }
                     catch (Exception)
                     {

@@ -370,12 +370,8 @@ namespace Dorvolor.Client.Controls.ClientControls.ContractControls
 					// its Transactions were null during every rebuild.
 					LedgerAccount originalContract =
 						OriginalContracts.Find(contract => contract.ContractId == currentContract.ContractId);
-					if (originalContract == null)
-					{
-						SaveContract(currentContract);
-						return;
-					}
-					if (originalContract.AllocatedAmount != currentContract.AllocatedAmount ||
+					if (originalContract == null ||
+						originalContract.AllocatedAmount != currentContract.AllocatedAmount ||
 						originalContract.TotalAmount != currentContract.TotalAmount)
 					{
 						SaveContract(currentContract);

@@ -125,15 +125,14 @@ namespace Dorvolor.Client.Controls.ClientControls.ContractControls
             double amount = 0;
 
             // Parsing uses the currency style of the current UI culture, so a symbol and group
-            // separators are accepted. For example, "$1,200.50" parses in a US culture.
+            // separators are accepted. For example, "$1,200.50" parses in a US culture. Every branch
+            // of this chain assigns CanExecute, so the first failing check decides the outcome.
             if (!double.TryParse(this.txtAdjustmentAmount.Text, NumberStyles.Currency, CultureInfo.CurrentUICulture, out amount))
                 e.CanExecute = false;
 
             else if (amount == 0)
                 e.CanExecute = false;
 
-            // Every branch of this chain assigns CanExecute, so the first failing check
-            // decides the outcome.
             else if (this.cboAdjustments == null)
                 e.CanExecute = false;
 

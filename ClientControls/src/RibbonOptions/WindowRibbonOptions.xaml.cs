@@ -213,7 +213,7 @@ namespace Dorvolor.Client.Controls.ClientControls.RibbonOptions
 
 		protected virtual bool CanApplyRibbonTemplate(CanExecuteRoutedEventArgs e)
 		{
-            // Both checks are needed. The combo box can have a selection while
+            // Both selection checks are needed. The combo box can have a selection while
             // SelectedRibbonTamplate is still empty, for example when the default settings render
             // as blank.
             if (Client.Globals.SecurityModel.UserOptionsEditor != DataTypes.Enumerations.EdgeSecurityMode.FullAccess ||

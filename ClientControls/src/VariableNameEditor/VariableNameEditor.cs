@@ -411,7 +411,6 @@ namespace Dorvolor.Client.Controls.ClientControls.VariableNameEditor
                             var values = paragraph.Inlines.Select(i => i.ElementStart.GetOffsetToPosition(insertLocation)).ToArray();
                             var atParagraphStart = paragraph.Inlines.FirstInline != null && !paragraph.Inlines.Any(i => i.ElementStart.GetOffsetToPosition(insertLocation) > 0);
                             DependencyObject previousElement = paragraph.Inlines.LastOrDefault(i => i.ElementStart.GetOffsetToPosition(insertLocation) > 0)
-                                                               ?? (atParagraphStart ? null : paragraph.Inlines.LastInline)
                                                                ?? (DependencyObject)paragraph;
                             stream.WriteLine("Initial previousElement:");
                             stream.WriteLine(previousElement == null ? "NULL" : XamlWriter.Save(previousElement));

@@ -179,13 +179,13 @@ namespace Dorvolor.DataTypes.PathFinding
             // table as being parallel arrays where the distance
             // table has costs to various nodes and the route table 
             // has the path to them represented as going backwards. 
-            dist.Clear();
-            route.Clear();
             // The distance along the route is the number of 
             // nodes along the route. The route to a node
             // is represented as "backwards" in that the destination node
             // is the key, and the value is the node 
             // you have to backtrack through.
+            dist.Clear();
+            route.Clear();
             foreach (Node n in graph.Nodes)
             {
                 // Hashtable.Add throws on a key already present, so both tables are emptied first

@@ -116,6 +116,7 @@ namespace Dorvolor.Client.Managers
                 return;
             }
             var type = GetWordDocumentType(document);
+            // Merge and queue documents are saved here, and Word's own save of them is cancelled.
             if (type == WordDocumentType.MergeDocument) {
                 // The local file must be written first, because the server copy is built by
                 // reading the bytes back from document.FullName.
@@ -124,16 +125,13 @@ namespace Dorvolor.Client.Managers
                 foreach (var handler in _mergeSaveDelegates) {
                     handler(document);
                 }
+                cancel = true;
             } else if (type == WordDocumentType.QueueDocument) {
                 document.Save();
                 SaveQueueDocument(document);
                 foreach (var handler in _queueSaveDelegates) {
                     handler(document);
                 }
-            }
-            // The save is cancelled for merge and queue documents. Word's own save does not
-            // run, because any required save has already happened above.
-            if (type == WordDocumentType.MergeDocument || type == WordDocumentType.QueueDocument) {
                 cancel = true;
             }
         }

@@ -7,9 +7,9 @@ using System.Security.Cryptography.X509Certificates;
 namespace Dorvolor.Server.Common
 {
     /// <summary>
-    /// Lets HTTPS calls accept a server certificate that fails validation (a self-signed one, say)
-    /// when its subject is one that was enacted, or any certificate while AllowAllCertificates is set.
-    /// A certificate that validates is always accepted.
+    /// Lets HTTPS calls accept a server certificate whose chain validates but whose subject is not
+    /// the host name called, when its subject is one that was enacted, or any certificate while
+    /// AllowAllCertificates is set. A certificate that validates is always accepted.
     /// </summary>
     public static class PermissiveCertificatePolicy
     {
@@ -38,6 +38,9 @@ namespace Dorvolor.Server.Common
         {
             if (sslPolicyErrors == SslPolicyErrors.None || AllowAllCertificates)
                 return true;
+
+            if (sslPolicyErrors != SslPolicyErrors.RemoteCertificateNameMismatch)
+                return false;
 
             lock (_lock)
             {

@@ -20,6 +20,18 @@ namespace Dorvolor.Client.Settings
 
         #endregion
 
+        #region Constructor
+
+        /// <summary>
+        /// Gives this instance its own operatory settings, not the shared metadata default.
+        /// </summary>
+        public Modules()
+        {
+            OperatorySettings = new OperatoryWidgetSettings();
+        }
+
+        #endregion
+
 
         #region GridInstance
 
@@ -231,8 +243,8 @@ namespace Dorvolor.Client.Settings
         public OperatoryWidgetSettings OperatorySettings
         {
             // Unlike the other module settings, this is a dependency property. Its metadata
-            // default is one OperatoryWidgetSettings shared by every Modules instance that has not
-            // set its own value.
+            // default is one OperatoryWidgetSettings shared by every instance, so the constructor
+            // sets each instance its own.
             get { return (OperatoryWidgetSettings)GetValue(OperatorySettingsProperty); }
             set { SetValue(OperatorySettingsProperty, value); }
         }

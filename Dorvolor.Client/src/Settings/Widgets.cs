@@ -276,8 +276,8 @@ namespace Dorvolor.Client.Settings {
         }
 
         public override void Reload() {
-            // Reload and Reset load customer settings, while Default loads user settings.
-            _defaultInstance = LoadSettings<Widgets>(new Widgets(), SettingsType.Customer);
+            // Reload loads user settings, as Default does, while Reset loads customer settings.
+            _defaultInstance = LoadSettings<Widgets>(new Widgets(), SettingsType.User);
         }
 
         //---------------------------------------------------------------------

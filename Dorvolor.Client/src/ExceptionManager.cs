@@ -153,13 +153,13 @@ namespace Dorvolor.Client
                         {
                             try
                             {
-                                lock (_networkStatusLock)
+                                // The network window lives on the main application dispatcher.
+                                // The lock is taken there, on the thread that raises
+                                // NetworkStatusWindow_Closed, so it is never held while waiting
+                                // on the dispatcher.
+                                Globals.MainApplication.Dispatcher.Invoke(DispatcherPriority.Normal, (Action)(() =>
                                 {
-                                    // The network window lives on the main application dispatcher.
-                                    // Invoke is synchronous, so the lock is held until the window
-                                    // has been created or updated. This serializes creation with
-                                    // NetworkStatusWindow_Closed.
-                                    Globals.MainApplication.Dispatcher.Invoke(DispatcherPriority.Normal, (Action)(() =>
+                                    lock (_networkStatusLock)
                                     {
                                         // Only the first failure creates the window. Later
                                         // failures only activate it and add their message, so a
@@ -182,8 +182,8 @@ namespace Dorvolor.Client
 
                                         _networkStatusWindow.Activate();
                                         _networkStatusWindow.AddExceptionMessage(exceptionToLog.Message);
-                                    }));
-                                }
+                                    }
+                                }));
                             }
                             catch
                             {

@@ -22,6 +22,12 @@ namespace Dorvolor.Client.Controls.ClientControls.ContractControls.TimeLineDetai
             LoadProposals();
         }
 
+        protected override void OnContractChanged(DependencyPropertyChangedEventArgs e)
+        {
+            if (IsLoaded)
+                LoadProposals();
+        }
+
         #region Data Layer
         /// <summary>
         /// Proposal history cached on the contract is shown directly; nothing is shown when

@@ -211,12 +211,13 @@ namespace Dorvolor.Client.Controls.ClientControls.ResponsiblePartyControls
             {
                 var tracker = OriginalContactDetails.FirstOrDefault(tDetail => tDetail.ContactCategoryType == detail.Category.Id);
 
-                // Only Unchanged trackers become Modified; Added trackers keep the value they had
-                // when added, and a value edited back to the original stays Modified.
-                if (tracker != null && tracker.State == ObjectState.Unchanged && tracker.CurrentValue != detail.Description)
+                // An Unchanged tracker whose value differs becomes Modified; Added and Modified
+                // trackers take each later edit, and a value edited back to the original stays
+                // Modified.
+                if (tracker != null && (tracker.State != ObjectState.Unchanged || tracker.CurrentValue != detail.Description))
                 {
                     tracker.NewValue = detail.Description;
-                    tracker.State = ObjectState.Modified;
+                    tracker.State = tracker.State == ObjectState.Added ? ObjectState.Added : ObjectState.Modified;
                 }
             }
         }

@@ -249,16 +249,16 @@ namespace Dorvolor.Client.Controls.ClientControls.Security
 		}
 
 		/// <summary>
-		/// Settings are editable only under a Custom group. Custom is not a setting mode (see
-		/// SecuritySettingModeStrings), so any setting holding it is reset to ParentControlled.
-		/// This runs on every group selection too, not only on access changes.
+		/// Settings are editable only under an editable Custom group. Custom is not a setting
+		/// mode (see SecuritySettingModeStrings), so any setting holding it is reset to
+		/// ParentControlled. This runs on every group selection too, not only on access changes.
 		/// </summary>
 		private static void UpdateEditAccess(SecurityGroupHelper helper)
 		{
 			EdgeSecurityMode groupAccess = helper.Access;
 			helper.ChildSecuritySettings.ForEach(child =>
 			{
-				child.CanEditAccess = groupAccess == EdgeSecurityMode.Undefined;
+				child.CanEditAccess = helper.CanEditAccess && groupAccess == EdgeSecurityMode.Undefined;
 				if (child.Access == EdgeSecurityMode.Undefined)
 				{
 					child.Access = EdgeSecurityMode.FullAccess;

@@ -209,9 +209,8 @@ namespace Dorvolor.Client.Controls.ClientControls
             }
 
             // When a "none" entry is offered, an unknown id falls back to id 0; if id 0 is also
-            // absent the second call ends the same way without recursing again, since the first
-            // call already looked for 0.
-            if (IsNoneAvailable)
+            // absent the second call ends without recursing again, since it looked for 0.
+            if (IsNoneAvailable && subgroupId != 0)
                 SelectSubgroupById(0);
         }
 

@@ -20,6 +20,12 @@ namespace Dorvolor.DataTypes.Tests
         }
 
         [Fact]
+        public void UnpackedTextRoundTrips()
+        {
+            Assert.Equal("hello hello hello", Compression.Decompress(Compression.Compress("hello hello hello", CompressionType.None)));
+        }
+
+        [Fact]
         public void LZ4RoundTripsThroughTheNativeLibrary()
         {
             var text = string.Join(" ", System.Linq.Enumerable.Repeat("appointment reminder", 50));

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.IO.Compression;
+using System.Linq;
 using System.Text;
 using System.Runtime.InteropServices;
 
@@ -171,14 +172,27 @@ namespace Dorvolor.DataTypes.Helpers
 
         #region Compress
         /// <summary>
+        /// Output layout is [4-byte original length]['O','1',0,0][the bytes unchanged], so that
+        /// DetermineType tells it apart as it does LZ4 data.
+        /// </summary>
+        private static byte[] Compress_None(byte[] bytes)
+        {
+            var data = new byte[bytes.Length + 8];
+            BitConverter.GetBytes(bytes.Length).CopyTo(data, 0);
+            data[4] = (byte)'O';
+            data[5] = (byte)'1';
+            bytes.CopyTo(data, 8);
+            return data;
+        }
+
+        /// <summary>
         /// Compress bytes into LZ4 or gzip bytes
         /// </summary>
         public static byte[] Compress(byte[] bytes, CompressionType compressionType)
         {
             byte[] returnBytes = null;
 
-            // With None the bytes come back unchanged and without any header. An unrecognised
-            // CompressionType value gives null.
+            // An unrecognised CompressionType value gives null.
             switch (compressionType)
             {
                 case CompressionType.LZ4:
@@ -188,7 +202,7 @@ namespace Dorvolor.DataTypes.Helpers
                     returnBytes = Compress_gzip(bytes);
                     break;
                 case CompressionType.None:
-                    returnBytes = bytes;
+                    returnBytes = Compress_None(bytes);
                     break;
             }
 
@@ -229,7 +243,7 @@ namespace Dorvolor.DataTypes.Helpers
                         compressedBytes = Compress_gzip(bytes);
                         break;
                     case CompressionType.None:
-                        compressedBytes = bytes;
+                        compressedBytes = Compress_None(bytes);
                         break;
                 }
 
@@ -269,7 +283,7 @@ namespace Dorvolor.DataTypes.Helpers
                     returnBytes = Compress_gzip(bytes);
                     break;
                 case CompressionType.None:
-                    returnBytes = bytes;
+                    returnBytes = Compress_None(bytes);
                     break;
             }
 
@@ -299,7 +313,7 @@ namespace Dorvolor.DataTypes.Helpers
                     returnBytes = Compress_gzip(bytes);
                     break;
                 case CompressionType.None:
-                    returnBytes = bytes;
+                    returnBytes = Compress_None(bytes);
                     break;
             }
 
@@ -390,7 +404,7 @@ namespace Dorvolor.DataTypes.Helpers
                         bytes = Decompress_LZ4(compressed);
                         break;
                     case CompressionType.None:
-                        bytes = compressed;
+                        bytes = compressed.Skip(8).ToArray();
                         break;
                 }
 
@@ -434,7 +448,7 @@ namespace Dorvolor.DataTypes.Helpers
                         bytes = Decompress_LZ4(compressed);
                         break;
                     case CompressionType.None:
-                        bytes = compressed;
+                        bytes = compressed.Skip(8).ToArray();
                         break;
                 }
 
@@ -470,7 +484,7 @@ namespace Dorvolor.DataTypes.Helpers
                         bytes = Decompress_LZ4(compressed);
                         break;
                     case CompressionType.None:
-                        bytes = compressed;
+                        bytes = compressed.Skip(8).ToArray();
                         break;
                 }
 
@@ -505,7 +519,7 @@ namespace Dorvolor.DataTypes.Helpers
                         bytes = Decompress_LZ4(compressed);
                         break;
                     case CompressionType.None:
-                        bytes = compressed;
+                        bytes = compressed.Skip(8).ToArray();
                         break;
                 }
 

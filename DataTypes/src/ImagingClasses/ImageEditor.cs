@@ -200,7 +200,7 @@ namespace Dorvolor.DataTypes.ImagingClasses
 
             // source over target crop
             int bytesPerPixel = targetBitmap.Format.BitsPerPixel / 8;
-            int stride = targetBitmap.PixelWidth * bytesPerPixel;
+            int stride = targetBitmap.BackBufferStride;
             // Byte offset of the paste corner in the target. Example: 120 px wide at 4 bytes per
             // pixel gives a stride of 480, so (10,5) gives 10*4 + 5*480 = 2440.
             int offcetFromPaintLocation = (targetRect.X * bytesPerPixel) + (targetRect.Y * stride);
@@ -234,7 +234,7 @@ namespace Dorvolor.DataTypes.ImagingClasses
             }
 
             int bytesPerPixel = targetBitmap.Format.BitsPerPixel / 8;
-            int stride = targetBitmap.PixelWidth * bytesPerPixel;
+            int stride = targetBitmap.BackBufferStride;
             byte[] colorBytes = BitConverter.GetBytes(color);
             byte[] row = new byte[rect.Width * bytesPerPixel];
             for (int i = 0; i < row.Length; i++)

@@ -1,4 +1,5 @@
 using Dorvolor.DataTypes.Attributes;
+using Dorvolor.DataTypes.DataClasses;
 using Dorvolor.DataTypes.Enumerations;
 using Dorvolor.DataTypes.ExtensionMethods;
 using Dorvolor.DataTypes.Helpers;
@@ -26,6 +27,13 @@ namespace Dorvolor.DataTypes.Tests
             Assert.Null(FastFindParameter.PatientAddress2.GetStringValue());
             Assert.Equal(100, EnumUtils.ToColumnWidth(FastFindParameter.PatientLastName));
             Assert.False(FastFindParameter.PatientCity.ToDefaultBooleanValue());
+        }
+
+        [Fact]
+        public void MessageVariableAttributesCanBeReadTwice()
+        {
+            Assert.Equal("@body", MessageVariable.Body.VariableName());
+            Assert.Equal("Office Name", MessageVariable.OfficeName.Description());
         }
     }
 }

@@ -48,5 +48,13 @@ namespace Dorvolor.DataTypes.Tests
 
             Assert.Equal("Receipt3131.rdlx", new ReceiptSettings3131 { FormType = ReceiptType.FullSheet }.ReportFileName);
         }
+
+        [Fact]
+        public void HeaderAddressTypeKeepsThePatientOfficeChoice()
+        {
+            var card = new ApptCardFullSheetSettings { UsePatientOfficeAddress = true };
+            Assert.Equal(AppointmentCardAddress.Patient, card.HeaderAddressType);
+            Assert.Equal(AppointmentCardAddress.Patient, card.HeaderAddressType);
+        }
     }
 }

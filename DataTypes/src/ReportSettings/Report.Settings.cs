@@ -950,8 +950,8 @@ namespace Dorvolor.DataTypes.ReportSettings
         public Enum.AppointmentCardAddress HeaderAddressType
         {
             // Until IsAddressEnumSet is true, the header type comes from _usePatientOfficeAddress
-            // rather than from _headerAddressType. The first read sets the flag, so every later
-            // read returns _headerAddressType, even if that field was never assigned.
+            // rather than from _headerAddressType. The first read sets the flag and stores that
+            // type in _headerAddressType, which every later read returns.
             get
             {
                 if (!_isAddressEnumSet)
@@ -959,12 +959,11 @@ namespace Dorvolor.DataTypes.ReportSettings
                     // Reading this property therefore changes state and can raise a change notice.
                     IsAddressEnumSet = true;
                     if (_usePatientOfficeAddress)
-                        return Dorvolor.DataTypes.Enumerations.AppointmentCardAddress.Patient;
+                        _headerAddressType = Dorvolor.DataTypes.Enumerations.AppointmentCardAddress.Patient;
                     else
-                        return Dorvolor.DataTypes.Enumerations.AppointmentCardAddress.Practice;
+                        _headerAddressType = Dorvolor.DataTypes.Enumerations.AppointmentCardAddress.Practice;
                 }
-                else
-                    return _headerAddressType;
+                return _headerAddressType;
             }
             set
             {

@@ -50,6 +50,13 @@ namespace Dorvolor.DataTypes.Tests
         }
 
         [Fact]
+        public void NewAppointmentCardsPickTheirLayoutFromTheStartingFlags()
+        {
+            Assert.Equal("AppointmentCardAE-3235.rdlx", new ApptCard3235Settings().ReportFileName);
+            Assert.Equal("AppointmentCardThirdHeightA.rdlx", new ApptCardFullSheetSettings().ReportFileName);
+        }
+
+        [Fact]
         public void HeaderAddressTypeKeepsThePatientOfficeChoice()
         {
             var card = new ApptCardFullSheetSettings { UsePatientOfficeAddress = true };

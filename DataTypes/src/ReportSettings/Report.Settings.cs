@@ -903,17 +903,16 @@ namespace Dorvolor.DataTypes.ReportSettings
         /// </summary>
         public ApptCardFullSheetSettings()
         {
-            // This runs before the fields below are assigned, so the template is chosen with
-            // _showAppointment still false. It also reads ApptCardReportType, which falls back to
-            // _reportType and so to its default value.
-            SetReportFileName(null); // Calls a virtual method to make sure the report file name is always tide to the form type.
             _useProcedureReminder = false;
             _reminderType = Enum.AppointmentCardReminderType.Both;
             _showAppointment = true;
             // The fields below are set directly and not through their properties. Because of that,
-            // no change notice is raised and the report file name is not recomputed for these
-            // starting values.
+            // no change notice is raised for these starting values.
             _headerAddressType = Enum.AppointmentCardAddress.Practice;
+            // This runs after the fields above are assigned, so the template is chosen with
+            // _showAppointment true. It also reads ApptCardReportType, which falls back to
+            // _reportType and so to its default value.
+            SetReportFileName(null); // Calls a virtual method to make sure the report file name is always tide to the form type.
         }
         #endregion
 

@@ -529,18 +529,15 @@ namespace Dorvolor.DataTypes.ReportSettings {
         protected bool _isUseReceipt;
 
         public ApptCard3235Settings() {
-            // This runs before the fields below are assigned. _isUseExcuse is still false here, so
-            // the receipt template is picked first. Reading IsUseExcuse later re-picks it.
-            this.SetReportFileName(null);
             _isUseExcuse = true;
             _isUseReceipt = false;
+            this.SetReportFileName(null);
         }
 
 
         public bool IsUseExcuse {
             get {
-                // Reading the flag re-derives ReportFileName each time, so it tracks _isUseExcuse
-                // even after the constructor's early call.
+                // Reading the flag re-derives ReportFileName each time, so it tracks _isUseExcuse.
                 this.SetReportFileName(null);
                 return _isUseExcuse;
             }

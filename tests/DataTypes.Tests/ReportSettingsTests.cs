@@ -53,6 +53,7 @@ namespace Dorvolor.DataTypes.Tests
         public void NewAppointmentCardsPickTheirLayoutFromTheStartingFlags()
         {
             Assert.Equal("AppointmentCardAE-3235.rdlx", new ApptCard3235Settings().ReportFileName);
+            Assert.Equal("AppointmentCardAE-3096.rdlx", new ApptCard3096Settings().ReportFileName);
             Assert.Equal("AppointmentCardThirdHeightA.rdlx", new ApptCardFullSheetSettings().ReportFileName);
         }
 

@@ -22,12 +22,9 @@ namespace Dorvolor.DataTypes.ReportSettings
 
 		public ApptCard3096Settings()
 		{
-			// This runs before the fields below are set, so _isUseExcuse is still false and the
-			// receipt layout is picked first. That layout is not refreshed after _isUseExcuse
-			// becomes true.
-			SetReportFileName(null);
 			_isUseExcuse = true;
 			_isUseReceipt = false;
+			SetReportFileName(null);
 		}
 		public bool IsUseExcuse
 		{

@@ -442,11 +442,8 @@ namespace ImagingLibrary {
         /// Travel the neighbouring pixels and strong edge pixels until weak edge pixels are exhausted
         /// </summary>
         private static void Travers(int x, int y, int[,] edgePoints, int[,] edgeMap, bool[,] visitedMap) {
-            if (visitedMap[x, y])
-                return;
-
             // right
-            if (edgePoints[x + 1, y] == 2)
+            if (edgePoints[x + 1, y] == 2 && !visitedMap[x + 1, y])
             { // weak edge
                 edgeMap[x + 1, y] = 1;
                 visitedMap[x + 1, y] = true;
@@ -455,7 +452,7 @@ namespace ImagingLibrary {
             }
 
             // right bottom
-            if (edgePoints[x + 1, y - 1] == 2)
+            if (edgePoints[x + 1, y - 1] == 2 && !visitedMap[x + 1, y - 1])
             { // weak edge
                 edgeMap[x + 1, y - 1] = 1;
                 visitedMap[x + 1, y - 1] = true;
@@ -464,7 +461,7 @@ namespace ImagingLibrary {
             }
 
             // Bottom
-            if (edgePoints[x, y - 1] == 2)
+            if (edgePoints[x, y - 1] == 2 && !visitedMap[x, y - 1])
             { // weak edge
                 edgeMap[x, y - 1] = 1;
                 visitedMap[x, y - 1] = true;
@@ -473,7 +470,7 @@ namespace ImagingLibrary {
             }
 
             // Left bottom
-            if (edgePoints[x - 1, y - 1] == 2)
+            if (edgePoints[x - 1, y - 1] == 2 && !visitedMap[x - 1, y - 1])
             { // weak edge
                 edgeMap[x - 1, y - 1] = 1;
                 visitedMap[x - 1, y - 1] = true;
@@ -482,7 +479,7 @@ namespace ImagingLibrary {
             }
 
             // Left
-            if (edgePoints[x - 1, y] == 2)
+            if (edgePoints[x - 1, y] == 2 && !visitedMap[x - 1, y])
             { // weak edge
                 edgeMap[x - 1, y] = 1;
                 visitedMap[x - 1, y] = true;
@@ -491,7 +488,7 @@ namespace ImagingLibrary {
             }
 
             // Left top
-            if (edgePoints[x - 1, y + 1] == 2)
+            if (edgePoints[x - 1, y + 1] == 2 && !visitedMap[x - 1, y + 1])
             { // weak edge
                 edgeMap[x - 1, y + 1] = 1;
                 visitedMap[x - 1, y + 1] = true;
@@ -500,7 +497,7 @@ namespace ImagingLibrary {
             }
 
             // Top
-            if (edgePoints[x, y + 1] == 2)
+            if (edgePoints[x, y + 1] == 2 && !visitedMap[x, y + 1])
             { // weak edge
                 edgeMap[x, y + 1] = 1;
                 visitedMap[x, y + 1] = true;
@@ -509,7 +506,7 @@ namespace ImagingLibrary {
             }
 
             // Right top
-            if (edgePoints[x + 1, y + 1] == 2)
+            if (edgePoints[x + 1, y + 1] == 2 && !visitedMap[x + 1, y + 1])
             { // weak edge
                 edgeMap[x + 1, y + 1] = 1;
                 visitedMap[x + 1, y + 1] = true;

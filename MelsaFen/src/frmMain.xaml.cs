@@ -57,6 +57,7 @@ namespace MelsaFen
         /// </summary>
         private int _linesPerPage = 40;
         private string tmpPageName;
+        private List<XpsDocument> pageXpsDocs = new List<XpsDocument>();
         private bool FullScreen = false;
         private bool loadingSuperimposition = false;
         public bool AddingNewSuperimposition = false;
@@ -498,6 +499,8 @@ namespace MelsaFen
 
             var xpsWriter = XpsDocument.CreateXpsDocumentWriter(doc);
             xpsWriter.Write(seqNew);
+            foreach (var pageDoc in pageXpsDocs) pageDoc.Close();
+            pageXpsDocs.Clear();
 
             // The document and package are closed before the viewer opens the file and
             // SaveXpsPageToJpeg reopens it read-only, so both see the completed file.
@@ -1355,7 +1358,7 @@ namespace MelsaFen
                     seqNew.References.Add(docNew);
                 }
 
-                xpsOldDoc.Close();
+                pageXpsDocs.Add(xpsOldDoc);
             }
             catch (FileFormatException xpsexception) { }
         }

@@ -24,7 +24,8 @@ namespace Dorvolor.Server.Common
         public static bool AllowAllCertificates { get; set; }
 
         /// <summary>
-        /// Accepts certificates whose subject is subjectName, for example "CN=server.example".
+        /// Accepts certificates whose subject is subjectName, for example "CN=server.example", when
+        /// their chain validates and only the host name differs.
         /// </summary>
         public static void Enact(string subjectName)
         {

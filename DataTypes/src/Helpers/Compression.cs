@@ -537,9 +537,9 @@ namespace Dorvolor.DataTypes.Helpers
         #region DetermineType
 
         /// <summary>
-        /// Only bytes 4 and 5 are checked. Gzip data carries its magic 31,139 there, and LZ4 data
-        /// carries 'O','2'. Anything unrecognised, and any input of 8 bytes or fewer, is treated as
-        /// gzip.
+        /// Only bytes 4 and 5 are checked. Gzip data carries its magic 31,139 there, LZ4 data
+        /// carries 'O','2' and unpacked data 'O','1'. Anything unrecognised, and any input of 8
+        /// bytes or fewer, is treated as gzip.
         /// </summary>
         private static CompressionType DetermineType(byte[] compressedBytes)
         {

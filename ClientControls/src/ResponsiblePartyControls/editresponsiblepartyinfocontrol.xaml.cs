@@ -217,7 +217,8 @@ namespace Dorvolor.Client.Controls.ClientControls.ResponsiblePartyControls
                 if (tracker != null && (tracker.State != ObjectState.Unchanged || tracker.CurrentValue != detail.Description))
                 {
                     tracker.NewValue = detail.Description;
-                    tracker.State = tracker.State == ObjectState.Added ? ObjectState.Added : ObjectState.Modified;
+                    if (tracker.State == ObjectState.Unchanged)
+                        tracker.State = ObjectState.Modified;
                 }
             }
         }

@@ -3922,14 +3922,14 @@ namespace DevComponents.WpfSchedule
                 {
                     // The condensed range keeps its length but shifts so the date falls inside.
                     // Example: 720 hours -> half = 720 - 360 = 360 h, start = date - 360 h, end =
-                    // date + 720 h.
+                    // start + 720 h.
                     if (CondensedViewStartDate > date || CondensedViewEndDate < date)
                     {
                         TimeSpan newDuration = new TimeSpan();
                         newDuration = CondensedViewEndDate.Subtract(CondensedViewStartDate);
                         TimeSpan half = newDuration.Subtract(new TimeSpan((int)Math.Round(newDuration.TotalHours / 2), 0, 0));
                         CondensedViewStartDate = date.Subtract(half);
-                        CondensedViewEndDate = date.Add(newDuration);
+                        CondensedViewEndDate = CondensedViewStartDate.Add(newDuration);
                     }
                     TimelineViewStartDate = date;
                 }

@@ -1087,11 +1087,14 @@ namespace DevComponents.WpfSchedule
             if (newValue != null)
             {
                 newValue.CollectionChanged += DisplayedOwnersCollectionChanged;
-                // An empty new collection does not clear IsMultiCalendar here. The flag is cleared
-                // only for null or when the collection later becomes empty.
+                // An empty new collection clears IsMultiCalendar, as null or emptying it does.
                 if (newValue.Count > 0)
                 {
                     IsMultiCalendar = true;
+                }
+                else
+                {
+                    IsMultiCalendar = false;
                 }
             }
             else

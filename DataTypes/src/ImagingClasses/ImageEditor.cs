@@ -270,15 +270,14 @@ namespace Dorvolor.DataTypes.ImagingClasses
             FileInfo fi = new FileInfo(path);
             if (fi.Exists)
             {
-                // If an existing file cannot be deleted, the method returns without writing
-                // anything and without reporting it.
+                // If an existing file cannot be deleted, the caller is told, as nothing is written.
                 try
                 {
                     fi.Delete();
                 }
                 catch (IOException)
                 {
-                    return;
+                    throw;
                 }
             }
 

@@ -180,7 +180,9 @@ namespace Dorvolor.DataTypes
                     // This uses the current _decimalPlaces, so if the culture is also changing,
                     // set it before Amount. A data contract without Order sets members
                     // alphabetically, which puts Amount before AmountBaseCurrency, so the raw
-                    // value set afterwards is what remains.
+                    // value set afterwards is what remains. A default Money takes the Culture
+                    // getter's fallback here, so its digits scale the value.
+                    _decimalPlaces = Culture.NumberFormat.CurrencyDecimalDigits;
                     _amount = Convert.ToInt64(value * (decimal) Math.Pow(10, _decimalPlaces));
                 }
                 catch
@@ -201,7 +203,7 @@ namespace Dorvolor.DataTypes
             get
             {
                 // _decimalPlaces is not touched here, so a default instance keeps scaling by 10^0
-                // until Culture is set.
+                // until Culture or Amount is set.
                 if (_culture == null)
                     _culture = CultureInfo.CurrentUICulture;
 

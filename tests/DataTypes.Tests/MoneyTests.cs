@@ -45,5 +45,16 @@ namespace Dorvolor.DataTypes.Tests
                 Assert.Equal(5m, yen.Amount);
             }
         }
+
+        [Fact]
+        public void DefaultMoneyKeepsTheCentsOfAnAmount()
+        {
+            using (new CultureScope())
+            {
+                var fee = new Money();
+                fee.Amount = 12.34m;
+                Assert.Equal(12.34m, fee.Amount);
+            }
+        }
     }
 }

@@ -64,5 +64,16 @@ namespace Dorvolor.DataTypes.Tests
             Assert.Equal(AppointmentCardAddress.Patient, card.HeaderAddressType);
             Assert.Equal(AppointmentCardAddress.Patient, card.HeaderAddressType);
         }
+
+        [Fact]
+        public void CustomFeeFloatSetsTheCustomFee()
+        {
+            using (new CultureScope())
+            {
+                var settings = new ADA2006Settings { CustomFeeFloat = 12.5f };
+                Assert.Equal(12.5f, settings.CustomFeeFloat);
+                Assert.Equal(12.5m, settings.CustomFee.Amount);
+            }
+        }
     }
 }

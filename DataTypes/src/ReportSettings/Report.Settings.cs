@@ -444,17 +444,17 @@ namespace Dorvolor.DataTypes.ReportSettings
         }
 
         /// <summary>
-        /// The getter reads from CustomFee, while the setter only stores _customFeeFloat. A value
-        /// set here is not returned by the getter.
+        /// The getter reads from CustomFee, and the setter stores the value in CustomFee too.
         /// </summary>
         public float CustomFeeFloat
         {
             get { return (float)_customFee.Amount; }
             set
             {
-                if (value != _customFeeFloat)
+                if (value != CustomFeeFloat)
                 {
                     _customFeeFloat = value;
+                    CustomFee = new Money(value, _customFee.Culture);
                     NotifyPropertyChanged("CustomFeeFloat");
                 }
             }

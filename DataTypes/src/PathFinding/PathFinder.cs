@@ -254,11 +254,12 @@ namespace Dorvolor.DataTypes.PathFinding
         /// </summary>
         /// <param name="start"></param>
         /// <param name="end"></param>
-        public void ShortestPath(Node start, Node end)
+        /// <returns>The distance and the hops from start to end, or null when no path was computed.</returns>
+        public string ShortestPath(Node start, Node end)
         {
             // Returns before the tables are built, so there is nothing to clear.
             if (start == end)
-                return;
+                return null;
 
             InitDistRouteTables(start.Key);
             
@@ -297,7 +298,7 @@ namespace Dorvolor.DataTypes.PathFinding
 
             Node hopTo = null;
             // Walks route backwards from end and stops on reaching start. An unreachable end
-            // clears the tables and returns. The stack then yields the hops start-first.
+            // clears the tables and returns null. The stack then yields the hops start-first.
             while (true)
             {
                 hopTo = hopFrom;
@@ -306,10 +307,9 @@ namespace Dorvolor.DataTypes.PathFinding
                 {
                     dist.Clear();
                     route.Clear();
-                    return;
+                    return null;
                 }
-                s = hopFrom.Key + " to " + hopTo.Key + "\r\n";
-                displayStack.Push(s);
+                displayStack.Push(hopFrom.Key + " to " + hopTo.Key + "\r\n");
                 if (hopFrom.Key == start.Key)
                 {
                     break;
@@ -317,9 +317,9 @@ namespace Dorvolor.DataTypes.PathFinding
             }
 
             {
-                // Capacity assumes about 30 characters per hop, so 4 hops gives 120. The builder
-                // still grows if needed.
-                var pathBuilder = new System.Text.StringBuilder(30 * displayStack.Count);
+                // The builder starts with the heading in s. Capacity assumes about 30 characters
+                // per hop, so 4 hops gives 120. The builder still grows if needed.
+                var pathBuilder = new System.Text.StringBuilder(s, 30 * displayStack.Count);
                 while (displayStack.Count > 0)
                 {
                     pathBuilder.Append((string)displayStack.Pop());
@@ -329,6 +329,7 @@ namespace Dorvolor.DataTypes.PathFinding
                 // can be reused again.
                 dist.Clear();
                 route.Clear();
+                return pathBuilder.ToString();
             }
         }
         #endregion Shortest Path Algorithm

@@ -32,6 +32,7 @@ namespace Dorvolor.DataTypes.Tests
 
             Assert.Equal("The shortest path from 1 to 3 is 7 miles and goes as follows: 1 to 2\r\n2 to 3\r\n",
                 finder.ShortestPath(a, c));
+            Assert.Equal(3, finder.Graph.Nodes.Count);
         }
     }
 }

@@ -263,7 +263,8 @@ namespace Dorvolor.DataTypes.PathFinding
 
             InitDistRouteTables(start.Key);
             
-            NodeList vertices = graph.Nodes;
+            NodeList vertices = new NodeList();
+            vertices.AddRange(graph.Nodes);
 
             // Each time through the loop we visit 
             // one vertex in the graph until there are no 
@@ -274,7 +275,7 @@ namespace Dorvolor.DataTypes.PathFinding
                 // current shortest distance (fewest number of hops).
                 Node u = GetMin(vertices);
 
-                // Remove the shortest distance node from the graph.
+                // Remove the shortest distance node from the nodes still to visit.
                 vertices.Remove(u);
 
                 // For each neighbor of u, update dist and route

@@ -390,7 +390,7 @@ namespace Dorvolor.Client.Controls.ClientControls
             // Walks the subgroup and all its children; a detail id seen twice makes Add throw.
             foreach (var subgroupDetail in subgroup.Details)
             {
-                if (subgroupDetail.HasPrompt)
+                if (subgroupDetail.HasPrompt && (subgroupDetail.Element != null))
                 {
                     if (subgroupDetail.Element.SubgroupElementType == SubgroupElementType.DateTime)
                     {

@@ -32,8 +32,8 @@ namespace Dorvolor.Client.Controls.ClientControls
             get { return GetSubgroupResponses(); }
             set
             {
-                // Stored responses are read only until prompt controls exist; after that the
-                // getter rebuilds answers from the selected subgroup's details.
+                // Stored responses are read only until prompt controls exist or while no subgroup is
+                // selected; otherwise the getter rebuilds answers from the selected subgroup's details.
                 if (value != _subgroupResponses)
                     _subgroupResponses = value;
             }
@@ -371,9 +371,9 @@ namespace Dorvolor.Client.Controls.ClientControls
 
         private Dictionary<int, string> GetSubgroupResponses()
         {
-            // Before prompts exist, returns the responses passed in unchanged; once created,
-            // answers are rebuilt from the selected subgroup, which must not be null.
-            if (_isControlsCreated)
+            // Before prompts exist, or while no subgroup is selected, returns the responses passed
+            // in unchanged; otherwise answers are rebuilt from the selected subgroup.
+            if (_isControlsCreated && SelectedSubgroup != null)
             {
                 var subgroupResponses = new Dictionary<int, string>();
 

@@ -590,6 +590,7 @@ namespace Dorvolor.Client.Managers
             if (correspondenceList == null || correspondenceList.Count == 0) { return; }
 
             List<UploadQueueItem> queueItems = new List<UploadQueueItem>();
+            List<Correspondence> savedCorrespondences = new List<Correspondence>();
 
             // Generate unique identifiers for each new correspondence
             // Base unique identifier on Guid to ensure that they are unique relative to each other, however not necessarily unique in the entire system
@@ -651,12 +652,13 @@ namespace Dorvolor.Client.Managers
                 queueItem.FileSize = fileSize;
 
                 queueItems.Add(queueItem);
+                savedCorrespondences.Add(recipientCorrespondence);
             }
             List<int> queueIdList = CommManager<IUploadQueue>.Invoke("UploadQueue", client => client.AddQueueItems(queueItems), ".AddQueueItems(queueItems)");
 
 
-            // cList[i] is paired with queueItems[i] and idList[i] by position. The pairing holds
-            // only when every correspondence was returned in the map, in the original order.
+            // cList[i] is paired with queueItems[i] and idList[i] by position; cList and queueItems
+            // were built together from the correspondences that the map returned.
             this.Dispatcher.BeginInvoke(new Action<List<Correspondence>, List<int>>((List<Correspondence> cList, List<int> idList) =>
             {
                 for (int i = 0; i < cList.Count; i++)
@@ -669,7 +671,7 @@ namespace Dorvolor.Client.Managers
                     Upload(uploadData, queueItems[i].Description, queueItems[i].Priority);
                 }
 
-            }), System.Windows.Threading.DispatcherPriority.Input, new object[]{ correspondenceList, queueIdList });
+            }), System.Windows.Threading.DispatcherPriority.Input, new object[]{ savedCorrespondences, queueIdList });
         }
 
         public void Upload(CorrespondenceGroup correspondenceGroup)

@@ -177,11 +177,10 @@ namespace Dorvolor.DataTypes
             {
                 try
                 {
-                    // This uses the current _decimalPlaces, so if the culture is also changing,
-                    // set it before Amount. A data contract without Order sets members
-                    // alphabetically, which puts Amount before AmountBaseCurrency, so the raw
-                    // value set afterwards is what remains. A default Money takes the Culture
-                    // getter's fallback here, so its digits scale the value.
+                    // This scales by the digits of Culture, which a default Money takes from the
+                    // getter's fallback, so if the culture is also changing, set it before Amount.
+                    // A data contract without Order sets members alphabetically, which puts Amount
+                    // before AmountBaseCurrency, so the raw value set afterwards is what remains.
                     _decimalPlaces = Culture.NumberFormat.CurrencyDecimalDigits;
                     _amount = Convert.ToInt64(value * (decimal) Math.Pow(10, _decimalPlaces));
                 }

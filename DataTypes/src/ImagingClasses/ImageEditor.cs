@@ -270,7 +270,7 @@ namespace Dorvolor.DataTypes.ImagingClasses
             FileInfo fi = new FileInfo(path);
             if (fi.Exists)
             {
-                // If an existing file cannot be deleted, the caller is told, as nothing is written.
+                // An existing file that cannot be deleted is reported, since nothing can be written.
                 try
                 {
                     fi.Delete();
